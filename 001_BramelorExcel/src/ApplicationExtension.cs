@@ -1,0 +1,184 @@
+namespace Bramelor.Excel
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Data;
+    using System.Runtime.InteropServices;
+    using Bramelor.Excel.Intertop;
+
+    public static class ApplicationExtension
+    {
+        [DllImport("User32.dll", SetLastError = true)]
+        public static extern Boolean BringWindowToTop(IntPtr hWnd);
+        [DllImport("user32.dll", SetLastError = true)]
+        public static extern uint GetWindowThreadProcessId(IntPtr hWnd, out uint lpdwProcessId);
+
+        public static XlsVbaReport GetXlsVbaReport(this Application application)
+        {
+            return XlsVbaReport.GetXlsVbaReport(application);
+        }
+
+        public static void Activate(this Application application)
+        {
+            BringWindowToTop(new IntPtr(application.Hwnd));
+        }
+        public static Int32 GetProcessId(this Application application)
+        {
+            uint pId;
+            GetWindowThreadProcessId(new IntPtr(application.Hwnd), out pId);
+            return Convert.ToInt32(pId);
+        }
+        /// <summary>
+        /// Returns null for a multi-area range or a single cell. The table has one column per
+        /// source column named Column1, Column2 and so on; empty cells become DBNull.
+        /// </summary>
+        public static DataTable GetDataTable(this Range range, Boolean tryTyped)
+        {
+            if (range.Areas.Count > 1)
+                return null;
+            if (range.Rows.Count == 1 && range.Columns.Count == 1)
+                return null;
+
+            // Records whether the service was installed here so that only a service installed by
+            // this call is removed afterwards.
+            Boolean isNotInstalledExcelService = false;
+            if (!ExcelService.IsBrameLorServiceInstaled(range.Application))
+            {
+                ExcelService.InstalBrameLorService(range.Application);
+                isNotInstalledExcelService = true;
+            }
+
+            Range r = null;
+            using (XlsVbaReport rep = range.Application.GetXlsVbaReport())
+            {
+                try
+                {
+                    // The check runs against the active workbook, so the sheet is activated before
+                    // the call and again after it. Any failure in the check is ignored and does
+                    // not stop the read.
+                    range.Worksheet.Activate();
+
+                    rep.RunVbaProc("CheckExcelAdapter", "ExcelService.xla", range.Application.ActiveWorkbook);
+
+                    range.Worksheet.Activate();
+                }
+                catch (Exception)
+                {
+                }
+
+                // The result should be a Range holding only the visible cells; any other value
+                // leaves r null and the method returns null.
+                r = rep.RunVbaProc("GetVisibleAreas", "ExcelService.xla", range) as Range;
+            }
+            if (isNotInstalledExcelService)
+                ExcelService.UnInstalBrameLorService(range.Application);
+
+            if (r == null)
+                return null;
+
+            DataTable table = new DataTable("TempTable");
+
+            Object[,] valueRange = GetRangeAreasValues(r);
+
+            // With tryTyped a column gets the single type its non-empty cells share; without it
+            // every column is Object.
+            if (tryTyped)
+            {
+                for (int i = 1; i <= valueRange.GetLength(1); i++)
+                    table.Columns.Add("Column" + (i).ToString(), GetColumnType(valueRange, i));
+            }
+            else
+            {
+                for (int i = 1; i <= valueRange.GetLength(1); i++)
+                    table.Columns.Add("Column" + (i).ToString(), typeof(Object));
+            }
+
+            for (int rowIndex = 1; rowIndex <= valueRange.GetLength(0); rowIndex++)
+            {
+                DataRow row = table.NewRow();
+                for (int colIndex = 1; colIndex <= valueRange.GetLength(1); colIndex++)
+                {
+                    if (valueRange[rowIndex, colIndex] != null)
+                    {
+                        row[("Column" + (colIndex).ToString())] = valueRange[rowIndex, colIndex];
+                    }
+                    else
+                    {
+                        row[("Column" + (colIndex).ToString())] = DBNull.Value;
+                    }
+                }
+                table.Rows.Add(row);
+            }
+            // Marks the rows as unchanged so the table starts with no pending changes.
+            table.AcceptChanges();
+            return table;
+        }
+
+        /// <summary>
+        /// Stacks the areas vertically into one 1-based array. Two areas of 3 and 2 rows give a
+        /// 5-row array. The width comes from the first area alone, so every area must have that
+        /// many columns.
+        /// </summary>
+        private static Object[,] GetRangeAreasValues(Range range)
+        {
+            var listRangesValues = new List<Object[,]>(range.Areas.Count);
+
+            Object[,] visibleAreasValue = null;
+            int columnsCount = 0;
+            int rowsCount = 0;
+            for (int i = 0; i < range.Areas.Count; i++)
+            {
+                // A one-cell area returns a scalar rather than an array, and this cast would then
+                // throw.
+                var areaVal = (Object[,])range.Areas[i + 1].Value;
+                rowsCount += areaVal.GetLength(0);
+                if (columnsCount == 0) columnsCount = areaVal.GetLength(1);
+                listRangesValues.Add(areaVal);
+            }
+            // Lower bounds of 1 match the 1-based arrays returned by Range.Value, so the same
+            // index loops work on both.
+            visibleAreasValue = (Object[,])Array.CreateInstance(typeof(Object), new int[] { rowsCount, columnsCount }, new int[] { 1, 1 });
+
+            Int32 index = 1;
+            for (int i = 0; i < listRangesValues.Count; i++)
+            {
+                for (int rowIndex = 1; rowIndex <= listRangesValues[i].GetLength(0); rowIndex++)
+                {
+                    for (int colIndex = 1; colIndex <= listRangesValues[i].GetLength(1); colIndex++)
+                    {
+                        visibleAreasValue[index, colIndex] = listRangesValues[i][rowIndex, colIndex];
+                    }
+                    index++;
+                }
+
+            }
+            return visibleAreasValue;
+        }
+
+        /// <summary>
+        /// Nulls are skipped. Mixed types give Object, as does a column with no values. Double is
+        /// mapped to Decimal.
+        /// </summary>
+        private static Type GetColumnType(Object[,] args, int columnNumber)
+        {
+            Type returnType = null;
+            for (int rowNumber = 1; rowNumber <= args.GetLength(0); rowNumber++)
+            {
+                if (args[rowNumber, columnNumber] != null && args[rowNumber, columnNumber] != DBNull.Value)
+                    if (returnType == null)
+                        returnType = args[rowNumber, columnNumber].GetType();
+                    else
+                    {
+                        if (returnType != args[rowNumber, columnNumber].GetType())
+                        {
+                            returnType = null;
+                            break;
+                        }
+                    }
+            }
+            if (returnType == typeof(Double))
+                returnType = typeof(Decimal);
+            return returnType ?? typeof(Object);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Bramelor.Interconnect.DataProvider;
+using Bramelor.Interconnect.Properties;
+using Bramelor.Application;
+using Bramelor.Interconnect.UI;
+using Bramelor.Excel;
+using Bramelor.Excel.Intertop;
+using Bramelor.Application.Utils;
+using Bramelor.Interconnect.App.Excel;
+using Bramelor.Interconnect.App.Utils;
+using Bramelor.Interconnect.App.Entities;
+using Bramelor.Interconnect.App.Utils.Excel;
+
+namespace Bramelor.Interconnect.App {
+	/// <summary>
+	/// Carries a message text together with a second string under the name Perfomance; both fields
+	/// are readonly and set only in the constructor.
+	/// </summary>
+	public class CancelDialogMessage {
+		public readonly string Message, Perfomance;
+
+		public CancelDialogMessage(string message, string perfomance) {
+			Message = message;
+			Perfomance = perfomance;
+		}
+	}
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+
+
+namespace Bramelor.Interconnect
+{
+    public partial class RatesDataSet : IRatesDataSetParams
+    {
+
+        #region свойства обращения
+        public readonly static string shemaName = "Bramelor.Operator.Port.Rates.Subscriber.RatesDataSet.xsd";
+        #endregion //!Свойства обращения
+
+
+        #region Делаем заполнение таблиц ассинхронным
+
+        private bool referBooksAsync = false;
+
+        #endregion
+
+
+
+
+        #region ExpressionsList
+
+        // Обязательно надо инициализировать выражения после EndInit
+
+        Dictionary<System.Data.DataTable, Dictionary<System.Data.DataColumn, string>> expressionsList = new Dictionary<System.Data.DataTable, Dictionary<System.Data.DataColumn, string>>();
+        internal void InitExpressions()
+        {
+            foreach (System.Data.DataTable key in expressionsList.Keys)
+            {
+                foreach (System.Data.DataColumn keyTwo in expressionsList[key].Keys)
+                {
+                    // Set only after EndInit, so an expression can refer to columns and relations
+                    // that InitClass has already added.
+                    keyTwo.Expression = expressionsList[key][keyTwo];
+                }
+            }
+            // Cleared so that a later call, such as from Clone, applies nothing twice.
+            expressionsList.Clear();
+        }
+
+        #endregion //! ExpressionsList
+
+
+
+        private int _currentRowNotificationNumber = 0;
+        private bool _breakApplyOperation = false;
+
+
+
+
+    }
+}

@@ -1,0 +1,83 @@
+#region Using Directives
+using System;
+using System.Globalization;
+#endregion
+
+namespace Bramelor.Interconnect
+{
+    /// <summary>
+    /// Weekday flags with a half-hour cell mask; the weekdays are fixed at construction, while the
+    /// cell can change.
+    /// </summary>
+    public class WeekDaysDayTimeCellPair : IFormattable
+    {
+        private readonly WeekDays _weekDays = WeekDays.None;
+        /// <summary>
+        /// Stays null until assigned, so formatting through the CultureInfo branch fails on a new
+        /// pair.
+        /// </summary>
+        private DayTimeCell _dayTimeCell = null;
+
+        public WeekDaysDayTimeCellPair(WeekDays weekDays)
+        {
+            _weekDays = weekDays;
+        }
+
+        public WeekDays WeekDays
+        {
+            get
+            {
+                return _weekDays;
+            }
+        }
+
+        public DayTimeCell DayTimeCell
+        {
+            get
+            {
+                return _dayTimeCell;
+            }
+
+            set
+            {
+                _dayTimeCell = value;
+            }
+        }
+
+        public override string ToString()
+        {
+            return ToString(null, CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>
+        /// A null or empty format becomes "{0}", which inserts the whole text.
+        /// </summary>
+        public string ToString(string format, IFormatProvider formatProvider)
+        {
+            if (string.IsNullOrEmpty(format))
+                format = "{0}";
+
+            ICustomFormatter formatter = formatProvider.GetFormat(typeof(ICustomFormatter)) as ICustomFormatter;
+
+            // A provider that supplies a custom formatter gets this object passed to
+            // String.Format, so the formatter decides the text.
+            if (formatter != null)
+            {
+                // If that formatter returns null for this type, String.Format calls ToString on
+                // the pair again, which sends it back through here.
+                return String.Format(formatProvider, format, this);
+            }
+            else if (formatProvider is CultureInfo)
+            {
+                // The culture is passed to the weekday text, and the time text is built with a
+                // CDayTimeFormatProvider for that culture.
+                return String.Format(format, _weekDays.ToWeekDaysString(formatProvider as CultureInfo) + ", " +
+                    _dayTimeCell.ToString(null, new CDayTimeFormatProvider(formatProvider as CultureInfo)));
+            }
+            else
+            {
+                return _weekDays.ToWeekDaysString() + ", " + _dayTimeCell;
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Data.Common;
+using BLToolkit.Data;
+using BLToolkit.DataAccess;
+using BLToolkit.Mapping;
+using BLToolkit.Reflection;
+using BLToolkit.TypeBuilder.Builders;
+using RawData;
+using Bramelor.Data;
+
+namespace RawDataAccess
+{
+    /// <summary>
+    /// Проходные объекты для работы с RawData.
+    /// </summary>
+    public partial class RawDataAccessTransparentAdapter
+    {
+    }
+}

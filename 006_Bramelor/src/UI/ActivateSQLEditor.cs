@@ -1,0 +1,21 @@
+using System.ComponentModel;
+using Bramelor.Application;
+using System.Drawing;
+
+namespace Bramelor.UI
+{
+    public class ActivateSQLEditor : ActivateTaskBase
+    {
+        public ActivateSQLEditor(ITypedServiceProvider receiver)
+            : base(receiver)
+        {
+            // Running this command opens a SQLEditorTree, whose constructor sets a SQLEditorWindow
+            // as the root.
+            _treeType = typeof(SQLEditorTree);
+            Caption = "SQL Editor";
+            System.Drawing.ImageConverter converter = new ImageConverter();
+            // The icon resource is converted into an Image for use on the menu.
+            this.Image = (System.Drawing.Image)converter.ConvertFrom(Properties.Resources.Designer);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System.ComponentModel;
+
+namespace Bramelor.UI
+{
+    /// <summary>
+    /// Values are explicit, so they stay the same if the members are reordered.
+    /// </summary>
+    [Description("Стиль кнопки.")]
+    public enum ButtonStyle
+    {
+        TextImage = 0,
+        Menu = 1,
+        Split = 2,
+        Flat = 3,
+        StatusStrip = 4,
+        DropPanel = 5
+    }
+}
