@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using BLToolkit.Data;
-using Bramelor.Interconnect.Managers;
 
 namespace Bramelor.Interconnect {
 	/// <summary>

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using RawDataManager;
 using Bramelor.UI;
 using Bramelor.UI.Editors;
-using Bramelor.Utilities.Exceptions;
 
 public sealed class DataEntryControl : UserControl, IBindingHost
 {

@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Windows.Forms;
-using WinBasic;
 using System.Data;
-using ExcelAdapter;
 using RawDataManager;
 
 public sealed partial class DataImporter : IDisposable

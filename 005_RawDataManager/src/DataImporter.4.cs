@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Windows.Forms;
-using ColumnStyle = Gui.DataGridViewColumnStyle;
 
 using RawDataManager;
 using Bramelor;
 using Bramelor.Interconnect.Rates;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.FileIO;
-using Bramelor.SqlClient;
 using System.Threading;
 using System.Linq;
 

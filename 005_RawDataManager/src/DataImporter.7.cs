@@ -9,7 +9,6 @@ using System.Text;
 using System.Windows.Forms;
 using Bramelor;
 using RawDataManager.RawDataContainer;
-using RawDataManager.Entities.Enums;
 #endregion
 
 public sealed partial class DataImporter : IDisposable

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using WinBasic;
 using Bramelor.UI.Editors;
 
 public sealed class NumericCellEditor : ValueEditorBase {

@@ -11,7 +11,6 @@ using Bramelor.UI.Editors;
 using Bramelor.Application;
 using Bramelor.Application.Tests;
 using Bramelor.UI;
-using WinBasic;
 using Bramelor.Starter;
 
 /// <summary>

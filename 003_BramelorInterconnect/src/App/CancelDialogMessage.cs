@@ -1,14 +1,8 @@
-using Bramelor.Interconnect.DataProvider;
 using Bramelor.Interconnect.Properties;
 using Bramelor.Application;
 using Bramelor.Interconnect.UI;
 using Bramelor.Excel;
 using Bramelor.Excel.Intertop;
-using Bramelor.Application.Utils;
-using Bramelor.Interconnect.App.Excel;
-using Bramelor.Interconnect.App.Utils;
-using Bramelor.Interconnect.App.Entities;
-using Bramelor.Interconnect.App.Utils.Excel;
 
 namespace Bramelor.Interconnect.App {
 	/// <summary>

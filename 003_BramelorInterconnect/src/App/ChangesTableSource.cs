@@ -4,7 +4,6 @@ using Bramelor.Starter;
 using Bramelor.UI;
 using Bramelor.UI.Grid;
 using System.Data.Common;
-using Bramelor.UI.Grid.Columns;
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
 using BLToolkit.DataAccess;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Bramelor.Application;
-using Bramelor.Interconnect.App.EditRatesServiceAccessors;
-using Bramelor.Interconnect.App.ImportRates;
 using Bramelor.Interconnect.Properties;
 using Bramelor.UI.Grid;
 using Bramelor.UI;
@@ -12,10 +10,6 @@ using Bramelor.UI.Editors;
 using BLToolkit.DataAccess;
 using System.Data;
 using BLToolkit.Data;
-using Bramelor.Interconnect.App.EditRates.FeeEditing;
-using Bramelor.Interconnect.App.ExportRates;
-using Bramelor.Interconnect.App.Accessors;
-using Bramelor.EnterpriseServices;
 namespace Bramelor.Interconnect.App
 {
 	public partial class EditRatesWindow : ApplicationWindow

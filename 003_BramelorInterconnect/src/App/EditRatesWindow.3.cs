@@ -5,14 +5,9 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Bramelor.Application;
-using Bramelor.Interconnect.App.Rates;
-using Bramelor.Interconnect.Importer;
-using Bramelor.ThreadUtils;
 using Bramelor.UI;
 using Bramelor.UI.Editors;
 using Bramelor.UI.Grid;
-using Bramelor.UI.Logging;
-using RatesDataSet = Bramelor.Interconnect.Importer.RatesDataSet;
 
 
 

@@ -8,16 +8,10 @@ namespace Bramelor.Interconnect.App
     using System.Linq;
     using Bramelor.Application;
     using Bramelor.Interconnect;
-    using Bramelor.Interconnect.Framework;
-    using Bramelor.Interconnect.Services;
     using Bramelor.UI;
     using Bramelor.UI.Grid;
-    using Bramelor.Data.SqlClientExtensions;
     using System.Data.SqlClient;
-    using Bramelor.Core;
-    using Bramelor.Interconnect.Panels;
     using Bramelor.Interconnect.Properties;
-    using Bramelor.UI.Dialog;
 
     public partial class EditRatesWindow : ApplicationWindow
     {

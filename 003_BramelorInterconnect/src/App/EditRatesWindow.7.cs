@@ -1,16 +1,12 @@
 using System;
 using Bramelor.UI.Grid;
-using ExcelAdapter;
 using System.Data;
-using Bramelor.Interconnect.App.CommonForms;
 using BLToolkit.DataAccess;
 using System.Collections.Generic;
 using System.Linq;
-using Bramelor.Interconnect.App.Actions;
 using Bramelor.Interconnect.App.Core;
 using ICSharpCode.SharpZipLib.Zip;
 using Bramelor.Application;
-using Bramelor.Interconnect.App.Exceptions;
 using System.Windows.Forms;
 using Bramelor.Application.Tests;
 using System.Reflection;

@@ -9,7 +9,6 @@ using System.Security.Principal;
 using Bramelor.Application;
 using Bramelor.UI;
 using Bramelor.Application.Tests;
-using Bramelor.Application.Actions;
 using Bramelor.UI.Grid;
 using Bramelor.Interconnect.Properties;
 using BLToolkit.DataAccess;

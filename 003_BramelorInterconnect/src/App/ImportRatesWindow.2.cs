@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using BLToolkit.Data;
 using BLToolkit.DataAccess;
-using WinBasic.Parsing.Formulas;
 using Bramelor.Application;
 using Bramelor.Application.Settings;
 using Bramelor.UI.Editors;
@@ -14,13 +13,10 @@ using Bramelor.Interconnect.Demo;
 using System.Linq;
 using System.Collections.Generic;
 using System.IO;
-using Bramelor.Application.Parsing.Formulas;
 using BLToolkit.Aspects;
-using Bramelor.Application.Router;
 using Bramelor.Interconnect.Properties;
 using BLToolkit.Common;
 using System.ComponentModel.Design;
-using Bramelor.Application.Parsing;
 using Bramelor.UI;
 
 namespace Bramelor.Interconnect.App

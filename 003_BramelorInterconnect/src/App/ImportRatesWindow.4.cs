@@ -8,20 +8,12 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Bramelor.Application;
-using Bramelor.Application.Resources;
 using Bramelor.Application.Tests;
 using Bramelor.Interconnect;
-using Bramelor.Interconnect.Reports;
 using Bramelor.Starter;
 using Bramelor.UI;
 using Bramelor.UI.Grid;
 using Bramelor.UI.Editors;
-using Bramelor.ProcessingCenter;
-using Bramelor.Interconnect.ProcessingCenter;
-using Bramelor.Reports;
-using Bramelor.Barium;
-using Bramelor.Barium.Data;
-using Bramelor.ProcessingCenter.RBU;
 using System.Windows.Forms.Integration;
 
 #endregion

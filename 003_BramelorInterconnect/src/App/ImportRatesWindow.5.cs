@@ -17,31 +17,14 @@ using Excel;
 
 using ICSharpCode.SharpZipLib.Zip;
 
-using PRISATRO.Communication.Base.Common;
-using PRISATRO.Communication.Base.Common.Enums;
-using PRISATRO.Communication.Common.AppServices.CommonServices;
-using PRISATRO.Communication.RatesCommon.Enums;
-using PRISATRO.DBUtilities.SchemaTypes.SchemaDefinitions;
-using PRISATRO.Telecom.RatesValues.Import;
 
-using ITS.BigClasses.Upload;
-using ITS.Utilities.BigClasses.Enums;
-using ITS.Utilities.DbAccess.Services.DbExport;
 
 using Bramelor.Application;
 using Bramelor.Application.Tests;
 using Bramelor.UI;
 using Bramelor.UI.Grid;
-using Bramelor.Interconnect.AppShared.Exposed;
 using Bramelor.Interconnect.Properties;
 
-using WinBasic;
-using WinBasic.DbServices;
-using WinBasic.Ext;
-using WinBasic.GenFunc;
-using WinBasic.GenFuncEx;
-using WinBasic.Grid2.Controllers;
-using WinBasic.ListsAccess.ListMasterDetailAccess;
 
 namespace Bramelor.Interconnect.App
 {

@@ -7,12 +7,9 @@ using BLToolkit.DataAccess;
 using Bramelor.Application;
 using Bramelor.Application.Tests;
 using Bramelor.Data;
-using Bramelor.Interactivity.Controls;
 using Bramelor.UI;
-using Bramelor.Interactivity;
 using System.Collections.Generic;
 using Bramelor.Interconnect.Properties;
-using Grid = Bramelor.Interactivity.Controls.Grid;
 
 namespace Bramelor.Interconnect.App
 {

@@ -7,18 +7,12 @@ using System.Linq;
 using System.IO;
 using BLToolkit.DataAccess;
 using Bramelor.Application;
-using Bramelor.Config;
 using Bramelor.Interconnect.Demo;
 using Bramelor.UI;
-using Bramelor.UI.Forms;
-using Bramelor.Util;
 using Bramelor.UI.Grid;
 
-using Bramelor.UI.Components;
-using Bramelor.Lnp;
 using Bramelor.Application.Tests;
 using Bramelor.UI.Editors;
-using Bramelor.Objects.Interfaces;
 
 namespace Bramelor.Interconnect.App
 {

@@ -15,8 +15,6 @@ using Bramelor.Interconnect.Properties;
 using Bramelor.UI;
 using Bramelor.UI.Editors;
 using Bramelor.UI.Grid;
-using Bramelor.UI.Utils;
-using WinBasic;
 
 namespace Bramelor.Interconnect.App {
 	public partial class ImportRatesWindow : ApplicationWindow {

@@ -1,9 +1,4 @@
 using Bramelor.Application;
-using Bramelor.Interconnect.Data;
-using Bramelor.Interconnect.Logic;
-using Bramelor.Interconnect.Nodes;
-using Bramelor.Interconnect.Windows.Base;
-using D = Bramelor.Interconnect.Data;
 
 namespace Bramelor.Interconnect.App
 {

@@ -1,10 +1,5 @@
 using System.ComponentModel;
 using Bramelor.Application;
-using Bramelor.Application.Utils;
-using Bramelor.Application.Utils.Extensions;
-using Bramelor.Interconnect.Air;
-using Bramelor.Interconnect.DataProvider;
-using Bramelor.Interconnect.Managers;
 
 namespace Bramelor.Interconnect.App {
 	/// <summary>

@@ -7,7 +7,6 @@ using BLToolkit.Data;
 using BLToolkit.Reflection;
 using BLToolkit.DataAccess;
 
-using Bramelor.Interconnect.Views;
 using Bramelor.Application;
 using Bramelor.UI;
 using Bramelor.UI.Editors;

@@ -10,7 +10,6 @@ namespace Bramelor.Interconnect.App
     using Bramelor.Starter;
     using Bramelor.Data;
     using Bramelor.UI;
-    using Bramelor.Interconnect.App.Main;
 
     /// <summary>
     /// Starts the rates workspace: builds the service container, installs settings and the main UI

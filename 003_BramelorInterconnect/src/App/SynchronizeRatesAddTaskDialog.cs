@@ -7,7 +7,6 @@ using System.Linq;
 using Bramelor.Application;
 using Bramelor.UI;
 
-using Bramelor.UI.Mdi;
 
 namespace Bramelor.Interconnect.App
 {

@@ -6,7 +6,6 @@ using Bramelor.Excel.Intertop;
 using Bramelor.UI.Editors;
 using Bramelor.UI.Grid;
 using System.IO;
-using Bramelor.Interconnect.Services;
 using Bramelor.Interconnect.Properties;
 
 namespace Bramelor.Interconnect.Demo 

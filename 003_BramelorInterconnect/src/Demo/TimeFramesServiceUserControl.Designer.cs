@@ -1,4 +1,3 @@
-using ControlLib;
 
 namespace Bramelor.Interconnect.Demo
 {

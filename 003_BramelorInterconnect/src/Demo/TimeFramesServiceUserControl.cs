@@ -9,8 +9,6 @@ using Bramelor.UI.Editors;
 using System.Drawing;
 using Bramelor.UI.Grid;
 using Bramelor.UI;
-using ControlLib;
-using Bramelor.Interconnect.Business.BL;
 
 
 namespace Bramelor.Interconnect.Demo

@@ -10,9 +10,7 @@ namespace RawDataManager
 {
     using Bramelor.Application;
     using Bramelor.UI;
-    using Bramelor.UI.Mdi;
     using Bramelor.UI.Grid;
-    using Bramelor.Application.RawData;
     using Bramelor.UI.Editors;
     
     class DataManagerMainForm : 

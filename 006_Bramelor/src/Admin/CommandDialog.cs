@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Bramelor.UI;
 using Bramelor.UI.Grid;
 using Bramelor.UI.Editors;
-using Bramelor.UI.Filters;
 using RawDataManager.FilterForm.FilterControls;
 
 namespace Bramelor.Admin

@@ -1,5 +1,4 @@
 using System;
-using Bramelor.Application.Properties;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;

@@ -9,7 +9,6 @@ using Bramelor.UI.Editors;
 using Bramelor.Application.Tests;
 using Bramelor.Properties;
 using BLToolkit.Reflection.Emit;
-using Bramelor.UI.CustomControls;
 
 namespace Bramelor.Application
 {

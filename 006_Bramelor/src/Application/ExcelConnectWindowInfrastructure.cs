@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using ExRun = Bramelor.Excel.Intertop.Application;
 using Bramelor.UI;
 using System.Runtime.InteropServices;
-using Bramelor.Excel.IntertopCSharp;
 using Bramelor.Application.Tests;
 using Bramelor.Excel;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using BLToolkit.TypeBuilder;
 using System.ComponentModel;
-using ICSharpCode.Core;
 using BLToolkit.ComponentModel;
 using Bramelor.UI;
 

@@ -7,7 +7,6 @@ using BLToolkit.DataAccess;
 using BLToolkit.Reflection;
 using BLToolkit.Reflection.Extension;
 using BLToolkit.Mapping;
-using ERP.Interface;
 
 namespace Bramelor.Data
 {

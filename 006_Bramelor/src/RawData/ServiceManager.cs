@@ -1,4 +1,3 @@
-using RawData.Commands;
 using Bramelor.Application;
 
 namespace RawData

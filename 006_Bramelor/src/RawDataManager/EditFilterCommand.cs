@@ -3,11 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using Bramelor.Application;
 using Bramelor.UI;
-using Bramelor.UI.FindControl;
 using RawDataManager.FilterForm;
 using Bramelor.Properties;
 using System.Linq;
-using CoreExtentions.SelectedCells;
 using System.Data;
 
 

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Bramelor.Properties;
-using SimpleBase;
 
 namespace Bramelor.UI
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Windows.Forms.Design.Behavior;
 using System.Drawing;
-using Bramelor.UI.Design;
 
 namespace Bramelor.UI
 {

@@ -1,6 +1,5 @@
 using System.Drawing.Design;
 using System.Windows.Forms;
-using Bramelor.UI.Design;
 
 namespace Bramelor.UI
 {

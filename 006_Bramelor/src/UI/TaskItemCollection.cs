@@ -8,7 +8,6 @@ using System.Windows.Forms.Design;
 using System.Windows.Forms.VisualStyles;
 using System.Drawing.Design;
 using System.Windows.Forms.Design.Behavior;
-using Bramelor.Components;
 
 namespace Bramelor.UI
 {

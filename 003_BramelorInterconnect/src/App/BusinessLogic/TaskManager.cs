@@ -8,7 +8,6 @@ using System.Timers;
 using System.Net.Mail;
 using System.IO;
 using System.IO.Compression;
-using Bramelor.ADODB;
 using System.Data.OleDb;
 
 namespace Bramelor.Interconnect.App.BusinessLogic

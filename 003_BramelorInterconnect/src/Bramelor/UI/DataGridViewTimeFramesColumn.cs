@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Bramelor.Interconnect.Controls;
 using Bramelor;
 using Bramelor.UI.Editors;
 using Bramelor.Interconnect;

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Permissions;
-using Custom.EventLogging;
 using Bramelor.Admin;
 using Bramelor.Admin.BusinessLogic;
 using Bramelor.Admin.BusinessLogic.DataAccess;

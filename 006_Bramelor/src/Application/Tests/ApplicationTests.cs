@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Bramelor.Application.Serialization;
 using Bramelor.Application.Settings;
 using Bramelor.Common;
 using Bramelor.UI;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Bramelor.Application.Tests.Windows_prototype;
 using System.Windows.Forms;
 using Bramelor.UI;
 

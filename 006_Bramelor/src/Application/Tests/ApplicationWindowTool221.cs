@@ -1,27 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using NI.Actions;
-using NI.Data;
-using NI.Data.Currency;
-using NI.Data.CustomerApplication;
-using NI.Data.Performance.Performance_Overall;
-using NI.Data.TariffEngine.TariffGroup;
-using NI.Data.TariffEngine2.TariffGroup;
-using NI.Data.Trunks.Trunk;
-using NI.ServiceApi.CBilling;
-using NI.ServiceApi.CDoc;
-using NI.ServiceApi.CInventoryScheme;
-using NI.ServiceApi.CLocation;
-using NI.Vega.Common;
-using NI.Vega.Common.Parameters;
-using NI.Vega.Constants;
-using NI.Vega.GUI.Base.Interfaces;
-using NI.Vega.GUI.Common;
-using NI.Vega.GUI.Common.Exceptions;
-using NI.Vega.GUI.Common.Resourses;
-using NI.Vega.GUI.Kernel.DataBase;
-using NI.Vega.Security;
 
 using Bramelor.UI;
 

@@ -1,21 +1,3 @@
-using NI.Actions;
-using NI.Data;
-using NI.Data.Currency;
-using NI.Data.CustomerApplication;
-using NI.VG.Adapters.Advanced.DataBase;
-using NI.Data.Performance.Performance_Overall;
-using NI.Data.TariffEngine.TariffGroup;
-using NI.Data.TariffEngine2.TariffGroup;
-using NI.Data.Trunks.Trunk;
-using NI.ServiceApi.CBilling;
-using NI.ServiceApi.CDoc;
-using NI.ServiceApi.CInventoryScheme;
-using NI.ServiceApi.CLocation;
-using NI.Vega.Common;
-using NI.Vega.Common.Parameters;
-using NI.Vega.Constants;
-using NI.Vega.GUI.Kernel.DataBase;
-using NI.Vega.Security;
 
 namespace Bramelor.Application.Tests
 {

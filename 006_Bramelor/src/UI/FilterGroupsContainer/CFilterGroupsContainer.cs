@@ -6,7 +6,6 @@ using System.Windows.Forms.Design.Behavior;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Drawing;
-using Bramelor.Components;
 using Bramelor.UI;
 
 namespace Bramelor.UI.FilterGroupsContainer

@@ -5,17 +5,7 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 
 using BLToolkit.Data;
-using Bramelor.UI.Entity;
-using Bramelor.UI.Controls.Providers;
-using Bramelor.UI.Controls;
-using Bramelor.UI.Controls.Providers.Member.StringMemberConvertor;
-using Bramelor.UI.Entities;
 using Bramelor.UI.Editors;
-using Bramelor.UI.Data.Filter;
-using Bramelor.UI.Entity.Meta;
-using Bramelor.Controls.Utils;
-using Bramelor.MetaData.Interfaces.Nodes;
-using NodeType = Bramelor.MetaData.Interfaces.Nodes.NodeType;
 using System.Drawing.Imaging;
 
 namespace Bramelor.UI.Grid

@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using Bramelor.UI.Grid.Binding;
-using Bramelor.Options;
 using Bramelor.Data;
 
 namespace Bramelor.UI.Grid

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Bramelor.UI;
-using Bramelor.Core;
 using System.Windows.Forms;
 using System.Collections;
 using System.Reflection;

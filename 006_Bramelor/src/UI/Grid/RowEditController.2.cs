@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Bramelor.Module.CommonModule.DataObjects;
 
 namespace Bramelor.UI.Grid
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Bramelor.Application;
-using Bramelor.UI.Operations;
 
 namespace Bramelor.UI.Grid
 {

@@ -4,7 +4,6 @@ using BLToolkit.Mapping;
 using BLToolkit.Data;
 using BLToolkit.DataAccess;
 using Bramelor.Data;
-using Bramelor.Admin.BusinessLogic.DataSource;
 using System.Data.Common;
 
 namespace Bramelor.Admin.BusinessLogic.DataAccess

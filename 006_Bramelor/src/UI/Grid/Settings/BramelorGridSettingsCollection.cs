@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Bramelor.Application;
 using Bramelor.Application.Settings;
-using Bramelor.Diagnostics;
-using Bramelor.UI.Dialogs;
 
 namespace Bramelor.UI.Grid.Settings
 {

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Bramelor.UI.Grid.Settings;
-using Bramelor.UI.Grid.Settings.IO;
 
 namespace Bramelor.UI.Grid.Settings
 {
