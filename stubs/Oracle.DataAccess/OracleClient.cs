@@ -1,0 +1,257 @@
+// Stand-in for the Oracle client (Oracle.DataAccess.Client). The Oracle server can't be had here, so
+// PostgreSQL stands in for it: each type hands its calls on to Npgsql, and a PostgreSQL error becomes
+// the OracleException carrying the Oracle error number the code reacts to.
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using Npgsql;
+
+namespace Oracle.DataAccess.Client
+{
+    public class OracleConnection : DbConnection
+    {
+        internal readonly NpgsqlConnection Inner = new NpgsqlConnection();
+
+        public OracleConnection()
+        {
+        }
+
+        public OracleConnection(string connectionString)
+        {
+            ConnectionString = connectionString;
+        }
+
+        public override string ConnectionString
+        {
+            get { return Inner.ConnectionString; }
+            set { Inner.ConnectionString = value; }
+        }
+
+        public override string Database { get { return Inner.Database; } }
+
+        public override string DataSource { get { return Inner.DataSource; } }
+
+        public override string ServerVersion { get { return Inner.ServerVersion; } }
+
+        public override ConnectionState State { get { return Inner.State; } }
+
+        public override void ChangeDatabase(string databaseName)
+        {
+            Inner.ChangeDatabase(databaseName);
+        }
+
+        public override void Open()
+        {
+            try
+            {
+                Inner.Open();
+            }
+            catch (NpgsqlException ex)
+            {
+                throw new OracleException(ex);
+            }
+        }
+
+        public override void Close()
+        {
+            Inner.Close();
+        }
+
+        protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
+        {
+            return new OracleTransaction(this, Inner.BeginTransaction(isolationLevel));
+        }
+
+        protected override DbCommand CreateDbCommand()
+        {
+            OracleCommand command = new OracleCommand();
+            command.Connection = this;
+            return command;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                Inner.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+
+    public sealed class OracleTransaction : DbTransaction
+    {
+        private readonly OracleConnection _connection;
+        internal readonly NpgsqlTransaction Inner;
+
+        internal OracleTransaction(OracleConnection connection, NpgsqlTransaction inner)
+        {
+            _connection = connection;
+            Inner = inner;
+        }
+
+        protected override DbConnection DbConnection { get { return _connection; } }
+
+        public override IsolationLevel IsolationLevel { get { return Inner.IsolationLevel; } }
+
+        public override void Commit()
+        {
+            Inner.Commit();
+        }
+
+        public override void Rollback()
+        {
+            Inner.Rollback();
+        }
+    }
+
+    public sealed class OracleCommand : DbCommand
+    {
+        internal readonly NpgsqlCommand Inner = new NpgsqlCommand();
+        private OracleConnection _connection;
+        private OracleTransaction _transaction;
+
+        public override string CommandText
+        {
+            get { return Inner.CommandText; }
+            set { Inner.CommandText = value; }
+        }
+
+        public override int CommandTimeout
+        {
+            get { return Inner.CommandTimeout; }
+            set { Inner.CommandTimeout = value; }
+        }
+
+        public override CommandType CommandType
+        {
+            get { return Inner.CommandType; }
+            set { Inner.CommandType = value; }
+        }
+
+        public override bool DesignTimeVisible { get; set; }
+
+        public override UpdateRowSource UpdatedRowSource
+        {
+            get { return Inner.UpdatedRowSource; }
+            set { Inner.UpdatedRowSource = value; }
+        }
+
+        protected override DbConnection DbConnection
+        {
+            get { return _connection; }
+            set
+            {
+                _connection = (OracleConnection)value;
+                Inner.Connection = _connection == null ? null : _connection.Inner;
+            }
+        }
+
+        protected override DbTransaction DbTransaction
+        {
+            get { return _transaction; }
+            set
+            {
+                _transaction = (OracleTransaction)value;
+                Inner.Transaction = _transaction == null ? null : _transaction.Inner;
+            }
+        }
+
+        protected override DbParameterCollection DbParameterCollection { get { return Inner.Parameters; } }
+
+        public override void Cancel()
+        {
+            Inner.Cancel();
+        }
+
+        public override void Prepare()
+        {
+            Inner.Prepare();
+        }
+
+        protected override DbParameter CreateDbParameter()
+        {
+            return Inner.CreateParameter();
+        }
+
+        public override int ExecuteNonQuery()
+        {
+            try
+            {
+                return Inner.ExecuteNonQuery();
+            }
+            catch (PostgresException ex)
+            {
+                throw new OracleException(ex);
+            }
+        }
+
+        public override object ExecuteScalar()
+        {
+            try
+            {
+                return Inner.ExecuteScalar();
+            }
+            catch (PostgresException ex)
+            {
+                throw new OracleException(ex);
+            }
+        }
+
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
+        {
+            try
+            {
+                return Inner.ExecuteReader(behavior);
+            }
+            catch (PostgresException ex)
+            {
+                throw new OracleException(ex);
+            }
+        }
+    }
+
+    public static class OracleCommandBuilder
+    {
+        /// <summary>Fills the command's parameters from the stored procedure's declaration.</summary>
+        public static void DeriveParameters(OracleCommand command)
+        {
+            try
+            {
+                NpgsqlCommandBuilder.DeriveParameters(command.Inner);
+            }
+            catch (PostgresException ex)
+            {
+                throw new OracleException(ex);
+            }
+        }
+    }
+
+    public sealed class OracleException : DbException
+    {
+        // PostgreSQL error codes and the Oracle error numbers that mean the same.
+        private static readonly Dictionary<string, int> Numbers = new Dictionary<string, int>
+        {
+            { "23505", 1 },    // unique constraint violated
+            { "55P03", 54 },   // resource busy and acquire with NOWAIT specified
+            { "42P01", 942 },  // table or view does not exist
+        };
+
+        private readonly int _number;
+
+        internal OracleException(NpgsqlException inner) : base(inner.Message, inner)
+        {
+            PostgresException postgres = inner as PostgresException;
+            if (postgres != null)
+                Numbers.TryGetValue(postgres.SqlState, out _number);
+        }
+
+        public int Number { get { return _number; } }
+    }
+}
+
+namespace DDTek.Oracle
+{
+    /// <summary>The same connection under the other Oracle driver's name.</summary>
+    public class OracleConnection : global::Oracle.DataAccess.Client.OracleConnection
+    {
+    }
+}
