@@ -31,7 +31,7 @@ namespace Bramelor.Data
 
       // The provider is registered before the connection string that is added under the "DDTek"
       // name.
-      DbManager.AddDataProvider(new DDTekOracleWrapperDataProvider());
+      DbManager.AddDataProvider(new ODPWrapperDataProvider());
       DbManager.AddConnectionString("DDTek", connectionString);
     }
 }
