@@ -30,9 +30,10 @@ namespace Bramelor.Excel
         }
         /// <summary>
         /// Returns null for a multi-area range or a single cell. The table has one column per
-        /// source column named Column1, Column2 and so on; empty cells become DBNull.
+        /// source column named Column1, Column2 and so on, or with firstRowIsColumnNames after the
+        /// text of the first row, which is then not read as data; empty cells become DBNull.
         /// </summary>
-        public static DataTable GetDataTable(this Range range, Boolean tryTyped)
+        public static DataTable GetDataTable(this Range range, Boolean tryTyped = false, Boolean firstRowIsColumnNames = false)
         {
             if (range.Areas.Count > 1)
                 return null;
@@ -68,7 +69,15 @@ namespace Bramelor.Excel
 
                 // The result should be a Range holding only the visible cells; any other value
                 // leaves r null and the method returns null.
-                r = rep.RunVbaProc("GetVisibleAreas", "ExcelService.xla", range) as Range;
+                try
+                {
+                    r = rep.RunVbaProc("GetVisibleAreas", "ExcelService.xla", range) as Range;
+                }
+                catch (Exception)
+                {
+                    // Without the add-in's procedure the visible cells come from Excel itself.
+                    r = range.SpecialCells(XlCellType.xlCellTypeVisible);
+                }
             }
             if (isNotInstalledExcelService)
                 ExcelService.UnInstalBrameLorService(range.Application);
@@ -79,13 +88,14 @@ namespace Bramelor.Excel
             DataTable table = new DataTable("TempTable");
 
             Object[,] valueRange = GetRangeAreasValues(r);
+            int firstRow = firstRowIsColumnNames ? 2 : 1;
 
             // With tryTyped a column gets the single type its non-empty cells share; without it
             // every column is Object.
             if (tryTyped)
             {
                 for (int i = 1; i <= valueRange.GetLength(1); i++)
-                    table.Columns.Add("Column" + (i).ToString(), GetColumnType(valueRange, i));
+                    table.Columns.Add("Column" + (i).ToString(), GetColumnType(valueRange, i, firstRow));
             }
             else
             {
@@ -93,7 +103,7 @@ namespace Bramelor.Excel
                     table.Columns.Add("Column" + (i).ToString(), typeof(Object));
             }
 
-            for (int rowIndex = 1; rowIndex <= valueRange.GetLength(0); rowIndex++)
+            for (int rowIndex = firstRow; rowIndex <= valueRange.GetLength(0); rowIndex++)
             {
                 DataRow row = table.NewRow();
                 for (int colIndex = 1; colIndex <= valueRange.GetLength(1); colIndex++)
@@ -109,6 +119,10 @@ namespace Bramelor.Excel
                 }
                 table.Rows.Add(row);
             }
+            if (firstRowIsColumnNames)
+                for (int i = 1; i <= valueRange.GetLength(1); i++)
+                    if (valueRange[1, i] != null)
+                        table.Columns[i - 1].ColumnName = valueRange[1, i].ToString();
             // Marks the rows as unchanged so the table starts with no pending changes.
             table.AcceptChanges();
             return table;
@@ -159,10 +173,10 @@ namespace Bramelor.Excel
         /// Nulls are skipped. Mixed types give Object, as does a column with no values. Double is
         /// mapped to Decimal.
         /// </summary>
-        private static Type GetColumnType(Object[,] args, int columnNumber)
+        private static Type GetColumnType(Object[,] args, int columnNumber, int firstRow)
         {
             Type returnType = null;
-            for (int rowNumber = 1; rowNumber <= args.GetLength(0); rowNumber++)
+            for (int rowNumber = firstRow; rowNumber <= args.GetLength(0); rowNumber++)
             {
                 if (args[rowNumber, columnNumber] != null && args[rowNumber, columnNumber] != DBNull.Value)
                     if (returnType == null)

@@ -13,6 +13,8 @@ using System.Security.Permissions;
 
 namespace Bramelor.Excel
 {
+    using Application = System.Windows.Forms.Application;
+
     [ComVisible(false)]
     public static class RotUtil {
         [DllImport("ole32.dll")]

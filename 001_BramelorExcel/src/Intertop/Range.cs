@@ -182,6 +182,14 @@ namespace Bramelor.Excel.Intertop
 
         object ShrinkToFit { get; set; }
 
+        /// <summary>
+        /// The cells of the given kind within the range, such as the visible ones, as a range of
+        /// one or more areas; throws when there are none.
+        /// </summary>
+        [DispId(410)]
+        Range SpecialCells(
+            XlCellType Type);
+
         SmartTags SmartTags { get; }
 
         SoundNote SoundNote { get; }

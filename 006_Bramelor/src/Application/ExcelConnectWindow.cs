@@ -178,12 +178,12 @@ namespace Bramelor.Application
             // case-sensitive.
             if (this.cCheckBox1.Checked)
                 focus = Bramelor.Excel.RotUtil.Enum(
-                    (MKSYS x, string y) => x == MKSYS.File && (y.EndsWith(".xls") || y.EndsWith(".xlsx")),
+                    (MKSYS x, string y) => x == MKSYS.FileMoniker && (y.EndsWith(".xls") || y.EndsWith(".xlsx")),
                     x => x is Workbook
                 ).Cast<Workbook>();
             else
                 focus = Bramelor.Excel.RotUtil.Enum(
-                    (MKSYS x, string y) => x == MKSYS.File && !y.EndsWith(".sln"),
+                    (MKSYS x, string y) => x == MKSYS.FileMoniker && !y.EndsWith(".sln"),
                     x => x is Workbook
                 ).Cast<Workbook>();
 

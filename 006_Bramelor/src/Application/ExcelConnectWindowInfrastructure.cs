@@ -18,7 +18,7 @@ namespace Bramelor.Application
         /// </summary>
         static Excel.RotUtil.PreFilter filterFunc = new Excel.RotUtil.PreFilter((Excel.MKSYS x, string y) => 
         {
-            return x == Excel.MKSYS.MKSYS_FILEMONIKER && !y.EndsWith(".sln");
+            return x == Excel.MKSYS.FileMoniker && !y.EndsWith(".sln");
         });
 
         public ExcelConnectWindowInfrastructure(ApplicationWindowsTree tree)

@@ -1,0 +1,108 @@
+using System;
+using System.Data;
+using System.IO;
+using Bramelor.Excel;
+using Bramelor.Excel.Intertop;
+using Xunit;
+
+namespace Bramelor.Tests
+{
+    using Application = Bramelor.Excel.Intertop.Application;
+
+    // The add-in (001) working on workbooks of the Excel stand-in (stubs/Excel). The VBA add-in
+    // ExcelService.xla is not in the sources, so GetDataTable reads the visible cells from Excel.
+    public class ExcelTests
+    {
+        private static Worksheet OpenCsv(Application excel, string text)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "rates-" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllText(file, text);
+            Workbook book = excel.Workbooks.Open(file);
+            File.Delete(file);
+            return (Worksheet)book.Sheets[1];
+        }
+
+        [Fact]
+        public void GetDataTableReadsTheRangeWithOrWithoutAHeaderRow()
+        {
+            Worksheet sheet = OpenCsv(new ApplicationClass(), "Code,Rate,Zone\r\n44,0.05,UK\r\n49,,DE\r\n");
+            Range range = sheet.GetRange("A1:C3");
+
+            DataTable plain = range.GetDataTable(true);
+            Assert.Equal(new[] { "Column1", "Column2", "Column3" }, new[] { plain.Columns[0].ColumnName, plain.Columns[1].ColumnName, plain.Columns[2].ColumnName });
+            Assert.Equal(3, plain.Rows.Count);
+            Assert.Equal(typeof(object), plain.Columns[0].DataType);
+            Assert.Equal("Code", plain.Rows[0][0]);
+
+            DataTable named = range.GetDataTable(tryTyped: true, firstRowIsColumnNames: true);
+            Assert.Equal(new[] { "Code", "Rate", "Zone" }, new[] { named.Columns[0].ColumnName, named.Columns[1].ColumnName, named.Columns[2].ColumnName });
+            Assert.Equal(2, named.Rows.Count);
+            Assert.Equal(typeof(decimal), named.Columns["Rate"].DataType);
+            Assert.Equal(0.05m, named.Rows[0]["Rate"]);
+            Assert.Equal(DBNull.Value, named.Rows[1]["Rate"]);
+            Assert.Equal("DE", named.Rows[1]["Zone"]);
+        }
+
+        [Fact]
+        public void GetDataTableLeavesOutHiddenRows()
+        {
+            Worksheet sheet = OpenCsv(new ApplicationClass(), "44,UK\r\n49,DE\r\n33,FR\r\n39,IT\r\n");
+            sheet.GetRange("A2").EntireRow.Hidden = true;
+
+            DataTable table = sheet.GetRange("A1:B4").GetDataTable(true);
+
+            Assert.Equal(new[] { "UK", "FR", "IT" }, new[] { table.Rows[0][1], table.Rows[1][1], table.Rows[2][1] });
+        }
+
+        [Fact]
+        public void TheAdapterHandsCommandsToTheSubsystemItWasInitializedWith()
+        {
+            Application excel = new ApplicationClass();
+            Workbook book = (Workbook)OpenCsv(excel, "44,UK\r\n").Parent;
+            ExcelConnector connector = new ExcelConnector();
+            Array custom = new object[0];
+            connector.OnConnection(excel, ext_ConnectMode.ext_cm_Startup, null, ref custom);
+            try
+            {
+                connector.OnStartupComplete(ref custom);
+            }
+            catch (DllNotFoundException)
+            {
+                // The adapter registers itself in the running object table (ole32), which exists
+                // on Windows only; the adapter itself is made before that.
+            }
+            ExcelAdapter adapter = connector.Adapter;
+            Assert.Same(excel, adapter.ParentApplication);
+
+            Subsystem.Received = null;
+            adapter.InvokeCommand("Command", new object[] { book });
+            Assert.Null(Subsystem.Received);
+
+            adapter.InitializeAdapter(typeof(SubsystemFabric).AssemblyQualifiedName, "Build");
+            adapter.InvokeCommand("Command", new object[] { book });
+
+            Assert.True(adapter.IsAdapterInitialized);
+            Assert.Same(book, Subsystem.Received[0]);
+        }
+
+        // What 003's ExcelAdapterFabric and ExcelAdapterApplication are to the adapter; those
+        // don't compile yet.
+        public class SubsystemFabric
+        {
+            public IExcelAdapterHelper Build(IExcelAdapter adapter)
+            {
+                return new Subsystem();
+            }
+        }
+
+        private class Subsystem : IExcelAdapterHelper
+        {
+            public static object[] Received;
+
+            public void InvokeCommand(string assemblyQualifiedName, object[] parameters)
+            {
+                Received = parameters;
+            }
+        }
+    }
+}
