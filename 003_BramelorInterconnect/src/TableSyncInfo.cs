@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
-using BLToolkit.ComponentModel;
 using BLToolkit.Data;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip.Compression.Streams;

@@ -13,7 +13,6 @@ using Bramelor.Interconnect.Demo;
 using System.Linq;
 using System.Collections.Generic;
 using System.IO;
-using BLToolkit.Aspects;
 using Bramelor.Interconnect.Properties;
 using BLToolkit.Common;
 using System.ComponentModel.Design;

@@ -9,7 +9,6 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-using BLToolkit.Aspects;
 using BLToolkit.DataAccess;
 using BLToolkit.Mapping;
 

@@ -8,7 +8,6 @@ using Bramelor.Starter;
 using Bramelor.UI.Editors;
 using Bramelor.Application.Tests;
 using Bramelor.Properties;
-using BLToolkit.Reflection.Emit;
 
 namespace Bramelor.Application
 {

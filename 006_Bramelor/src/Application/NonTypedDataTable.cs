@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using BLToolkit.TypeBuilder;
 using System.ComponentModel;
-using BLToolkit.ComponentModel;
 using Bramelor.UI;
 
 namespace Bramelor.Application

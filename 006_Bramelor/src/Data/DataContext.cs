@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using BLToolkit.Common;
-using BLToolkit.Data.Linq;
 using BLToolkit.Data;
 using BLToolkit.DataAccess;
 using BLToolkit.Reflection;
-using BLToolkit.Reflection.Extension;
 using BLToolkit.Mapping;
 
 namespace Bramelor.Data

@@ -1,6 +1,5 @@
 using System;
 using BLToolkit.Reflection;
-using BLToolkit.Aspects;
 using BLToolkit.Mapping;
 using BLToolkit.DataAccess;
 using BLToolkit.Common;
@@ -12,7 +11,7 @@ namespace Bramelor.Data
     /// Позволяет использовать аттрибут [SprocName], для методов наследуемых
     /// от ExecuteReaderBase(этот аттрибут работает и так для DataAccessor).
     /// </summary>
-    public class SprocNameExtension : Attribute, IExtensionProcessor
+    public class SprocNameExtension : IExtensionProcessor
     {
         private string _sprocName;
 

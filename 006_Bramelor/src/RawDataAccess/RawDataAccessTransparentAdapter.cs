@@ -3,7 +3,6 @@ using BLToolkit.Data;
 using BLToolkit.DataAccess;
 using BLToolkit.Mapping;
 using BLToolkit.Reflection;
-using BLToolkit.TypeBuilder.Builders;
 using RawData;
 using Bramelor.Data;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using BLToolkit.ComponentModel;
 using BLToolkit.DataAccess;
 using Bramelor.Interconnect.App.ObjectModel;
 
