@@ -85,7 +85,8 @@ namespace BLToolkit.Data
 				if (_command == null)
 				{
 					_command = Connection.CreateCommand();
-					_command.Transaction = _transaction;
+					if (_transaction != null)
+						_command.Transaction = _transaction;
 				}
 				return _command;
 			}
@@ -115,11 +116,14 @@ namespace BLToolkit.Data
 			EndTransaction();
 		}
 
+		/// <summary>
+		/// The command keeps the ended transaction until the next one begins: the program's command
+		/// wrapper takes no transaction but its own (null included).
+		/// </summary>
 		private void EndTransaction()
 		{
 			_transaction.Dispose();
 			_transaction = null;
-			Command.Transaction = null;
 		}
 
 		private void Open()
