@@ -312,7 +312,7 @@ namespace Bramelor
             }
             return result;
         }
-        public static WeekDays[] ToWeekDaysArray(WeekDays value)
+        public static WeekDays[] ToWeekDaysArray(this WeekDays value)
         {
             return ToWeekDaysArray(value, CultureInfo.CurrentCulture);
         }
@@ -320,7 +320,7 @@ namespace Bramelor
         /// Result index 0 is the culture's first day of week. Absent days stay at the default
         /// value, which the formatting code treats as WeekDays.None.
         /// </summary>
-        public static WeekDays[] ToWeekDaysArray(WeekDays value, CultureInfo curCulture)
+        public static WeekDays[] ToWeekDaysArray(this WeekDays value, CultureInfo curCulture)
         {
             WeekDays[] result = new WeekDays[7];
 

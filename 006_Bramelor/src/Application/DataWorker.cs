@@ -186,7 +186,7 @@ namespace Bramelor.Application
         /// First() throws InvalidOperationException when a name has no grid column bound to it, so
         /// every name must exist in the grid.
         /// </summary>
-        public static void HideColumns(BramelorGrid grid, string[] columns)
+        public static void HideColumns(this BramelorGrid grid, params string[] columns)
         {
             foreach (string column in columns)
             {
@@ -201,7 +201,7 @@ namespace Bramelor.Application
         /// startIndex 2 with three pairs gives display indexes 2, 3 and 4. A negative startIndex
         /// leaves the order as it is.
         /// </summary>
-        public static void SetColumnsHeaderText(BramelorGrid grid, KeyValuePair<string, string>[] columns, int startIndex)
+        public static void SetColumnsHeaderText(this BramelorGrid grid, KeyValuePair<string, string>[] columns, int startIndex)
         {
             foreach (KeyValuePair<string, string> pair in columns)
             {
@@ -217,7 +217,7 @@ namespace Bramelor.Application
         /// gets a combo edit whose behaviour follows the data type. Columns already in the grid are
         /// not removed, so a second call duplicates them.
         /// </summary>
-        public static void FillGridSchemaFromTable(BramelorGrid grid, DataTable table)
+        public static void FillGridSchemaFromTable(this BramelorGrid grid, DataTable table)
         {
             foreach (DataColumn _column in table.Columns)
             {
@@ -443,7 +443,7 @@ namespace Bramelor.Application
         /// reader fields and values are property names. A null mapping throws
         /// NotSupportedException, but only once a record exists.
         /// </summary>
-        public static void FillList<T>(IList<T> list, IDataReader reader, IDictionary<string, string> columnsMapping) where T : class, new()
+        public static void FillList<T>(this IList<T> list, IDataReader reader, IDictionary<string, string> columnsMapping) where T : class, new()
         {
             Dictionary<string, PropertyInfo> _propertiesMap = new Dictionary<string, PropertyInfo>();
 

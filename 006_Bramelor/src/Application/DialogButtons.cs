@@ -10,7 +10,12 @@ namespace Bramelor.Application
         Close = 2,
         ContinueClose = 3,
         ContinueExit = 4,
-        YesNo = 5
+        YesNo = 5,
+        OK = 6,
+        Ok = OK,
+        OKCancel = 7,
+        None = 8,
+        Exit = 9
     }
 
     public enum DialogPushedButton
@@ -22,7 +27,9 @@ namespace Bramelor.Application
         Continue = 4,
         Exit = 5,
         Yes = 6,
-        No = 7
+        No = 7,
+        OK = 8,
+        Custom5 = 9
     }
 
     /// <summary>

@@ -13,6 +13,10 @@ namespace Bramelor.UI
         Split = 2,
         Flat = 3,
         StatusStrip = 4,
-        DropPanel = 5
+        DropPanel = 5,
+        None = 6,
+        Rounded = 7,
+        Square = 8,
+        ToggleMenu = 9
     }
 }

@@ -3,6 +3,7 @@
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.ComponentModel.Design;
+using System.Windows.Forms.Design;
 
 using DesignerAvailability = System.Windows.Forms.Design.ToolStripItemDesignerAvailability;
 

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.ComponentModel.Design;
+using System.Windows.Forms.Design;
 
 using DesignerAvailability = System.Windows.Forms.Design.ToolStripItemDesignerAvailability;
 

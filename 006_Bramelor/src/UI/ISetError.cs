@@ -25,6 +25,7 @@ namespace Bramelor.UI
     {
         Standard = 0,
         StyledMainContainer = 1,
-        StyledContainer = 2
+        StyledContainer = 2,
+        TabbedForm = 3
     }
 }

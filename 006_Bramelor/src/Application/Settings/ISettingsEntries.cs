@@ -9,7 +9,8 @@ namespace Bramelor.Application.Settings
         User = 1,
         Machine = 2,
         UserMachine = 3,
-        Session = 4
+        Session = 4,
+        Cookie = 5
     }
 
     public interface ISettingsEntries

@@ -13,7 +13,7 @@ namespace Bramelor.UI.FilterGroupsContainer
     /// <summary>
     /// Panel for filter groups with a fixed light-grey background.
     /// </summary>
-    [Designer(typeof(CFilterGroupsContainerDesiner))]
+    [Designer(typeof(Bramelor.UI.ExpandPanel.ExpandableGroupsContainerDesiner))]
     [ToolboxItem(false)]
     [Obsolete]
     sealed class CFilterGroupsContainer : System.Windows.Forms.Panel

@@ -130,37 +130,4 @@ namespace Bramelor.UI.Grid
             }
         }
     }
-
-    public class NeedButtonStyleEventArgs : EventArgs
-    {
-        public ButtonStyle ButtonStyle { get; set; }
-        public Image ButtonImage { get; set; }
-        public bool Visible { get; set; }
-        public int RowIndex { get; set; }
-
-        public NeedButtonStyleEventArgs(ButtonStyle buttonStyle, Image buttonImage, bool buttonVisible, int rowIndex)
-        {
-            ButtonStyle = buttonStyle;
-            ButtonImage = buttonImage;
-            Visible = buttonVisible;
-            RowIndex = rowIndex;
-        }
-
-        public bool Equals(NeedButtonStyleEventArgs other)
-        {
-            if (other == null)
-                return false;
-
-            // Images are compared by reference, so an equal-looking but distinct Image counts as
-            // changed.
-            if (other.ButtonImage != ButtonImage)
-                return false;
-
-            // ButtonStates must have at least one entry on both styles, or this index throws.
-            if (!other.ButtonStyle.ButtonStates[0].Color.Equals(ButtonStyle.ButtonStates[0].Color))
-                return false;
-
-            return true;
-        }
-    }
 }

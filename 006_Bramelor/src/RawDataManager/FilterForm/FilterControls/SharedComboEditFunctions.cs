@@ -7,12 +7,12 @@ using System.Data;
 
 namespace RawDataManager.FilterForm.FilterControls
 {
-    public sealed class SharedComboEditFunctions
+    public static class SharedComboEditFunctions
     {
         /// <summary>
         /// A null Value gives an empty string, never null.
         /// </summary>
-        public static string GetComboEditValue(ComboEdit comboEdit)
+        public static string GetComboEditValue(this ComboEdit comboEdit)
         {
             if (comboEdit.Value == null)
                 return "";
@@ -23,7 +23,7 @@ namespace RawDataManager.FilterForm.FilterControls
         /// <summary>
         /// An empty value becomes a single space, for callers that need a non-empty string.
         /// </summary>
-        public static string GetComboEditValueSpaceIfEmpty(ComboEdit comboEdit)
+        public static string GetComboEditValueSpaceIfEmpty(this ComboEdit comboEdit)
         {
             string cEditValue = GetComboEditValue(comboEdit);
        
@@ -73,7 +73,7 @@ namespace RawDataManager.FilterForm.FilterControls
         /// The index follows the enumeration order of SourceDictionary.Values; it is -1 when Value
         /// is not in the list.
         /// </summary>
-        public static int GetSelectedComboEditIndexValue(ComboEdit comboEdit)
+        public static int GetSelectedComboEditIndexValue(this ComboEdit comboEdit)
         {
            List<object> values = new List<object>();
 
@@ -85,7 +85,7 @@ namespace RawDataManager.FilterForm.FilterControls
             return values.IndexOf(comboEdit.Value);
         }
 
-        public static void SelectedComboEditValue(ComboEdit comboEdit, int indexValue)
+        public static void SelectedComboEditValue(this ComboEdit comboEdit, int indexValue)
         {
             List<object> values = new List<object>();
 
@@ -101,7 +101,7 @@ namespace RawDataManager.FilterForm.FilterControls
             comboEdit.GetTextBox().ReadOnly = true;
         }
 
-        public static void FillComboEdit(ComboEdit comboEdit, object[] values)
+        public static void FillComboEdit(this ComboEdit comboEdit, object[] values)
         {
             DropDownListBehavior dropDownListBehavior = new DropDownListBehavior();
             // Notifications are suspended so the editor is not refreshed once for each added item.
