@@ -81,11 +81,11 @@ namespace Bramelor.UI
         }
 
         /// <summary>
-        /// The container's folder icon for an entry with children, its list icon otherwise.
+        /// The entry's icon; a plain entry has none.
         /// </summary>
         public virtual Image GetImage()
         {
-            return MainContainer.MainImageCollection[TaskItems.Count > 0 ? 0 : 1];
+            return null;
         }
     }
 }
