@@ -61,7 +61,8 @@ namespace Bramelor.Tests
         [Fact]
         public void UserSettingIsKeptInTheDatabaseForTheUserInAnyCase()
         {
-            string user = "tester" + Guid.NewGuid().ToString("N");
+            // One user for every run: the container makes a folder for it under the application data folder.
+            const string user = "db-tester";
             try
             {
                 using (SettingsContainer settings = new SettingsContainer("Bramelor Ltd", "Bramelor.Tests", "", "Bramelor.Tests", user))
@@ -85,7 +86,7 @@ namespace Bramelor.Tests
         [Fact]
         public void RowLockedElsewhereFailsWithOracleResourceBusy()
         {
-            string user = "locker" + Guid.NewGuid().ToString("N");
+            const string user = "db-locker";
             const string lockRow = "select * from selnetec.selnetec_settings where vst_user = :p0 for update nowait";
             Execute("insert into selnetec.selnetec_settings (vst_user, vst_assembly_id, vst_name) values (:p0, 'Bramelor.Tests', 'Lock')", user);
             try
