@@ -119,7 +119,7 @@ public sealed class DataEntryControl : UserControl, IBindingHost
             multiEditorControl1.UsedFirstBehavior = false;
     }
 
-    public void WriteValue()
+    public void SaveData()
     {
         var tableName = ((object[])this.FindInstrument().SelectedWindow.InitParams)[0] as string;
         var table = DataImporter.GetInstance().GetContainer().MappingTable;

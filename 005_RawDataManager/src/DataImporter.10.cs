@@ -16,12 +16,12 @@ public sealed partial class DataImporter : IDisposable
             {
                 if (KeySelector == null)
                 {
-                    KeySelector = new Func<Pair<string, DataRow>, string>(SelectRowKey);
+                    KeySelector = new Func<KeyedGroup<string, DataRow>, string>(SelectRowKey);
                 }
 
                 // Scans all of Rows on each call, so checking n rows against m keys costs n×m
                 // comparisons.
-                return !Rows.Select(KeySelector).Contains(row.First());
+                return !Rows.Select(KeySelector).Contains(row.GetKey());
             }
 
             return false;
@@ -29,10 +29,10 @@ public sealed partial class DataImporter : IDisposable
 
         private static string SelectKey(LookupRow<string, DataRow> row)
         {
-            return row.First();
+            return row.GetKey();
         }
 
-        private static string SelectRowKey(Pair<string, DataRow> pair)
+        private static string SelectRowKey(KeyedGroup<string, DataRow> pair)
         {
             return pair.GetFirst();
         }

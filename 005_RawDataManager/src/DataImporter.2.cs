@@ -44,7 +44,7 @@ public sealed partial class DataImporter : IDisposable
         int iCount = 1;
         // Appends a counter until the name is free. If "rates." is taken, this gives "rates.1",
         // then "rates.2".
-        while (GetRawDataDataSet().Tables.Contains(strtablename))
+        while (GetContainer().Tables.Contains(strtablename))
         {
             strtablename = strDataTableName + iCount.ToString();
             iCount = iCount + 1;

@@ -1,4 +1,4 @@
-using RawDataManager.RawDataContainer;
+using static RawDataManager.RawDataContainer;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -277,7 +277,7 @@ public sealed partial class DataImporter : IDisposable
                 throw new Exception("Il campo Timeframe_tag_match non può essere nullo se Timeframe_multi_on_rows è settato");
             }
 
-            Object givenValue = currentPrefix[prefixRow.Timeframe_tag_match.ToString().Substring(1, prefixRow.Timeframe_tag_match.ToString().Length - 2)];
+            Object givenValue = currentPrefix[prefixRow["Timeframe_tag_match"].ToString().Substring(1, prefixRow["Timeframe_tag_match"].ToString().Length - 2)];
             // The source value must be a non-empty string. Non-string values such as numbers also
             // throw here.
             if (String.IsNullOrEmpty(givenValue as String))

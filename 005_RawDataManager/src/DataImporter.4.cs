@@ -31,7 +31,7 @@ public sealed partial class DataImporter : IDisposable
         this.dataContainer.MessageList.LoadDataRow(row.ItemArray, LoadOption.OverwriteChanges);
 
         /// Если строка в Таблице Маппинга с указанным Id не найдена, то перехватываем системное оповещение и прерываем выполнение задачи.
-        if (!TryRalatedWithRawDataColumnName(mappingId)) { row = this.dataContainer.MessageList.NewMessageListRow(); row.Message = "Index Id not found"; row.ParentRow = null; row.ResultRow = null; row.MessageType = 2; this.dataContainer.MessageList.LoadDataRow(row.ItemArray, LoadOption.OverwriteChanges); resultTableNames = new string[] { String.Empty }; return; }
+        if (!MarkMappingPrimary(mappingId)) { row = this.dataContainer.MessageList.NewMessageListRow(); row.Message = "Index Id not found"; row.ParentRow = null; row.ResultRow = null; row.MessageType = 2; this.dataContainer.MessageList.LoadDataRow(row.ItemArray, LoadOption.OverwriteChanges); resultTableNames = new string[] { String.Empty }; return; }
 
         /// В противном случае, получаем строку Таблицы Маппинга и собственно обрабатываем её данные
         RawDataContainer.MappingTableRow mapping = this.dataContainer.MappingTable.FindById(mappingId);
@@ -55,7 +55,7 @@ public sealed partial class DataImporter : IDisposable
         ProgressEventArgs progressArgs = new ProgressEventArgs();
         // The upper bound is set to 1 here, so the percentage in the loop is counter / 1 * 100 and
         // grows by 100 per row unless a handler changes the bound.
-        if (progressHandler != null) { progressArgs.SetMessage(String.Format("{0}/{1} записей", mappingId, this.dataContainer.Tables[mapping.TableName].Rows.Count)); progressArgs.SetProgress(0); progressArgs.SetScale(1); progressArgs.SetUpperBound(1); progressArgs.SetCurentIteration(0); progressArgs.SetRowCount(this.dataContainer.Tables[mapping.TableName].Rows.Count); }
+        if (progressHandler != null) { progressArgs.SetSheetName(String.Format("{0}/{1} записей", mappingId, this.dataContainer.Tables[mapping.TableName].Rows.Count)); progressArgs.SetRecordIndex(0); progressArgs.SetColumnCount(1); progressArgs.SetErrorCount(1); progressArgs.SetSkippedCount(0); progressArgs.SetTotalCount(this.dataContainer.Tables[mapping.TableName].Rows.Count); }
         int counter = 0;
         DataTable rawTable = this.dataContainer.Tables[mapping.TableName];
         // Only rows passing the mapping filter are mapped, while the preliminary check above
@@ -65,7 +65,7 @@ public sealed partial class DataImporter : IDisposable
         for (int i = 0; i < view.Count; i++)
         {
             var dataRow = view[i].Row;
-            if (progressHandler != null) { counter++; progressArgs.SetCurentIteration(counter); progressArgs.SetMessage(String.Format("{0}/{1} записей", counter, progressArgs.GetUpperBound())); progressArgs.SetProgress((int)((double)counter / (double)progressArgs.GetUpperBound() * 100.0)); progressHandler(this, progressArgs); }
+            if (progressHandler != null) { counter++; progressArgs.SetSkippedCount(counter); progressArgs.SetSheetName(String.Format("{0}/{1} записей", counter, progressArgs.GetErrorCount())); progressArgs.SetRecordIndex((int)((double)counter / (double)progressArgs.GetErrorCount() * 100.0)); progressHandler(this, progressArgs); }
             // Cancel ends the loop but not the method; the rows mapped so far are still imported
             // below.
             if (progressArgs.Cancel) { break; }
@@ -131,13 +131,13 @@ public sealed partial class DataImporter : IDisposable
             }
             else { tableName = columns[0].Table.TableName + "_Converted"; }
         } string candidate = tableName; int suffix = 1;
-        while (this.GetDataContainer().Tables.Contains(candidate)) { candidate = tableName + suffix.ToString(); suffix++; }; tableName = candidate;
+        while (this.GetContainer().Tables.Contains(candidate)) { candidate = tableName + suffix.ToString(); suffix++; }; tableName = candidate;
         Bramelor.Interconnect.Rates.CodesParserForUnsafeRegex parser = new Bramelor.Interconnect.Rates.CodesParserForUnsafeRegex();
         List<string> patterns = new List<string>(); patterns.Add(@"([:=])[\s]*(.*)[\s]*$"); patterns.Add(@"^[æØ]{1}[\s]+[\d]{1,}[\s]+\@f$"); patterns.Add(@"[\d]{3}\-[\d]{2}\-[\d]{2}\:[\d]{2}:[\d]{2}[\:]?"); patterns.Add(@"[\d]{1,}\/\/[\d]{0,}"); patterns.Add(@"[<>!#]{1,1}"); patterns.Add(@"(?:\+[^\d]*)([\d]{5,}(?:[^\d]+[\d]{5,})+)"); patterns.Add(@"[\%][\d]{1,}[\s]{1,}[\w]{1,}[&].*"); patterns.Add(@"[^\d]*([\d]{3}[\d]{2,})[\s]+[\-]{2,}.*“.*”[\s]+(.*[\s]+\@f)"); patterns.Add(@"[^\)][\s]+\@f[^\(]"); patterns.Add(@".*\({1,1}[\s]*(.*?)[\s]*\){1,1}[\s]*[\-]{2,2}");
         RatesParser.InitCodesParams(patterns.ToArray());
         // The table is added to the container before it is filled so its name is taken; loading is
         // suspended until EndLoadData at the end.
-        DataTable resultTable = new DataTable(tableName); this.GetDataContainer().Tables.Add(resultTable); resultTable.BeginLoadData();
+        DataTable resultTable = new DataTable(tableName); this.GetContainer().Tables.Add(resultTable); resultTable.BeginLoadData();
         DataTable sourceTable = columns[0].Table; string[] values = new string[columns.Length];
         foreach (DataColumn column in sourceTable.Columns)
         {
@@ -149,11 +149,11 @@ public sealed partial class DataImporter : IDisposable
         /// Выделяем ресурсы под инициализацию полей событий
         ProgressEventArgs progressArgs = new ProgressEventArgs();
         int counter = 0;
-        if (progressHandler != null) { progressArgs.SetMessage("Сохранение в табличку Результата"); progressArgs.SetProgress(0); progressArgs.SetScale(1); progressArgs.SetUpperBound(1); progressArgs.SetCurentIteration(0); progressArgs.SetRowCount(sourceTable.Rows.Count); }
+        if (progressHandler != null) { progressArgs.SetSheetName("Сохранение в табличку Результата"); progressArgs.SetRecordIndex(0); progressArgs.SetColumnCount(1); progressArgs.SetErrorCount(1); progressArgs.SetSkippedCount(0); progressArgs.SetTotalCount(sourceTable.Rows.Count); }
         foreach (DataRow sourceRow in sourceTable.Rows)
         {
             /// Инициализируем разбор списка и вывода результата (в MDI-режиме) и разбор списка принудительной отмены выводом исключения
-            if (progressHandler != null) { counter++; progressArgs.SetCurentIteration(counter); progressArgs.SetProgress((int)((double)counter / (double)progressArgs.GetUpperBound() * 100.0)); progressHandler(this, progressArgs); }
+            if (progressHandler != null) { counter++; progressArgs.SetSkippedCount(counter); progressArgs.SetRecordIndex((int)((double)counter / (double)progressArgs.GetErrorCount() * 100.0)); progressHandler(this, progressArgs); }
             // Cancel is checked even without a handler; it then stays at its initial value since
             // no handler can set it.
             if (progressArgs.Cancel) { break; }

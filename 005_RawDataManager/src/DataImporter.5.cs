@@ -45,10 +45,10 @@ public sealed partial class DataImporter : IDisposable
 		{
 			resultTableName = columnTable1.Table.TableName + "_";
 		}
-		if (DataSet.Tables.Contains(resultTableName))
+		if (dataContainer.Tables.Contains(resultTableName))
 		{
 			int tableCounter = 1;
-			while (DataSet.Tables.Contains(resultTableName + tableCounter.ToString()))
+			while (dataContainer.Tables.Contains(resultTableName + tableCounter.ToString()))
 			{
 				tableCounter++;
 			}
@@ -56,24 +56,24 @@ public sealed partial class DataImporter : IDisposable
 		}
 
 		DataTable resultTable = new DataTable(resultTableName);
-		DataSet.Tables.Add(resultTable);
+		dataContainer.Tables.Add(resultTable);
 		resultTable.BeginLoadData();
 		bool cancel = false;
 		ProgressEventArgs rawProgress = new ProgressEventArgs();
 		int counter = 0;
 		if (progressEvent != null)
 		{
-			rawProgress.Description = "Search Identities...";
-			rawProgress.Progress = 0;
-			rawProgress.ProgresStepCount = 3;
-			rawProgress.ProgresFirstStep = 1;
-			rawProgress.Value = 0;
+			rawProgress.SetSheetName("Search Identities...");
+			rawProgress.SetRecordIndex(0);
+			rawProgress.SetColumnCount(3);
+			rawProgress.SetErrorCount(1);
+			rawProgress.SetSkippedCount(0);
 		}
 		var firstTableIdentities = columnTable1.Table.AsEnumerable();
 		var secondTableIdentities = columnTable2.Table.AsEnumerable();
-		var firstTableKeys = firstTableIdentities.Select(f => new Pair<string, DataRow>(f.Field<string>(columnTable1), f));
+		var firstTableKeys = firstTableIdentities.Select(f => new KeyedGroup<string, DataRow>(f.Field<string>(columnTable1), f));
 		var secondTableKeys = secondTableIdentities.Select(s => new LookupRow<string, DataRow>(s.Field<string>(columnTable2), s));
-		IEnumerable<JoinedRowPair2<Pair<string, DataRow>, LookupRow<string, DataRow>>> groupedTables = firstTableKeys.Join(secondTableKeys, f => f.GetFirst(), s => s.GetKey(), (f, s) => new JoinedRowPair2<Pair<string, DataRow>, LookupRow<string, DataRow>>(f, s));
+		IEnumerable<JoinedRowPair2<KeyedGroup<string, DataRow>, LookupRow<string, DataRow>>> groupedTables = firstTableKeys.Join(secondTableKeys, f => f.GetFirst(), s => s.GetKey(), (f, s) => new JoinedRowPair2<KeyedGroup<string, DataRow>, LookupRow<string, DataRow>>(f, s));
 
 		var firstTableNotExist = firstTableKeys.Where(a => !secondTableKeys.Any(b => b.GetKey() == a.GetFirst()));
 		var secondTableNodeExist = secondTableKeys.Where(a => !firstTableKeys.Any(b => b.GetFirst() == a.GetKey()));
@@ -106,23 +106,23 @@ public sealed partial class DataImporter : IDisposable
 
 		if (progressEvent != null)
 		{
-			rawProgress.ProgressTotalSteps = groupedTables.Count();
+			rawProgress.SetTotalCount(groupedTables.Count());
 		}
-		foreach (JoinedRowPair2<Pair<string, DataRow>, LookupRow<string, DataRow>> result in groupedTables)
+		foreach (JoinedRowPair2<KeyedGroup<string, DataRow>, LookupRow<string, DataRow>> result in groupedTables)
 		{
 			var row = resultTable.NewRow();
 			foreach (DataColumn dColumn in resultTable.Columns)
 			{
-				if (result.GetLeft().GetSecond().Table.Columns.Contains(dColumn.ColumnName))
-					row[dColumn] = result.GetLeft().GetSecond()[dColumn.ColumnName];
+				if (result.GetFirst().GetSecond().Table.Columns.Contains(dColumn.ColumnName))
+					row[dColumn] = result.GetFirst().GetSecond()[dColumn.ColumnName];
 				if (dColumn.ColumnName == columnTable1.ColumnName)
 				{
 					int resultIndex = resultTable.Columns.IndexOf(dColumn) + 1;
-					foreach (DataColumn tColumn in result.GetRight().GetRow().Table.Columns)
+					foreach (DataColumn tColumn in result.GetSecond().GetRow().Table.Columns)
 					{
 						if (tColumn == columnTable2)
 							continue;
-						row[resultIndex] = result.GetRight().GetRow()[tColumn];
+						row[resultIndex] = result.GetSecond().GetRow()[tColumn];
 						resultIndex++;
 					}
 				}
@@ -132,8 +132,8 @@ public sealed partial class DataImporter : IDisposable
 			if (progressEvent != null)
 			{
 				counter++;
-				rawProgress.Value = counter;
-				rawProgress.Progress = (int)((double)counter / (double)rawProgress.ProgressTotalSteps * 100);
+				rawProgress.SetSkippedCount(counter);
+				rawProgress.SetRecordIndex((int)((double)counter / (double)rawProgress.GetTotalCount() * 100));
 				progressEvent(this, rawProgress);
 			}
 			if (rawProgress.Cancel)
@@ -147,16 +147,16 @@ public sealed partial class DataImporter : IDisposable
 		{
 			if (progressEvent != null)
 			{
-				rawProgress.Description = "Compare Data...";
-				rawProgress.Progress = 0;
-				rawProgress.ProgresStepCount = 3;
-				rawProgress.ProgresFirstStep = 2;
-				rawProgress.Value = 0;
-				rawProgress.ProgressTotalSteps = firstTableIdentities.Count();
+				rawProgress.SetSheetName("Compare Data...");
+				rawProgress.SetRecordIndex(0);
+				rawProgress.SetColumnCount(3);
+				rawProgress.SetErrorCount(2);
+				rawProgress.SetSkippedCount(0);
+				rawProgress.SetTotalCount(firstTableIdentities.Count());
 				counter = 0;
 			}
 
-			foreach (Pair<string, DataRow> column in firstTableNotExist)
+			foreach (KeyedGroup<string, DataRow> column in firstTableNotExist)
 			{
 				var row = resultTable.NewRow();
 				foreach (DataColumn dColumn in resultTable.Columns)
@@ -188,12 +188,12 @@ public sealed partial class DataImporter : IDisposable
 		{
 			if (progressEvent != null)
 			{
-				rawProgress.Description = "Join Differences...";
-				rawProgress.Progress = 0;
-				rawProgress.ProgresStepCount = 3;
-				rawProgress.ProgresFirstStep = 3;
-				rawProgress.Value = 0;
-				rawProgress.ProgressTotalSteps = secondTableIdentities.Count();
+				rawProgress.SetSheetName("Join Differences...");
+				rawProgress.SetRecordIndex(0);
+				rawProgress.SetColumnCount(3);
+				rawProgress.SetErrorCount(3);
+				rawProgress.SetSkippedCount(0);
+				rawProgress.SetTotalCount(secondTableIdentities.Count());
 				counter = 0;
 			}
 			foreach (LookupRow<string, DataRow> tColumn in secondTableNodeExist)
@@ -247,8 +247,8 @@ public sealed partial class DataImporter : IDisposable
 	{
 		if (progressEvent != null && !rawProgress.Cancel)
 		{
-			rawProgress.Value++;
-			rawProgress.Progress = (int)((double)rawProgress.Value / (double)rawProgress.ProgressTotalSteps * 100);
+			rawProgress.SetSkippedCount(rawProgress.GetSkippedCount() + 1);
+			rawProgress.SetRecordIndex((int)((double)rawProgress.GetSkippedCount() / (double)rawProgress.GetTotalCount() * 100));
 			progressEvent(this, rawProgress);
 		}
 		return rawProgress.Cancel;
@@ -281,50 +281,50 @@ public sealed partial class DataImporter : IDisposable
 			loadDataSet.ReadXml(reader, XmlReadMode.ReadSchema);
 			if (loadDataSet.DataSetName == "RawData")
 			{
-				if (DataSet.MessageList.Rows.Count > 0)
+				if (dataContainer.MessageList.Rows.Count > 0)
 				{
-					DataSet.MessageList.Rows.Clear();
+					dataContainer.MessageList.Rows.Clear();
 				}
-				DataSet.MessageList.LoadDataRow(DataSet.MessageList.NewMessageListRow().ItemArray, LoadOption.OverwriteChanges);
-				DataSet.MessageList.LoadDataRow(DataSet.MessageList.NewMessageListRow().ItemArray, LoadOption.OverwriteChanges);
-				DataSet.Tables.Add(new DataTable(readFileName));
+				dataContainer.MessageList.LoadDataRow(dataContainer.MessageList.NewMessageListRow().ItemArray, LoadOption.OverwriteChanges);
+				dataContainer.MessageList.LoadDataRow(dataContainer.MessageList.NewMessageListRow().ItemArray, LoadOption.OverwriteChanges);
+				dataContainer.Tables.Add(new DataTable(readFileName));
 				if (progressEvent != null)
 				{
-					progressObject.Description = "Opening Table...";
-					progressObject.Progress = 100;
-					progressObject.ProgresStepCount = 1;
-					progressObject.ProgresFirstStep = 1;
-					progressObject.Value = 0;
-					progressObject.ProgressTotalSteps = loadDataSet.Tables[0].Rows.Count;
+					progressObject.SetSheetName("Opening Table...");
+					progressObject.SetRecordIndex(100);
+					progressObject.SetColumnCount(1);
+					progressObject.SetErrorCount(1);
+					progressObject.SetSkippedCount(0);
+					progressObject.SetTotalCount(loadDataSet.Tables[0].Rows.Count);
 					progressEvent(this, progressObject);
 				}
-				DataSet.Tables[readFileName].Merge(loadDataSet.Tables[0]);
-				DataSet.Tables[readFileName].AcceptChanges();
+				dataContainer.Tables[readFileName].Merge(loadDataSet.Tables[0]);
+				dataContainer.Tables[readFileName].AcceptChanges();
 				resultTableNames = new string[] { readFileName };
 			}
 			else if (loadDataSet.DataSetName == "ReportTime")
 			{
 				int mergingCounter = 0;
 				string firstTableName = "FirstTable";
-				while (DataSet.Tables.Contains(firstTableName))
+				while (dataContainer.Tables.Contains(firstTableName))
 				{
 					mergingCounter++;
 					firstTableName = "FirstTable" + mergingCounter.ToString();
 				}
-				DataSet.Tables.Add(firstTableName);
-				DataSet.Tables[firstTableName].Merge(loadDataSet.Tables["FirstTable"]);
-				DataColumn firstTableColumn = DataSet.Tables[firstTableName].Columns[(int)loadDataSet.Tables["ArrangeByColumn"].Rows[1]["Value"]];
+				dataContainer.Tables.Add(firstTableName);
+				dataContainer.Tables[firstTableName].Merge(loadDataSet.Tables["FirstTable"]);
+				DataColumn firstTableColumn = dataContainer.Tables[firstTableName].Columns[(int)loadDataSet.Tables["ArrangeByColumn"].Rows[1]["Value"]];
 
 				mergingCounter = 0;
 				string secondTableName = "SecondTable";
-				while (DataSet.Tables.Contains(secondTableName))
+				while (dataContainer.Tables.Contains(secondTableName))
 				{
 					mergingCounter++;
 					secondTableName = "SecondTable" + mergingCounter.ToString();
 				}
-				DataSet.Tables.Add(secondTableName);
-				DataSet.Tables[secondTableName].Merge(loadDataSet.Tables["SecondTable"]);
-				DataColumn secondTableColumn = DataSet.Tables[secondTableName].Columns[(int)loadDataSet.Tables["ArrangeByColumn"].Rows[2]["Value"]];
+				dataContainer.Tables.Add(secondTableName);
+				dataContainer.Tables[secondTableName].Merge(loadDataSet.Tables["SecondTable"]);
+				DataColumn secondTableColumn = dataContainer.Tables[secondTableName].Columns[(int)loadDataSet.Tables["ArrangeByColumn"].Rows[2]["Value"]];
 
 				string resultTableName = BuildResultTable(firstTableColumn, secondTableColumn, (bool)loadDataSet.Tables["ArrangeByColumn"].Rows[3]["Value"], (bool)loadDataSet.Tables["ArrangeByColumn"].Rows[4]["Value"], progressEvent);
 				resultTableNames = new string[] { resultTableName, firstTableName, secondTableName };
@@ -333,17 +333,17 @@ public sealed partial class DataImporter : IDisposable
 			{
 				int mergingCounter = 0;
 				string sourceTableName = "FirstTable";
-				while (DataSet.Tables.Contains(sourceTableName))
+				while (dataContainer.Tables.Contains(sourceTableName))
 				{
 					mergingCounter++;
 					sourceTableName = "FirstTable" + mergingCounter.ToString();
 				}
-				DataSet.Tables.Add(sourceTableName);
-				DataSet.Tables[sourceTableName].Merge(loadDataSet.Tables["FirstTable"]);
+				dataContainer.Tables.Add(sourceTableName);
+				dataContainer.Tables[sourceTableName].Merge(loadDataSet.Tables["FirstTable"]);
 				DataColumn[] sortColumns = new DataColumn[loadDataSet.Tables["ArrangeByColumn"].Rows.Count - 1];
 				for (int counter1 = 1; counter1 < loadDataSet.Tables["ArrangeByColumn"].Rows.Count; counter1++)
 				{
-					sortColumns[counter1 - 1] = DataSet.Tables[sourceTableName].Columns[(string)loadDataSet.Tables["ArrangeByColumn"].Rows[counter1]["Value"]];
+					sortColumns[counter1 - 1] = dataContainer.Tables[sourceTableName].Columns[(string)loadDataSet.Tables["ArrangeByColumn"].Rows[counter1]["Value"]];
 				}
 				string resultTableName = CreateCodesTable(sortColumns, progressEvent);
 				resultTableNames = new string[] { resultTableName, sourceTableName };
@@ -361,30 +361,30 @@ public sealed partial class DataImporter : IDisposable
 				}
 				string sumResultTableName = (string)sumPointerRow["ResultTableName"] + ".RawData";
 				int tableCounter = 0;
-				while (DataSet.Tables.Contains(sumResultTableName))
+				while (dataContainer.Tables.Contains(sumResultTableName))
 				{
 					tableCounter++;
 					sumResultTableName = (string)sumPointerRow["ResultTableName"] + "_" + tableCounter.ToString() + ".RawData";
 				}
-				DataTable resultTable = DataSet.Tables.Add(sumResultTableName);
-				if (DataSet.MessageList.Rows.Count > 0)
+				DataTable resultTable = dataContainer.Tables.Add(sumResultTableName);
+				if (dataContainer.MessageList.Rows.Count > 0)
 				{
-					DataSet.MessageList.Rows.Clear();
+					dataContainer.MessageList.Rows.Clear();
 				}
-				DataSet.MessageList.LoadDataRow(DataSet.MessageList.NewMessageListRow().ItemArray, LoadOption.OverwriteChanges);
-				DataSet.MessageList.LoadDataRow(DataSet.MessageList.NewMessageListRow().ItemArray, LoadOption.OverwriteChanges);
-				DataSet.Tables[sumResultTableName].Merge(loadDataSet.Tables["Source"]);
+				dataContainer.MessageList.LoadDataRow(dataContainer.MessageList.NewMessageListRow().ItemArray, LoadOption.OverwriteChanges);
+				dataContainer.MessageList.LoadDataRow(dataContainer.MessageList.NewMessageListRow().ItemArray, LoadOption.OverwriteChanges);
+				dataContainer.Tables[sumResultTableName].Merge(loadDataSet.Tables["Source"]);
 				if (progressEvent != null)
 				{
-					progressObject.Description = "Opening Table...";
-					progressObject.Progress = 100;
-					progressObject.ProgresStepCount = 1;
-					progressObject.ProgresFirstStep = 1;
-					progressObject.Value = 0;
-					progressObject.ProgressTotalSteps = loadDataSet.Tables[0].Rows.Count;
+					progressObject.SetSheetName("Opening Table...");
+					progressObject.SetRecordIndex(100);
+					progressObject.SetColumnCount(1);
+					progressObject.SetErrorCount(1);
+					progressObject.SetSkippedCount(0);
+					progressObject.SetTotalCount(loadDataSet.Tables[0].Rows.Count);
 					progressEvent(this, progressObject);
 				}
-				RawDataContainer.MappingTableRow newRow = DataSet.MappingTable.NewMappingTableRow();
+				RawDataContainer.MappingTableRow newRow = dataContainer.MappingTable.NewMappingTableRow();
 				newRow["ResultTableName"] = sumResultTableName;
 				foreach (DataColumn dataColumn in sumPointerRow.Table.Columns)
 				{
@@ -412,7 +412,7 @@ public sealed partial class DataImporter : IDisposable
 						newRow[dataColumn.ColumnName] = sumPointerRow[dataColumn.ColumnName];
 					}
 				}
-				DataSet.MappingTable.AddMappingTableRow(newRow);
+				dataContainer.MappingTable.AddMappingTableRow(newRow);
 				Thread.CurrentThread.CurrentCulture = currentCulture;
 
 				string[] summaryTableNames;

@@ -8,7 +8,8 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Bramelor;
-using RawDataManager.RawDataContainer;
+using static RawDataManager.RawDataContainer;
+using RawDataManager.Entities.Enums;
 #endregion
 
 public sealed partial class DataImporter : IDisposable
@@ -63,7 +64,7 @@ public sealed partial class DataImporter : IDisposable
         var s = 1;
         // Picks the first free name of the form ExchangedCodes, ExchangedCodes1, ExchangedCodes2,
         // and so on. This prevents a clash when the table is added to the container at the end.
-        while (GetDataSet().Tables.Contains(newTable))
+        while (GetContainer().Tables.Contains(newTable))
         {
             newTable = "ExchangedCodes" + s++;
         }
@@ -148,19 +149,19 @@ public sealed partial class DataImporter : IDisposable
         {
             if (isDataValidation)
             {
-                pea.ProgressStatus = string.Format("Проверка данных {0} из {1}...", v, qq);
-                pea.ProgressType = (int)eMessageType.mstValidation;
+                pea.SetSheetName(string.Format("Проверка данных {0} из {1}...", v, qq));
+                pea.SetColumnCount((int)eMessageType.mstValidation);
             }
             else
             {
-                pea.ProgressStatus = string.Format("Преобразование данных  {0} из {1}...", v, qq);
-                pea.ProgressType = (int)eMessageType.mstImport;
+                pea.SetSheetName(string.Format("Преобразование данных  {0} из {1}...", v, qq));
+                pea.SetColumnCount((int)eMessageType.mstImport);
             }
 
-            pea.ProgressPercentage = 0;
-            pea.MaximumProgressValue = 1;
-            pea.MaximumTotalProgressValue = 0;
-            pea.MaximumTotalProgressValue1 = qq;
+            pea.SetRecordIndex(0);
+            pea.SetErrorCount(1);
+            pea.SetSkippedCount(0);
+            pea.SetTotalCount(qq);
             progressEventHandler(this, pea);
         }
 
@@ -177,15 +178,15 @@ public sealed partial class DataImporter : IDisposable
                 // Progress advances by the group size, not by one. For example, with qq = 200,
                 // after groups of 50 and 30 it reports 80 of 200, which is 40%.
                 v += keyValuePair.Value.Count;
-                pea.MaximumTotalProgressValue = v;
-                pea.ProgressPercentage = (int)(Convert.ToDouble(v) / Convert.ToDouble(pea.MaximumTotalProgressValue1) * 100);
+                pea.SetSkippedCount(v);
+                pea.SetRecordIndex((int)(Convert.ToDouble(v) / Convert.ToDouble(pea.GetTotalCount()) * 100));
                 if (isDataValidation)
                 {
-                    pea.ProgressStatus = string.Format("Проверка данных {0} из {1}...", v, qq);
+                    pea.SetSheetName(string.Format("Проверка данных {0} из {1}...", v, qq));
                 }
                 else
                 {
-                    pea.ProgressStatus = string.Format("Преобразование данных  {0} из {1}...", v, qq);
+                    pea.SetSheetName(string.Format("Преобразование данных  {0} из {1}...", v, qq));
                 }
 
                 progressEventHandler(this, pea);

@@ -16,9 +16,9 @@ public sealed partial class DataImporter : IDisposable
     public string BuildReconciliation(DataColumn[] leftColumns, DataColumn[] rightColumns, EventHandler<ProgressEventArgs> progress)
     {
         ComparisonContext context = new ComparisonContext();
-        context.LeftColumns = leftColumns;
-        context.RightColumns = rightColumns;
-        context.Owner = this;
+        context.KeyColumns = leftColumns;
+        context.AltKeyColumns = rightColumns;
+        context.Merger = this;
 
         if (dataContainer.MessageList.Rows.Count > 0)
         {
@@ -33,12 +33,12 @@ public sealed partial class DataImporter : IDisposable
         messageRow.MessageType = 0;
         dataContainer.MessageList.LoadDataRow(messageRow.ItemArray, LoadOption.OverwriteChanges);
 
-        EnumerableRowCollection<DataRow> leftRows = context.LeftColumns[0].Table.AsEnumerable();
-        EnumerableRowCollection<DataRow> rightRows = context.RightColumns[0].Table.AsEnumerable();
+        EnumerableRowCollection<DataRow> leftRows = context.KeyColumns[0].Table.AsEnumerable();
+        EnumerableRowCollection<DataRow> rightRows = context.AltKeyColumns[0].Table.AsEnumerable();
         // These are deferred queries. Every Count(), Where and Join below runs the key conversion
         // again over the whole table.
-        var leftKeyed = leftRows.Select(row => context.ToLeftKeyedRow(row));
-        var rightKeyed = rightRows.Select(row => context.ToRightKeyedRow(row));
+        var leftKeyed = leftRows.Select(row => context.CreateRecord(row));
+        var rightKeyed = rightRows.Select(row => context.CreateAltRecord(row));
 
         bool cancelled = false;
         ProgressEventArgs args = new ProgressEventArgs();
@@ -52,63 +52,63 @@ public sealed partial class DataImporter : IDisposable
 
         // Each check stops at its first failing category, so only one kind of error is reported
         // per run. Keys are checked before duplicates, and duplicates before amounts.
-        var invalidLeftKeys = leftKeyed.Where(item => HasInvalidLeftKey(item));
+        var invalidLeftKeys = leftKeyed.Where(item => HasEmptyName(item));
         // Count() runs the query once and the foreach below runs it again.
         if (invalidLeftKeys.Count() > 0)
         {
             foreach (var item in invalidLeftKeys)
             {
-                AddRowMessage(ResourceStrings.GetString(-1196755750) + context.LeftColumns[0].ColumnName + ResourceStrings.GetString(-1196766413), item.Row);
+                AddRowMessage(ResourceStrings.GetString(-1196755750) + context.KeyColumns[0].ColumnName + ResourceStrings.GetString(-1196766413), item.GetThird());
             }
             return string.Empty;
         }
 
-        var invalidRightKeys = rightKeyed.Where(item => HasInvalidRightKey(item));
+        var invalidRightKeys = rightKeyed.Where(item => HasEmptyLabel(item));
         if (invalidRightKeys.Count() > 0)
         {
             foreach (var item in invalidRightKeys)
             {
-                AddRowMessage(ResourceStrings.GetString(-1196755750) + context.RightColumns[0].ColumnName + ResourceStrings.GetString(-1196766413), item.Row);
+                AddRowMessage(ResourceStrings.GetString(-1196755750) + context.AltKeyColumns[0].ColumnName + ResourceStrings.GetString(-1196766413), item.GetThird());
             }
             return string.Empty;
         }
 
-        var duplicateLeftKeys = leftKeyed.GroupBy(item => LeftGroupKey(item)).Where(group => IsDuplicateLeftGroup(group));
+        var duplicateLeftKeys = leftKeyed.GroupBy(item => GetValuedName(item)).Where(group => HasDuplicateNames(group));
         if (duplicateLeftKeys.Count() > 0)
         {
             foreach (var group in duplicateLeftKeys)
             {
-                AddRowMessage(group.Count().ToString() + ResourceStrings.GetString(-1196766423) + group.Key + ResourceStrings.GetString(-1196766450) + context.LeftColumns[0].ColumnName + ResourceStrings.GetString(-1196777310), group.First().Row);
+                AddRowMessage(group.Count().ToString() + ResourceStrings.GetString(-1196766423) + group.Key + ResourceStrings.GetString(-1196766450) + context.KeyColumns[0].ColumnName + ResourceStrings.GetString(-1196777310), group.First().GetThird());
             }
             return string.Empty;
         }
 
-        var duplicateRightKeys = rightKeyed.GroupBy(item => RightGroupKey(item)).Where(group => IsDuplicateRightGroup(group));
+        var duplicateRightKeys = rightKeyed.GroupBy(item => GetLabel(item)).Where(group => HasDuplicateLabels(group));
         if (duplicateRightKeys.Count() > 0)
         {
             foreach (var group in duplicateRightKeys)
             {
-                AddRowMessage(group.Count().ToString() + ResourceStrings.GetString(-1196766423) + group.Key + ResourceStrings.GetString(-1196766450) + context.RightColumns[0].ColumnName + ResourceStrings.GetString(-1196777310), group.First().Row);
+                AddRowMessage(group.Count().ToString() + ResourceStrings.GetString(-1196766423) + group.Key + ResourceStrings.GetString(-1196766450) + context.AltKeyColumns[0].ColumnName + ResourceStrings.GetString(-1196777310), group.First().GetThird());
             }
             return string.Empty;
         }
 
-        var invalidLeftValues = leftKeyed.Where(item => HasInvalidLeftValue(item));
+        var invalidLeftValues = leftKeyed.Where(item => HasNoValue(item));
         if (invalidLeftValues.Count() > 0)
         {
             foreach (var item in invalidLeftValues)
             {
-                AddRowMessage(ResourceStrings.GetString(-1196766350) + item.Key + ResourceStrings.GetString(-1196766450) + context.LeftColumns[1].ColumnName + ResourceStrings.GetString(-1196777310), item.Row);
+                AddRowMessage(ResourceStrings.GetString(-1196766350) + item.GetFirst() + ResourceStrings.GetString(-1196766450) + context.KeyColumns[1].ColumnName + ResourceStrings.GetString(-1196777310), item.GetThird());
             }
             return string.Empty;
         }
 
-        var invalidRightValues = rightKeyed.Where(item => HasInvalidRightValue(item));
+        var invalidRightValues = rightKeyed.Where(item => HasNoAmount(item));
         if (invalidRightValues.Count() > 0)
         {
             foreach (var item in invalidRightValues)
             {
-                AddRowMessage(ResourceStrings.GetString(-1196766350) + item.Key + ResourceStrings.GetString(-1196766450) + context.RightColumns[1].ColumnName + ResourceStrings.GetString(-1196777310), item.Row);
+                AddRowMessage(ResourceStrings.GetString(-1196766350) + item.GetFirst() + ResourceStrings.GetString(-1196766450) + context.AltKeyColumns[1].ColumnName + ResourceStrings.GetString(-1196777310), item.GetThird());
             }
             return string.Empty;
         }
@@ -122,7 +122,7 @@ public sealed partial class DataImporter : IDisposable
         }
 
         string suffix = ResourceStrings.GetString(-1196766384);
-        string sourceName = context.LeftColumns[0].Table.TableName;
+        string sourceName = context.KeyColumns[0].Table.TableName;
         string tableName = string.Empty;
         // A table name that is an existing file path is reduced to the file name without its
         // extension before the suffix is added.
@@ -146,7 +146,7 @@ public sealed partial class DataImporter : IDisposable
         int counter = 1;
         // Appends 1, 2, … until the name is unused. Example: with "X"+suffix and "X"+suffix+"1"
         // taken, the name becomes "X"+suffix+"2".
-        while (GetDataContainer().Tables.Contains(uniqueName))
+        while (GetContainer().Tables.Contains(uniqueName))
         {
             uniqueName = tableName + counter.ToString();
             counter++;
@@ -159,7 +159,7 @@ public sealed partial class DataImporter : IDisposable
 
         // Starts from the left table's columns and drops any old result columns, so a result used
         // as input does not get duplicate columns.
-        DataTable template = context.LeftColumns[0].Table.Clone();
+        DataTable template = context.KeyColumns[0].Table.Clone();
         if (template.Columns.Contains(compareColumn))
         {
             template.Columns.Remove(compareColumn);
@@ -178,7 +178,7 @@ public sealed partial class DataImporter : IDisposable
         int insertAfter = template.Columns.Count - 1;
         for (int i = 0; i < template.Columns.Count; i++)
         {
-            if (template.Columns[i].ColumnName == context.LeftColumns[1].ColumnName)
+            if (template.Columns[i].ColumnName == context.KeyColumns[1].ColumnName)
             {
                 insertAfter = i;
                 break;
@@ -195,22 +195,22 @@ public sealed partial class DataImporter : IDisposable
             }
         }
         // The key is stored as text and the amount as decimal whatever the source types are.
-        result.Columns[context.LeftColumns[0].ColumnName].DataType = typeof(string);
-        result.Columns[context.LeftColumns[1].ColumnName].DataType = typeof(decimal);
+        result.Columns[context.KeyColumns[0].ColumnName].DataType = typeof(string);
+        result.Columns[context.KeyColumns[1].ColumnName].DataType = typeof(decimal);
         result.TableName = tableName;
         // The table is added before it is filled; every cancel path below must remove it again.
         dataContainer.Tables.Add(result);
 
-        var joined = leftKeyed.Join(rightKeyed, left => LeftJoinKey(left), right => RightJoinKey(right), (left, right) => CreateJoinedPair(left, right));
+        var joined = leftKeyed.Join(rightKeyed, left => GetItemName(left), right => GetItemLabel(right), (left, right) => MakeRowTriple(left, right));
 
         if (progress != null)
         {
             StartProgressStep(args, ResourceStrings.GetString(-1196766316), 2);
-            args.Total = joined.Count();
+            args.SetTotalCount(joined.Count());
             progress(this, args);
         }
 
-        context.MatchedKeys = new List<string>();
+        context.ExcludedNames = new List<string>();
         processed = 0;
         // The join runs again here after Count() above.
         foreach (var pair in joined)
@@ -222,15 +222,15 @@ public sealed partial class DataImporter : IDisposable
             }
 
             DataRow row = result.NewRow();
-            CopyNonKeyColumns(pair.Left.Row, row, context.LeftColumns);
-            row[context.LeftColumns[0].ColumnName] = pair.Key;
-            row[context.LeftColumns[1].ColumnName] = pair.Left.Value;
-            row[compareColumn] = pair.Right.Value;
-            if (pair.Left.Value == pair.Right.Value)
+            CopyNonKeyColumns(pair.GetSecond().GetThird(), row, context.KeyColumns);
+            row[context.KeyColumns[0].ColumnName] = pair.GetFirst();
+            row[context.KeyColumns[1].ColumnName] = pair.GetSecond().GetSecond();
+            row[compareColumn] = pair.GetThird().GetSecond();
+            if (pair.GetSecond().GetSecond() == pair.GetThird().GetSecond())
             {
                 row[statusColumn] = ResourceStrings.GetString(-1196773561);
             }
-            else if (pair.Left.Value > pair.Right.Value)
+            else if (pair.GetSecond().GetSecond() > pair.GetThird().GetSecond())
             {
                 row[statusColumn] = ResourceStrings.GetString(-1196773546);
             }
@@ -239,9 +239,9 @@ public sealed partial class DataImporter : IDisposable
                 row[statusColumn] = ResourceStrings.GetString(-1196773535);
             }
             result.Rows.Add(row);
-            // Keys recorded here decide which rows IsUnmatchedLeft and IsUnmatchedRight treat as
+            // Keys recorded here decide which rows IsNewRecord and IsNewAltRecord treat as
             // one-sided.
-            context.MatchedKeys.Add(pair.Left.Key);
+            context.ExcludedNames.Add(pair.GetSecond().GetFirst());
         }
 
         if (cancelled)
@@ -250,8 +250,8 @@ public sealed partial class DataImporter : IDisposable
             return string.Empty;
         }
 
-        var unmatchedLeft = leftKeyed.Where(item => context.IsUnmatchedLeft(item));
-        var unmatchedRight = rightKeyed.Where(item => context.IsUnmatchedRight(item));
+        var unmatchedLeft = leftKeyed.Where(item => context.IsNewRecord(item));
+        var unmatchedRight = rightKeyed.Where(item => context.IsNewAltRecord(item));
 
         if (progress != null)
         {
@@ -259,7 +259,7 @@ public sealed partial class DataImporter : IDisposable
             // Assumes every matched key removed exactly one row from each side, which holds
             // because duplicate keys were rejected earlier. Example: 10 left rows, 8 right rows
             // and 6 matches give 4 + 2 = 6 steps.
-            args.Total = context.LeftColumns[0].Table.Rows.Count - context.MatchedKeys.Count + (context.RightColumns[0].Table.Rows.Count - context.MatchedKeys.Count);
+            args.SetTotalCount(context.KeyColumns[0].Table.Rows.Count - context.ExcludedNames.Count + (context.AltKeyColumns[0].Table.Rows.Count - context.ExcludedNames.Count));
             progress(this, args);
         }
 
@@ -273,9 +273,9 @@ public sealed partial class DataImporter : IDisposable
             }
 
             DataRow row = result.NewRow();
-            CopyNonKeyColumns(item.Row, row, context.LeftColumns);
-            row[context.LeftColumns[0].ColumnName] = item.Key;
-            row[context.LeftColumns[1].ColumnName] = item.Value;
+            CopyNonKeyColumns(item.GetThird(), row, context.KeyColumns);
+            row[context.KeyColumns[0].ColumnName] = item.GetFirst();
+            row[context.KeyColumns[1].ColumnName] = item.GetSecond();
             row[statusColumn] = ResourceStrings.GetString(-1196773505);
             result.Rows.Add(row);
         }
@@ -299,8 +299,8 @@ public sealed partial class DataImporter : IDisposable
             DataRow row = result.NewRow();
             // Right-only rows carry only the key, the compare amount and the status; all other
             // columns stay DBNull.
-            row[context.LeftColumns[0].ColumnName] = item.Key;
-            row[compareColumn] = item.Value;
+            row[context.KeyColumns[0].ColumnName] = item.GetFirst();
+            row[compareColumn] = item.GetSecond();
             row[statusColumn] = ResourceStrings.GetString(-1196773627);
             result.Rows.Add(row);
         }
@@ -312,12 +312,12 @@ public sealed partial class DataImporter : IDisposable
         }
 
         EnumerableRowCollection<DataRow> resultRows = result.AsEnumerable();
-        var prefixCandidates = resultRows.Where(row => IsPrefixCandidate(row));
+        var prefixCandidates = resultRows.Where(row => IsTotalRow(row));
 
         if (progress != null)
         {
             StartProgressStep(args, ResourceStrings.GetString(-1196766614), 4);
-            args.Total = prefixCandidates.Count();
+            args.SetTotalCount(prefixCandidates.Count());
             progress(this, args);
         }
 
@@ -326,30 +326,30 @@ public sealed partial class DataImporter : IDisposable
         foreach (DataRow candidate in prefixCandidates)
         {
             PrefixTrimmer trimmer = new PrefixTrimmer();
-            trimmer.Context = context;
+            trimmer.Mapper = context;
             if (AdvanceProgress(progress, args, ref processed))
             {
                 cancelled = true;
                 break;
             }
 
-            string candidateKey = candidate.Field<string>(context.LeftColumns[0].ColumnName);
+            string candidateKey = candidate.Field<string>(context.KeyColumns[0].ColumnName);
             // Drops one trailing character per pass until a row matches or the key is empty.
             // Example: "ABC123" tries "ABC12", "ABC1", "ABC", "AB" and "A". A one-character key
             // gets no tries at all, and an empty key would throw here.
-            trimmer.Key = candidateKey.Substring(0, candidateKey.Length - 1);
-            while (trimmer.Key.Length != 0)
+            trimmer.ExpectedValue = candidateKey.Substring(0, candidateKey.Length - 1);
+            while (trimmer.ExpectedValue.Length != 0)
             {
                 // Searches the whole result table, which now holds matched, left-only and
                 // right-only rows; only the first hit is kept when several rows share the
                 // shortened key.
-                var found = resultRows.Where(row => trimmer.Matches(row));
+                var found = resultRows.Where(row => trimmer.MatchesValue(row));
                 if (found.Count() > 0)
                 {
                     prefixMatches.Add(new KeyValuePair<DataRow, DataRow>(candidate, found.First()));
                     break;
                 }
-                trimmer.Key = trimmer.Key.Substring(0, trimmer.Key.Length - 1);
+                trimmer.ExpectedValue = trimmer.ExpectedValue.Substring(0, trimmer.ExpectedValue.Length - 1);
             }
         }
 
@@ -359,12 +359,12 @@ public sealed partial class DataImporter : IDisposable
             return string.Empty;
         }
 
-        var suffixCandidates = resultRows.Where(row => IsSuffixCandidate(row));
+        var suffixCandidates = resultRows.Where(row => IsSubtotalRow(row));
 
         if (progress != null)
         {
             StartProgressStep(args, ResourceStrings.GetString(-1196766471), 5);
-            args.Total = suffixCandidates.Count();
+            args.SetTotalCount(suffixCandidates.Count());
             progress(this, args);
         }
 
@@ -373,26 +373,26 @@ public sealed partial class DataImporter : IDisposable
         foreach (DataRow candidate in suffixCandidates)
         {
             SuffixTrimmer trimmer = new SuffixTrimmer();
-            trimmer.Context = context;
+            trimmer.columnSchema = context;
             if (AdvanceProgress(progress, args, ref processed))
             {
                 cancelled = true;
                 break;
             }
 
-            string candidateKey = candidate.Field<string>(context.LeftColumns[0].ColumnName);
+            string candidateKey = candidate.Field<string>(context.KeyColumns[0].ColumnName);
             // Shortens the same way as the prefix search; what counts as a match is left to
             // SuffixTrimmer.
-            trimmer.Key = candidateKey.Substring(0, candidateKey.Length - 1);
-            while (trimmer.Key.Length != 0)
+            trimmer.expectedName = candidateKey.Substring(0, candidateKey.Length - 1);
+            while (trimmer.expectedName.Length != 0)
             {
-                var found = resultRows.Where(row => trimmer.Matches(row));
+                var found = resultRows.Where(row => trimmer.MatchesRow(row));
                 if (found.Count() > 0)
                 {
                     suffixMatches.Add(new KeyValuePair<DataRow, DataRow>(candidate, found.First()));
                     break;
                 }
-                trimmer.Key = trimmer.Key.Substring(0, trimmer.Key.Length - 1);
+                trimmer.expectedName = trimmer.expectedName.Substring(0, trimmer.expectedName.Length - 1);
             }
         }
 
@@ -407,7 +407,7 @@ public sealed partial class DataImporter : IDisposable
             // Reuses step number 5 from the suffix search, so two phases report the same step out
             // of six.
             StartProgressStep(args, ResourceStrings.GetString(-1196766968), 5);
-            args.Total = prefixMatches.Count + suffixMatches.Count;
+            args.SetTotalCount(prefixMatches.Count + suffixMatches.Count);
             progress(this, args);
         }
 
@@ -422,10 +422,10 @@ public sealed partial class DataImporter : IDisposable
                 break;
             }
 
-            string matchedKey = prefixMatches[i].Value.Field<string>(context.LeftColumns[0].ColumnName);
+            string matchedKey = prefixMatches[i].Value.Field<string>(context.KeyColumns[0].ColumnName);
             // In a prefix pair, the candidate holds the left amount and the found row holds the
             // compare amount; in the suffix pass these roles are swapped.
-            decimal leftValue = prefixMatches[i].Key.Field<decimal>(context.LeftColumns[1].ColumnName);
+            decimal leftValue = prefixMatches[i].Key.Field<decimal>(context.KeyColumns[1].ColumnName);
             decimal rightValue = prefixMatches[i].Value.Field<decimal>(compareColumn);
             decimal difference = leftValue - rightValue;
             if (difference == 0m)
@@ -457,10 +457,10 @@ public sealed partial class DataImporter : IDisposable
                 break;
             }
 
-            string matchedKey = suffixMatches[i].Value.Field<string>(context.LeftColumns[0].ColumnName);
+            string matchedKey = suffixMatches[i].Value.Field<string>(context.KeyColumns[0].ColumnName);
             // In a suffix pair the candidate holds the compare amount, so the left amount is read
             // from the found row. Field<decimal> throws if that cell is DBNull.
-            decimal leftValue = suffixMatches[i].Value.Field<decimal>(context.LeftColumns[1].ColumnName);
+            decimal leftValue = suffixMatches[i].Value.Field<decimal>(context.KeyColumns[1].ColumnName);
             decimal rightValue = suffixMatches[i].Key.Field<decimal>(compareColumn);
             decimal difference = leftValue - rightValue;
             if (difference == 0m)
@@ -518,12 +518,12 @@ public sealed partial class DataImporter : IDisposable
 
     private static void StartProgressStep(ProgressEventArgs args, string message, int step)
     {
-        args.Message = message;
-        args.Percent = 0;
+        args.SetSheetName(message);
+        args.SetRecordIndex(0);
         // Six is the fixed step count used for every phase.
-        args.StepCount = 6;
-        args.Step = step;
-        args.Current = 0;
+        args.SetColumnCount(6);
+        args.SetErrorCount(step);
+        args.SetSkippedCount(0);
     }
 
     /// <summary>
@@ -535,10 +535,10 @@ public sealed partial class DataImporter : IDisposable
         if (progress != null)
         {
             processed++;
-            args.Current = processed;
+            args.SetSkippedCount(processed);
             // Total may be zero when a phase has no items; double division then gives NaN, and
             // casting NaN to int gives an undefined value.
-            args.Percent = (int)((double)processed / (double)args.Total * 100d);
+            args.SetRecordIndex((int)((double)processed / (double)args.GetTotalCount() * 100d));
             progress(this, args);
         }
         return args.Cancel;

@@ -218,7 +218,7 @@ public sealed partial class DataImporter : IDisposable
             {
                 // Walks up the self-relation to the root, prepending each name. For example,
                 // caption S under B, whose parent is A, gives outputFolder\A\B\S.
-                MainTreeId = (RawDataManager.RawDataContainer.MainTreeRow)MainTreeId.GetParentRow("FK_Tree_Tree");
+                MainTreeId = (RawDataManager.RawDataContainer.MainTreeRow)MainTreeId.GetParentRow("FK_MainTree_MainTree");
                 fullname = MainTreeId.Name + @"\" + fullname;
             }
             fullname = outputFolder + @"\" + fullname;
@@ -254,17 +254,17 @@ public sealed partial class DataImporter : IDisposable
                 Directory.Delete(foundSubDir.FullName);
             }
         } 
-        static string GetKey(Pair<string, DataRow> pair)
+        static string GetKey(KeyedGroup<string, DataRow> pair)
         {
             return pair.GetFirst();
         }
         static string GetLabelKey(LookupRow<string, DataRow> row)
         {
-            return row.First();
+            return row.GetKey();
         }
-        static JoinedRowPair2<Pair<string, DataRow>, LookupRow<string, DataRow>> MakeKeyPair(Pair<string, DataRow> pair, LookupRow<string, DataRow> row)
+        static JoinedRowPair2<KeyedGroup<string, DataRow>, LookupRow<string, DataRow>> MakeKeyPair(KeyedGroup<string, DataRow> pair, LookupRow<string, DataRow> row)
         {
-            return new JoinedRowPair2<Pair<string, DataRow>, LookupRow<string, DataRow>>(pair, row);
+            return new JoinedRowPair2<KeyedGroup<string, DataRow>, LookupRow<string, DataRow>>(pair, row);
         }
         static bool HasEmptyName(LeftKeyedRow<string, decimal, DataRow> row)
         {
@@ -454,21 +454,21 @@ public sealed partial class DataImporter : IDisposable
             sealed partial class ImportState
             {
                 public ProgressEventArgs CurrentEvent;
-                public EnumerableRowCollection<Pair<string, DataRow>> Rows;
+                public EnumerableRowCollection<KeyedGroup<string, DataRow>> Rows;
                 public EnumerableRowCollection<LookupRow<string, DataRow>> labelledRows;
                 public DataImporter Merger;
                 public DataColumn keyColumn;
                 public DataColumn labelColumn;
                 public EventHandler<ProgressEventArgs> Progress;
                 static Func<LookupRow<string, DataRow>, string> labelSelector;
-                static Func<Pair<string, DataRow>, string> KeySelector;
-                public Pair<string, DataRow> MakeKey(DataRow e)
+                static Func<KeyedGroup<string, DataRow>, string> KeySelector;
+                public KeyedGroup<string, DataRow> MakeKey(DataRow e)
                 {
                     // Keys are upper-cased and trimmed, so "ab " and "AB" match. The replacement
                     // runs before upper-casing, and MakeLabelKey must normalize the same way or
                     // lookups between the two tables miss.
                     string Key = e[keyColumn].ToString().Replace("вЂњ", "\"").ToUpper().Trim();
-                    Pair<string, DataRow> pRetKey = new Pair<string, DataRow>(Key, e);
+                    KeyedGroup<string, DataRow> pRetKey = new KeyedGroup<string, DataRow>(Key, e);
                     return pRetKey;
                 }
                 public LookupRow<string, DataRow> MakeLabelKey(DataRow e)
@@ -477,7 +477,7 @@ public sealed partial class DataImporter : IDisposable
                     LookupRow<string, DataRow> pRetKey = new LookupRow<string, DataRow>(Key, e);
                     return pRetKey;
                 }
-                public bool IsNewKey(Pair<string, DataRow> e)
+                public bool IsNewKey(KeyedGroup<string, DataRow> e)
                 {
                     bool pRetValue = false;
                     // A key is reported as new only when ReportProgress returns false. Otherwise

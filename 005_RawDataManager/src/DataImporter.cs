@@ -16,7 +16,7 @@ using Bramelor.Excel.CSV;
 public sealed partial class DataImporter : IDisposable
 {
     private RawDataManager.RawDataContainer dataContainer;
-    private string outputFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + ResourceStrings.ResolveString(-1196759217);
+    private string outputFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ResourceStrings.ResolveString(-1196759217).TrimStart('\\'));
     private string archivePath = string.Empty;
     private ImportSettings settings = new ImportSettings();
     private List<string> reservedColumnNames = new List<string>();

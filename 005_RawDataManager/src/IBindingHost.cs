@@ -15,5 +15,5 @@ internal interface IBindingHost
 
     void RefreshData();
 
-    void ApplyChanges();
+    void SaveData();
 }

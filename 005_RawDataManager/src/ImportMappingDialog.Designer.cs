@@ -142,7 +142,7 @@ partial class ImportMappingDialog
             {
                 if (this.m_activePage is IBindingHost)
                 {
-                    (this.m_activePage as IBindingHost).SaveValues();
+                    (this.m_activePage as IBindingHost).SaveData();
                 }
                 this.HideDialog();
             });
@@ -175,7 +175,7 @@ partial class ImportMappingDialog
             {
                 if (this.m_activePage is IBindingHost)
                 {
-                    (this.m_activePage as IBindingHost).SaveValues(); 
+                    (this.m_activePage as IBindingHost).SaveData(); 
                 }
                 OnOk(false);
             });

@@ -1,4 +1,4 @@
-using RawDataManager.RawDataContainer;
+using static RawDataManager.RawDataContainer;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -144,7 +144,7 @@ public sealed partial class ImportMappingDialog : CustomDialog
                         {
                             if (this.m_activePage is IBindingHost)
                             {
-                                (this.m_activePage as IBindingHost).SaveValues();
+                                (this.m_activePage as IBindingHost).SaveData();
                             }
                             if (null != currentItem)
                             {
@@ -177,7 +177,7 @@ public sealed partial class ImportMappingDialog : CustomDialog
                         {
                             if (this.m_activePage is IBindingHost)
                             {
-                                (this.m_activePage as IBindingHost).SaveValues();
+                                (this.m_activePage as IBindingHost).SaveData();
                             }
                             if (null != currentItem)
                             {
@@ -255,7 +255,7 @@ public sealed partial class ImportMappingDialog : CustomDialog
                         {
                             if (this.m_activePage is IBindingHost)
                             {
-                                (this.m_activePage as IBindingHost).SaveValues();
+                                (this.m_activePage as IBindingHost).SaveData();
                             }
                             if (null != currentItem)
                             {
@@ -433,7 +433,7 @@ public sealed partial class ImportMappingDialog : CustomDialog
                     // The open page saves first so the file includes its unsaved edits.
                     if (this.m_activePage is IBindingHost)
                     {
-                        (this.m_activePage as IBindingHost).SaveValues();
+                        (this.m_activePage as IBindingHost).SaveData();
                     }
                     if (false == Directory.Exists(templateFolder))
                     {
@@ -512,7 +512,7 @@ public sealed partial class ImportMappingDialog : CustomDialog
     {
         if (this.m_activePage is IBindingHost)
         {
-            (this.m_activePage as IBindingHost).SaveValues();
+            (this.m_activePage as IBindingHost).SaveData();
         }
         OnOk(true);
     }

@@ -35,11 +35,18 @@ internal static class ResourceStrings
 			{
 				Assembly executingAssembly = Assembly.GetExecutingAssembly();
 				Assembly callingAssembly = Assembly.GetCallingAssembly();
-				useKeyText = false;
-				reader =
-					new BinaryReader(
-						executingAssembly.GetManifestResourceStream(
-							"\u2003\u200A\u2008\u2009\u2003\u2000\u2009\u2004\u200B\u200A\u2004\u2002\u2002\u2000"));
+				Stream stream = executingAssembly.GetManifestResourceStream(
+					"\u2003\u200A\u2008\u2009\u2003\u2000\u2009\u2004\u200B\u200A\u2004\u2002\u2002\u2000");
+				// The encoded resource is not part of the sources. Without it every id yields its
+				// key-text form with no record behind it (length 0): a placeholder made from the id,
+				// never the text.
+				useKeyText = stream == null;
+				if (useKeyText)
+				{
+					return string.Intern((id ^ 936568).ToString("X"));
+				}
+
+				reader = new BinaryReader(stream);
 				short headerLength = (short) (reader.ReadInt16() ^ -1090);
 				if (headerLength == 0)
 				{
@@ -135,4 +142,8 @@ internal static class ResourceStrings
 
 		return text;
 	}
+
+	public static string GetString(int id) => ResolveString(id);
+
+	public static string aah(int id) => ResolveString(id);
 }

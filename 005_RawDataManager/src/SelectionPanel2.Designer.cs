@@ -31,12 +31,12 @@ partial class SelectionPanel2
         this.TypeToAvailableSep = new Bramelor.UI.CSeparator();
         this.Selection = new Bramelor.UI.CLabel();
         this.Panel = new System.Windows.Forms.Panel();
-        this.Power = new WindowSelectorPanel();
-        this.Water = new WindowSelectorPanel();
-        this.Reading = new WindowSelectorPanel();
-        this.Time = new WindowSelectorPanel();
-        this.In = new WindowSelectorPanel();
-        this.Key = new WindowSelectorPanel();
+        this.Power = new SelectionPanel();
+        this.Water = new SelectionPanel();
+        this.Reading = new SelectionPanel();
+        this.Time = new SelectionPanel();
+        this.In = new SelectionPanel();
+        this.Key = new SelectionPanel();
         this.Header = new System.Windows.Forms.Panel();
         this.CheckBox = new Bramelor.UI.CCheckBox();
         this.TypeToSelectionSep = new Bramelor.UI.CSeparator();
@@ -233,10 +233,10 @@ partial class SelectionPanel2
     private Bramelor.UI.CSeparator TypeToSelectionSep;
     private Bramelor.UI.CSeparator AvailableToSelectionSep;
     private Bramelor.UI.CSeparator HeadersToBodySeperator;
-    private WindowSelectorPanel Power;
-    private WindowSelectorPanel Water;
-    private WindowSelectorPanel Reading;
-    private WindowSelectorPanel Time;
-    private WindowSelectorPanel In;
-    private WindowSelectorPanel Key;
+    private SelectionPanel Power;
+    private SelectionPanel Water;
+    private SelectionPanel Reading;
+    private SelectionPanel Time;
+    private SelectionPanel In;
+    private SelectionPanel Key;
 }

@@ -31,32 +31,32 @@ public sealed partial class SelectionPanel2 : UserControl
         base.OnLoad(e);            
 
         // The number sent to listeners is the row's position and matches GetRow1 to GetRow6.
-        this.Key.AddChanged(delegate 
+        this.Key.AddChangedHandler(delegate 
         {
             this.OnCheckChangedEventRaised(1); 
         });
 
-        this.In.AddChanged(delegate 
+        this.In.AddChangedHandler(delegate 
         {
             this.OnCheckChangedEventRaised(2); 
         });
 
-        this.Time.AddChanged(delegate 
+        this.Time.AddChangedHandler(delegate 
         {
             this.OnCheckChangedEventRaised(3); 
         });
 
-        this.Water.AddChanged(delegate
+        this.Water.AddChangedHandler(delegate
         {
             this.OnCheckChangedEventRaised(4);
         });
 
-        this.Reading.AddChanged(delegate 
+        this.Reading.AddChangedHandler(delegate 
         {
             this.OnCheckChangedEventRaised(5); 
         });
 
-        this.Power.AddChanged(delegate 
+        this.Power.AddChangedHandler(delegate 
         {
             this.OnCheckChangedEventRaised(6); 
         });
@@ -88,22 +88,22 @@ public sealed partial class SelectionPanel2 : UserControl
 
     #region get
 
-    public WindowSelectorPanel GetRow1()
+    public SelectionPanel GetRow1()
     { return this.Key; }
 
-    public WindowSelectorPanel GetRow2()
+    public SelectionPanel GetRow2()
     { return this.In; }
 
-    public WindowSelectorPanel GetRow3()
+    public SelectionPanel GetRow3()
     { return this.Time; }
 
-    public WindowSelectorPanel GetRow4()
+    public SelectionPanel GetRow4()
     { return this.Water; }
 
-    public WindowSelectorPanel GetRow5()
+    public SelectionPanel GetRow5()
     { return this.Reading; }
 
-    public WindowSelectorPanel GetRow6()
+    public SelectionPanel GetRow6()
     { return this.Power; }
 
     /// <summary>

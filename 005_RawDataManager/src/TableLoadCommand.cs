@@ -78,15 +78,15 @@ public sealed class TableLoadCommand:
 						bool ChangedSinceLast = false;
 
 						if (
-							(LastPercentComplete != aArgs.PercentComplete)
-						  || (LastSecondaryPercentComplete != aArgs.SecondaryPercentComplete)
-						  || (LastText != aArgs.Text)
+							(LastPercentComplete != aArgs.GetRecordIndex())
+						  || (LastSecondaryPercentComplete != aArgs.GetColumnCount())
+						  || (LastText != aArgs.GetSheetName())
 						)
 						{
 							ChangedSinceLast = true;
-							LastPercentComplete = aArgs.PercentComplete;
-							LastSecondaryPercentComplete = aArgs.SecondaryPercentComplete;
-							LastText = aArgs.Text;
+							LastPercentComplete = aArgs.GetRecordIndex();
+							LastSecondaryPercentComplete = aArgs.GetColumnCount();
+							LastText = aArgs.GetSheetName();
 						}//if
 
 						if (ChangedSinceLast)
@@ -94,14 +94,14 @@ public sealed class TableLoadCommand:
 							// Only the primary percentage and text are posted; a change in the
 							// secondary percentage alone still triggers a post.
 							base.PostProgressChanged(
-								aArgs.PercentComplete,
-								aArgs.Text
+								aArgs.GetRecordIndex(),
+								aArgs.GetSheetName()
 							);
 						}//if
 					}//else
 				}//PercentCompleteChanged()
 
-				DataImporter TempRawDataManager = DataImporter.GetRawDataManager();
+				DataImporter TempRawDataManager = DataImporter.GetInstance();
 				ResultTableName = TempRawDataManager.BuildResultTable(
 						this._AccountCodeColumn,
 						this._RateValueColumn,
@@ -115,14 +115,14 @@ public sealed class TableLoadCommand:
 				if (this._cancel)
 				{
 					base.PostCompleted(null, true);
-					TempRawDataManager = DataImporter.GetRawDataManager();
-					if (TempRawDataManager.RawDataDataSet.Tables.Contains(ResultTableName))
+					TempRawDataManager = DataImporter.GetInstance();
+					if (TempRawDataManager.GetContainer().Tables.Contains(ResultTableName))
 					{
-						DataTable TempDataTable = TempRawDataManager.RawDataDataSet.Tables[ResultTableName];
+						DataTable TempDataTable = TempRawDataManager.GetContainer().Tables[ResultTableName];
 
 						// The table is removed from the data set, then emptied and committed, then
 						// a full collection is forced to reclaim its memory.
-						TempRawDataManager.RawDataDataSet.Tables.Remove(ResultTableName);
+						TempRawDataManager.GetContainer().Tables.Remove(ResultTableName);
 						TempDataTable.Clear();
 						TempDataTable.AcceptChanges();
 						TempDataTable = null;
