@@ -82,6 +82,8 @@ namespace Bramelor.Interconnect {
                 base.Columns.Add(this.columnEX_DESCRIPTION);
                 this.columnEX_MZONE = new global::System.Data.DataColumn("EX_MZONE", typeof(bool), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnEX_MZONE);
+                this.columnCODE = new global::System.Data.DataColumn("CODE", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnCODE);
                 this.Constraints.Add(new global::System.Data.UniqueConstraint("ID", new global::System.Data.DataColumn[] {
                                 this.columnRATE_ID}, true));
                 this.columnRATE_ID.AllowDBNull = false;

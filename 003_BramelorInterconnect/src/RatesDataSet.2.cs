@@ -144,11 +144,11 @@ namespace Bramelor.Interconnect {
         {
             get
             {
-                return up;
+                return _synchronizingObject;
             }
             set
             {
-                up = value;
+                _synchronizingObject = value;
             }
         }
 
@@ -182,12 +182,17 @@ namespace Bramelor.Interconnect {
             }
         }
 
-        public class RatesDataException: Exception
+        private EventHandler um;
+
+        private EventHandler un;
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged(string propertyName)
         {
-            public RatesDataException(string message)
-                :base(message)
-            {
-            }
+            System.ComponentModel.PropertyChangedEventHandler handler = PropertyChanged;
+            if (handler != null)
+                handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -369,6 +374,16 @@ namespace Bramelor.Interconnect {
         public void Load()
         {
             Load(null);
+        }
+
+        /// <summary>
+        /// Loads as Load(progressService) does, then hands result the outcome: OK, or Cancel when
+        /// the load was broken off.
+        /// </summary>
+        public void Load(ProgressServiceEventArgs progressService, Bramelor.Application.ResultFunc result)
+        {
+            Load(progressService);
+            result(_breakLoadData ? Bramelor.Application.DialogPushedButton.Cancel : Bramelor.Application.DialogPushedButton.OK);
         }
 
         public void Load(ProgressServiceEventArgs progressService)
@@ -869,7 +884,7 @@ namespace Bramelor.Interconnect {
             {
                 // DoEvents keeps the message loop of the calling thread running during the wait.
                 // Marshalled calls and the progress display can go on while the worker reads.
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
                 if (progressService != null)
                 {
                     progressService.TaskItemCurrentNumber = this._currentRowNotificationNumber;
@@ -894,7 +909,7 @@ namespace Bramelor.Interconnect {
             IAsyncResult ar = fn2.BeginInvoke(0, null, null);
             while (!ar.AsyncWaitHandle.WaitOne(10))
             {
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
                 if (progressService != null)
                 {
                     progressService.TaskItemCurrentNumber = this._currentRowNotificationNumber;
@@ -942,6 +957,88 @@ namespace Bramelor.Interconnect {
         private void UpdateRateTable()
         {
             UpdateRateTable(-1);
+        }
+
+        /// <summary>
+        /// Brings RATES to what the database holds after an apply: the session log names the rates
+        /// the transaction changed, and the rows of their codes are read again. A row sent with the
+        /// apply whose change was not applied stays as the user left it; the change's messages say
+        /// why.
+        /// </summary>
+        private void UpdateRateTable(int startNumberNotification)
+        {
+            if (startNumberNotification >= 0)
+                _currentRowNotificationNumber = startNumberNotification;
+
+            HashSet<decimal> logged = new HashSet<decimal>();
+            using (IDataReader log = _dbRatesAccessor.GetSessionLog())
+                while (log.Read())
+                    logged.Add(Convert.ToDecimal(log["RATE_ID"]));
+
+            Dictionary<decimal, DataRow> fresh = new Dictionary<decimal, DataRow>();
+            using (IDataReader reader = _dbRatesAccessor.GetRatesUpdateDataReader())
+                while (reader.Read())
+                {
+                    DataRow row = RATES.NewRow();
+                    foreach (DataColumn column in RATES.Columns)
+                        if (!column.ColumnName.StartsWith("EX_"))
+                            row[column] = reader[column.ColumnName];
+                    fresh[(decimal)row["RATE_ID"]] = row;
+                }
+
+            foreach (RATESRow row in RATES.Rows.Cast<RATESRow>().ToArray())
+            {
+                if (_breakApplyOperation)
+                    break;
+                if (row.RowState == DataRowState.Deleted)
+                {
+                    // Gone from the database: the deletion is done.
+                    decimal id = (decimal)row["RATE_ID", DataRowVersion.Original];
+                    if (logged.Contains(id) && !fresh.ContainsKey(id))
+                        row.AcceptChanges();
+                    continue;
+                }
+                if (row.RowState != DataRowState.Unchanged)
+                {
+                    // Sent with the apply: only a change the database applied replaces the row.
+                    RATES_CHANGESRow change = row.IsCHANGE_IDNull() ? null : RATES_CHANGES.FindByCHANGE_ID(row.CHANGE_ID);
+                    if (change == null || !Equals(change["CHANGE_CONDITION"], 4m))
+                        continue;
+                    if (row.RowState == DataRowState.Added)
+                    {
+                        // The database's row, under its own RATE_ID, is added below.
+                        RATES.Rows.Remove(row);
+                        continue;
+                    }
+                }
+                DataRow current;
+                if (fresh.TryGetValue(row.RATE_ID, out current))
+                {
+                    foreach (DataColumn column in RATES.Columns)
+                        if (!column.ColumnName.StartsWith("EX_"))
+                            row[column] = current[column];
+                    row.AcceptChanges();
+                    fresh.Remove(row.RATE_ID);
+                }
+                else if (logged.Contains(row.RATE_ID))
+                {
+                    // Deleted in the database.
+                    row.Delete();
+                    row.AcceptChanges();
+                }
+                else
+                    continue;
+                _currentRowNotificationNumber++;
+            }
+
+            // The rates the transaction added.
+            foreach (DataRow row in fresh.Values)
+                if (logged.Contains((decimal)row["RATE_ID"]))
+                {
+                    RATES.Rows.Add(row);
+                    row.AcceptChanges();
+                    _currentRowNotificationNumber++;
+                }
         }
 
     }

@@ -6,16 +6,16 @@ namespace Bramelor.Interconnect {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.vj != null)) {
-                    this.vj(this, new GATEWAY_GROUPSRowChangeEvent(((GATEWAY_GROUPSRow)(e.Row)), e.Action));
+                if ((this.GATEWAY_GROUPSRowDeleted != null)) {
+                    this.GATEWAY_GROUPSRowDeleted(this, new GATEWAY_GROUPSRowChangeEvent(((GATEWAY_GROUPSRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.vi != null)) {
-                    this.vi(this, new GATEWAY_GROUPSRowChangeEvent(((GATEWAY_GROUPSRow)(e.Row)), e.Action));
+                if ((this.GATEWAY_GROUPSRowDeleting != null)) {
+                    this.GATEWAY_GROUPSRowDeleting(this, new GATEWAY_GROUPSRowChangeEvent(((GATEWAY_GROUPSRow)(e.Row)), e.Action));
                 }
             }
             

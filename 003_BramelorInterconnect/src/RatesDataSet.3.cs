@@ -245,11 +245,11 @@ namespace Bramelor.Interconnect {
             {
                 get
                 {
-                    return this.wr;
+                    return this.relatedRows;
                 }
                 set
                 {
-                    this.wr = value;
+                    this.relatedRows = value;
                 }
             }
 
@@ -344,11 +344,11 @@ namespace Bramelor.Interconnect {
             {
                 get
                 {
-                    return this.ws;
+                    return this.relatedCount;
                 }
                 set
                 {
-                    this.ws = value;
+                    this.relatedCount = value;
                 }
             }
 

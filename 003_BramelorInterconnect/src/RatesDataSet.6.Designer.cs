@@ -64,6 +64,42 @@ namespace Bramelor.Interconnect {
                 _parentDataSet = parentDataSet;
             }
 
+            /// <summary>
+            /// Sends the rows changed in the client to the database, each as a rate change that is
+            /// then applied; the change's messages tell how it went. A deleted rate, and a rate
+            /// moved to another code or start date, is first taken away as it was.
+            /// </summary>
+            public void UpdateRatesData(List<DataRow> rows, RatesDataSet dataSet) {
+                foreach (DataRow row in rows) {
+                    if (dataSet._breakApplyOperation) break;
+                    if (row.RowState == DataRowState.Deleted || (row.RowState == DataRowState.Modified
+                            && (!row["DIAL_CODE", DataRowVersion.Original].Equals(row["DIAL_CODE"]) || !row["START_DATE", DataRowVersion.Original].Equals(row["START_DATE"]))))
+                        ApplyChange(InsertRowChange(row, DataRowVersion.Original, 1));
+                    if (row.RowState != DataRowState.Deleted) {
+                        decimal changeId = InsertRowChange(row, DataRowVersion.Current, 0);
+                        ApplyChange(changeId);
+                        row["CHANGE_ID"] = changeId;
+                    }
+                    dataSet._currentRowNotificationNumber++;
+                }
+            }
+
+            /// <summary>
+            /// The change giving the row's values (change mode 0), or taking its rate away (1).
+            /// </summary>
+            private decimal InsertRowChange(DataRow row, DataRowVersion version, decimal changeMode) {
+                Func<string, object> value = column => row[column, version] is DBNull ? null : row[column, version];
+                decimal changeId;
+                InsertChange((decimal?)value("GWGR_ID") ?? 0, (decimal?)value("DIRECTION") ?? 0, (decimal?)value("DIAL_CODE") ?? 0,
+                    (string)value("CURRENCY_CODE"), (decimal?)value("BILLING_INCREMENT"), (decimal?)value("CONNECTION_FEE"),
+                    (decimal?)value("APPLICABLE_TAXES"), (decimal?)value("CHARGING_TYPE"), (DateTime?)value("START_DATE"), (DateTime?)value("END_DATE"),
+                    (decimal?)value("PRICE1"), (decimal?)value("PRICE2"), (decimal?)value("PRICE3"), (decimal?)value("PRICE4"), (decimal?)value("PRICE5"),
+                    (string)value("TIMEFRAMES"), (decimal?)value("PROPERTIES"), changeMode,
+                    null, null, null, null, null, null, null, null, null, null,
+                    (string)value("NOTES"), null, null, null, null, null, null, null, null, null, out changeId);
+                return changeId;
+            }
+
             [global::Bramelor.Data.SprocNameExtension("rates_changes_utils.insert_change")]
             public abstract void InsertChange(
                 [global::Bramelor.Application.ParameterMappedAttribute("GWGR_ID")] decimal p_gwgr_id,

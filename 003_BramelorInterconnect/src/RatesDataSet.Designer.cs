@@ -34,6 +34,8 @@ namespace Bramelor.Interconnect {
 
         private RATES_CHANGESDataTable tableRATES_CHANGES;
 
+        private RATESDataTable tableRATES_GROUP_BY;
+
         private global::System.Data.DataRelation relationFK_GWGR_SALE_MAN_ID;
 
         private global::System.Data.DataRelation relationFK_GATEWAY_GROUPS_RATES;
@@ -255,6 +257,18 @@ namespace Bramelor.Interconnect {
                 return this.tableRATES_CHANGES;
             }
         }
+
+        /// <summary>
+        /// The rates as the rate list shows them grouped: RATES's columns, filled by nothing here.
+        /// </summary>
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public RATESDataTable RATES_GROUP_BY {
+            get {
+                return this.tableRATES_GROUP_BY;
+            }
+        }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.ComponentModel.Browsable(true)]
@@ -436,6 +450,12 @@ namespace Bramelor.Interconnect {
                     this.tableRATES_CHANGES.InitVars();
                 }
             }
+            this.tableRATES_GROUP_BY = ((RATESDataTable)(base.Tables["RATES_GROUP_BY"]));
+            if ((initTable == true)) {
+                if ((this.tableRATES_GROUP_BY != null)) {
+                    this.tableRATES_GROUP_BY.InitVars();
+                }
+            }
             this.relationFK_GWGR_SALE_MAN_ID = this.Relations["FK_GWGR_SALE_MAN_ID"];
             this.relationFK_GATEWAY_GROUPS_RATES = this.Relations["FK_GATEWAY_GROUPS_RATES"];
             this.relationROUNDINGS_RATES = this.Relations["ROUNDINGS_RATES"];
@@ -477,6 +497,9 @@ namespace Bramelor.Interconnect {
             base.Tables.Add(this.tableRATES_CHANGES_MESSAGES);
             this.tableRATES_CHANGES = new RATES_CHANGESDataTable();
             base.Tables.Add(this.tableRATES_CHANGES);
+            this.tableRATES_GROUP_BY = new RATESDataTable(false);
+            this.tableRATES_GROUP_BY.TableName = "RATES_GROUP_BY";
+            base.Tables.Add(this.tableRATES_GROUP_BY);
             global::System.Data.ForeignKeyConstraint fkc;
             fkc = new global::System.Data.ForeignKeyConstraint("FK_GATEWAY_GROUPS_OPERATORS", new global::System.Data.DataColumn[] {
                         this.tableOPERATORS.OP_IDColumn}, new global::System.Data.DataColumn[] {

@@ -25,21 +25,6 @@ namespace Bramelor.Interconnect
         // Обязательно надо инициализировать выражения после EndInit
 
         Dictionary<System.Data.DataTable, Dictionary<System.Data.DataColumn, string>> expressionsList = new Dictionary<System.Data.DataTable, Dictionary<System.Data.DataColumn, string>>();
-        internal void InitExpressions()
-        {
-            foreach (System.Data.DataTable key in expressionsList.Keys)
-            {
-                foreach (System.Data.DataColumn keyTwo in expressionsList[key].Keys)
-                {
-                    // Set only after EndInit, so an expression can refer to columns and relations
-                    // that InitClass has already added.
-                    keyTwo.Expression = expressionsList[key][keyTwo];
-                }
-            }
-            // Cleared so that a later call, such as from Clone, applies nothing twice.
-            expressionsList.Clear();
-        }
-
         #endregion //! ExpressionsList
 
 

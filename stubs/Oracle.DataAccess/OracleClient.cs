@@ -1,9 +1,11 @@
 // Stand-in for the Oracle client (Oracle.DataAccess.Client). The Oracle server can't be had here, so
 // PostgreSQL stands in for it: each type hands its calls on to Npgsql, and a PostgreSQL error becomes
-// the OracleException carrying the Oracle error number the code reacts to.
+// the OracleException carrying the Oracle error number the code reacts to. The few Oracle forms of the
+// given SQL that PostgreSQL lacks are rewritten in the command text (OracleCommand).
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Text.RegularExpressions;
 using Npgsql;
 
 namespace Oracle.DataAccess.Client
@@ -108,11 +110,34 @@ namespace Oracle.DataAccess.Client
         internal readonly NpgsqlCommand Inner = new NpgsqlCommand();
         private OracleConnection _connection;
         private OracleTransaction _transaction;
+        private string _commandText;
+
+        // Two Oracle forms PostgreSQL lacks are rewritten as the text is set: a closing
+        // "where rownum <= n" becomes "limit n", and a subquery in FROM without a name gets one.
+        private static readonly Regex RowNum = new Regex(@"\bwhere\s+rownum\s*<=\s*([:\w]+)\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex FromSubquery = new Regex(@"\bfrom\s*\(", RegexOptions.IgnoreCase);
+        private static readonly Regex NoName = new Regex(@"^\s*($|\)|(where|limit|order|group|having|union|intersect|except|join|inner|left|right|full|cross|on)\b)", RegexOptions.IgnoreCase);
+
+        private static string ToPostgres(string text)
+        {
+            if (text == null)
+                return null;
+            text = RowNum.Replace(text, "limit $1");
+            for (Match m = FromSubquery.Match(text); m.Success; m = FromSubquery.Match(text, m.Index + m.Length))
+            {
+                int depth = 1, i = m.Index + m.Length;
+                for (; i < text.Length && depth > 0; i++)
+                    depth += text[i] == '(' ? 1 : text[i] == ')' ? -1 : 0;
+                if (depth == 0 && NoName.IsMatch(text.Substring(i)))
+                    text = text.Insert(i, " q");
+            }
+            return text;
+        }
 
         public override string CommandText
         {
-            get { return Inner.CommandText; }
-            set { Inner.CommandText = value; }
+            get { return _commandText; }
+            set { Inner.CommandText = ToPostgres(_commandText = value); }
         }
 
         public override int CommandTimeout

@@ -13,6 +13,21 @@ using Xunit;
 
 namespace Bramelor.Tests
 {
+    internal static class TestDatabase
+    {
+        // The connection setting the program uses (006's config, bin/Bramelor.dll.config), set once
+        // for all the test classes that reach the database, whichever starts first.
+        static TestDatabase()
+        {
+            Configuration config = ConfigurationManager.OpenExeConfiguration(typeof(StorageSettings).Assembly.Location);
+            StorageSettings.Initialize(config.ConnectionStrings.ConnectionStrings["DDTek"].ConnectionString, "SELNETEC");
+        }
+
+        public static void Initialize()
+        {
+        }
+    }
+
     // The data jobs through the program's own chain: DbManager, the "DDTek" data provider with its
     // connection, command and transaction wrappers, the Oracle client stand-in, and PostgreSQL
     // loaded from db/.
@@ -20,9 +35,7 @@ namespace Bramelor.Tests
     {
         static DatabaseTests()
         {
-            // The connection setting the program uses (006's config, bin/Bramelor.dll.config).
-            Configuration config = ConfigurationManager.OpenExeConfiguration(typeof(StorageSettings).Assembly.Location);
-            StorageSettings.Initialize(config.ConnectionStrings.ConnectionStrings["DDTek"].ConnectionString, "SELNETEC");
+            TestDatabase.Initialize();
         }
 
         private static void Execute(string sql, params object[] values)

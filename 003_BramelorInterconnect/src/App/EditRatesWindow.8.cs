@@ -67,7 +67,7 @@ namespace Bramelor.Interconnect.App
                     // Flags are tested in priority order: "no changes" wins over errors, and
                     // errors win over warnings. So a result carrying both errors and warnings
                     // reports errors and never offers the ignore-warnings prompt.
-                    if ((applyResult & ApplyResult.HasNoChanes) == ApplyResult.HasNoChanes)
+                    if ((applyResult & ApplyResult.NoChanges) == ApplyResult.NoChanges)
                     {
                         var messageArgs = new MessageBoxEventArgs(ModalLevel.Primary, MessageBoxIcon.Exclamation, DialogButtons.OK, "Submit changes", "Submit failed.\r\nNo changes.");
                         _window.MessageBoxShow(messageArgs, z1 => { });

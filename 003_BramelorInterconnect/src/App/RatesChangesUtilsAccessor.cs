@@ -163,6 +163,30 @@ namespace Bramelor.Interconnect.App
 		public abstract ImportRatesWindow.MergeParameters GetLastMergeParameres(decimal gwgr_id, decimal direction);
 		
 		/// <summary>
+		/// Gives each rate changed in this transaction without a change of its own an applied
+		/// change that records it.
+		/// </summary>
+		[SprocNameExtension("rates_rev_utils.generate_rate_changes")]
+		public abstract void GenerateRateChangesForModifiedRates();
+		
+		/// <summary>
+		/// Signs the rates changed in this transaction with the user's name and empties the
+		/// session log.
+		/// </summary>
+		[SprocNameExtension("rates_rev_utils.submit_modified_rates")]
+		public abstract void SubmitModifiedRates(string p_user);
+		
+		/// <summary>
+		/// Takes the outcome of the reload that shows the generated changes (RatesDataSet.Load):
+		/// a reload broken off undoes them back to the savepoint.
+		/// </summary>
+		public void LoadTable(DialogPushedButton result)
+		{
+			if (result == DialogPushedButton.Cancel)
+				RollbackToSavepoint();
+		}
+		
+		/// <summary>
 		/// Looked up by method name through reflection, so renaming UpdateChange breaks this at
 		/// runtime with no compile error.
 		/// </summary>

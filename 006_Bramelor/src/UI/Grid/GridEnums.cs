@@ -32,7 +32,8 @@ namespace Bramelor.UI.Grid
         UnImportant = -1,
         Normal = 0,
         Important = 1,
-        Significant = 2
+        Significant = 2,
+        Highlighted = 3
     }
 
     /// <summary>
