@@ -1,0 +1,128 @@
+using System;
+using System.Linq;
+using BLToolkit.Data;
+using Bramelor.Admin;
+using Bramelor.Admin.BusinessLogic;
+using Xunit;
+
+namespace Bramelor.Tests
+{
+    // The access-control jobs as the access-control window runs them through UserManager,
+    // RoleManager and UICommandManager against the database's selnetec_admin2 and
+    // selnetec_admin_f3: users, the roles granted to them, and the menu commands given to roles.
+    public class AccessControlTests : IDisposable
+    {
+        private readonly string _first, _second, _role;
+
+        static AccessControlTests()
+        {
+            TestDatabase.Initialize();
+        }
+
+        public AccessControlTests()
+        {
+            string run = Guid.NewGuid().ToString("N").Substring(0, 10).ToUpper();
+            _first = "TA" + run;
+            _second = "TB" + run;
+            _role = "TR" + run;
+            // Roles are made on the server, not by the program.
+            Execute("insert into selnetec.selnetec_roles (role) values (:p0)", _role);
+        }
+
+        public void Dispose()
+        {
+            Execute("delete from selnetec.selnetec_users where username in (:p0, :p1)", _first, _second);
+            Execute("delete from selnetec.selnetec_roles where role = :p0", _role);
+        }
+
+        private static void Execute(string sql, params object[] values)
+        {
+            using (DbManager db = new DbManager())
+                db.SetCommand(sql, values.Select((value, i) => db.Parameter(":p" + i, value)).ToArray()).ExecuteNonQuery();
+        }
+
+        private User Listed(string userName)
+        {
+            return UserManager.GetAllUsers().SingleOrDefault(u => u.UserName == userName);
+        }
+
+        [Fact]
+        public void UsersAreAddedLockedUnlockedAndRemoved()
+        {
+            // The window adds the name as typed and shows it in upper case, as the server keeps it.
+            UserManager.AddUser(new User { UserName = _first.ToLower(), Password = "secret" });
+            UserManager.AddUser(new User { UserName = _second, Password = "secret" });
+            UserManager.ChangePassword(_second, "other");
+
+            UserManager.LockUser(_first.ToLower());
+            Assert.Equal("1", Listed(_first).LockStatus);
+            Assert.Equal("0", Listed(_second).LockStatus);
+            Assert.Equal("0", Listed(_first).HasObjects);
+
+            UserManager.UnlockUser(_first);
+            Assert.Equal("0", Listed(_first).LockStatus);
+
+            UserManager.RemoveUser(_first);
+            Assert.Null(Listed(_first));
+            Assert.Equal(0, UserManager.DoesUserExist(_first));
+            Assert.Equal(1, UserManager.DoesUserExist(_second));
+        }
+
+        [Fact]
+        public void RolesAreGrantedCopiedToAnotherUserAndRevoked()
+        {
+            UserManager.AddUser(new User { UserName = _first, Password = "secret" });
+            UserManager.AddUser(new User { UserName = _second, Password = "secret" });
+            Assert.Contains(_role, RoleManager.GetAllRoles().Select(r => r.RoleName));
+
+            RoleManager.GrantRole(_first, _role);
+            UserManager.CopyUserRole(_first, _second);
+            // Copying onto a user who holds the roles already changes nothing.
+            UserManager.CopyUserRole(_first, _second);
+
+            Assert.Equal(new[] { _role }, RoleManager.GetRolesForSelectedUser(_second).Select(r => r.RoleName));
+            Assert.Equal(new[] { _first, _second }, UserManager.GetUsersForSelectedRole(_role).Select(u => u.UserName));
+
+            RoleManager.RevokeRole(_first, _role);
+            Assert.Empty(RoleManager.GetRolesForSelectedUser(_first));
+            Assert.Equal(new[] { _second }, UserManager.GetUsersForSelectedRole(_role).Select(u => u.UserName));
+        }
+
+        [Fact]
+        public void MenuCommandIsAddedMovedAndGivenToARole()
+        {
+            // As the window adds a command: at the top, ordered -1 so that it comes first.
+            UICommandManager.AddCommand(new UICommand { Caption = _first, ClassName = "Bramelor.Application.ActivateAccessControl, Bramelor", TreeOrder = -1, Scope = 1 });
+            int parent = UICommandManager.GetRootCommands(null).First().ID;
+            // and then numbers the top commands from 1.
+            UICommandManager.SetCommandTreeOrder(parent, 1);
+            UICommandManager.AddCommand(new UICommand { Caption = _second, ClassName = " ", TreeOrder = -1 });
+            int child = UICommandManager.GetRootCommands(null).First().ID;
+            try
+            {
+                Assert.Equal(_second, UICommandManager.GetCommand(child).Caption);
+
+                UICommandManager.SetParentId(child, parent);
+                UICommandManager.SetCommandTreeOrder(child, 1);
+                UICommand moved = UICommandManager.GetRootCommands(parent).Single();
+                Assert.Equal(new object[] { child, parent, 1, _second }, new object[] { moved.ID, moved.ParentId, moved.TreeOrder, moved.Caption });
+                Assert.DoesNotContain(child, UICommandManager.GetRootCommands(null).Select(c => c.ID));
+
+                // A command given to a role twice has it once.
+                RoleManager.GrantRole(child, _role);
+                RoleManager.GrantRole(child, _role);
+                Assert.Equal(new[] { _role }, RoleManager.GetRolesForSelectedCommand(child).Select(r => r.RoleName));
+                Assert.Equal(new[] { child }, UICommandManager.GetCommandsForSelectedRole(_role));
+
+                RoleManager.RevokeRole(child, _role);
+                Assert.Empty(UICommandManager.GetCommandsForSelectedRole(_role));
+            }
+            finally
+            {
+                UICommandManager.RemoveCommand(child);
+                UICommandManager.RemoveCommand(parent);
+            }
+            Assert.Null(UICommandManager.GetCommand(parent));
+        }
+    }
+}
