@@ -9,6 +9,7 @@ using System.ComponentModel.Design;
 using Bramelor.Application;
 using Bramelor.UI.Grid.Settings;
 using System.Text;
+using ICommandExecutor = Bramelor.Application.ICommandExecutor;
 
 namespace Bramelor.UI.Grid
 {

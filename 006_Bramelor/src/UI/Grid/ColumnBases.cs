@@ -70,7 +70,7 @@ namespace Bramelor.UI.Grid
                 return;
             }
 
-            ControlObjectController ctrlController = tg.SourceController[rowIndex];
+            RowContext ctrlController = tg.SourceController[rowIndex];
             // The row's background is stretched to the whole cell first. The icon is then drawn
             // unscaled at the top-left corner over it, so this order must stay.
             graphics.DrawImage((Image)ctrlController.EditBackImage, cellBounds);

@@ -19,7 +19,7 @@ namespace Bramelor.UI.Grid
             : base(typeof(string))
         {
             // The culture decides the day names and the list separator used in the display text.
-            CurrentCulture = Culture.WeekDaysTimeTable.RecommendCulture;
+            CurrentCulture = WeekDaysTimeTable.RecommendCulture;
             // Fill colours paired with tariff names, Price1 to Price5.
             _pens = new KeyValuePair<Color, string>[]{new KeyValuePair<Color,string>(Color.FromArgb(0xFF,0xfa,0xca),"Price1"),
                                                              new KeyValuePair<Color,string>(Color.FromArgb(0xd0,0xe2,0xc7),"Price2"),
@@ -46,7 +46,7 @@ namespace Bramelor.UI.Grid
         /// </summary>
         public override string DefaultStringForValue(object value)
         {
-            Culture.WeekDaysTimeTable obj = new Culture.WeekDaysTimeTable(new string[] { "Not covered", "Peak", "Off Peak", "Special 1", "Special 2", "Special 3"});
+            WeekDaysTimeTable obj = new WeekDaysTimeTable(new string[] { "Not covered", "Peak", "Off Peak", "Special 1", "Special 2", "Special 3"});
             obj.CurrentCulture = this.CurrentCulture;
             // A null or DBNull value shows as an empty schedule of 336 '0' slots, that is 7 days
             // of 48 half-hour slots.
