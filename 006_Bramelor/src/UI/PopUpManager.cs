@@ -82,6 +82,13 @@ namespace Bramelor.UI
                 Size = childControl.Size
             };
             instance._toolStripDropDown.Items.Add(toolStripControlHost);
+            // The host follows the child's later resizing, as it does on .NET; Mono's host keeps
+            // its first size.
+            childControl.SizeChanged += (sender, e) =>
+            {
+                toolStripControlHost.Size = childControl.Size;
+                childControl.Location = Point.Empty;
+            };
 
             Point screenPoint = parentControl.PointToScreen(new Point(0, 0));
 
@@ -125,6 +132,13 @@ namespace Bramelor.UI
                 Size = childControl.Size
             };
             instance._toolStripDropDown.Items.Add(toolStripControlHost);
+            // The host follows the child's later resizing, as it does on .NET; Mono's host keeps
+            // its first size.
+            childControl.SizeChanged += (sender, e) =>
+            {
+                toolStripControlHost.Size = childControl.Size;
+                childControl.Location = Point.Empty;
+            };
 
             // Same placement test as above, but measured from the given position, which is in the
             // parent's client coordinates.

@@ -13,7 +13,6 @@ namespace Bramelor.UI.Editors
     [ToolboxItem(false)]
     public class CHourBarControl : Control
     {
-        private const int CellWidth = 4;
         private const int CellCount = 48;
 
         private DayTimeCell _value = DayTimeCell.Empty;
@@ -28,7 +27,7 @@ namespace Bramelor.UI.Editors
         {
             SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer |
                 ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
-            Size = new Size(CellCount * CellWidth + 1, 22);
+            Size = new Size(CellCount * 4 + 1, 22);
             BorderColour = Color.Black;
             CheckedColour = Color.SteelBlue;
             UnCheckedColour = Color.White;
@@ -48,6 +47,14 @@ namespace Bramelor.UI.Editors
         /// </summary>
         [DefaultValue(false)]
         public bool OverrideTabKey { get; set; }
+
+        /// <summary>
+        /// Width of a half hour; the bar may be scaled with its form.
+        /// </summary>
+        private int CellWidth
+        {
+            get { return Math.Max(1, (Width - 1) / CellCount); }
+        }
 
         /// <summary>
         /// Setting the value repaints the bar and raises no event.

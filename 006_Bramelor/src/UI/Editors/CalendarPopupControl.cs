@@ -25,7 +25,6 @@ namespace Bramelor.UI.Editors
             };
             _calendar.DateSelected += Calendar_DateSelected;
             Controls.Add(_calendar);
-            Size = new Size(_calendar.Width + 2, _calendar.Height + 2);
         }
 
         public override object Value
@@ -48,6 +47,8 @@ namespace Bramelor.UI.Editors
             object value;
             if (comboEdit.TryGetValue(out value) && value is DateTime)
                 Value = value;
+            // The calendar has its final size once the pop-up is scaled to its font.
+            Size = new Size(_calendar.Width + Width - ClientSize.Width, _calendar.Height + Height - ClientSize.Height);
         }
 
         private void Calendar_DateSelected(object sender, DateRangeEventArgs e)

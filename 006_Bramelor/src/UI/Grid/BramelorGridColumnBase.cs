@@ -292,7 +292,7 @@ namespace Bramelor.UI.Grid
             var oImg = Properties.Resources.GridHeadPanel;
             var oBmp = Properties.Resources.VerticalSeparator;
             // The cell border are translate by 1 to the left and to the bottom, we must handle that.
-            var w = Columns.GetColumnsWidth(DataGridViewElementStates.Visible) + 1;
+            var w = Owner.GetColumnsWidth(DataGridViewElementStates.Visible) + 1;
             var nwSize = new Size(w, GridViewStyle.HeaderHeight);
             // The header image is stretched across the width of all visible columns, and only the
             // slice under this cell is drawn (source rect equals destination rect). This keeps the
@@ -302,7 +302,7 @@ namespace Bramelor.UI.Grid
             e.Graphics.DrawImage(nwImg, destRect, destRect, GraphicsUnit.Pixel);
             // Every visible column but the last gets a separator, drawn just inside its right
             // edge.
-            if (e.ColumnIndex != Columns.GetLastColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.None).Index)
+            if (e.ColumnIndex != Owner.GetLastColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.None).Index)
             {
                 e.Graphics.DrawImageUnscaled(oBmp, new Point(e.CellBounds.Right - 2, e.CellBounds.Top));
             }

@@ -246,7 +246,8 @@ namespace Bramelor.UI.Grid
                 return;
             if (CurrentCell != null && CurrentCell.RowIndex == index)
                 return;
-            DataGridViewColumn column = CurrentCell != null ? Columns[CurrentCell.ColumnIndex] : Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+            DataGridViewColumn column = CurrentCell != null ? Columns[CurrentCell.ColumnIndex]
+                : Columns.Cast<DataGridViewColumn>().Where(x => x.Visible).OrderBy(x => x.DisplayIndex).FirstOrDefault();
             if (column == null)
                 return;
             _syncingCurrentCell = true;
@@ -392,6 +393,9 @@ namespace Bramelor.UI.Grid
         protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
         {
             base.OnCellPainting(e);
+            // Mono may still paint a column that was just removed; it is skipped.
+            if (e.ColumnIndex >= Columns.Count)
+                e.Handled = true;
             if (e.Handled || e.ColumnIndex < 0)
                 return;
 
@@ -413,7 +417,7 @@ namespace Bramelor.UI.Grid
                 if (_showVerticalFrames)
                     e.Graphics.DrawLine(frame, e.CellBounds.Right - 1, e.CellBounds.Top, e.CellBounds.Right - 1, e.CellBounds.Bottom - 1);
             }
-            if (_frozenColumnsCount > 0 && Columns[e.ColumnIndex] == Columns.GetLastColumn(DataGridViewElementStates.Visible | DataGridViewElementStates.Frozen, DataGridViewElementStates.None))
+            if (_frozenColumnsCount > 0 && Columns[e.ColumnIndex] == _owner.Columns.GetLastColumn(DataGridViewElementStates.Visible | DataGridViewElementStates.Frozen, DataGridViewElementStates.None))
                 using (Pen frozen = new Pen(GridViewStyle.SpecificFrameColor, GridViewStyle.FrozenBorderWidth))
                     e.Graphics.DrawLine(frozen, e.CellBounds.Right - 1, e.CellBounds.Top, e.CellBounds.Right - 1, e.CellBounds.Bottom);
             e.Handled = true;
@@ -510,18 +514,22 @@ namespace Bramelor.UI.Grid
 
         /// <summary>
         /// A header click goes to its column: the sort region sorts, the search icon opens the
-        /// quick search, and a left click elsewhere opens the filter pop-up. A click on a tree
-        /// glyph expands or collapses the row and goes no further.
+        /// quick search, and a left click elsewhere opens the filter pop-up.
+        /// </summary>
+        protected override void OnColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            BramelorGridColumnBase column = Columns[e.ColumnIndex] as BramelorGridColumnBase;
+            if (column != null && !column.HeaderCellClick(_owner, e) && e.Button == MouseButtons.Left && column.Filtrable)
+                ShowFilterPopUp(column);
+            base.OnColumnHeaderMouseClick(e);
+        }
+
+        /// <summary>
+        /// A click on a tree glyph expands or collapses the row and goes no further.
         /// </summary>
         protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
         {
-            if (e.ColumnIndex >= 0 && e.RowIndex == -1)
-            {
-                BramelorGridColumnBase column = Columns[e.ColumnIndex] as BramelorGridColumnBase;
-                if (column != null && !column.HeaderCellClick(_owner, e) && e.Button == MouseButtons.Left && column.Filtrable)
-                    ShowFilterPopUp(column);
-            }
-            else if (e.ColumnIndex >= 0 && _strategy != null && _strategy.OnCellMouseClick(e))
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && _strategy != null && _strategy.OnCellMouseClick(e))
                 return;
             base.OnCellMouseClick(e);
         }

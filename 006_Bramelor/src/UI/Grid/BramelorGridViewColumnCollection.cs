@@ -107,9 +107,24 @@ namespace Bramelor.UI.Grid
             return column == null || column.DataGridView != _owner.Grid ? -1 : column.Index;
         }
 
+        /// <summary>
+        /// Total width of the columns in every state of includeFilter. Worked out here, as Mono's
+        /// DataGridViewColumnCollection answers 0.
+        /// </summary>
         public int GetColumnsWidth(DataGridViewElementStates includeFilter)
         {
-            return ViewColumns.GetColumnsWidth(includeFilter);
+            return this.Where(x => (x.State & includeFilter) == includeFilter).Sum(x => x.Width);
+        }
+
+        /// <summary>
+        /// The last column in display order in every state of includeFilter and none of
+        /// excludeFilter; null when there is none. Worked out here, as Mono's
+        /// DataGridViewColumnCollection answers null.
+        /// </summary>
+        public BramelorGridColumnBase GetLastColumn(DataGridViewElementStates includeFilter, DataGridViewElementStates excludeFilter)
+        {
+            return this.Where(x => (x.State & includeFilter) == includeFilter && (x.State & excludeFilter) == 0)
+                .OrderBy(x => x.DisplayIndex).LastOrDefault();
         }
 
         internal void OnCurrentRowChanged(CurrentRowChangedEventArgs args)
@@ -124,9 +139,16 @@ namespace Bramelor.UI.Grid
             column.ColumnSortChanged += Column_ColumnSortChanged;
         }
 
+        /// <summary>
+        /// A column leaving the grid first gives up the current cell, which Mono's grid would
+        /// otherwise keep pointing at a column that is gone.
+        /// </summary>
         private void Detach(BramelorGridColumnBase column)
         {
             column.ColumnSortChanged -= Column_ColumnSortChanged;
+            DataGridViewCell current = _owner.Grid.CurrentCell;
+            if (current != null && current.ColumnIndex == column.Index && column.DataGridView == _owner.Grid)
+                _owner.Grid.CurrentCell = null;
         }
 
         /// <summary>

@@ -8,6 +8,15 @@ namespace Bramelor.UI.Grid
     /// </summary>
     internal class EditCellFullRowStrategy : CellEditStrategy
     {
+        /// <summary>
+        /// The edit column stays, so the cells line up with the row they cover.
+        /// </summary>
+        protected override void CustomInitialize(BramelorGrid grid)
+        {
+            base.CustomInitialize(grid);
+            grid.EditColumn.Visible = true;
+        }
+
         internal override bool ProcessDataGridViewKey(KeyEventArgs e)
         {
             EditPanel panel = Grid.Parent as EditPanel;
