@@ -30,7 +30,8 @@ namespace Bramelor.UI.Grid
             {
                 Dock = DockStyle.Fill,
                 Text = "Filter",
-                TextAlign = ContentAlignment.MiddleLeft,
+                // No room is kept for the load indicator, which this link never shows.
+                Padding = new Padding(4, 4, 0, 0),
                 Font = GridViewStyle.GridFont,
             };
             _filterLink.LinkClicked += FilterLink_LinkClicked;
