@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Reflection;
@@ -21,7 +22,6 @@ namespace Bramelor.Tests
         {
             public string Code { get; set; }
             public string Country { get; set; }
-            public decimal Price { get; set; }
             public List<Rate> Children { get; set; }
         }
 
@@ -29,10 +29,21 @@ namespace Bramelor.Tests
         {
             return new List<Rate>
             {
-                new Rate { Code = "49", Country = "Germany", Price = 0.07m },
-                new Rate { Code = "44", Country = "United Kingdom", Price = 0.05m },
-                new Rate { Code = "33", Country = "France", Price = 0.06m },
+                new Rate { Code = "49", Country = "Germany" },
+                new Rate { Code = "44", Country = "United Kingdom" },
+                new Rate { Code = "33", Country = "France" },
             };
+        }
+
+        private static DataTable Zones()
+        {
+            DataTable table = new DataTable("RATES");
+            table.Columns.Add("DIAL_CODE");
+            table.Columns.Add("ZONE");
+            table.Rows.Add("380", "Europe");
+            table.Rows.Add("7", "Asia");
+            table.Rows.Add("39", "Europe");
+            return table;
         }
 
         private static BramelorGrid ShowGrid(Control parent, ControllerBase controller, GridMode mode, params string[] properties)
@@ -50,6 +61,14 @@ namespace Bramelor.Tests
             return grid;
         }
 
+        private static BramelorGrid ShowRates(Control parent, GridMode mode, List<Rate> rates, string childProperty = "")
+        {
+            ListController<Rate> list = new ListController<Rate>();
+            list.ChildProperty = childProperty;
+            list.DataSource = rates;
+            return ShowGrid(parent, list, mode, "Code", "Country");
+        }
+
         private static DataGridView View(BramelorGrid grid)
         {
             return grid.Controls.OfType<DataGridView>().Single();
@@ -63,22 +82,58 @@ namespace Bramelor.Tests
             return Enumerable.Range(0, view.RowCount).Select(i => (string)view[index, i].FormattedValue).ToArray();
         }
 
+        // Calls a method the program calls from a mouse or key event, declared on the type or a base.
         private static void Invoke(object target, string method, params object[] args)
         {
-            MethodInfo info = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                .First(m => m.Name == method && m.GetParameters().Length == args.Length && m.GetParameters().Select(p => p.ParameterType).SequenceEqual(args.Select(a => a.GetType())));
-            info.Invoke(target, args);
+            for (Type type = target.GetType(); ; type = type.BaseType)
+            {
+                MethodInfo info = type.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == args.Length);
+                if (info != null)
+                {
+                    info.Invoke(target, args);
+                    return;
+                }
+            }
         }
 
-        private static void Click(BramelorGrid grid, string column, int row, int x, MouseButtons button = MouseButtons.Left)
+        private static int SelectColumn(BramelorGrid grid)
         {
-            Click(grid, View(grid).Columns[column].Index, row, x, button);
+            return grid.Columns.OfType<BramelorGridSelectColumn>().Single().Index;
         }
 
-        private static void Click(BramelorGrid grid, int index, int row, int x, MouseButtons button = MouseButtons.Left)
+        // A click at x on a cell; row -1 is the column's header.
+        private static void Click(BramelorGrid grid, string column, int row, int x)
+        {
+            Click(grid, View(grid).Columns[column].Index, row, x);
+        }
+
+        private static void Click(BramelorGrid grid, int index, int row, int x)
+        {
+            Invoke(View(grid), row < 0 ? "OnColumnHeaderMouseClick" : "OnCellMouseClick",
+                new DataGridViewCellMouseEventArgs(index, row, x, 5, new MouseEventArgs(MouseButtons.Left, 1, x, 5, 0)));
+        }
+
+        // Edits a cell in place as the user does: enter the cell, type, leave.
+        private static void EditCell(BramelorGrid grid, string column, int row, string text)
         {
             DataGridView view = View(grid);
-            Invoke(view, row < 0 ? "OnColumnHeaderMouseClick" : "OnCellMouseClick", new DataGridViewCellMouseEventArgs(index, row, x, 5, new MouseEventArgs(button, 1, x, 5, 0)));
+            view.CurrentCell = view[view.Columns[column].Index, row];
+            // A grid that edits on entering a cell is already editing.
+            Assert.True(view.IsCurrentCellInEditMode || view.BeginEdit(true));
+            ((ComboEdit)view.EditingControl).Text = text;
+            Assert.True(view.EndEdit());
+        }
+
+        private static IEnumerable<T> Find<T>(Control parent) where T : Control
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control is T)
+                    yield return (T)control;
+                foreach (T child in Find<T>(control))
+                    yield return child;
+            }
         }
 
         [Fact]
@@ -86,50 +141,45 @@ namespace Bramelor.Tests
         {
             using (Form form = new Form())
             {
-                ListController<Rate> list = new ListController<Rate>();
-                list.DataSource = Rates();
-                BramelorGrid grid = ShowGrid(form, list, GridMode.ReadOnly, "Code", "Country");
+                BramelorGrid grid = ShowRates(form, GridMode.ReadOnly, Rates());
                 Assert.Equal(new[] { "Germany", "United Kingdom", "France" }, Shown(grid, "Country"));
             }
             using (Form form = new Form())
             {
-                DataTable table = new DataTable("RATES");
-                table.Columns.Add("DIAL_CODE");
-                table.Columns.Add("ZONE");
-                table.Rows.Add("380", "Europe");
-                table.Rows.Add("7", "Asia");
+                DataTable zones = Zones();
                 DataViewController controller = new DataViewController();
-                controller.DataSource = table.DefaultView;
+                controller.DataSource = zones.DefaultView;
                 BramelorGrid grid = ShowGrid(form, controller, GridMode.ReadOnly, "DIAL_CODE", "ZONE");
-                Assert.Equal(new[] { "380", "7" }, Shown(grid, "DIAL_CODE"));
+                Assert.Equal(new[] { "380", "7", "39" }, Shown(grid, "DIAL_CODE"));
 
                 // A row added to the table appears in the grid.
-                table.Rows.Add("39", "Europe");
-                Assert.Equal(new[] { "380", "7", "39" }, Shown(grid, "DIAL_CODE"));
+                zones.Rows.Add("44", "Europe");
+                Assert.Equal(new[] { "380", "7", "39", "44" }, Shown(grid, "DIAL_CODE"));
             }
         }
 
         [Fact]
-        public void AClickOnTheSortRegionSortsAndASecondClickTurnsTheOrder()
+        public void AClickOnTheSortRegionSortsAndTheSortingPanelAddsALevel()
         {
             using (Form form = new Form())
             {
-                ListController<Rate> list = new ListController<Rate>();
-                list.DataSource = Rates();
-                BramelorGrid grid = ShowGrid(form, list, GridMode.ReadOnly, "Code", "Country");
-                list.CurrentRowIndex = 0;
+                List<Rate> rates = Rates();
+                rates.Add(new Rate { Code = "44", Country = "Guernsey" });
+                BramelorGrid grid = ShowRates(form, GridMode.ReadOnly, rates);
+                grid.CurrentRowIndex = 0;
 
+                // The sort region is at the right of the header.
                 Click(grid, "Code", -1, 115);
-                Assert.Equal(new[] { "33", "44", "49" }, Shown(grid, "Code"));
+                Assert.Equal(new[] { "33", "44", "44", "49" }, Shown(grid, "Code"));
                 Click(grid, "Code", -1, 115);
-                Assert.Equal(new[] { "49", "44", "33" }, Shown(grid, "Code"));
+                Assert.Equal(new[] { "49", "44", "44", "33" }, Shown(grid, "Code"));
                 // The current row stays with its record.
-                Assert.Equal("49", ((Rate)grid.CurrentRow.RowValue).Code);
+                Assert.Equal("Germany", ((Rate)grid.CurrentRow.RowValue).Country);
 
-                // Level 2 from the sorting panel keeps Code as the first key.
-                BramelorGridColumnBase country = grid.Columns.First(c => c.Name == "Country");
-                Assert.Equal(1, grid.Columns.First(c => c.Name == "Code").SortContext.Value.SortOrder);
-                Assert.Null(country.SortContext);
+                // Level 2, Z to A, chosen for Country in the sorting panel.
+                Invoke(grid.Columns.Single(c => c.Name == "Country"), "ChildControl_SortSelected", new SortingPanel(),
+                    new SortSelectedEventArgs(new ColumnSortContext(2, ListSortDirection.Descending)));
+                Assert.Equal(new[] { "Germany", "United Kingdom", "Guernsey", "France" }, Shown(grid, "Country"));
             }
         }
 
@@ -138,14 +188,8 @@ namespace Bramelor.Tests
         {
             using (Form form = new Form())
             {
-                DataTable table = new DataTable("RATES");
-                table.Columns.Add("DIAL_CODE");
-                table.Columns.Add("ZONE");
-                table.Rows.Add("380", "Europe");
-                table.Rows.Add("7", "Asia");
-                table.Rows.Add("39", "Europe");
                 DataViewController controller = new DataViewController();
-                controller.DataSource = table.DefaultView;
+                controller.DataSource = Zones().DefaultView;
                 BramelorGrid grid = ShowGrid(form, controller, GridMode.ReadOnly, "DIAL_CODE", "ZONE");
 
                 // A click on the header's caption opens the pop-up of the column's values; a value
@@ -158,13 +202,6 @@ namespace Bramelor.Tests
                 Assert.Equal(3, View(grid).RowCount);
             }
         }
-        // Types the text into the editor and presses Return, as the user does.
-        private static void Type(ComboEdit editor, string text)
-        {
-            editor.Focus();
-            editor.Text = text;
-            Invoke(editor.GetTextBox(), "OnKeyDown", new KeyEventArgs(Keys.Return));
-        }
 
         [Fact]
         public void AnEditInACellAndAnEditOfTheWholeRowCommitToTheSource()
@@ -172,30 +209,17 @@ namespace Bramelor.Tests
             List<Rate> rates = Rates();
             using (Form form = new Form())
             {
-                ListController<Rate> list = new ListController<Rate>();
-                list.DataSource = rates;
-                BramelorGrid grid = ShowGrid(form, list, GridMode.CellEdit, "Code", "Country");
-                DataGridView view = View(grid);
-                view.CurrentCell = view[view.Columns["Country"].Index, 1];
-                Assert.True(view.BeginEdit(true));
-                ((ComboEdit)view.EditingControl).Text = "Britain";
-                Assert.True(view.EndEdit());
+                BramelorGrid grid = ShowRates(form, GridMode.CellEdit, rates);
+                EditCell(grid, "Country", 1, "Britain");
                 Assert.Equal("Britain", rates[1].Country);
             }
             using (Form form = new Form())
             {
-                ListController<Rate> list = new ListController<Rate>();
-                list.DataSource = rates;
-                BramelorGrid grid = ShowGrid(form, list, GridMode.FullRowEdit, "Code", "Country");
+                BramelorGrid grid = ShowRates(form, GridMode.FullRowEdit, rates);
                 // The edit column opens the row's editor over the row.
                 Click(grid, 0, 2, 5);
                 Control panel = grid.Controls.Cast<Control>().Single(c => c.GetType().Name == "EditPanel");
-                BramelorGrid editor = panel.Controls.OfType<BramelorGrid>().Single();
-                DataGridView view = View(editor);
-                view.CurrentCell = view[view.Columns["Country"].Index, 0];
-                view.BeginEdit(true);
-                ((ComboEdit)view.EditingControl).Text = "Gaul";
-                view.EndEdit();
+                EditCell(panel.Controls.OfType<BramelorGrid>().Single(), "Country", 0, "Gaul");
                 // Nothing reaches the source before Apply.
                 Assert.Equal("France", rates[2].Country);
                 panel.Controls.OfType<CButton>().Single(b => b.BalloonText == "Apply").PerformClick();
@@ -211,20 +235,16 @@ namespace Bramelor.Tests
             rates[0].Children = new List<Rate> { new Rate { Code = "4930", Country = "Berlin" }, new Rate { Code = "4989", Country = "Munich" } };
             using (Form form = new Form())
             {
-                ListController<Rate> list = new ListController<Rate>();
-                list.ChildProperty = "Children";
-                list.DataSource = rates;
-                BramelorGrid grid = ShowGrid(form, list, GridMode.ReadOnly, "Code", "Country");
+                BramelorGrid grid = ShowRates(form, GridMode.ReadOnly, rates, "Children");
                 grid.Selectable = true;
-                DataGridView view = View(grid);
 
-                Invoke(view, "OnCellClick", new DataGridViewCellEventArgs(1, 1));
-                Assert.Equal(new[] { "44" }, list.SelectedRows.Select(r => ((Rate)r.RowValue).Code));
+                Invoke(View(grid), "OnCellClick", new DataGridViewCellEventArgs(SelectColumn(grid), 1));
+                Assert.Equal(new[] { "44" }, grid.SourceController.SelectedRows.Select(r => ((Rate)r.RowValue).Code));
 
                 Click(grid, "Code", 0, 5);
                 Assert.Equal(new[] { "Germany", "Berlin", "Munich", "United Kingdom", "France" }, Shown(grid, "Country"));
                 Click(grid, "Code", 0, 5);
-                Assert.Equal(3, view.RowCount);
+                Assert.Equal(3, View(grid).RowCount);
             }
         }
 
@@ -233,16 +253,16 @@ namespace Bramelor.Tests
         {
             using (Form form = new Form())
             {
-                ListController<Rate> list = new ListController<Rate>();
-                list.DataSource = Rates();
-                BramelorGrid grid = ShowGrid(form, list, GridMode.ReadOnly, "Code", "Country");
-                BramelorGridColumnBase country = grid.Columns.First(c => c.Name == "Country");
-                country.Searchable = true;
+                BramelorGrid grid = ShowRates(form, GridMode.ReadOnly, Rates());
+                grid.Columns.Single(c => c.Name == "Country").Searchable = true;
+                // The search icon is at the left of the header.
                 Click(grid, "Country", -1, 3);
                 ComboEdit search = View(grid).Controls.OfType<ComboEdit>().Single();
                 Assert.True(search.Visible);
 
-                Type(search, "fra");
+                search.Focus();
+                search.Text = "fra";
+                Invoke(search.GetTextBox(), "OnKeyDown", new KeyEventArgs(Keys.Return));
                 Assert.Equal("France", ((Rate)grid.CurrentRow.RowValue).Country);
                 Assert.False(search.Visible);
             }
@@ -262,9 +282,7 @@ namespace Bramelor.Tests
             {
                 SettingsHost host = new SettingsHost { ServiceProvider = services, Dock = DockStyle.Fill };
                 form.Controls.Add(host);
-                ListController<Rate> list = new ListController<Rate>();
-                list.DataSource = Rates();
-                BramelorGrid grid = ShowGrid(host, list, GridMode.ReadOnly, "Code", "Country");
+                BramelorGrid grid = ShowRates(host, GridMode.ReadOnly, Rates());
                 grid.AllowEditColumnsProperties = true;
 
                 using (Timer timer = new Timer { Interval = 200 })
@@ -275,10 +293,10 @@ namespace Bramelor.Tests
                         if (dialog == null)
                             return;
                         timer.Stop();
-                        // Each column is a row of the dialog's grid; a column stays shown while its row is selected.
+                        // Each column is a row of the dialog's grid; it stays shown while its row is selected.
                         BramelorGrid columns = Find<BramelorGrid>(dialog).Single();
                         int country = columns.SourceController.Rows.ToList().FindIndex(r => (string)columns.SourceController.GetValue(r, "ColumnName") == "Country");
-                        Invoke(View(columns), "OnCellClick", new DataGridViewCellEventArgs(1, country));
+                        Invoke(View(columns), "OnCellClick", new DataGridViewCellEventArgs(SelectColumn(columns), country));
                         Find<Button>(dialog).Single(b => b.Text == "Ok").PerformClick();
                     };
                     timer.Start();
@@ -291,22 +309,9 @@ namespace Bramelor.Tests
             {
                 SettingsHost host = new SettingsHost { ServiceProvider = services, Dock = DockStyle.Fill };
                 form.Controls.Add(host);
-                ListController<Rate> list = new ListController<Rate>();
-                list.DataSource = Rates();
-                BramelorGrid grid = ShowGrid(host, list, GridMode.ReadOnly, "Code", "Country");
+                BramelorGrid grid = ShowRates(host, GridMode.ReadOnly, Rates());
                 Assert.False(View(grid).Columns["Country"].Visible);
                 Assert.True(View(grid).Columns["Code"].Visible);
-            }
-        }
-
-        private static IEnumerable<T> Find<T>(Control parent) where T : Control
-        {
-            foreach (Control control in parent.Controls)
-            {
-                if (control is T)
-                    yield return (T)control;
-                foreach (T child in Find<T>(control))
-                    yield return child;
             }
         }
     }
