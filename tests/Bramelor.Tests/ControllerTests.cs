@@ -1,0 +1,35 @@
+using System.Collections.ObjectModel;
+using System.Linq;
+using Bramelor.UI.Grid;
+using Xunit;
+
+namespace Bramelor.Tests
+{
+    // The rows a grid's controller builds from its source, as they follow the source.
+    public class ControllerTests
+    {
+        public class Zone
+        {
+            public string Name { get; set; }
+        }
+
+        [Fact]
+        public void AnItemMovedInTheSourceMovesItsRowAndStaysCurrent()
+        {
+            ObservableCollection<Zone> zones = new ObservableCollection<Zone>
+            {
+                new Zone { Name = "Europe" }, new Zone { Name = "Asia" }, new Zone { Name = "Africa" }
+            };
+            ListController<Zone> controller = new ListController<Zone>();
+            controller.DataSource = zones;
+            controller.Build(string.Empty);
+            controller.CurrentRowIndex = 0;
+
+            zones.Move(0, 2);
+            Assert.Equal(new[] { "Asia", "Africa", "Europe" }, controller.Rows.Select(r => ((Zone)r.RowValue).Name));
+            Assert.Equal(2, controller.CurrentRowIndex);
+            Assert.Equal(GridViewStyle.BackColorCurrent, controller.Rows[2].BackColor);
+            Assert.Equal(GridViewStyle.BackColor, controller.Rows[0].BackColor);
+        }
+    }
+}
