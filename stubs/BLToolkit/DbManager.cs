@@ -63,7 +63,10 @@ namespace BLToolkit.Data
 			get { return _dataProvider; }
 		}
 
-		/// <summary>Created on first use; opened when a transaction or command needs it.</summary>
+		/// <summary>
+		/// Created on first use and handed out open: callers (the SQL editor) run commands on it
+		/// straight away.
+		/// </summary>
 		public IDbConnection Connection
 		{
 			get
@@ -73,6 +76,8 @@ namespace BLToolkit.Data
 					_connection = _dataProvider.CreateConnectionObject();
 					_connection.ConnectionString = _connectionString;
 				}
+				if (_connection.State != ConnectionState.Open)
+					_connection.Open();
 				return _connection;
 			}
 		}

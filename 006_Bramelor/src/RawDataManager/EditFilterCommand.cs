@@ -9,7 +9,7 @@ using System.Linq;
 using System.Data;
 
 
-namespace RawDataManager
+namespace Bramelor.Application.RawDataManager
 {
     /// <summary>
     /// Toolbar command that opens a drop-down Filter panel bound to the receiver's BindingSource.
@@ -20,6 +20,21 @@ namespace RawDataManager
         string _previousColumn;
         string _previousValue;
         PopUpManager<Filter> popUpManager;
+
+        public EditFilterCommand(CToolStripBindingNavigator receiver)
+            : base(receiver)
+        {
+            Caption = "Filter";
+            Image = Resources.filter;
+            Enabled = true;
+            Visible = true;
+            // A navigator given no grid to notify it has only the toolbar button.
+            if (receiver.FilterNotify != null)
+            {
+                receiver.FilterNotify.AddFilterItem += FilterNotify_AddFilterItem;
+                receiver.FilterNotify.ShowFilterDialog += FilterNotify_ShowFilterDialog;
+            }
+        }
 
         void FilterNotify_AddFilterItem(object sender, CallFilterEventArgs e)
         {
