@@ -1,4 +1,9 @@
 using System.IO;
+using Xunit;
+
+// Windows of Mono's WinForms and its drawing libraries must not be used from two threads at once, so
+// the test classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Bramelor.Tests
 {

@@ -33,6 +33,7 @@ namespace Bramelor.UI.Grid
         private bool _syncingCurrentCell;
 
         private BindingSource _bindingSource;
+        private ToolStripDropDown _filterPopUp;
         private DataGridViewColumn _filterTargetColumn;
         private Point _poUpPoint = Point.Empty;
 
@@ -197,6 +198,9 @@ namespace Bramelor.UI.Grid
             if (IsCurrentCellInEditMode)
                 CancelEdit();
             _controller.Build(_controller.TotalProperty);
+            // A current row past the new rows is dropped before the sort looks for it.
+            if (_controller.CurrentRowIndex >= _controller.Count)
+                _controller.CurrentRowIndex = -1;
             _controller.Sort();
             ShowRows();
         }
@@ -653,11 +657,28 @@ namespace Bramelor.UI.Grid
             Rectangle header = GetCellDisplayRectangle(column.Index, -1, true);
             _poUpPoint = new Point(header.X, header.Bottom);
             _filterTargetColumn = column;
+            // The pop-up before is gone from the screen by now; it is let go with its controls.
+            if (_filterPopUp != null)
+                _filterPopUp.Dispose();
             PopUpManager<BramelorGridFilterHeaderPopUp> popUp = PopUpManager<BramelorGridFilterHeaderPopUp>.GetInstance(this, true, _poUpPoint);
+            _filterPopUp = popUp.ToolStripDropDown;
             if (column.Width > popUp.ChildControl.Width)
                 popUp.ChildControl.Width = column.Width;
             popUp.ChildControl.PopUpManager = popUp;
             popUp.ChildControl.InitializeValueList(_controller, column.DataPropertyName);
+        }
+
+        /// <summary>
+        /// The header pop-up goes with the grid, even when it is still open.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _filterPopUp != null)
+            {
+                _filterPopUp.Dispose();
+                _filterPopUp = null;
+            }
+            base.Dispose(disposing);
         }
 
         private void FilterController_NeedFilter(object sender, NeedFilterEventArgs e)
