@@ -142,6 +142,19 @@ namespace Bramelor.Application
             remove { _deactivated -= value; }
         }
 
+        EventHandler _helpClicked = null;
+        public event EventHandler HelpClicked
+        {
+            add { _helpClicked += value; }
+            remove { _helpClicked -= value; }
+        }
+
+        protected internal virtual void OnHelpClicked(EventArgs e)
+        {
+            if (_helpClicked != null)
+                _helpClicked(this, e);
+        }
+
         protected internal virtual void OnActivated(EventArgs e)
         {
             if (_activated != null)

@@ -32,6 +32,14 @@ namespace Bramelor.Application
         [ReadOnly(true)]
         public IApplicationWindowInfrastructure RootWindow { get; protected set; }
 
+        /// <summary>
+        /// The root window as a collection, to search the whole tree: Root.Find(x => ...).
+        /// </summary>
+        public ApplicationWindowInfrastructureCollection Root
+        {
+            get { return new ApplicationWindowInfrastructureCollection(null) { RootWindow }; }
+        }
+
         public event EventHandler<ApplicationWindowsTreeCancelEventArgs> BeforeSelect;
         public event EventHandler AfterSelect;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using BLToolkit.DataAccess;
@@ -270,6 +271,21 @@ namespace Bramelor.Application
         /// Loads with BeginLoadData and then accepts changes, so every loaded row ends up Unchanged
         /// and a later commit does not see them as inserts.
         /// </summary>
+        /// <summary>
+        /// Rebuilds the grid's columns from the table when they no longer match its columns (e.g.
+        /// after the table's schema was filled again). Returns true when they matched and were left
+        /// as they were, false when they were rebuilt.
+        /// </summary>
+        public static bool RefillGridSchemaFromTable(this BramelorGrid grid, DataTable table)
+        {
+            if (grid.Columns.Count == table.Columns.Count && table.Columns.Cast<DataColumn>().All(c => grid.Columns.Contains(c.ColumnName)))
+                return true;
+
+            grid.Columns.Clear();
+            grid.FillGridSchemaFromTable(table);
+            return false;
+        }
+
         public static void FillTable(DataTable table, IDataReader reader, IDictionary<string, string> columnsMapping)
         {
             FillTable(true, table, reader, columnsMapping, (ReaderNotifyInfo)null);
@@ -670,6 +686,15 @@ namespace Bramelor.Application
         {
             get { return _Position; }
             set { _Position = value; }
+        }
+
+        /// <summary>
+        /// The load is over, done or failed: a loader still sharing this info stops after its
+        /// current row.
+        /// </summary>
+        public void Close()
+        {
+            Cancel = true;
         }
     }
 

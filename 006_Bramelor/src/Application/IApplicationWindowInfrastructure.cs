@@ -36,6 +36,7 @@ namespace Bramelor.Application
 
         event EventHandler Activated;
         event EventHandler Deactivated;
+        event EventHandler HelpClicked;
 
         void Refresh();
 
