@@ -211,8 +211,11 @@ namespace Bramelor.Application {
             // The status strip is shown only while at least one tab page exists; the check avoids
             // a redundant layout pass when visibility is unchanged.
             bool newVisibility = !(_tabControl1.Controls.Count == 0);
+            // Shown or hidden once the tab control has finished adding or removing the page: the
+            // layout that follows repaints the tab control, and Mono's paints it with the removed
+            // page still selected, which fails.
             if (_statusStrip.Visible != newVisibility)
-                _statusStrip.Visible = newVisibility;
+                BeginInvoke((MethodInvoker)(() => _statusStrip.Visible = newVisibility));
 		}
 
 		public CTabControl TabControl {

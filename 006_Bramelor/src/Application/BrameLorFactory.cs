@@ -24,8 +24,9 @@ namespace Bramelor.Application
             builder.BuildTree(rootNode);
             ICommandsNode node = builder.CreateGroupNode("Carriers", rootNode);
             // Commands given as "type, assembly" strings are resolved by reflection, so a renamed
-            // type or assembly fails only when this menu is built.
-            builder.CreateCommandNode("Bramelor.Interconnect.Carriers.ActivateCarrierProfiles, ITC.Carriers", node);
+            // type or assembly fails only when this menu is built. The carrier profiles module
+            // (ITC.Carriers) is not in the sources, so its entry is left out.
+            //builder.CreateCommandNode("Bramelor.Interconnect.Carriers.ActivateCarrierProfiles, ITC.Carriers", node);
             IApplicationCommand command = new ActivateContacts(serviceProvider) {
                 Image = MainContainer.MainImageCollection[1]
             };
