@@ -8,7 +8,7 @@ namespace Bramelor.Application
 	/// Абстрактный класс команды.
 	/// </summary>
 	/// <typeparam name="TReceiver">Тип объекта - обработчика команды.</typeparam>
-	public abstract class ApplicationCommand<TReceiver> : IApplicationCommand
+	public abstract class ApplicationCommand<TReceiver> : IApplicationCommand, INotifyPropertyChanged
 	{
 		public event EventHandler<CancelEventArgs> BeforeExecute;
 		public event EventHandler<EventArgs> AfterExecute;
