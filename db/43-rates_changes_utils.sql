@@ -29,7 +29,27 @@ LANGUAGE sql AS $$
     ON CONFLICT (gwgr_id, direction, param, dial_code, country) DO UPDATE SET value = excluded.value
 $$;
 
--- Checks a change again: its messages (errors 1001-1004, warning 2001) and its condition.
+-- The value stored for the gateway group, direction and parameter (a dial code and country for an
+-- exception, none for the general value); null when none is.
+CREATE OR REPLACE FUNCTION rates_changes_utils.get_default_value(p_gwgr_id numeric, p_direction numeric, p_param varchar,
+    p_dial_code varchar, p_country varchar)
+RETURNS varchar
+LANGUAGE sql STABLE AS $$
+    SELECT d.value FROM selnetec.rates_changes_default_values d
+    WHERE d.gwgr_id = p_gwgr_id AND d.direction = p_direction AND d.param = p_param
+      AND d.dial_code = coalesce(p_dial_code, '_EMPTY_') AND d.country = coalesce(p_country, '_EMPTY_')
+$$;
+
+CREATE OR REPLACE FUNCTION rates_changes_utils.remove_default_value(p_gwgr_id numeric, p_direction numeric, p_param varchar,
+    p_dial_code varchar, p_country varchar)
+RETURNS void
+LANGUAGE sql AS $$
+    DELETE FROM selnetec.rates_changes_default_values d
+    WHERE d.gwgr_id = p_gwgr_id AND d.direction = p_direction AND d.param = p_param
+      AND d.dial_code = coalesce(p_dial_code, '_EMPTY_') AND d.country = coalesce(p_country, '_EMPTY_')
+$$;
+
+-- Checks a change again: its messages (errors 1001-1006, warning 2001) and its condition.
 CREATE OR REPLACE FUNCTION rates_changes_utils.check_change(p_change_id numeric)
 RETURNS void
 LANGUAGE plpgsql AS $$
@@ -49,8 +69,14 @@ BEGIN
     IF c.change_mode = 1 AND prev.start_date IS DISTINCT FROM c.start_date THEN
         INSERT INTO selnetec.rates_changes_messages VALUES (p_change_id, 1003, 'There is no rate of the code from this start date');
     END IF;
-    IF coalesce(c.change_mode, 0) <> 1 AND c.price1 IS NULL AND c.change_type <> 'implicit close' THEN
+    IF coalesce(c.change_mode, 0) <> 1 AND c.price1 IS NULL AND c.change_type NOT IN ('implicit close', 'close') THEN
         INSERT INTO selnetec.rates_changes_messages VALUES (p_change_id, 1004, 'The price is not set');
+    END IF;
+    IF least(c.price1, c.price2, c.price3, c.price4, c.price5) < 0 THEN
+        INSERT INTO selnetec.rates_changes_messages VALUES (p_change_id, 1005, 'The price is negative');
+    END IF;
+    IF c.change_type = 'close' AND c.prev_rate_id IS NULL THEN
+        INSERT INTO selnetec.rates_changes_messages VALUES (p_change_id, 1006, 'There is no rate of the code to close');
     END IF;
     IF coalesce(c.change_mode, 0) <> 1 AND c.start_date < date_trunc('day', localtimestamp)
        AND prev.start_date IS DISTINCT FROM c.start_date THEN
@@ -66,7 +92,10 @@ $$;
 
 -- Stages a change of a dial code: from p_start_date it has these values (p_change_mode 0), or
 -- the rate starting then goes (1). The change replaces the code's rate starting that day, else
--- the one in force then; its type says how the first price moves. p_aux1 is its notes.
+-- the one in force then; its type says how the first price moves (same, increase, decrease) or
+-- that other values change (changed), prefixed with what the source called it (new/, close/)
+-- where the code already has a rate. A change the source calls close ends the rate in force on
+-- its end date, else where it begins; the rate keeps its values. p_aux1 is its notes.
 CREATE OR REPLACE FUNCTION rates_changes_utils.insert_change(p_gwgr_id numeric, p_direction numeric,
     p_dial_code numeric, p_currency_code varchar, p_billing_increment numeric, p_connection_fee numeric,
     p_applicable_taxes numeric, p_charging_type numeric, p_start_date timestamp, p_end_date timestamp,
@@ -83,6 +112,9 @@ DECLARE
     prev_timeframes varchar;
     ref selnetec.codes;
     fill boolean := coalesce(current_setting('rates_changes_utils.fill_default_values', true), '0') = '1';
+    v_source varchar := lower(btrim(p_source_change_type));
+    v_move varchar;
+    v_type varchar;
 BEGIN
     SELECT * INTO prev FROM selnetec.rates r
     WHERE r.gwgr_id = p_gwgr_id AND r.direction = p_direction AND r.dial_code = p_dial_code
@@ -91,6 +123,38 @@ BEGIN
     SELECT tf.timeframes INTO prev_timeframes FROM selnetec.rates_timeframes tf WHERE tf.timeframes_id = prev.timeframes_id;
     SELECT * INTO ref FROM selnetec.codes c
     WHERE p_dial_code::text LIKE c.cod_code::text || '%' ORDER BY length(c.cod_code::text) DESC LIMIT 1;
+    v_move := CASE WHEN prev.rate_id IS NULL THEN 'new'
+                   WHEN p_price1 > prev.price1 THEN 'increase'
+                   WHEN p_price1 < prev.price1 THEN 'decrease'
+                   WHEN (coalesce(p_currency_code, prev.currency_code), coalesce(p_billing_increment, prev.billing_increment),
+                         coalesce(p_price2, prev.price2), coalesce(p_price3, prev.price3), coalesce(p_price4, prev.price4),
+                         coalesce(p_price5, prev.price5), coalesce(p_timeframes, prev_timeframes))
+                        IS DISTINCT FROM (prev.currency_code, prev.billing_increment, prev.price2, prev.price3,
+                                          prev.price4, prev.price5, prev_timeframes) THEN 'changed'
+                   ELSE 'same' END;
+    IF v_source = 'close' AND prev.rate_id IS NOT NULL THEN
+        v_type := CASE WHEN p_price1 IS NULL THEN 'close' ELSE 'close/' || v_move END;
+        p_end_date := coalesce(p_end_date, p_start_date);
+        p_start_date := prev.start_date;
+        p_currency_code := prev.currency_code;
+        p_billing_increment := prev.billing_increment;
+        p_connection_fee := prev.connection_fee;
+        p_applicable_taxes := prev.applicable_taxes;
+        p_charging_type := prev.charging_type;
+        p_price1 := prev.price1;
+        p_price2 := prev.price2;
+        p_price3 := prev.price3;
+        p_price4 := prev.price4;
+        p_price5 := prev.price5;
+        p_timeframes := prev_timeframes;
+        p_properties := prev.properties;
+        p_aux1 := coalesce(p_aux1, prev.notes);
+    ELSE
+        v_type := CASE WHEN p_change_mode = 1 THEN 'delete'
+                       WHEN v_source = 'close' THEN 'close'
+                       WHEN v_source = 'new' AND v_move <> 'new' THEN 'new/' || v_move
+                       ELSE v_move END;
+    END IF;
 
     INSERT INTO selnetec.rates_changes (gwgr_id, direction, dial_code, ref_description, currency_code,
         billing_increment, connection_fee, applicable_taxes, charging_type, start_date, end_date, price1, price2,
@@ -108,13 +172,7 @@ BEGIN
         coalesce(p_applicable_taxes, CASE WHEN fill THEN prev.applicable_taxes END),
         coalesce(p_charging_type, CASE WHEN fill THEN prev.charging_type END),
         p_start_date, p_end_date, p_price1, p_price2, p_price3, p_price4, p_price5,
-        coalesce(p_timeframes, CASE WHEN fill THEN prev_timeframes END), p_properties, p_aux1,
-        CASE WHEN p_change_mode = 1 THEN 'delete'
-             WHEN prev.rate_id IS NULL THEN 'new'
-             WHEN p_price1 > prev.price1 THEN 'increase'
-             WHEN p_price1 < prev.price1 THEN 'decrease'
-             ELSE 'same' END,
-        p_change_mode, prev.rate_id, prev.dial_code, prev.currency_code, prev.billing_increment,
+        coalesce(p_timeframes, CASE WHEN fill THEN prev_timeframes END), p_properties, p_aux1, v_type, p_change_mode, prev.rate_id, prev.dial_code, prev.currency_code, prev.billing_increment,
         prev.connection_fee, prev.applicable_taxes, prev.charging_type, prev.start_date, prev.end_date,
         prev.price1, prev.price2, prev.price3, prev.price4, prev.price5, prev_timeframes, prev.properties,
         prev.notes, p_source_timeframes, p_source_change_type, p_source_start_date, p_source_end_date,
@@ -230,7 +288,8 @@ LANGUAGE sql AS $$
 $$;
 
 -- For an import of a full list (merge mode 1) or of whole countries (2): the codes of the
--- gateway group the staged changes leave out are closed where the changes begin.
+-- gateway group the staged changes leave out are closed on the import's auto close date (the
+-- default value end_date_auto_close), else where the changes begin.
 CREATE OR REPLACE FUNCTION rates_changes_utils.add_implicit_changes(p_merge_mode numeric, p_gwgr_id numeric,
     p_direction numeric)
 RETURNS void
@@ -240,10 +299,14 @@ DECLARE
 BEGIN
     SELECT min(rc.start_date) INTO v_date FROM selnetec.rates_changes rc
     WHERE rc.gwgr_id = p_gwgr_id AND rc.direction = p_direction AND rc.change_condition <> 4
-      AND rc.change_type IS DISTINCT FROM 'implicit close';
+      AND rc.change_type <> 'implicit close' AND rc.change_type NOT LIKE 'close%';
     IF p_merge_mode NOT IN (1, 2) OR v_date IS NULL THEN
         RETURN;
     END IF;
+    BEGIN
+        v_date := coalesce(rates_changes_utils.get_default_value(p_gwgr_id, p_direction, 'end_date_auto_close', NULL, NULL)::timestamp, v_date);
+    EXCEPTION WHEN invalid_datetime_format OR datetime_field_overflow THEN
+    END;
     PERFORM rates_changes_utils.add_close_changes(p_gwgr_id, p_direction, v_date,
         ARRAY(SELECT rc.dial_code FROM selnetec.rates_changes rc
               WHERE rc.gwgr_id = p_gwgr_id AND rc.direction = p_direction AND rc.change_condition <> 4),

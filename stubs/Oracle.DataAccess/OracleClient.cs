@@ -112,9 +112,12 @@ namespace Oracle.DataAccess.Client
         private OracleTransaction _transaction;
         private string _commandText;
 
-        // Two Oracle forms PostgreSQL lacks are rewritten as the text is set: a closing
-        // "where rownum <= n" becomes "limit n", and a subquery in FROM without a name gets one.
+        // Three Oracle forms PostgreSQL lacks are rewritten as the text is set: a closing
+        // "where rownum <= n" becomes "limit n", a subquery in FROM without a name gets one, and
+        // "table(cast(f(...) as collection_type))" becomes the set-returning function "f(...)".
         private static readonly Regex RowNum = new Regex(@"\bwhere\s+rownum\s*<=\s*([:\w]+)\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex TableCast = new Regex(@"\btable\s*\(\s*cast\s*\(", RegexOptions.IgnoreCase);
+        private static readonly Regex CastType = new Regex(@"\s+as\s+[\w.{}]+\s*$", RegexOptions.IgnoreCase);
         private static readonly Regex FromSubquery = new Regex(@"\bfrom\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex NoName = new Regex(@"^\s*($|\)|(where|limit|order|group|having|union|intersect|except|join|inner|left|right|full|cross|on)\b)", RegexOptions.IgnoreCase);
 
@@ -123,6 +126,17 @@ namespace Oracle.DataAccess.Client
             if (text == null)
                 return null;
             text = RowNum.Replace(text, "limit $1");
+            for (Match m = TableCast.Match(text); m.Success; m = TableCast.Match(text))
+            {
+                int depth = 1, i = m.Index + m.Length;
+                for (; i < text.Length && depth > 0; i++)
+                    depth += text[i] == '(' ? 1 : text[i] == ')' ? -1 : 0;
+                int end = text.IndexOf(')', i);
+                if (depth > 0 || end < 0)
+                    break;
+                string cast = text.Substring(m.Index + m.Length, i - 1 - m.Index - m.Length);
+                text = text.Substring(0, m.Index) + CastType.Replace(cast, string.Empty) + text.Substring(end + 1);
+            }
             for (Match m = FromSubquery.Match(text); m.Success; m = FromSubquery.Match(text, m.Index + m.Length))
             {
                 int depth = 1, i = m.Index + m.Length;

@@ -16,7 +16,7 @@ namespace Bramelor.Interconnect.App
         {
             // Loaded by name so this assembly needs no compile-time reference to the tree type; a
             // renamed type or assembly breaks activation.
-            _treeType = Type.GetType("Bramelor.Interconnect.App.ImportRatesTree, PRISATRO.Rates");
+            _treeType = Type.GetType("Bramelor.Interconnect.App.ImportRatesTree, ITC.Rates");
 
             Caption = "Import Rates";
             Image = Properties.Resources.ImportRates;

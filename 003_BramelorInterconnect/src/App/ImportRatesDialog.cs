@@ -176,7 +176,7 @@ namespace Bramelor.Interconnect.App
                                             // before insert. A DBNull PROPERTIES value is left
                                             // untouched.
                                             if (!rcRow.IsDBNull("PROPERTIES"))
-                                                rcRow["PROPERTIES"] = (int)rcRow["PROPERTIES"] & ~(1 << flagAutoClosed);
+                                                rcRow["PROPERTIES"] = (int)(decimal)rcRow["PROPERTIES"] & ~(1 << flagAutoClosed);
 
                                             utilsAccessor.InsertChange(_gatewayGroup.Id, _supplierRates ? 1 : 0, (decimal)rcRow["DIAL_CODE"], currencyId,
                                                 roundingId, rcRow["CONNECTION_FEE"] as decimal?, rcRow["APPLICABLE_TAXES"] as decimal?, rcRow["CHARGING_TYPE"] as decimal?, rcRow["START_DATE"] as DateTime?, rcRow["END_DATE"] as DateTime?,

@@ -187,6 +187,36 @@ namespace Bramelor.Interconnect.App
 		}
 		
 		/// <summary>
+		/// Stages a change added in the window through InsertChange, with the columns the mapping
+		/// names; the change is no longer one closed automatically (bit 0 of PROPERTIES cleared).
+		/// </summary>
+		public void UpdateAddedChanges(RatesChangesDataSet.RATES_CHANGESRow row, IDictionary<string, string> map)
+		{
+			if (!row.IsNull("PROPERTIES"))
+				row.PROPERTIES = (int)row.PROPERTIES & ~1;
+			DataWorker.InvokeMethodWithMappingParametersFromRow(row, this, "InsertChange", map);
+		}
+
+		/// <summary>
+		/// Gives a staged change the values edited in the window through UpdateChange, in the same
+		/// way.
+		/// </summary>
+		public void UpdateChanges(RatesChangesDataSet.RATES_CHANGESRow row, IDictionary<string, string> map)
+		{
+			if (!row.IsNull("PROPERTIES"))
+				row.PROPERTIES = (int)row.PROPERTIES & ~1;
+			DataWorker.InvokeMethodWithMappingParametersFromRow(row, this, "UpdateChange", map);
+		}
+
+		/// <summary>
+		/// Drops the staged change a row deleted in the window stood for (its CHANGE_ID).
+		/// </summary>
+		public void DeleteChanges(RatesChangesDataSet.RATES_CHANGESRow row, object key)
+		{
+			DeleteChange((decimal)key);
+		}
+
+		/// <summary>
 		/// Looked up by method name through reflection, so renaming UpdateChange breaks this at
 		/// runtime with no compile error.
 		/// </summary>
