@@ -13,10 +13,9 @@ namespace Bramelor.Interconnect
     {
         private readonly WeekDays _weekDays = WeekDays.None;
         /// <summary>
-        /// Stays null until assigned, so formatting through the CultureInfo branch fails on a new
-        /// pair.
+        /// Empty until assigned.
         /// </summary>
-        private DayTimeCell _dayTimeCell = null;
+        private DayTimeCell _dayTimeCell = DayTimeCell.Empty;
 
         public WeekDaysDayTimeCellPair(WeekDays weekDays)
         {

@@ -55,7 +55,7 @@ namespace Bramelor.Tests
         }
 
         [Fact]
-        public void TheAdapterHandsCommandsToTheSubsystemItWasInitializedWith()
+        public void TheAdapterHandsCommandsToTheRateProcessingKitItWasInitializedWith()
         {
             Application excel = new ApplicationClass();
             Workbook book = (Workbook)OpenCsv(excel, "44,UK\r\n").Parent;
@@ -74,35 +74,19 @@ namespace Bramelor.Tests
             ExcelAdapter adapter = connector.Adapter;
             Assert.Same(excel, adapter.ParentApplication);
 
-            Subsystem.Received = null;
-            adapter.InvokeCommand("Command", new object[] { book });
-            Assert.Null(Subsystem.Received);
+            // Binding the service form to a workbook first brings Excel's window back from the
+            // task bar; a command sent before the kit is loaded is dropped.
+            excel.WindowState = XlWindowState.xlMinimized;
+            adapter.InvokeCommand(BindToWorkbook, new object[] { book });
+            Assert.Equal(XlWindowState.xlMinimized, excel.WindowState);
 
-            adapter.InitializeAdapter(typeof(SubsystemFabric).AssemblyQualifiedName, "Build");
-            adapter.InvokeCommand("Command", new object[] { book });
+            adapter.InitializeAdapter("Bramelor.Interconnect.Demo.ExcelAdapterFabric, ITC.Rates", "BuildExcelAdapterApplication");
+            adapter.InvokeCommand(BindToWorkbook, new object[] { book });
 
             Assert.True(adapter.IsAdapterInitialized);
-            Assert.Same(book, Subsystem.Received[0]);
+            Assert.Equal(XlWindowState.xlNormal, excel.WindowState);
         }
 
-        // What 003's ExcelAdapterFabric and ExcelAdapterApplication are to the adapter; those
-        // don't compile yet.
-        public class SubsystemFabric
-        {
-            public IExcelAdapterHelper Build(IExcelAdapter adapter)
-            {
-                return new Subsystem();
-            }
-        }
-
-        private class Subsystem : IExcelAdapterHelper
-        {
-            public static object[] Received;
-
-            public void InvokeCommand(string assemblyQualifiedName, object[] parameters)
-            {
-                Received = parameters;
-            }
-        }
+        private const string BindToWorkbook = "Bramelor.Interconnect.Demo.BindToWorkbookCommand, ITC.Rates";
     }
 }

@@ -496,12 +496,12 @@ namespace Bramelor.Interconnect.Demo
         #region IPageLoadSaveParams Members
 
         /// <summary>
-        /// This panel always reports "-1" as its page and ignores assignments. That is the value
-        /// SavePageParams checks before it creates a row.
+        /// This panel's page is the chosen direction, "-1" while none is chosen; that is the value
+        /// SavePageParams checks before it creates a row. Assignments are ignored.
         /// </summary>
         public string Page
         {
-            get { return "-1"; }
+            get { object value; return comboEdit1.TryGetValue(out value) && value is int ? value.ToString() : "-1"; }
             set { }
         }
 

@@ -49,6 +49,9 @@ namespace Bramelor.Interconnect.Rates
             // This guard makes repeated calls harmless. Opening the same add-in name a second time
             // is avoided.
             if (IsBrameLorRatesServiceInstaled(application)) return;
+            // A build that carries no add-in opens nothing, and the add-in's procedures then
+            // report that they are missing, as 001's ExcelService does.
+            if (Assembly.GetExecutingAssembly().GetManifestResourceInfo("Bramelor.Interconnect." + _excelServiceFileName + ".xla") == null) return;
             byte[] bs = Bramelor.Excel.ExtentionMetods.GetResource(Assembly.GetExecutingAssembly(), "Bramelor.Interconnect." + _excelServiceFileName + ".xla");
             string serviceFileName = string.Empty;
             // File.Create overwrites any file of the same name in the working directory.
@@ -981,7 +984,7 @@ namespace Bramelor.Interconnect.Rates
                     // The thread culture is switched to RecommendCulture while the data set is
                     // written, and restored right after.
                     System.Globalization.CultureInfo ci = System.Threading.Thread.CurrentThread.CurrentCulture;
-                    System.Threading.Thread.CurrentThread.CurrentCulture = Bramelor.Interconnect.Rates.WeekDaysTimeTable.RecommendCulture;
+                    System.Threading.Thread.CurrentThread.CurrentCulture = Bramelor.WeekDaysTimeTable.RecommendCulture;
                     using (FileStream fs = File.Create(xmlData))
                     {
                         using (ICSharpCode.SharpZipLib.Zip.Compression.Streams.DeflaterOutputStream fos = new ICSharpCode.SharpZipLib.Zip.Compression.Streams.DeflaterOutputStream(fs))
@@ -1091,7 +1094,7 @@ namespace Bramelor.Interconnect.Rates
                 // A text date is parsed with RecommendCulture, so the same string reads the same
                 // way on any machine culture. On failure the out value is DateTime.MinValue and
                 // the result is false.
-                bool returnValue = System.DateTime.TryParse(value.ToString(), Bramelor.Interconnect.Rates.WeekDaysTimeTable.RecommendCulture, System.Globalization.DateTimeStyles.None, out dateTimeValue);
+                bool returnValue = System.DateTime.TryParse(value.ToString(), Bramelor.WeekDaysTimeTable.RecommendCulture, System.Globalization.DateTimeStyles.None, out dateTimeValue);
                 rangeValue = dateTimeValue;
                 return returnValue;
             }

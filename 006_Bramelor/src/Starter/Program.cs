@@ -1,14 +1,16 @@
 using System;
 using System.Configuration;
 using System.Data.Common;
+using System.Reflection;
 
 namespace Bramelor.Starter
 {
     /// <summary>
     /// Starts the main program, or the application the command line names by its type
     /// ("Bramelor.Admin.AdminApplication", "Bramelor.Interconnect.App.RatesApplication, ITC.Rates"):
-    /// creates it and calls its Run with the notifier. Run returns once the application's own UI
-    /// thread has started; the process ends with that thread.
+    /// creates it and calls its Run with the notifier, or its Run without arguments where it takes
+    /// none. Run returns once the application's own UI thread has started; the process ends with
+    /// that thread.
     /// </summary>
     public static class Program
     {
@@ -21,7 +23,11 @@ namespace Bramelor.Starter
                 Type type = Type.GetType(args.Length > 0 ? args[0] : "Bramelor.Application.BramelorApplication", true);
                 notifier.ApplicationName = type.Name;
                 object application = Activator.CreateInstance(type, true);
-                type.GetMethod("Run", new Type[] { typeof(object) }).Invoke(application, new object[] { notifier });
+                MethodInfo run = type.GetMethod("Run", new Type[] { typeof(object) });
+                if (run != null)
+                    run.Invoke(application, new object[] { notifier });
+                else
+                    type.GetMethod("Run", Type.EmptyTypes).Invoke(application, null);
                 return 0;
             }
             catch (Exception ex)

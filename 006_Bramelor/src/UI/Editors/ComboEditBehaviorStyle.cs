@@ -20,6 +20,14 @@ namespace Bramelor.UI.Editors
         FileSelect,
         SearchSelect,
         MultiSelectList,
-        Custom
+        Custom,
+
+        // The other names the callers use for the same styles.
+        Default = Custom,
+        String = TextLine,
+        ComboBox = DropDownList,
+        DropDown = DropDownList,
+        List = DropDownList,
+        RepositoryDateTimeUpDownCaptionEditor = DateTimePicker
     }
 }

@@ -106,7 +106,10 @@ namespace Bramelor.UI.Grid
 		{
 			Button = 0,
 			CheckBox = 1,
-			PushedButton = 2
+			PushedButton = 2,
+
+			// The check button with a small image.
+			SmallCheck = CheckBox
 		}
 		#endregion
 	}

@@ -21,7 +21,13 @@ namespace Bramelor.UI.Grid
         ReadOnly = 0,
         FullRowEdit = 1,
         CellEdit = 2,
-        FullRowEditInForm = 3
+        FullRowEditInForm = 3,
+
+        // The other names the callers use for a grid whose rows are only looked at.
+        Detail = ReadOnly,
+        Standard = ReadOnly,
+        Normal = ReadOnly,
+        ListView = ReadOnly
     }
 
     /// <summary>
@@ -33,7 +39,10 @@ namespace Bramelor.UI.Grid
         Normal = 0,
         Important = 1,
         Significant = 2,
-        Highlighted = 3
+        Highlighted = 3,
+
+        // A row that can't be used is shown as an unimportant one.
+        Blocked = UnImportant
     }
 
     /// <summary>
