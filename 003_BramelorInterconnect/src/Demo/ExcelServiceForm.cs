@@ -453,7 +453,6 @@ namespace Bramelor.Interconnect.Demo
 
                 ((ListController<MessageItem>)ctrl).ChildProperty = "Childs";
 
-                InitializeWizard();
                 var showErrorsCommand = new ShowErrorsCommand(errorListGrid);
                 var showMessagesCommand = new ShowMessagesCommand(errorListGrid);
                 var showWarningsCommand = new ShowWarningsCommand(errorListGrid);
@@ -590,10 +589,11 @@ namespace Bramelor.Interconnect.Demo
                 if (ServiceProvider != null)
                 {
                     // InitSubsettings seeds the designer size and location as defaults. The stored
-                    // values are then read back, so the first run keeps the designer layout.
+                    // values are then read back, so the first run keeps the designer layout. They
+                    // are kept for the user on this machine, as the add-in has no database.
                     var entry = ServiceProvider.GetService<ISettingsEntries>()["Forms"]["ExcelServiceForm"];
-                    entry.InitSubsettings("Size", SettingsScope.User, this.Size);
-                    entry.InitSubsettings("Location", SettingsScope.User, this.Location);
+                    entry.InitSubsettings("Size", SettingsScope.UserMachine, this.Size);
+                    entry.InitSubsettings("Location", SettingsScope.UserMachine, this.Location);
                     this.Size = entry["Size"].GetValue<Size>();
                     this.Location = entry["Location"].GetValue<System.Drawing.Point>();
                 }
@@ -605,6 +605,7 @@ namespace Bramelor.Interconnect.Demo
                     y.Value = string.Format("Services - Bramelor Rate Processing Kit", y.Value);
                 };
                 _captionBinding.ReadValue();
+                InitializeWizard();
             }
         }
 
