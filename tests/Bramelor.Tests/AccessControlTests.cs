@@ -1,8 +1,13 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using BLToolkit.Data;
 using Bramelor.Admin;
 using Bramelor.Admin.BusinessLogic;
+using Bramelor.Application;
+using Bramelor.Application.Settings;
+using Bramelor.UI;
+using Bramelor.UI.Editors;
 using Xunit;
 
 namespace Bramelor.Tests
@@ -123,6 +128,105 @@ namespace Bramelor.Tests
                 UICommandManager.RemoveCommand(parent);
             }
             Assert.Null(UICommandManager.GetCommand(parent));
+        }
+
+        // The main window as a start makes it: the trees in tab pages of a form that can go full screen.
+        private class MainForm : Form, IUIControl, IFullScreenWindow
+        {
+            public readonly TypedServiceContainer Services = new TypedServiceContainer();
+            private readonly ApplicationWindowsTreeCollection _trees = new ApplicationWindowsTreeCollection();
+            private readonly TabControl _tabs = new TabControl { Dock = DockStyle.Fill };
+
+            public MainForm()
+            {
+                Size = new System.Drawing.Size(800, 600);
+                Controls.Add(_tabs);
+                Services.AddService<IUIControl>(this);
+                Services.AddService<ISettingsEntries>(new SettingsContainer("Bramelor Tests", "Access control", null, "Tests", Environment.UserName));
+                Services.GetService<ISettingsEntries>().InitSubsettings("FullScreenCommand", new ActivateFullScreen(Services));
+            }
+
+            public Form MainWindow => this;
+            public IApplicationWindowsTrees WindowsTrees => _trees;
+            public bool IsFullScreenMode => false;
+            public void OnFullScreenMode() { }
+
+            public ApplicationWindowsTree PrepareApplicationWindowsTree(Type treeType, InitTree initTree)
+            {
+                ApplicationWindowsTree tree = (ApplicationWindowsTree)Activator.CreateInstance(treeType);
+                CTabPage page = new CTabPage(tree);
+                _tabs.TabPages.Add(page);
+                tree.Initialize(Services, _trees, page);
+                initTree(tree);
+                _trees.Add(tree);
+                return tree;
+            }
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        // Answers the next message box with the button of that text.
+        private static Timer Answer(string text)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    CButton button = ControlsTests.FindButton(form, text);
+                    if (button != null)
+                    {
+                        timer.Stop();
+                        button.PerformClick();
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void TheWindowAddsAUserOnlyWithANameAndCopiesRolesToTheCheckedUsers()
+        {
+            UserManager.AddUser(new User { UserName = _first, Password = "secret" });
+            RoleManager.GrantRole(_first, _role);
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                // Administrative > Access control.
+                new ActivateAccessControl(form.Services).Execute();
+                CTabPage page = (CTabPage)form.Controls.OfType<TabControl>().Single().TabPages[0];
+                AccessControlWindow window = (AccessControlWindow)form.WindowsTrees.Single().SelectedWindow.UIWindow;
+                ListView users = Find<ListView>(window, "userListView");
+                int listed = users.Items.Count;
+                Find<ComboEdit>(window, "modeComboEdit").Value = "Users";
+
+                Find<ToolStrip>(window, "userToolStrip").Items["addUserToolStripButton"].PerformClick();
+                UserDialog dialog = page.Panel.Controls.OfType<UserDialog>().Single();
+                dialog.PasswordComboEdit.Text = "secret";
+                Find<CButton>(dialog, "okButton").PerformClick();
+                // No name: the dialog stays and nothing is added.
+                Assert.Contains(dialog, page.Panel.Controls.OfType<UserDialog>());
+                Assert.Equal(listed, users.Items.Count);
+
+                dialog.UserNameComboEdit.Text = _second.ToLower();
+                Find<CButton>(dialog, "okButton").PerformClick();
+                Assert.Empty(page.Panel.Controls.OfType<UserDialog>());
+                Assert.Equal(1, UserManager.DoesUserExist(_second));
+                ListViewItem second = users.Items.Cast<ListViewItem>().Single(i => i.SubItems[2].Text == _second);
+
+                second.Checked = true;
+                Find<ComboEdit>(window, "copyUserComboEdit").Value = _first;
+                using (Answer("Yes"))
+                    Find<CButton>(window, "cButton2").PerformClick();
+                Assert.Equal(new[] { _role }, RoleManager.GetRolesForSelectedUser(_second).Select(r => r.RoleName));
+                // The roles list shows the checked user's roles.
+                ListView roles = Find<ListView>(window, "rolesListView");
+                Assert.Equal(new[] { _role }, roles.Items.Cast<ListViewItem>().Where(i => i.Checked).Select(i => i.SubItems[1].Text));
+            }
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Bramelor.Tests
     // error marks and the main window's task tree.
     public class ControlsTests
     {
-        private static CButton FindButton(Control parent, string text)
+        internal static CButton FindButton(Control parent, string text)
         {
             foreach (Control control in parent.Controls)
             {
