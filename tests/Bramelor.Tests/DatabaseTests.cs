@@ -15,7 +15,7 @@ namespace Bramelor.Tests
 {
     internal static class TestDatabase
     {
-        // The connection setting the program uses (006's config, bin/Bramelor.dll.config), set once
+        // The connection setting the program uses (006's config, bin/Bramelor.exe.config), set once
         // for all the test classes that reach the database, whichever starts first.
         static TestDatabase()
         {
@@ -31,6 +31,7 @@ namespace Bramelor.Tests
     // The data jobs through the program's own chain: DbManager, the "DDTek" data provider with its
     // connection, command and transaction wrappers, the Oracle client stand-in, and PostgreSQL
     // loaded from db/.
+    [Collection("Menu rows")]
     public class DatabaseTests
     {
         static DatabaseTests()
