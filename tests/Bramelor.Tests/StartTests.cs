@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -55,9 +56,21 @@ namespace Bramelor.Tests
         }
 
         [Fact]
-        public void AStartThatFailsEndsWithExitCodeOne()
+        public void AStartThatFailsReportsTheErrorAndEndsWithExitCodeOne()
         {
-            Assert.Equal(1, Bramelor.Starter.Program.Main(new[] { "Bramelor.Application.NoSuchApplication" }));
+            TextWriter error = Console.Error;
+            StringWriter report = new StringWriter();
+            Console.SetError(report);
+            try
+            {
+                Assert.Equal(1, Bramelor.Starter.Program.Main(new[] { "Bramelor.Application.NoSuchApplication" }));
+            }
+            finally
+            {
+                Console.SetError(error);
+            }
+            Assert.Contains("Bramelor.Application.NoSuchApplication", report.ToString());
+            Assert.Contains("<TechnicalInformationAboutError>", report.ToString());
         }
 
         [Fact]
