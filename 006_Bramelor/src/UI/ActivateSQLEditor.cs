@@ -13,9 +13,9 @@ namespace Bramelor.UI
             // as the root.
             _treeType = typeof(SQLEditorTree);
             Caption = "SQL Editor";
-            System.Drawing.ImageConverter converter = new ImageConverter();
-            // The icon resource is converted into an Image for use on the menu.
-            this.Image = (System.Drawing.Image)converter.ConvertFrom(Properties.Resources.Designer);
+            // The icon resource is converted into an Image for use on the menu (Mono's
+            // ImageConverter takes no Icon, so the icon makes its own bitmap).
+            this.Image = Properties.Resources.Designer.ToBitmap();
         }
     }
 }
