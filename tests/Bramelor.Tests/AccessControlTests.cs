@@ -208,7 +208,9 @@ namespace Bramelor.Tests
                 UserDialog dialog = page.Panel.Controls.OfType<UserDialog>().Single();
                 dialog.PasswordComboEdit.Text = "secret";
                 Find<CButton>(dialog, "okButton").PerformClick();
-                // No name: the dialog stays and nothing is added.
+                // No name: the dialog says so and stays, and nothing is added.
+                Assert.True(dialog.IsBalloonActive());
+                dialog.HideBalloonInstance();
                 Assert.Contains(dialog, page.Panel.Controls.OfType<UserDialog>());
                 Assert.Equal(listed, users.Items.Count);
 
@@ -223,6 +225,8 @@ namespace Bramelor.Tests
                 using (Answer("Yes"))
                     Find<CButton>(window, "cButton2").PerformClick();
                 Assert.Equal(new[] { _role }, RoleManager.GetRolesForSelectedUser(_second).Select(r => r.RoleName));
+                Assert.True(window.IsBalloonActive());
+                window.HideBalloonInstance();
                 // The roles list shows the checked user's roles.
                 ListView roles = Find<ListView>(window, "rolesListView");
                 Assert.Equal(new[] { _role }, roles.Items.Cast<ListViewItem>().Where(i => i.Checked).Select(i => i.SubItems[1].Text));
