@@ -268,17 +268,13 @@ namespace Bramelor.Application
         }
 
         /// <summary>
-        /// Loads with BeginLoadData and then accepts changes, so every loaded row ends up Unchanged
-        /// and a later commit does not see them as inserts.
-        /// </summary>
-        /// <summary>
         /// Rebuilds the grid's columns from the table when they no longer match its columns (e.g.
         /// after the table's schema was filled again). Returns true when they matched and were left
         /// as they were, false when they were rebuilt.
         /// </summary>
         public static bool RefillGridSchemaFromTable(this BramelorGrid grid, DataTable table)
         {
-            if (grid.Columns.Count == table.Columns.Count && table.Columns.Cast<DataColumn>().All(c => grid.Columns.Contains(c.ColumnName)))
+            if (grid.Columns.Select(column => column.DataPropertyName).SequenceEqual(table.Columns.Cast<DataColumn>().Select(column => column.ColumnName)))
                 return true;
 
             grid.Columns.Clear();
@@ -286,6 +282,10 @@ namespace Bramelor.Application
             return false;
         }
 
+        /// <summary>
+        /// Loads with BeginLoadData and then accepts changes, so every loaded row ends up Unchanged
+        /// and a later commit does not see them as inserts.
+        /// </summary>
         public static void FillTable(DataTable table, IDataReader reader, IDictionary<string, string> columnsMapping)
         {
             FillTable(true, table, reader, columnsMapping, (ReaderNotifyInfo)null);
