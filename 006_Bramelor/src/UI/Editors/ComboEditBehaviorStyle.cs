@@ -20,6 +20,10 @@ namespace Bramelor.UI.Editors
         FileSelect,
         SearchSelect,
         MultiSelectList,
-        Custom
+        Custom,
+        // The names some windows give the same styles.
+        DateTime = DateTimePicker,
+        DropDownSearch = SearchSelect,
+        None = Custom
     }
 }
