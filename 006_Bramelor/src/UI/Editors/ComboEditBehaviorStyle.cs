@@ -21,7 +21,14 @@ namespace Bramelor.UI.Editors
         SearchSelect,
         MultiSelectList,
         Custom,
-        // The names some windows give the same styles.
+
+        // The other names the callers use for the same styles.
+        Default = Custom,
+        String = TextLine,
+        ComboBox = DropDownList,
+        DropDown = DropDownList,
+        List = DropDownList,
+        RepositoryDateTimeUpDownCaptionEditor = DateTimePicker,
         DateTime = DateTimePicker,
         DropDownSearch = SearchSelect,
         None = Custom
