@@ -2,11 +2,16 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using BLToolkit.Data;
 using BLToolkit.DataAccess;
+using Bramelor.Application;
+using Bramelor.Application.Settings;
 using Bramelor.Excel.CSV;
 using Bramelor.Interconnect.App;
 using Bramelor.Interconnect.App.BusinessLogic;
+using Bramelor.UI;
+using Bramelor.UI.Editors;
 using Xunit;
 
 namespace Bramelor.Tests
@@ -14,7 +19,7 @@ namespace Bramelor.Tests
     // Export rates, Export summary and Synchronize rates (003): the rates of a gateway group
     // exported (ExportRatesManager, ExportRatesUtilsAccessor) and saved as a mail task with its file
     // (TaskManager), the tasks listed (RatesTasksDataSet), a synchronisation task stored
-    // (RatesSyncDataSet).
+    // (RatesSyncDataSet); the export window saving a task as the menu's Export Rates opens it.
     public class RatesExportTests : IDisposable
     {
         private const decimal Operator = 9720001, Group = 9720011;
@@ -102,6 +107,64 @@ namespace Bramelor.Tests
             Assert.NotNull(tasks.GetStatusChangesDate(taskId.Value, "deleted"));
         }
 
+        private static void Click(Control window, string text)
+        {
+            window.Controls.Find("BasePanel", false)[0].Controls.OfType<CButton>().Single(b => b.Text == text).PerformClick();
+        }
+
+        [Fact]
+        public void TheExportWindowRefusesToBeforeFromAndSavesTheTaskWithItsMail()
+        {
+            AddRate(1, 974420, ExportDate.AddYears(-1), null, 0.04m);
+            TypedServiceContainer services = new TypedServiceContainer();
+            using (SettingsContainer settings = new SettingsContainer("Bramelor Ltd", "Bramelor.Tests", "", typeof(RatesExportTests).FullName, "exporter"))
+            {
+                services.AddService<ISettingsEntries>(settings);
+                settings["LoginInfo"].InitSubsettings("User", "exporter");
+                settings.InitSubsettings("FullScreenCommand", new ActivateFullScreen(services));
+                services.AddService<ICommandsNode>(new CommandsBase(null, null));
+                UIControl ui = new UIControl();
+                ui.Initialize(services);
+                services.AddService<IUIControl>(ui);
+                using (Form form = ui.MainWindow)
+                {
+                    form.Show();
+                    // As Edit rates' toolbar opens it: for the rates of a gateway group and side.
+                    new ActivateExportRates(services) { GwgrId = (int)Group, SupplierRates = true }.Execute();
+                    ApplicationWindowsTree tree = ui.WindowsTrees.Single();
+                    ExportRatesWindow export = (ExportRatesWindow)tree.SelectedWindow.UIWindow;
+                    Assert.Equal(new[] { (int)Group, 1 }, new[] { export.GwgrID, export.Direction });
+
+                    export.ExportMode = 2;
+                    export.DateTimeFrom = ExportDate;
+                    export.DateTimeTo = ExportDate.AddDays(-1);
+                    Click(export, "Next ...");
+                    Assert.Same(export, tree.SelectedWindow.UIWindow);
+                    Assert.True(((ComboEdit)export.Controls.Find("toComboEdit", true)[0]).ErrorField);
+                    export.HideBalloonInstance();
+
+                    export.ExportMode = 1;
+                    export.DateTimeOn = ExportDate;
+                    Click(export, "Next ...");
+                    MailMessageWindow mail = (MailMessageWindow)tree.SelectedWindow.UIWindow;
+                    mail.Controls.Find("fromComboEdit", true)[0].Text = "rates@carrier.test";
+                    mail.Controls.Find("toComboEdit", true)[0].Text = "buyer@partner.test";
+                    mail.Controls.Find("bodyTextBox", true)[0].Text = "Our rates";
+                    Click(mail, "Send");
+                    Assert.IsType<ExportSummaryWindow>(tree.SelectedWindow.UIWindow);
+                    form.Close();
+                }
+            }
+
+            RatesTasksDataSet list = new RatesTasksDataSet();
+            list.FillData();
+            RatesTasksDataSet.RATES_EXP_TASKSRow task = list.RATES_EXP_TASKS.Single(r => (decimal)r["GWGR_ID"] == Group);
+            Assert.Equal(new object[] { 1m, 1m, 0m, ExportDate, ExportDate, "rates@carrier.test", "buyer@partner.test", "Our rates" },
+                new[] { "DIRECTION", "EXP_MODE", "EXP_CSCD", "EXP_DATE_FROM", "EXP_DATE_TO", "MAIL_FROM", "MAIL_TO", "MAIL_BODY" }.Select(c => task[c]));
+            new TaskManager(new DbManager()).DownLoadFile((int)(decimal)task["TASK_ID"], _file);
+            Assert.Equal(new[] { "974420", "0.04" }, File.ReadAllLines(_file)[1].Split(',').Where(v => v == "974420" || v == "0.04"));
+        }
+
         [Fact]
         public void SynchronizeTaskIsStoredAndListed()
         {
@@ -113,9 +176,9 @@ namespace Bramelor.Tests
             RatesSyncDataSet.RATES_SYNCRow row = sync.RATES_SYNC.Single();
             Assert.Equal(new object[] { "Exporter", "Voice", 1m }, new object[] { row.OPERATOR, row.PRODUCT, row.DIRECTION });
             Assert.Equal(new object[] { 1m, from }, new[] { row["SYNC_MODE"], row["SYNC_FROM"] });
-            using (DbManager db = new DbManager())
-                Assert.Equal(1L, db.SetCommand("select count(*) from selnetec.rates_sync where gwgr_id = :p0 and sync_from = :p1",
-                    db.Parameter(":p0", Group), db.Parameter(":p1", from)).ExecuteScalar());
+            RatesSyncDataSet list = new RatesSyncDataSet();
+            list.FillData();
+            Assert.Equal(row["SYNC_ID"], list.RATES_SYNC.Single(r => (decimal)r["GWGR_ID"] == Group)["SYNC_ID"]);
         }
     }
 }

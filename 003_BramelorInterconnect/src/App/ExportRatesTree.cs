@@ -67,6 +67,17 @@ namespace Bramelor.Interconnect.App {
             Image = Resources.ExportRates;
         }
 
+        /// <summary>
+        /// The summary stays the selected window; the export it opens starts from these values.
+        /// </summary>
+        protected override void OnTreeCreated(ApplicationWindowsTree tree) {
+            base.OnTreeCreated(tree);
+            ExportRatesInfrastructure infra = tree.RootWindow.Childs[0] as ExportRatesInfrastructure;
+            infra.InitParamOperatorId = OperatorId;
+            infra.InitParamGwgrId = GwgrId;
+            infra.InitParamSupplierRates = SupplierRates;
+        }
+
         public int? OperatorId { get; set; }
         public int? GwgrId { get; set; }
         public bool? SupplierRates { get; set; }

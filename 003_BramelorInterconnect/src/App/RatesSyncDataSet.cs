@@ -25,6 +25,19 @@ namespace Bramelor.Interconnect.App
         }
 
         /// <summary>
+        /// Reads every task again into the same RATES_SYNC, the latest first.
+        /// </summary>
+        public void FillData()
+        {
+            using (DbManager db = new DbManager())
+            using (IDataReader reader = DataAccessor.CreateInstance<RatesSyncAccessor>(db).LoadTasks())
+            {
+                RATES_SYNC.Clear();
+                RATES_SYNC.Load(reader);
+            }
+        }
+
+        /// <summary>
         /// Stores a task synchronising the rates of a gateway group in one direction (0 client, 1
         /// supplier) from a date, old to new (mode 0) or new to old (1), and adds it to RATES_SYNC.
         /// </summary>
@@ -51,14 +64,19 @@ namespace Bramelor.Interconnect.App
                 + "values (:sync_mode, :gwgr_id, :direction, :sync_from) returning sync_id")]
             public abstract decimal InsertTask(int sync_mode, int gwgr_id, int direction, DateTime sync_from);
 
-            [SqlQueryExtension("select s.sync_id, s.sync_mode, s.gwgr_id, s.direction, o.op_fact_name as operator, g.gwgr_name as product, "
+            [SqlQueryExtension(TaskQuery + "where s.sync_id = :sync_id")]
+            [ScalarSource(ScalarSourceType.DataReader)]
+            public abstract IDataReader LoadTask(decimal sync_id);
+
+            [SqlQueryExtension(TaskQuery + "order by s.updated desc")]
+            [ScalarSource(ScalarSourceType.DataReader)]
+            public abstract IDataReader LoadTasks();
+
+            private const string TaskQuery = "select s.sync_id, s.sync_mode, s.gwgr_id, s.direction, o.op_fact_name as operator, g.gwgr_name as product, "
                 + "s.sync_from, s.updated "
                 + "from {schema}.rates_sync s "
                 + "inner join {schema}.gateway_groups g on g.gwgr_id = s.gwgr_id "
-                + "inner join {schema}.operators o on o.op_id = g.gwgr_op_id "
-                + "where s.sync_id = :sync_id")]
-            [ScalarSource(ScalarSourceType.DataReader)]
-            public abstract IDataReader LoadTask(decimal sync_id);
+                + "inner join {schema}.operators o on o.op_id = g.gwgr_op_id ";
         }
 
         /// <summary>

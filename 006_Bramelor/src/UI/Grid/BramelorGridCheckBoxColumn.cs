@@ -3,8 +3,8 @@ using System.Windows.Forms;
 namespace Bramelor.UI.Grid
 {
     /// <summary>
-    /// Grid column that shows a bool value as a check box (DataWorker.FillGridSchemaFromTable gives
-    /// one to every bool column of a table).
+    /// Grid column that shows a bool value as a check box; with ThreeState it also shows the mixed
+    /// state.
     /// </summary>
     public class BramelorGridCheckBoxColumn : BramelorGridColumnBase
     {
@@ -13,9 +13,6 @@ namespace Bramelor.UI.Grid
         {
         }
 
-        /// <summary>
-        /// Whether the check box also has the indeterminate state (a null value).
-        /// </summary>
         public bool ThreeState
         {
             get { return ((DataGridViewCheckBoxCell)CellTemplate).ThreeState; }
@@ -25,6 +22,11 @@ namespace Bramelor.UI.Grid
         public override string GetToolTipText(object value, int rowIndex)
         {
             return ToolTipText;
+        }
+
+        public override bool CanContainTree
+        {
+            get { return false; }
         }
     }
 }
