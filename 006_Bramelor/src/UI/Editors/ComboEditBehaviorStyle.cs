@@ -28,6 +28,9 @@ namespace Bramelor.UI.Editors
         ComboBox = DropDownList,
         DropDown = DropDownList,
         List = DropDownList,
-        RepositoryDateTimeUpDownCaptionEditor = DateTimePicker
+        RepositoryDateTimeUpDownCaptionEditor = DateTimePicker,
+        DateTime = DateTimePicker,
+        DropDownSearch = SearchSelect,
+        None = Custom
     }
 }
