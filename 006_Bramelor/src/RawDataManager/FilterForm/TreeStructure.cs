@@ -23,7 +23,7 @@ namespace RawDataManager.FilterForm
         {
             // The tree type is loaded by name at run time; if it can't be resolved, GetType
             // returns null.
-            _treeType = Type.GetType("Bramelor.Interconnect.App.TestCustomFilterTree, ITC.Rates");
+            _treeType = Type.GetType("RawDataManager.FilterForm.TestCustomFilterTree, Bramelor");
             this.Caption = "Test custom filter";
         }
     }

@@ -624,9 +624,20 @@ namespace Bramelor.UI.Grid
             get { return Columns.Cast<DataGridViewColumn>().ToList(); }
         }
 
+        /// <summary>
+        /// The column whose header pop-up was opened last; before any, the current cell's column,
+        /// or the first column of the grid's own.
+        /// </summary>
         public DataGridViewColumn FilterTargetColumn
         {
-            get { return _filterTargetColumn; }
+            get
+            {
+                if (_filterTargetColumn != null)
+                    return _filterTargetColumn;
+                if (CurrentCell != null)
+                    return CurrentCell.OwningColumn;
+                return Columns.Count > FirstUserColumnIndex ? Columns[FirstUserColumnIndex] : null;
+            }
         }
 
         public Point PoUpPoint
