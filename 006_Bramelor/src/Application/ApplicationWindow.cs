@@ -56,7 +56,7 @@ namespace Bramelor.Application
 		#endregion
 		#region Class 'ApplicationCommandsContainer'
 
-        private class ApplicationCommandsContainer : IApplicationCommands
+        internal class ApplicationCommandsContainer : IApplicationCommands
         {
             #region Ctor.
 
@@ -76,6 +76,11 @@ namespace Bramelor.Application
             }
 
             #endregion
+
+            internal void Add(IApplicationCommand command)
+            {
+                _owner._commands.Add(command.Caption, command);
+            }
 
             ApplicationWindow _owner;
         }

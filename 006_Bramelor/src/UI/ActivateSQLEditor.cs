@@ -13,9 +13,9 @@ namespace Bramelor.UI
             // as the root.
             _treeType = typeof(SQLEditorTree);
             Caption = "SQL Editor";
-            System.Drawing.ImageConverter converter = new ImageConverter();
-            // The icon resource is converted into an Image for use on the menu.
-            this.Image = (System.Drawing.Image)converter.ConvertFrom(Properties.Resources.Designer);
+            // The icon resource becomes an Image for use on the menu: its bitmap, which is what
+            // .NET's ImageConverter makes of an icon (Mono's converter takes no icon).
+            this.Image = Properties.Resources.Designer.ToBitmap();
         }
     }
 }

@@ -49,7 +49,7 @@ namespace RawDataManager.FilterForm
             {
                 BramelorGrigComboEditColumn gridColumn = new BramelorGrigComboEditColumn { DataPropertyName = column.ColumnName, Name = column.ColumnName, HeaderText = column.ColumnName, Width = 150 };
                 if (column.DataType == typeof(int))
-                    gridColumn.Behavior = new NumericBehavior { TypeCode = TypeCode.Int32 };
+                    gridColumn.Behavior = new NumericBehavior { TypeCode = TypeCode.Int32, TextFormat = "0" };
                 bramelorGrid1.Columns.Add(gridColumn);
             }
             DataViewController controller = new DataViewController();
