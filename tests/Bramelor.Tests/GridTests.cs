@@ -125,7 +125,7 @@ namespace Bramelor.Tests
             Assert.True(view.EndEdit());
         }
 
-        private static IEnumerable<T> Find<T>(Control parent) where T : Control
+        internal static IEnumerable<T> Find<T>(Control parent) where T : Control
         {
             foreach (Control control in parent.Controls)
             {

@@ -17,7 +17,7 @@ namespace Bramelor.Tests
     {
         static RawDataTests()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "rawdata-" + Guid.NewGuid().ToString("N")));
+            TestPaths.UseTemporaryApplicationData();
         }
 
         private static string NewName(string name)

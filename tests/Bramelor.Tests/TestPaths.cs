@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Xunit;
 
@@ -11,5 +12,14 @@ namespace Bramelor.Tests
     {
         // The repository's bin/ folder, where every part is built.
         public static readonly string Bin = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(TestPaths).Assembly.Location), "..", "..", "..", "bin"));
+
+        // A temporary application-data folder for the RawDataManager tests, one for them all: its
+        // importer keeps the data folder it makes first.
+        private static readonly string ApplicationData = Path.Combine(Path.GetTempPath(), "rawdata-" + Guid.NewGuid().ToString("N"));
+
+        public static void UseTemporaryApplicationData()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ApplicationData);
+        }
     }
 }

@@ -18,6 +18,7 @@ using Bramelor.UI.Grid;
 using Bramelor.UI.Editors;
 using Bramelor.Starter;
 using Microsoft.VisualBasic.ApplicationServices;
+using ICommandExecutor = Bramelor.Application.ICommandExecutor;
 
 namespace RawDataManager {
   
@@ -157,6 +158,7 @@ namespace RawDataManager {
         // команды
         BindCommandsToMenu();
         InitApplicationCommands();
+        mainForm.RawTree.Bind(services);
 
         var activateFullScreen = new ActivateFullScreen(services);
         activateFullScreen.Image = MainContainer.MainImageCollection[1];
@@ -188,15 +190,15 @@ namespace RawDataManager {
       }
 
       private void BindCommandsToMenu() {
-        mainForm.BindCommandToMenuItem("File", "Open", new OpenFileCommand(_services));
+        mainForm.BindCommandToMenuItem("File", "openMenuItem", new OpenFileCommand(_services));
 
-        mainForm.BindCommandToMenuItem("Help", "About", new AboutCommand(_services));
+        mainForm.BindCommandToMenuItem("Help", "aboutMenuItem", new AboutCommand(_services));
 
         mainForm.BindCommandToMenuItem(ResourceStrings.GetString(-1196760153), ResourceStrings.GetString(-1196758279), new CloseMainWindowCommand(_services));
         mainForm.BindCommandToMenuItem(ResourceStrings.GetString(-1196781468), ResourceStrings.GetString(-1196758462), new FourthWindowCommand(_services));
         mainForm.BindCommandToMenuItem(ResourceStrings.GetString(-1196781429), ResourceStrings.GetString(-1196758360), new FifthWindowCommand(_services));
 
-        mainForm.BindCommandToMenuItem("View", "Raw", new ShowTestTreeCommand(_services));
+        mainForm.BindCommandToMenuItem("View", "importFromClipboardMenuItem", new ShowTestTreeCommand(_services));
 
         mainForm.BindCommandToMenuItem(ResourceStrings.GetString(-1196769782), ResourceStrings.GetString(-1196758744), new FirstWindowCommand(_services));
         mainForm.BindCommandToMenuItem(ResourceStrings.GetString(-1196781482), ResourceStrings.GetString(-1196758671), new SecondWindowCommand(_services));
@@ -210,14 +212,14 @@ namespace RawDataManager {
         }
 
         // подписки на событие DropDown item'a Actions main menu
-        (((mainForm.MainMenuStrip.Items["Actions"] as ToolStripMenuItem).DropDown)).Opening
+        (((mainForm.MainMenuStrip.Items["dataServicesToolStripMenuItem"] as ToolStripMenuItem).DropDown)).Opening
           +=
           (c, e) => {
             // This refreshes dialog-state listeners each time the menu opens, so the enabled state
             // of window commands is current when shown.
             _services.CanShowDialogEvents().NotifyStateChanged();
           };
-        (((mainForm.MainMenuStrip.Items["Window"] as ToolStripMenuItem).DropDown)).Opening
+        (((mainForm.MainMenuStrip.Items["fileToolStripMenuItem"] as ToolStripMenuItem).DropDown)).Opening
           +=
           (c, e) => {
             _services.CanShowDialogEvents().NotifyStateChanged();
@@ -685,7 +687,7 @@ namespace RawDataManager {
         public ShowTestTreeCommand(ITypedServiceProvider services) : base(services) {
           Enabled = true;
           var uiService = _receiver.GetService<IUIControl>() as MainWindowController;
-          var fcommand = uiService.mainForm.GetMenuItemByName("Raw");
+          var fcommand = uiService.mainForm.GetMenuItemByName("importFromClipboardMenuItem");
 
           var cm = (fcommand.ToolStrip as ToolStripDropDownMenu);
           // Enabled is refreshed each time the menu opens, because the importer gains data after

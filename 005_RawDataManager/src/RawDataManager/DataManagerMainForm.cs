@@ -32,7 +32,7 @@ namespace RawDataManager
         private Bramelor.UI.CSplitter cSplitter3;
         private Bramelor.UI.Grid.BramelorGridImageColumn bramelorGridImageColumn1;
         private Bramelor.UI.FullScreenControlManager _fullScreenControlManager;
-        private RawTreeUserControl rawTreeUserControl1;
+        private MainTreeControl rawTreeUserControl1;
         private Bramelor.UI.CMenuStrup cMenuStrup1;
         private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
@@ -84,12 +84,13 @@ namespace RawDataManager
             TabControl.ControlRemoved += new ControlEventHandler(TabControl_TabsCollectionChanged);
 
             // Replaces the image list that InitializeComponent loaded from resources, so the order
-            // of these four Add calls decides each image's position.
+            // of these four Add calls decides each image's position: a row's MessageType (0 info,
+            // 1 warning, 2 error) picks its image.
             bramelorGridImageColumn1.Images = new System.Collections.Generic.List<global::System.Drawing.Image>();
-            bramelorGridImageColumn1.Images.Add( global::Resources.Information );
-            bramelorGridImageColumn1.Images.Add( global::Resources.Error );
-            bramelorGridImageColumn1.Images.Add(global::Resources.Warning );
-            bramelorGridImageColumn1.Images.Add(global::Resources.Totale);
+            bramelorGridImageColumn1.Images.Add( global::RawDataManager.Properties.Resources.Information );
+            bramelorGridImageColumn1.Images.Add(global::RawDataManager.Properties.Resources.Warning );
+            bramelorGridImageColumn1.Images.Add( global::RawDataManager.Properties.Resources.Error );
+            bramelorGridImageColumn1.Images.Add(global::RawDataManager.Properties.Resources.Totale);
         }
 
         /// <summary>
@@ -144,7 +145,7 @@ namespace RawDataManager
             this.compareRatesMenuItem = new Bramelor.UI.CToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutMenuItem = new Bramelor.UI.CToolStripMenuItem();
-            this.rawTreeUserControl1 = new RawTreeUserControl();
+            this.rawTreeUserControl1 = new MainTreeControl();
             this.panel1.SuspendLayout();
             this.panel3.SuspendLayout();
             this.panel2.SuspendLayout();
@@ -561,7 +562,7 @@ namespace RawDataManager
             get { return this.cTabControl1; }
         }
 
-        public RawTreeUserControl RawTree
+        public MainTreeControl RawTree
         {
             get { return this.rawTreeUserControl1; }
         }
@@ -575,14 +576,15 @@ namespace RawDataManager
 
         /// <summary>
         /// Looks up a private instance field of the runtime type by its exact name. A name with no
-        /// matching field leaves myFieldInfo null and throws NullReferenceException. A field of
-        /// another type returns null, and BindCommandToMenuItem then fails on that null.
+        /// matching field, or a field of another type, returns null.
         /// </summary>
         public CToolStripMenuItem GetMenuItemByName(string field)
         {
             System.Reflection.FieldInfo myFieldInfo;
             Type myClassInfo = this.GetType();
             myFieldInfo = myClassInfo.GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.GetField);
+            if (myFieldInfo == null)
+                return null;
 
             // A field of another type, such as a plain ToolStripMenuItem like
             // fileToolStripMenuItem, yields null here rather than an exception.
@@ -593,13 +595,18 @@ namespace RawDataManager
         /// <summary>
         /// Order matters: the bindings and the Click handler are attached before the command is
         /// registered. A duplicate key therefore throws only after the menu item is already wired
-        /// to the command.
+        /// to the command. A field that names no menu item leaves the command registered without
+        /// one.
         /// </summary>
         public void BindCommandToMenuItem(string key, string field, IApplicationCommand command)
         {
             var menuItem = GetMenuItemByName(field);
+            if (menuItem == null) {
+                this._commands.Add(key, command);
+                return;
+            }
             
-            menuItem.DataBindings.Add("Text", command, "Text");
+            menuItem.DataBindings.Add("Text", command, "Caption", true, DataSourceUpdateMode.Never, menuItem.Text);
             // Formatting is enabled so the Format handler runs, and it always replaces the
             // converted value with the command's current Image.
             menuItem.DataBindings.Add("Image", command, "Image", true).Format +=

@@ -5,7 +5,7 @@ namespace RawDataManager
     /// <summary>
     /// Names the row a message points at; the argument of a data window's "ShowResult" command.
     /// </summary>
-    public sealed class EntityId
+    public sealed class EntityId : System.EventArgs
     {
         private readonly DataRow row;
 

@@ -34,6 +34,14 @@ namespace Bramelor.UI
             }
         }
 
+        /// <summary>
+        /// The strip that holds the item, for a drop-down item the menu it opens in.
+        /// </summary>
+        public ToolStrip ToolStrip
+        {
+            get { return Owner; }
+        }
+
         protected override void Dispose(bool disposing)
         {
             // Bindings are cleared first so a bound source no longer pushes values into a disposed

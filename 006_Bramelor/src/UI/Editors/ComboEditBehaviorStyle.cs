@@ -20,6 +20,7 @@ namespace Bramelor.UI.Editors
         FileSelect,
         SearchSelect,
         MultiSelectList,
-        Custom
+        Custom,
+        FreeText
     }
 }

@@ -106,7 +106,8 @@ namespace Bramelor.UI.Grid
 		{
 			Button = 0,
 			CheckBox = 1,
-			PushedButton = 2
+			PushedButton = 2,
+			Both = 3
 		}
 		#endregion
 	}

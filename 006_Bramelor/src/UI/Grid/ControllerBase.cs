@@ -467,10 +467,14 @@ namespace Bramelor.UI.Grid
 
 			_dataSource = dataSource;
 
-			// Unsubscribing before subscribing stops a reload of the same source from attaching
-			// handlers twice.
-			UnsubscribeDataSource(oldValue);
-			SubscribeDataSource(_dataSource);
+			// A reload of the same source keeps its subscription as it stands: subscribing again
+			// would attach the handlers twice, and subscribing anew during the source's own change
+			// event would put them after the source's other listeners.
+			if (oldValue != dataSource)
+			{
+				UnsubscribeDataSource(oldValue);
+				SubscribeDataSource(_dataSource);
+			}
 
 			if (!silent)
 				OnDataSourceChanged(this, EventArgs.Empty);
