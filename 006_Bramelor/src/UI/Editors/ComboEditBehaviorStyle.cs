@@ -21,6 +21,14 @@ namespace Bramelor.UI.Editors
         SearchSelect,
         MultiSelectList,
         Custom,
-        FreeText
+
+        // The other names the callers use for the same styles.
+        Default = Custom,
+        String = TextLine,
+        FreeText = TextLine,
+        ComboBox = DropDownList,
+        DropDown = DropDownList,
+        List = DropDownList,
+        RepositoryDateTimeUpDownCaptionEditor = DateTimePicker
     }
 }

@@ -107,7 +107,11 @@ namespace Bramelor.UI.Grid
 			Button = 0,
 			CheckBox = 1,
 			PushedButton = 2,
-			Both = 3
+
+			// The check button with a small image.
+			SmallCheck = CheckBox,
+			// The check button with its image and caption.
+			Both = CheckBox
 		}
 		#endregion
 	}
