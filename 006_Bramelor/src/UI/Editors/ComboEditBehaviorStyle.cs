@@ -25,6 +25,7 @@ namespace Bramelor.UI.Editors
         // The other names the callers use for the same styles.
         Default = Custom,
         String = TextLine,
+        FreeText = TextLine,
         ComboBox = DropDownList,
         DropDown = DropDownList,
         List = DropDownList,

@@ -109,7 +109,9 @@ namespace Bramelor.UI.Grid
 			PushedButton = 2,
 
 			// The check button with a small image.
-			SmallCheck = CheckBox
+			SmallCheck = CheckBox,
+			// The check button with its image and caption.
+			Both = CheckBox
 		}
 		#endregion
 	}
