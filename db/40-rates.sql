@@ -237,6 +237,8 @@ CREATE TABLE IF NOT EXISTS selnetec.rates_changes_messages (
     result_code    numeric NOT NULL,
     result_message varchar(1024)
 );
+-- Each message is numbered (the rate editor's message list keys it).
+ALTER TABLE selnetec.rates_changes_messages ADD COLUMN IF NOT EXISTS message_id bigserial;
 
 -- Default values of the change parameters per gateway group and direction; '_EMPTY_' stands for
 -- "any" dial code or country.

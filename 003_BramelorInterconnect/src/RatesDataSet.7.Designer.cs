@@ -1741,6 +1741,8 @@ namespace Bramelor.Interconnect {
 
             private global::System.Data.DataColumn columnCHANGE_ID;
 
+            private global::System.Data.DataColumn columnMESSAGE_ID;
+
             private global::System.Data.DataColumn columnRESULT_CODE;
 
             private global::System.Data.DataColumn columnRESULT_MESSAGE;
@@ -1792,6 +1794,13 @@ namespace Bramelor.Interconnect {
             public global::System.Data.DataColumn CHANGE_IDColumn {
                 get {
                     return this.columnCHANGE_ID;
+                }
+            }
+
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            public global::System.Data.DataColumn MESSAGE_IDColumn {
+                get {
+                    return this.columnMESSAGE_ID;
                 }
             }
 
@@ -1873,6 +1882,7 @@ namespace Bramelor.Interconnect {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal void InitVars() {
                 this.columnCHANGE_ID = base.Columns["CHANGE_ID"];
+                this.columnMESSAGE_ID = base.Columns["MESSAGE_ID"];
                 this.columnRESULT_CODE = base.Columns["RESULT_CODE"];
                 this.columnRESULT_MESSAGE = base.Columns["RESULT_MESSAGE"];
                 this.columnEX_DIAL_CODE = base.Columns["EX_DIAL_CODE"];
@@ -1884,6 +1894,8 @@ namespace Bramelor.Interconnect {
             private void InitClass() {
                 this.columnCHANGE_ID = new global::System.Data.DataColumn("CHANGE_ID", typeof(decimal), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnCHANGE_ID);
+                this.columnMESSAGE_ID = new global::System.Data.DataColumn("MESSAGE_ID", typeof(decimal), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnMESSAGE_ID);
                 this.columnRESULT_CODE = new global::System.Data.DataColumn("RESULT_CODE", typeof(decimal), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnRESULT_CODE);
                 this.columnRESULT_MESSAGE = new global::System.Data.DataColumn("RESULT_MESSAGE", typeof(string), null, global::System.Data.MappingType.Element);
@@ -2497,6 +2509,14 @@ namespace Bramelor.Interconnect {
 
             private global::System.Collections.Generic.List<RATES_CHANGES_MESSAGESRow> childs;
 
+            /// <summary>
+            /// The messages a group row (not in the table) stands for in the grouped message list.
+            /// </summary>
+            public global::System.Collections.Generic.List<RATES_CHANGES_MESSAGESRow> Childs {
+                get { return this.childs; }
+                set { this.childs = value; }
+            }
+
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal RATES_CHANGES_MESSAGESRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
@@ -2606,6 +2626,22 @@ namespace Bramelor.Interconnect {
             internal RATES_CHANGESRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
                 this.tableRATES_CHANGES = ((RATES_CHANGESDataTable)(this.Table));
+            }
+
+            /// <summary>
+            /// The change list's markers (condition, row state) and highlighting, as the import's
+            /// change list has them.
+            /// </summary>
+            public int MessageType {
+                get { return Bramelor.Interconnect.App.RatesChangesDataSet.RATES_CHANGESRow.MessageTypeOf(this); }
+            }
+
+            public int RowStateExtension {
+                get { return Bramelor.Interconnect.App.RatesChangesDataSet.RATES_CHANGESRow.RowStateExtensionOf(this); }
+            }
+
+            public Bramelor.UI.Grid.Importance ImportanceProperty {
+                get { return Bramelor.Interconnect.App.RatesChangesDataSet.RATES_CHANGESRow.ImportanceOf(this); }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -68,6 +68,9 @@ namespace BLToolkit.Reflection
 			MethodBuilder result = type.DefineMethod(method.Name, access | MethodAttributes.Virtual | MethodAttributes.HideBySig,
 				method.ReturnType, method.GetParameters().Select(p => p.ParameterType).ToArray());
 			type.DefineMethodOverride(result, method);
+			// The override keeps the parameters' names, as callers find its arguments by them.
+			foreach (ParameterInfo parameter in method.GetParameters())
+				result.DefineParameter(parameter.Position + 1, parameter.Attributes, parameter.Name);
 			return result;
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Reflection;
 using Bramelor.Excel;
 using Bramelor.Excel.Intertop;
 using Xunit;
@@ -80,7 +81,18 @@ namespace Bramelor.Tests
             adapter.InvokeCommand(BindToWorkbook, new object[] { book });
             Assert.Equal(XlWindowState.xlMinimized, excel.WindowState);
 
-            adapter.InitializeAdapter("Bramelor.Interconnect.Demo.ExcelAdapterFabric, ITC.Rates", "BuildExcelAdapterApplication");
+            // The kit's start sets the UI thread's exception handler of the Excel service's process
+            // (a modal error dialog); the test process's other tests keep the one they had.
+            FieldInfo handler = typeof(System.Windows.Forms.Application).GetField("ThreadException", BindingFlags.Static | BindingFlags.NonPublic);
+            object before = handler.GetValue(null);
+            try
+            {
+                adapter.InitializeAdapter("Bramelor.Interconnect.Demo.ExcelAdapterFabric, ITC.Rates", "BuildExcelAdapterApplication");
+            }
+            finally
+            {
+                handler.SetValue(null, before);
+            }
             adapter.InvokeCommand(BindToWorkbook, new object[] { book });
 
             Assert.True(adapter.IsAdapterInitialized);

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using BLToolkit.Data;
 using BLToolkit.DataAccess;
@@ -123,8 +124,10 @@ namespace Bramelor.Tests
                 settings["LoginInfo"].InitSubsettings("User", "exporter");
                 settings.InitSubsettings("FullScreenCommand", new ActivateFullScreen(services));
                 services.AddService<ICommandsNode>(new CommandsBase(null, null));
+                // The main window as UIControl builds it, without Initialize's remoting channel and
+                // timers, which only one UIControl of a process can have (StartTests').
                 UIControl ui = new UIControl();
-                ui.Initialize(services);
+                typeof(UIControl).GetField("_serviceProvider", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ui, services);
                 services.AddService<IUIControl>(ui);
                 using (Form form = ui.MainWindow)
                 {

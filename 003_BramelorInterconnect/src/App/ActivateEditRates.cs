@@ -17,6 +17,8 @@ namespace Bramelor.Interconnect.App {
         /// </summary>
         protected override void OnTreeCreated(ApplicationWindowsTree tree) {
             base.OnTreeCreated(tree);
+            // Rates submitted from the tree are signed with the user the program was started as.
+            Core.DbManager.HeaderContext.UserName = tree.ServiceProvider.GetService<Bramelor.Application.Settings.ISettingsEntries>()["LoginInfo"]["User"].GetValue<string>();
             // The cast uses "as", so if the root window is not an EditRatesInfrastructure the next
             // line throws a NullReferenceException rather than an InvalidCastException.
             EditRatesInfrastructure editRates = tree.RootWindow as EditRatesInfrastructure;
@@ -37,6 +39,8 @@ namespace Bramelor.Interconnect.App {
 
         protected override void OnTreeCreated(ApplicationWindowsTree tree) {
             base.OnTreeCreated(tree);
+            // Rates submitted from the tree are signed with the user the program was started as.
+            Core.DbManager.HeaderContext.UserName = tree.ServiceProvider.GetService<Bramelor.Application.Settings.ISettingsEntries>()["LoginInfo"]["User"].GetValue<string>();
             EditRatesInfrastructure editRates = tree.RootWindow as EditRatesInfrastructure;
             editRates.InitParamSupplierRates = true;
             editRates.Activate();

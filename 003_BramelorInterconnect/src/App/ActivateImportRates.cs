@@ -25,6 +25,8 @@ namespace Bramelor.Interconnect.App
         protected override void OnTreeCreated(ApplicationWindowsTree tree)
         {
             base.OnTreeCreated(tree);
+            // Rates submitted from the tree are signed with the user the program was started as.
+            Core.DbManager.HeaderContext.UserName = tree.ServiceProvider.GetService<Bramelor.Application.Settings.ISettingsEntries>()["LoginInfo"]["User"].GetValue<string>();
             // Single throws unless the root has exactly one ImportRatesInfrastructure child.
             ImportRatesInfrastructure infrastructure = tree.RootWindow.Childs.Single(x =>
                 x is ImportRatesInfrastructure) as ImportRatesInfrastructure;

@@ -73,7 +73,7 @@ namespace Bramelor.Interconnect.App
                         if (async)
                                 _activeCommand.ExecuteAsync();
                         else
-                                ((ICommandExecutor)_activeCommand).Execute();
+                                ((Bramelor.Application.ICommandExecutor)_activeCommand).Execute();
                 }
                     
         }

@@ -181,7 +181,7 @@ namespace Bramelor.Interconnect.App
 			;
 			ToolStripItems.Add(tsbParam);
 
-			var tsbImport = new CToolStripButton();
+			tsbImport = new CToolStripButton();
 			tsbImport.Target.Image = Resources.ImportRatesILEr;
 			tsbImport.Target.ImageCustomIndex = 1;
 			tsbImport.Target.Text = string.Empty;
@@ -190,6 +190,7 @@ namespace Bramelor.Interconnect.App
 			tsbImport.Target.BalloonText = "Import Rate List";
 			tsbImport.Target.Click += (y, x) =>
 				{
+					infrastructure_ImportRatesClick(y, x);
 				}
 			;
 			ToolStripItems.Add(tsbImport);
@@ -244,9 +245,9 @@ namespace Bramelor.Interconnect.App
 			tsbGotoSQLEditor.Target.Click += delegate(object sender2, EventArgs e2)
 			{
 				// Throws if no SQL editor node exists in the tree.
-				var tb = (Infrastructure.Tree.Root.Find(x => x is SQLEditorInfrastructure) as SQLEditorInfrastructure).TypedUIWindow;
-				tb.Show(null);
-				tb.Activate();
+				var tb = (Infrastructure.Tree.Root.Find(x => x is ApplicationWindowInfrastructure<SQLEditorWindow>) as ApplicationWindowInfrastructure<SQLEditorWindow>).TypedUIWindow;
+				tb.Show();
+				tb.Infrastructure.Activate();
 			}
 			;
 			ToolStripItems.Add(tsbGotoSQLEditor);
@@ -461,14 +462,14 @@ namespace Bramelor.Interconnect.App
 			if (value.Contains("%"))
 			{
 				if (value.StartsWith("%") && value.EndsWith("%"))
-					return _dataSet.RATES.Cast<RatesDataSet.RATESRow>().Any(item_ => item_.DIAL_CODE.Contains(value.Trim(new[] { '%' })));
+					return _dataSet.RATES.Cast<RatesDataSet.RATESRow>().Any(item_ => item_.DIAL_CODE.ToString().Contains(value.Trim(new[] { '%' })));
 				else if (value.StartsWith("%"))
-					return _dataSet.RATES.Cast<RatesDataSet.RATESRow>().Any(item_ => item_.DIAL_CODE.EndsWith(value.Trim(new[] { '%' })));
+					return _dataSet.RATES.Cast<RatesDataSet.RATESRow>().Any(item_ => item_.DIAL_CODE.ToString().EndsWith(value.Trim(new[] { '%' })));
 				else
-					return _dataSet.RATES.Cast<RatesDataSet.RATESRow>().Any(item_ => item_.DIAL_CODE.StartsWith(value.Trim(new[] { '%' })));
+					return _dataSet.RATES.Cast<RatesDataSet.RATESRow>().Any(item_ => item_.DIAL_CODE.ToString().StartsWith(value.Trim(new[] { '%' })));
 			}
 			else
-				return _dataSet.RATES.Cast<RatesDataSet.RATESRow>().Any(ratesRow => ratesRow.DIAL_CODE == value);
+				return _dataSet.RATES.Cast<RatesDataSet.RATESRow>().Any(ratesRow => ratesRow.DIAL_CODE.ToString() == value);
 		}
 
 		private void ShowImportDialog()

@@ -8,6 +8,7 @@ using Bramelor.Application;
 using Bramelor.UI;
 using Bramelor.UI.Editors;
 using Bramelor.UI.Grid;
+using RatesDataSet = Bramelor.Interconnect.RatesDataSet;
 
 
 
@@ -216,7 +217,7 @@ namespace Bramelor.Interconnect.App
                             // When the change message is already loaded, the message grid moves to
                             // it and scrolls it to the top; only when it is absent is the view
                             // filter replaced.
-                            var filter = mc.Rows.FirstOrDefault(m => m.CHANGE_MESSAGES_CHANGE_ID == changedId);
+                            var filter = mc.Rows.FirstOrDefault(changeIdFilter(changedId));
 
                             if (filter != null)
                             {
@@ -323,7 +324,7 @@ namespace Bramelor.Interconnect.App
             dialog.ShowDialog(this, (x, y) =>
                 {
                     // Cancel keeps all saved merge settings unchanged.
-                    if (((MergeRatesDialog)x).DialogResult == DialogResult.Cancel)
+                    if (((MergeRatesDialog)x).Canceled)
                         return;
 
                     // _mergeOperator is stored first because its being non-null marks that merge
@@ -334,10 +335,12 @@ namespace Bramelor.Interconnect.App
                     _mergeMode = ((MergeRatesDialog) x).MergeMode;
                     // The stored date is one day after the dialog value, so the next open starts a
                     // day later than the last merge.
-                    _mergeActiveOn = ((MergeRatesDialog) x).ActiveOn.AddDays(1);
+                    _mergeActiveOn = ((MergeRatesDialog) x).RatesActiveOn.AddDays(1);
 
                     _mergeAdjustAllStartDates = ((MergeRatesDialog) x).AdjustAllStartDates;
                     _mergeAutoUpdate = ((MergeRatesDialog) x).AutoUpdate;
+
+                    RunCommand(new MergeRatesCommand(this));
                 });
         }
 
@@ -363,8 +366,11 @@ namespace Bramelor.Interconnect.App
             dialog.ShowDialog(this, (x, y) =>
             {
                 // Cancel leaves the import settings and WithHistory unchanged.
-                if (((EditRatesDialog)x).DialogResult == DialogResult.Cancel)
+                if (((EditRatesDialog)x).Canceled)
                     return;
+
+                // The switch itself (rollback, parameters, reload) is LoadRates'.
+                LoadRates((EditRatesDialog)x);
 
                 _operator = ((EditRatesDialog)x).Operator;
                 _gatewayGroup = ((EditRatesDialog)x).GatewayGroup;

@@ -25,7 +25,7 @@ namespace Bramelor.Interconnect.App
 		/// </summary>
 		private void InitializeRateList()
 		{
-			var ratesTable = _dataSet.RATES;
+			ratesTable = _dataSet.RATES;
 			// Deleted rows are added to the default view so removed rates stay visible and can
 			// show the delete icon, instead of vanishing from the grid.
 			ratesTable.DefaultView.RowStateFilter |= DataViewRowState.Deleted;
@@ -91,7 +91,7 @@ namespace Bramelor.Interconnect.App
 			// Initialize runs after the command is registered with the grid, so it works against
 			// the grid's command set.
 			_rateListGroupByCommand.Initialize();
-			bool groupbyReload = false;
+			groupbyReload = false;
 			_rateListGrid.SourceController.DataSourceChanged += (o, e) =>
 				{
 					groupbyReload = false;
@@ -103,7 +103,7 @@ namespace Bramelor.Interconnect.App
 				{ApplyGroupByToRateList(true);} 
 			};
 
-			var utilsAccessor = BLToolkit.DataAccess.DataAccessor.CreateInstance<RatesChangesUtilsAccessor>(DbManager);
+			utilsAccessor = BLToolkit.DataAccess.DataAccessor.CreateInstance<RatesChangesUtilsAccessor>(DbManager);
 			// Passing 1 turns on default-value filling for this database session before any rates
 			// are edited.
 			utilsAccessor.SetFillDefaultValues(1);
@@ -126,15 +126,15 @@ namespace Bramelor.Interconnect.App
 								// its first bit set, plus non-Auto rows whose flag 1 is set. For
 								// example, three Auto rows with bit 0 and two manual rows with
 								// flag 1 give 5.
-								_autoFilledCount = _tempListSource.Count(x => x.RowState == DataRowState.Modified && Convert.ToBoolean(CommonExtension.GetValue<decimal>(x, "AUTO")) == true && x.GetValue<decimal>("FILTER_FLAGS").ToInt32().GetFirstBit()) +
-								                   _tempListSource.Count(x => x.RowState == DataRowState.Modified && Convert.ToBoolean(CommonExtension.GetValue<decimal>(x, "AUTO")) == false && (x.GetValue<decimal>("FILTER_FLAGS").ToInt32().GetFlag(1)));
+								_autoFilledCount = _tempListSource.Count(x => x.RowState == DataRowState.Modified && Convert.ToBoolean(RowExtension.GetValue<decimal>(x, "AUTO")) == true && x.GetValue<decimal>("FILTER_FLAGS").ToInt32().GetFirstBit()) +
+								                   _tempListSource.Count(x => x.RowState == DataRowState.Modified && Convert.ToBoolean(RowExtension.GetValue<decimal>(x, "AUTO")) == false && (x.GetValue<decimal>("FILTER_FLAGS").ToInt32().GetFlag(1)));
 							}
 						}
 					}
 				};
 
 
-			Action currentRowChanged = () =>
+			currentRowChanged = () =>
 				{
 					// This runs only when nothing is multi-selected, a current row exists and it
 					// is not a group row. Otherwise the history list is left as it was.
@@ -211,7 +211,7 @@ namespace Bramelor.Interconnect.App
 					// history of CurrentRow.
 					if (((ControllerBase)_rates_lc).SelectedRows.Count == 1)
 					{
-						((RatesDataSet.RATESRow)((ControllerBase)_rates_lc).SelectedRows[0]).UpdateHistory();
+						((RatesDataSet.RATESRow)((ControllerBase)_rates_lc).SelectedRows[0].RowValue).UpdateHistory();
 
 						if (historyDataSource.Count > 0)
 						{
@@ -365,9 +365,10 @@ namespace Bramelor.Interconnect.App
 			cCheckBox9.DataBindings.Add("Enabled", cRadioButton1, "Checked");
 			cCheckBox11.DataBindings.Add("Enabled", cRadioButton1, "Checked");
 
-			bool groupChecked = false;
-			EventHandler filterChange = (x, y) =>
+			groupChecked = false;
+			filterChange = (x, y) =>
 				{
+					RateListFilterChanged(x, y);
 				};
 
 
@@ -386,7 +387,7 @@ namespace Bramelor.Interconnect.App
 			cRadioButton1.CheckedChanged += filterChange;
 			cRadioButton2.CheckedChanged += filterChange;
 
-			var cRadioButton3CheckBoxes = new[] {cCheckBox1, cCheckBox2, cCheckBox3};
+			cRadioButton3CheckBoxes = new[] {cCheckBox1, cCheckBox2, cCheckBox3};
 			cRadioButton3.DoubleClick += (x, y) =>
 				{
 					if (groupChecked == true) return;
@@ -400,7 +401,7 @@ namespace Bramelor.Interconnect.App
 						cRadioButton3CheckBoxes[i].Checked = checkedState[i];
 				};
 
-			var cRadioButton1CheckBoxes = new[] { cCheckBox4, cCheckBox5, cCheckBox6, cCheckBox8, cCheckBox9, cCheckBox7, cCheckBox11 };
+			cRadioButton1CheckBoxes = new[] { cCheckBox4, cCheckBox5, cCheckBox6, cCheckBox8, cCheckBox9, cCheckBox7, cCheckBox11 };
 			cRadioButton1.DoubleClick += (x, y) =>
 				{
 					if (groupChecked == true) return;
@@ -413,7 +414,7 @@ namespace Bramelor.Interconnect.App
 				};
 
 			// This group has no checkboxes, so its double-click loops over nothing.
-			var cRadioButton2CheckBoxes = new CCheckBox[] { };
+			cRadioButton2CheckBoxes = new CCheckBox[] { };
 			cRadioButton2.DoubleClick += (x, y) =>
 				{
 					if (groupChecked == true) return;

@@ -149,7 +149,7 @@ namespace Bramelor.Interconnect.App
 						var rateRow = _rates_lc.Rows.FirstOrDefault(z => z.DataBoundItem != null
                             && z.DataBoundItem is DataRowView
 						    && (z.DataBoundItem as DataRowView).Row is RatesDataSet.RATESRow 
-							&& ((z.DataBoundItem as DataRowView).Row as RatesDataSet.RATESRow).ID == changedId);
+							&& ((z.DataBoundItem as DataRowView).Row as RatesDataSet.RATESRow).CHANGE_ID == changedId);
 
 						if (rateRow == null)
 						{

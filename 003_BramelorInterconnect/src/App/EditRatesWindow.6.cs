@@ -348,7 +348,7 @@ namespace Bramelor.Interconnect.App
           // A row added to the main list starts with dial code 0, and the user must fill in the
           // real code. It is flagged as modified and checked, so it is included in the counts.
           row.DIAL_CODE = 0;
-          row.FILTER_FLAGS = (int)RowFilteringFlags.IsModified;
+          row.FILTER_FLAGS = 1 << (int)RowFilteringFlags.IsModified;
           // Both branches set the start date to midnight tomorrow. For example, a press at 15:40
           // on one day gives 00:00 on the next day.
           var start = DateTime.Now.AddDays(1);
@@ -370,7 +370,7 @@ namespace Bramelor.Interconnect.App
           row.DIAL_CODE = (controller.CurrentRow.RowValue as RatesDataSet.RATESRow).GetValue<decimal>("DIAL_CODE");
           row["CURRENCY_CODE"] = (controller.CurrentRow.RowValue as RatesDataSet.RATESRow).GetValue("CURRENCY_CODE");
           row["BILLING_INCREMENT"] = (controller.CurrentRow.RowValue as RatesDataSet.RATESRow).GetValue("BILLING_INCREMENT");
-          row.FILTER_FLAGS = (int)RowFilteringFlags.IsModified;
+          row.FILTER_FLAGS = 1 << (int)RowFilteringFlags.IsModified;
           var start = DateTime.Now.AddDays(1);
           row.START_DATE = new DateTime(start.Year, start.Month, start.Day, 0, 0, 0);
           // A history version starts unchecked, so CalculateFilterItemsCount skips it until it is

@@ -571,6 +571,12 @@ namespace Bramelor.Interconnect.App
             private object _ratesChangesDataSource;
 
             /// <summary>
+            /// The progress the window shows: the row being applied of the rows to apply, the rows
+            /// applied, those the database left pending and those with errors.
+            /// </summary>
+            public long currentrow, rowcount, addedcount, omitcount, errorcount;
+
+            /// <summary>
             /// Период вывода сообщений о прогрессе
             /// </summary>
             private int _delay = CancelDialog.DefaultDelay;
@@ -667,6 +673,9 @@ namespace Bramelor.Interconnect.App
                             }
 
                             int total = psea.TaskItemsCount < 1 ? psea.TaskItemCurrentNumber + 1 : psea.TaskItemsCount;
+                            currentrow = psea.TaskItemCurrentNumber + 1;
+                            rowcount = total;
+                            addedcount = psea.TaskItemCurrentNumber;
                             int percent = (int)(100 * ((psea.TaskItemCurrentNumber + 1f) / total));
                             if (percent > 100)
                                 percent = 100;
@@ -694,6 +703,11 @@ namespace Bramelor.Interconnect.App
                         }
                         else
                         {
+                            // Submitted rates are stored: the transaction is committed and a new
+                            // one begun, which is sent the fill-default setting again.
+                            _window.DbManager.CommitTransaction();
+                            _window.DbManager.BeginTransaction();
+                            utilsAccessor.SetFillDefaultValues(_window._autoFillingGirdCommand.Checked ? 1m : 0m);
                             PostCompleted(null, false);
                         }
                     }
@@ -716,8 +730,8 @@ namespace Bramelor.Interconnect.App
             /// </summary>
             private void ApplyRows()
             {
-                // ApplyRows only reloads the data set with progress. Its savepoint and rollback
-                // handling is left to Load.
+                // ApplyRows applies the data set's changes with progress; ApplyChanges reloads what
+                // the database made of them, errors and warnings included.
                 if (_cancel)
                 {
                     PostCompleted(null, true);
@@ -739,7 +753,9 @@ namespace Bramelor.Interconnect.App
                                 psea.TaskCurrentNumber = 1;
                                 psea.TaskCount = 1;
 
-                                _window._dataSet.Load(psea);
+                                _window._dataSet.ApplyChanges(psea);
+                                errorcount = _window._dataSet.RATES_CHANGES_MESSAGES.Count(m => m.RESULT_CODE >= 1000 && m.RESULT_CODE < 2000);
+                                omitcount = _window._dataSet.RATES.Count(r => r.RowState != DataRowState.Unchanged);
                             }
                             catch (Exception ex)
                             {
@@ -757,6 +773,9 @@ namespace Bramelor.Interconnect.App
                             }
 
                             int total = psea.TaskItemsCount < 1 ? psea.TaskItemCurrentNumber + 1 : psea.TaskItemsCount;
+                            currentrow = psea.TaskItemCurrentNumber + 1;
+                            rowcount = total;
+                            addedcount = psea.TaskItemCurrentNumber;
                             int percent = (int)(100 * ((psea.TaskItemCurrentNumber + 1f) / total));
                             if (percent > 100)
                                 percent = 100;

@@ -17,112 +17,6 @@ namespace Bramelor.Interconnect.App
 {
     public partial class EditRatesWindow : ApplicationWindow
     {
-        class ApplyRowsCommand : AsyncCommand
-        {
-            public ApplyRowsCommand(EditRatesWindow window)
-            {
-                _window = window;
-            }
-
-            EditRatesWindow _window;
-
-            public override string Name
-            {
-                get { return "Submit"; }
-            }
-
-            protected override void DoInBackground(System.ComponentModel.DoWorkEventArgs args, ProgressServiceEventArgs psea, System.ComponentModel.BackgroundWorker worker)
-            {
-                Exception workerException = null;
-
-                try
-                {
-                    RatesChangesUtilsAccessor utilsAccessor = DataAccessor.CreateInstance<RatesChangesUtilsAccessor>(_window.DbManager);
-
-                    // Commit ends the current transaction and opens a new one at once, so the
-                    // window always stays inside a transaction for later edits and rollbacks.
-                    Action commitAction = () =>
-                    {
-                        _window.DbManager.CommitTransaction();
-                        _window.DbManager.BeginTransaction();
-
-                        // The fill-default setting is sent again right after the new transaction
-                        // begins, which suggests it is held per transaction rather than once per
-                        // connection.
-                        utilsAccessor.SetFillDefaultValues(_window._autoFillingGirdCommand.Checked ? 1m : 0m);
-
-                        _window.CalculateFilterItemsCount();
-
-                        MessageBoxEventArgs submitSucceededMessage = new MessageBoxEventArgs(ModalLevel.Primary,
-                                                                                            MessageBoxIcon.Exclamation,
-                                                                                            DialogButtons.OK,
-                                                                                            "Submit changes",
-                                                                                            "Submit succeeded");
-                        submitSucceededMessage.OverrideImage = Resources.accomplish;
-                        _window.MessageBoxShow(submitSucceededMessage, z1 => { });
-                    };
-
-                    ApplyResult applyResult = _window._dataSet.ApplyChanges(psea);
-
-                    // Flags are tested in priority order: "no changes" wins over errors, and
-                    // errors win over warnings. So a result carrying both errors and warnings
-                    // reports errors and never offers the ignore-warnings prompt.
-                    if ((applyResult & ApplyResult.NoChanges) == ApplyResult.NoChanges)
-                    {
-                        var messageArgs = new MessageBoxEventArgs(ModalLevel.Primary, MessageBoxIcon.Exclamation, DialogButtons.OK, "Submit changes", "Submit failed.\r\nNo changes.");
-                        _window.MessageBoxShow(messageArgs, z1 => { });
-                    }
-                    else if ((applyResult & ApplyResult.HasErrors) == ApplyResult.HasErrors)
-                    {
-                        var messageArgs = new MessageBoxEventArgs(ModalLevel.Primary, MessageBoxIcon.Exclamation, DialogButtons.OK, "Submit changes", "Submit failed.\r\nHas errors.");
-                        _window.MessageBoxShow(messageArgs, z1 => { });
-                    }
-                    else if ((applyResult & ApplyResult.HasWarnings) == ApplyResult.HasWarnings)
-                    {
-                        var messageArgs = new MessageBoxEventArgs(ModalLevel.Primary, MessageBoxIcon.Exclamation, DialogButtons.YesNo, "Submit changes",
-                                                                    "Warnings were found for some rate changes", "Do you want to ignore all warnings and submit changes anyway?");
-                        // The answer arrives in the callback, after DoInBackground has already
-                        // returned. The command is therefore completed here through PostCompleted,
-                        // on both the commit path and the rollback path.
-                        _window.MessageBoxShow(messageArgs, z1 =>
-                        {
-                            try
-                            {
-                                if (z1 == DialogPushedButton.Yes)
-                                {
-                                    commitAction();
-                                }
-                                else
-                                {
-                                    // Declining keeps the transaction open and rolls back only to
-                                    // the savepoint, so the applied changes are undone and earlier
-                                    // state in the transaction is kept.
-                                    utilsAccessor.RollbackToSavepoint();
-                                }
-
-                                PostCompleted(null, false);
-                            }
-                            catch (Exception exception)
-                            {
-                                PostCompleted(exception, false);
-                            }
-                        });
-                    }
-                    else
-                    {
-                        commitAction();
-                    }
-                }
-                catch (Exception ex)
-                {
-                    workerException = ex;
-                }
-
-                if (workerException != null)
-                    throw workerException;
-            }
-        }
-
         private void infrastructure_ImportRatesClick(object sender, EventArgs e)
         {
             if (_operator == null)
@@ -133,13 +27,13 @@ namespace Bramelor.Interconnect.App
             {
                 // Single requires exactly one import infrastructure under the root window; zero or
                 // several throws.
-                infrastructure.Tree.RootWindow.Childs.Single(x => x is ImportRatesInfrastructure).Activate();
+                Infrastructure.Tree.RootWindow.Childs.Single(x => x is ImportRatesInfrastructure).Activate();
             }
         }
 
         private void infrastructure_SqlEditorClick(object sender, EventArgs e)
         {
-            var ti = infrastructure
+            var ti = Infrastructure
                             .Childs
                             .First(x => x.Name == "SQL Editor");
             ti.Activate();    
@@ -177,7 +71,7 @@ namespace Bramelor.Interconnect.App
 
             goButton.Click += (x, y) => goButtonClick();
             clearButton.Click += (x, y) => clearButtonClick();
-            comboEdit1.EditValueChanged += (x, y) =>
+            comboEdit1.ValueChanged += (x, y) =>
             {
                 // Both buttons are usable only while there is text. Clearing the text by hand also
                 // drops an applied code filter, just as pressing Clear does.
@@ -413,7 +307,7 @@ namespace Bramelor.Interconnect.App
                     RunCommand(new MergeRatesCommand(this));
                 };
 
-            ShowDialog(dialog);
+            dialog.ShowDialog(this, (x, y) => { });
         }
 
         #endregion Merge Commnad
@@ -428,7 +322,7 @@ namespace Bramelor.Interconnect.App
             // Switching away from an already loaded operator discards all uncommitted work: the
             // transaction is rolled back and a new one begun, and the dataset's changes are
             // rejected. Fill defaults are then set again for the new transaction.
-            if (_operator is Operator)
+            if (_operator is ImportRatesWindow.Operator)
             {
                 this.DbManager.RollbackTransaction();
                 this.DbManager.BeginTransaction();

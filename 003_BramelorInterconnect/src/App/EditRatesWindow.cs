@@ -112,14 +112,14 @@ namespace Bramelor.Interconnect.App
         private NewGridCommand _newGirdCommand;
         private DeleteGridCommand _deleteGirdCommand;
         /// <summary>
-        /// These commands are built with the window, so each window gets its own instances, reused
-        /// for the life of the form.
+        /// InitializeMessageList builds these commands on the message grid, so each window gets its
+        /// own instances, reused for the life of the form.
         /// </summary>
-        private ImportRatesWindow.ShowErrorsCommand _showErrorsCommand = new ImportRatesWindow.ShowErrorsCommand();
-        private ImportRatesWindow.ShowMessagesCommand _showMessagesCommand = new ImportRatesWindow.ShowMessagesCommand();
-        private ImportRatesWindow.ShowWarningsCommand _showWarningsCommand = new ImportRatesWindow.ShowWarningsCommand();
-        private ImportRatesWindow.ShowAllCommand _showAllCommand = new ImportRatesWindow.ShowAllCommand();
-        private ImportRatesWindow.GroupByCommand _groupByCommand = new ImportRatesWindow.GroupByCommand();
+        private ImportRatesWindow.ShowErrorsCommand _showErrorsCommand;
+        private ImportRatesWindow.ShowMessagesCommand _showMessagesCommand;
+        private ImportRatesWindow.ShowWarningsCommand _showWarningsCommand;
+        private ImportRatesWindow.ShowAllCommand _showAllCommand;
+        private ImportRatesWindow.GroupByCommand _groupByCommand;
 
         private ExtendedGroupByCommand _rateListGroupByCommand;
 
@@ -156,5 +156,27 @@ namespace Bramelor.Interconnect.App
         /// tracking.
         /// </summary>
         private List<RatesDataSet.RATESRow> _historyDataSource;
+
+        /// <summary>
+        /// Rows filled automatically (auto filling), and the rows to count them again from.
+        /// </summary>
+        private int _autoFilledCount;
+        private bool _allowToRestoreAutofilledCount;
+        private IEnumerable<RatesDataSet.RATESRow> _tempListSource;
+
+        /// <summary>
+        /// Set while the rate list and its filter panel are built, and read by the handlers that
+        /// act on them later.
+        /// </summary>
+        private CToolStripButton tsbImport;
+        private RatesDataSet.RATESDataTable ratesTable;
+        private RatesChangesUtilsAccessor utilsAccessor;
+        private bool groupbyReload;
+        private bool groupChecked;
+        private EventHandler filterChange;
+        private Action currentRowChanged;
+        private CCheckBox[] cRadioButton1CheckBoxes;
+        private CCheckBox[] cRadioButton2CheckBoxes;
+        private CCheckBox[] cRadioButton3CheckBoxes;
     }
 }

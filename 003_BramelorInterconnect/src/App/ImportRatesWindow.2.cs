@@ -411,7 +411,7 @@ namespace Bramelor.Interconnect.App
                 {
                     // With the lock flag set, picking a message selects the change it belongs to.
                     // FindByCHANGE_ID looks up the table key taken from the message row.
-                    SetCurentMsgList(_ratesChangesTable.FindByCHANGE_ID((int)messageListGrid.GetCellValue(messageListGrid.CurrentCell.RowIndex, "CHANGE_ID")));
+                    SetCurentMsgList(_ratesChangesTable.FindByCHANGE_ID((decimal)messageListGrid.GetCellValue(messageListGrid.CurrentCell.RowIndex, "CHANGE_ID")));
                 };
                 
                 if (forceEventMessageList || messageListGrid.IsCurrentRowChanged)
@@ -420,7 +420,7 @@ namespace Bramelor.Interconnect.App
                     // Only when both grids have a current row and both point at the same change is
                     // an extra clause added to the filter. The casts assume CHANGE_ID is never
                     // null in either grid.
-                    bfilt = bramelorGrid1.CurrentRow != null && messageListGrid.CurrentRow != null && (int)messageListGrid.GetCellValue(messageListGrid.CurrentCell.RowIndex, "CHANGE_ID") == (int)bramelorGrid1.GetCellValue(bramelorGrid1.CurrentCell.RowIndex, "CHANGE_ID");
+                    bfilt = bramelorGrid1.CurrentRow != null && messageListGrid.CurrentRow != null && (decimal)messageListGrid.GetCellValue(messageListGrid.CurrentCell.RowIndex, "CHANGE_ID") == (decimal)bramelorGrid1.GetCellValue(bramelorGrid1.CurrentCell.RowIndex, "CHANGE_ID");
                     // Keeps the selected change visible even when the current filter would hide
                     // it. For example, with filter X and CHANGE_ID 42 the view filter becomes "X
                     // or 42 = CHANGE_ID".
@@ -455,17 +455,18 @@ namespace Bramelor.Interconnect.App
                 {
                     // The mirror of the message-list handler: choosing a change moves the message
                     // list to the first message with the same CHANGE_ID.
-                    messageListGrid.SetCurrentRowByCondition("CHANGE_ID = " + ((int)bramelorGrid1.GetCellValue(bramelorGrid1.CurrentCell.RowIndex, "CHANGE_ID")).ToString());
+                    messageListGrid.SetCurrentRowByCondition("CHANGE_ID = " + ((decimal)bramelorGrid1.GetCellValue(bramelorGrid1.CurrentCell.RowIndex, "CHANGE_ID")).ToString());
                 };
                 if (forceEventRatesList || bramelorGrid1.IsCurrentRowChanged)
                 {
-                    // Unlike the message-list handler, this reads the message grid's current cell
-                    // without checking for null. Both grids need a current cell when this runs.
-                    bfilt = (int)bramelorGrid1.GetCellValue(bramelorGrid1.CurrentCell.RowIndex, "CHANGE_ID") == (int)messageListGrid.GetCellValue(messageListGrid.CurrentCell.RowIndex, "CHANGE_ID");
+                    // As in the message-list handler, a message grid without a current cell (no
+                    // messages) adds nothing to the filter.
+                    bfilt = messageListGrid.CurrentCell != null && (decimal)bramelorGrid1.GetCellValue(bramelorGrid1.CurrentCell.RowIndex, "CHANGE_ID") == (decimal)messageListGrid.GetCellValue(messageListGrid.CurrentCell.RowIndex, "CHANGE_ID");
                     Logger.Write("Sync:" + bfilt.ToString() + " " + bramelorGrid1.GetCellValue(bramelorGrid1.CurrentCell.RowIndex, "DIAL_CODE").ToString());
                     // Adds the selected change's messages to the message filter. For CHANGE_ID 42
-                    // the filter gets " or 42 = CHANGE_ID".
-                    _ratesChangesMessagesTable.DefaultView.RowFilter = GetMessageListFilterExpression() + (bfilt ? " or " + bramelorGrid1.CurrentRow.Row["CHANGE_ID"].ToString() + " = CHANGE_ID" : string.Empty);
+                    // the filter gets " or 42 = CHANGE_ID"; an empty filter shows them already.
+                    string messageFilter = GetMessageListFilterExpression();
+                    _ratesChangesMessagesTable.DefaultView.RowFilter = messageFilter + (bfilt && messageFilter.Length > 0 ? " or " + bramelorGrid1.CurrentRow.Row["CHANGE_ID"].ToString() + " = CHANGE_ID" : string.Empty);
                      
                     
                     forceEventMessageList = false;
@@ -668,7 +669,7 @@ namespace Bramelor.Interconnect.App
                 // submitting.
                 if (isFirst)
                     return;
-                SubmitChanges();
+                Infrastructure.SubmitChanges();
             };
             comboEdit6.ValueChanged += delegate(object s, EventArgs e)
             {
@@ -708,15 +709,15 @@ namespace Bramelor.Interconnect.App
                             case ParameterType.BillingIncrement:
                                 // Each case passes a new JournalDataRow, with true, to
                                 // SetCellValue for a single column.
-                                bramelorGrid1.SetCellValue(new JournalDataRow(bramelorGrid1, true), "BILLING_INCREMENT", px.Rounding.ID);
+                                bramelorGrid1.SetCellValue(new JournalDataRow(bramelorGrid1, true), "BILLING_INCREMENT", px.Rounding.Id);
                                 break;
                             case ParameterType.Time:
-                                bramelorGrid1.SetCellValue(new JournalDataRow(bramelorGrid1, true), "TIMEFRAMES", px.TimeScheduler.ToExportString());                                
+                                bramelorGrid1.SetCellValue(new JournalDataRow(bramelorGrid1, true), "TIMEFRAMES", px.TimeScheduler.WeekDaysTimeTableFullString);                                
                                 break;
                             case ParameterType.ChargingType:
-                                // The charging type is written as text into PROPERTIES, not into
-                                // the numeric CHARGING_TYPE column.
-                                bramelorGrid1.SetCellValue(new JournalDataRow(bramelorGrid1, true), "PROPERTIES", px.ChargingType.ToString());                                
+                                // The charging type goes into the numeric CHARGING_TYPE column as
+                                // its enum value.
+                                bramelorGrid1.SetCellValue(new JournalDataRow(bramelorGrid1, true), "CHARGING_TYPE", (decimal)px.ChargingType);                                
                                 break;
 
                             case ParameterType.FromDate:
@@ -735,10 +736,75 @@ namespace Bramelor.Interconnect.App
                     else if (y is UpdateDefaultArgs)
                     {
                         var py = (y as UpdateDefaultArgs);
-                        Logger.Write(py.ParameterType.ToDescriptionString() + " = " + py.DefaultValue);
+                        Logger.Write(py.ParameterType.GetDescription() + " = " + py.DefaultValue);
                     }
                 });
         } 
+        #endregion
+
+        #region Filter and list synchronization
+
+        /// <summary>
+        /// While set, choosing a message moves the change list to its change and choosing a change
+        /// moves the message list to its messages.
+        /// </summary>
+        private bool messageListRefreshLockFlag = false;
+
+        /// <summary>
+        /// The moment the time zone list counts from (GMT).
+        /// </summary>
+        private DateTime _basicTimeZoneTime = DateTime.UtcNow;
+
+        /// <summary>
+        /// The change list's filter as the filter boxes last set it; "true" lets every change
+        /// through, so a change can still be added with " or CHANGE_ID = ...".
+        /// </summary>
+        private readonly RatesChangesListFilter _ratesChangesListFilter = new RatesChangesListFilter();
+
+        private class RatesChangesListFilter
+        {
+            public string Expression = "true";
+        }
+
+        private void CbRateListFilterChange_ValueChanged(object sender, EventArgs e)
+        {
+            string filter = GetRateListFilterExpression();
+            Logger.Write("RateList: " + filter);
+            _ratesChangesListFilter.Expression = string.IsNullOrEmpty(filter) ? "true" : filter;
+            _ratesChangesTable.DefaultView.RowFilter = filter;
+        }
+
+        /// <summary>
+        /// The server fills the values changes lack (from the rates they replace) while auto
+        /// filling is on.
+        /// </summary>
+        private void AutoFillingGirdCommand_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "Checked")
+                DataAccessor.CreateInstance<RatesChangesUtilsAccessor>(DbManager).SetFillDefaultValues(_autoFillingGirdCommand.Checked ? 1 : 0);
+        }
+
+        /// <summary>
+        /// Makes the change current in the change list; a change the filter hides is reported.
+        /// </summary>
+        private void SetCurentMsgList(RatesChangesDataSet.RATES_CHANGESRow row)
+        {
+            var controller = bramelorGrid1.SourceController;
+            var rowContext = row == null ? null : controller.Rows.FirstOrDefault(x => x.RowValue == row);
+            if (rowContext == null)
+            {
+                if (this.CanShowDialog(ModalLevel.Application))
+                    this.MessageBoxShow(new MessageBoxEventArgs(ModalLevel.Application, MessageBoxIcon.Exclamation, DialogButtons.OK, "Rates list - Message list",
+                        "Row is hidden according to applied filter", "Please clear filter and try again", null, null), z => { });
+            }
+            else
+            {
+                int index = controller.Rows.IndexOf(rowContext);
+                controller.CurrentRowIndex = index;
+                bramelorGrid1.FirstDisplayedScrollingRowIndex = index;
+            }
+        }
+
         #endregion
     }
 }

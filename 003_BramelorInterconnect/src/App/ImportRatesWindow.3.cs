@@ -241,7 +241,7 @@ namespace Bramelor.Interconnect.App
             return filterExpression;
         }
 
-        private void ApplyGroupBy ( bool generateEvent )
+        private void ApplyGroupBy ( bool generateEvent = false )
         {
             ListController<RatesChangesDataSet.RATES_CHANGES_MESSAGESRow> messageListGridCtrl = messageListGrid.SourceController as ListController<RatesChangesDataSet.RATES_CHANGES_MESSAGESRow>;
             MessagesTableSource dataSource = messageListGridCtrl.DataSource as MessagesTableSource;

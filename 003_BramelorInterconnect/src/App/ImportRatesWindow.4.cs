@@ -15,6 +15,7 @@ using Bramelor.UI;
 using Bramelor.UI.Grid;
 using Bramelor.UI.Editors;
 using System.Windows.Forms.Integration;
+using BLToolkit.DataAccess;
 
 #endregion
 
@@ -94,7 +95,7 @@ namespace Bramelor.Interconnect.App
                     if (gotoEditRates && e.Error == null)
                     {
                         comboEdit1.Text = string.Empty;
-                        EditRates.CommandExecute(EditRates.Shell.DefaultCommand);
+                        EditRates.Activate();
                     }
                     if (e.Error == null)
                         Close();
@@ -142,13 +143,19 @@ namespace Bramelor.Interconnect.App
 
                 (bramelorGrid1.SourceController.DataSource as ChangesTableSource).EnableEvents = true;
                 (messageListGrid.SourceController.DataSource as MessagesTableSource).EnableEvents = true;
+                // The lists show the changes and messages as the submit left them.
+                bramelorGrid1.SourceController.ReloadDataSource();
+                messageListGrid.SourceController.ReloadDataSource();
+                CalculateFilterItemsCount();
 
-                if (gotoEditRates && e.Error == null)
+                // A submit refused (errors, or warnings not accepted) completes as cancelled: the
+                // window stays.
+                if (gotoEditRates && e.Error == null && !e.Cancelled)
                 {
                     comboEdit1.Text = string.Empty;
-                    EditRates.CommandExecute(EditRates.Shell.DefaultCommand);
+                    EditRates.Activate();
                 }
-                if (e.Error == null)
+                if (e.Error == null && !e.Cancelled)
                     Close();
             };
 
@@ -234,6 +241,56 @@ namespace Bramelor.Interconnect.App
 
         private void cLinkLabel3_LinkClicked(object sender, EventArgs e)
         {
+        }
+
+        /// <summary>
+        /// Shows an operation's error with its details, as RunCommand does.
+        /// </summary>
+        private void ShowError(string title, Exception error)
+        {
+            var args = new MessageBoxEventArgs(ModalLevel.Application, MessageBoxIcon.Error, DialogButtons.OK, title, "Operation down.", error.GetExceptionExtendedMessage(true), null, error.GetTechnicalInfo());
+            Infrastructure.Tree.MessageBoxShow(args, delegate(DialogPushedButton z) { });
+        }
+
+        /// <summary>
+        /// Leaves the window for the one it was opened from (Edit rates); changes still pending are
+        /// submitted on the way (OnDeactivating).
+        /// </summary>
+        private void Close()
+        {
+            Infrastructure.Parent.Activate();
+        }
+
+        /// <summary>
+        /// The staged changes of the list with that condition (2: with remarks) are checked again
+        /// on the server, and read back as the check left them.
+        /// </summary>
+        private void SetRemarkStatus(ChangesTableSource dataSource, int condition)
+        {
+            RatesChangesUtilsAccessor accessor = DataAccessor.CreateInstance<RatesChangesUtilsAccessor>(DbManager);
+            IDictionary<string, string> mapping = accessor.GetUpdateChangeColumnsMapping();
+            foreach (var row in dataSource.Where(x => x.RowState == DataRowState.Unchanged && x.GetValue<decimal>("CHANGE_CONDITION") == condition).ToArray())
+            {
+                accessor.UpdateChanges(row, mapping);
+                using (IDataReader reader = accessor.LoadRatesChangeByKey(row.CHANGE_ID))
+                    DataWorker.MergeRow(row, reader, null);
+                row.AcceptChanges();
+            }
+        }
+
+        /// <summary>
+        /// The messages of the gateway group's changes, read again, for the message list.
+        /// </summary>
+        private MessagesTableSource GetMessages(ChangesTableSource dataSource)
+        {
+            RatesChangesMessagesUtilsAccessor accessor = DataAccessor.CreateInstance<RatesChangesMessagesUtilsAccessor>(DbManager);
+            using (IDataReader reader = accessor.LoadRatesChangesMessagesForGatewayGroup(_gatewayGroup.Id))
+            {
+                _ratesChangesMessagesTable.Rows.Clear();
+                _ratesChangesMessagesTable.AcceptChanges();
+                DataWorker.FillTable(_ratesChangesMessagesTable, reader, null);
+            }
+            return new MessagesTableSource(_ratesChangesMessagesTable);
         }
 
         private void cButton9_Click(object sender, EventArgs e)

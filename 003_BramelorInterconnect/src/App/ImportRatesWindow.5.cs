@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using BLToolkit.DataAccess;
 using BLToolkit.Mapping;
 
-using Excel;
 
 using ICSharpCode.SharpZipLib.Zip;
 
@@ -468,6 +467,19 @@ namespace Bramelor.Interconnect.App
 
             private int _delay = CancelDialog.DefaultDelay;
             private bool _submit = false;
+
+            /// <summary>
+            /// The window the command runs for, and the tree (instrument) it belongs to.
+            /// </summary>
+            private Control Owner
+            {
+                get { return _importRatesWindow; }
+            }
+
+            private ApplicationWindowsTree Instrument
+            {
+                get { return _importRatesWindow.Infrastructure.Tree; }
+            }
 
             public ApplyRowsCommand(ImportRatesWindow importRatesWindow, bool submit, bool gotoEditRates)
             {

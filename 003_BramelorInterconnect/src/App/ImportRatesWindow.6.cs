@@ -59,7 +59,7 @@ namespace Bramelor.Interconnect.App
               {
                 try
                 {
-                  psea.TaskItemCurrentNumber = (int)position;
+                  workerException = Execute(psea);
                 }
                 catch (Exception ex)
                 {
@@ -369,7 +369,9 @@ namespace Bramelor.Interconnect.App
                   });
                 
                 refreshRatesChangesTable();
-                PostCompleted(null, false);
+                // Nothing was submitted: the command completes as cancelled, and the window stays
+                // for the errors to be fixed.
+                PostCompleted(null, true);
                 return;
               }
 
@@ -485,7 +487,7 @@ namespace Bramelor.Interconnect.App
                         utilsAccessor.RollbackToSavepoint();
                       }
 
-                      PostCompleted(null, false);
+                      PostCompleted(null, z1 != DialogPushedButton.Yes);
                     }
                     catch (Exception ex)
                     {

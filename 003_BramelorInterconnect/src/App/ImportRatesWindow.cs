@@ -288,15 +288,7 @@ namespace Bramelor.Interconnect.App {
 			sqlEditorButton.Target.TextImageRelation = TextImageRelation.ImageBeforeText;
 			sqlEditorButton.Target.Width = 28;
 			sqlEditorButton.Target.BalloonText = "Goto SQL Editor";
-			sqlEditorButton.Target.Click += (sender2, e2) => {
-				var win = Bramelor.UI.SQLEditorWindow.Create(
-					Infrastructure.App,
-					name: "SQL Editor",
-					parent: null,
-					behaviors: ApplicationWindowBehaviors.None,
-					dockingBehaviors: ApplicationWindowDockingBehaviors.Document);
-				win.Show();
-			};
+			sqlEditorButton.Target.Click += CreateSqlEditorActivator(Infrastructure);
 			ToolStripItems.Add(sqlEditorButton);
 
 			// Initialize runs after the toolbar buttons are added, so they exist by the time it
@@ -339,7 +331,63 @@ namespace Bramelor.Interconnect.App {
 			} else if ((Infrastructure as ImportRatesInfrastructure).ExternalInitArgs != null) {
 				dialog.InitializeExternal((Infrastructure as ImportRatesInfrastructure).ExternalInitArgs);
 			}
+			// The import itself runs in the dialog; the window takes the choices it was made with.
 			dialog.ShowDialog(this, (x, y) => {
+				if (dialog.Canceled)
+				{
+					if (_autoFillingGirdCommand.Checked != dialog.AutoFilling)
+						_autoFillingGirdCommand.SetChecked(_autoFillingGirdCommand.Checked);
+
+					// Cancelling the first (non-edit) dialog closes the whole window, since
+					// nothing was chosen to import.
+					if (!edit)
+						this.Infrastructure.Tree.Close();
+				}
+				else
+				{
+					_autoFillingGirdCommand.SetChecked(dialog.AutoFilling);
+					_operator = dialog.Operator;
+					_gatewayGroup = dialog.GatewayGroup;
+					_supplierRates = dialog.SupplierRates;
+					_targetFiles = dialog.TargetFiles;
+					_gmtShift = dialog.GMTShift;
+					_importMode = dialog.ImportMode;
+
+					this.cLabel1.Text = _supplierRates ? "Import supplier rates" : "Import client rates";
+					this.cLabel7.Text = String.Format("{0} ({1})", _operator.FactName, _gatewayGroup.Name);
+					this.cLabel8.Text = _supplierRates ? "Origination" : "Termination";
+					this.cLabel9.Text = _targetFiles != null ? string.Join(", ", _targetFiles.Select(x1 => x1.Name).ToArray()) : "<file not specified>";
+					this.cLabel10.Text = _importMode.GetDescription();
+					this.cLabel5.Text = String.Format("{0} File(s)", _targetFiles != null ? _targetFiles.Length : 0);
+
+					this.comboEdit5.Value = _gmtShift;
+					_autoCloseDate = dialog.AutoCloseDate;
+
+					rateParametersUserControl1.GwgrId = _gatewayGroup.Id;
+					// Direction is 1 for supplier rates and 0 for client rates. The same value
+					// goes into _parameters.
+					rateParametersUserControl1.Direction = _supplierRates == true ? 1 : 0;
+
+					_parameters["GwgrId"] = rateParametersUserControl1.GwgrId;
+					_parameters["Direction"] = rateParametersUserControl1.Direction;
+					rateParametersUserControl1.LoadDefaultParametr();
+
+					RatesChangesMessagesUtilsAccessor msgUtils = DataAccessor.CreateInstance<RatesChangesMessagesUtilsAccessor>(this.DbManager);
+
+					using (IDataReader reader = msgUtils.LoadRatesChangesMessagesForGatewayGroup(_gatewayGroup.Id))
+					{
+						// Only messages are reloaded here. The rate list is filled by
+						// ReloadDataCommand.
+						_ratesChangesMessagesTable.Rows.Clear();
+						_ratesChangesMessagesTable.AcceptChanges();
+
+						DataWorker.FillTable(_ratesChangesMessagesTable, reader, null);
+					}
+
+					// Refreshes the error, warning and message counts for the newly loaded
+					// messages.
+					CalculateFilterItemsCount();
+				}
 			});
 		}
 

@@ -303,7 +303,7 @@ namespace Bramelor.Interconnect.App
                     // brought forward instead of closing.
                     var orderedTrees = WindowsTrees.Where(t => !t.SelectedWindow.UIWindow.CanShowDialog(ModalLevel.Local)).
                         OrderByDescending(t => WindowsTrees.ActiveTree == t).ThenBy(t => t.Index);
-                    var enumerable = orderedTrees as ApplicationWindowsTree[] ?? orderedTrees.ToArray();
+                    var enumerable = orderedTrees as System.Collections.Generic.IEnumerable<ApplicationWindowsTree> as ApplicationWindowsTree[] ?? orderedTrees.ToArray();
                     
                     if (enumerable.Any())
                     {

@@ -202,9 +202,9 @@ namespace Bramelor.Interconnect.App
             }
 
             // A deleted change stays in the list, so its markers read the values it had.
-            private object Value(string column)
+            private static object ValueOf(DataRow row, string column)
             {
-                return this[column, this.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Default];
+                return row[column, row.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Default];
             }
 
             /// <summary>
@@ -213,17 +213,23 @@ namespace Bramelor.Interconnect.App
             /// </summary>
             public int MessageType
             {
-                get
+                get { return MessageTypeOf(this); }
+            }
+
+            /// <summary>
+            /// MessageType, RowStateExtension and ImportanceProperty of any row of a rates_changes
+            /// table (RatesDataSet's too).
+            /// </summary>
+            internal static int MessageTypeOf(DataRow row)
+            {
+                object condition = ValueOf(row, "CHANGE_CONDITION");
+                switch (condition is DBNull ? 0 : (int)(decimal)condition)
                 {
-                    object condition = Value("CHANGE_CONDITION");
-                    switch (condition is DBNull ? 0 : (int)(decimal)condition)
-                    {
-                        case 1: return 1;
-                        case 2: return 2;
-                        case 3: return 0;
-                        case 4: return 3;
-                        default: return 4;
-                    }
+                    case 1: return 1;
+                    case 2: return 2;
+                    case 3: return 0;
+                    case 4: return 3;
+                    default: return 4;
                 }
             }
 
@@ -232,13 +238,15 @@ namespace Bramelor.Interconnect.App
             /// </summary>
             public int RowStateExtension
             {
-                get
-                {
-                    if (this.RowState == DataRowState.Modified) return 1;
-                    else if (this.RowState == DataRowState.Added) return 2;
-                    else if (this.RowState == DataRowState.Deleted) return 3;
-                    else return 0;
-                }
+                get { return RowStateExtensionOf(this); }
+            }
+
+            internal static int RowStateExtensionOf(DataRow row)
+            {
+                if (row.RowState == DataRowState.Modified) return 1;
+                else if (row.RowState == DataRowState.Added) return 2;
+                else if (row.RowState == DataRowState.Deleted) return 3;
+                else return 0;
             }
 
             /// <summary>
@@ -246,12 +254,14 @@ namespace Bramelor.Interconnect.App
             /// </summary>
             public Bramelor.UI.Grid.Importance ImportanceProperty
             {
-                get
-                {
-                    object properties = Value("PROPERTIES");
-                    return !(properties is DBNull) && ((int)(decimal)properties & 1) == 1
-                        ? Bramelor.UI.Grid.Importance.Highlighted : Bramelor.UI.Grid.Importance.Normal;
-                }
+                get { return ImportanceOf(this); }
+            }
+
+            internal static Bramelor.UI.Grid.Importance ImportanceOf(DataRow row)
+            {
+                object properties = ValueOf(row, "PROPERTIES");
+                return !(properties is DBNull) && ((int)(decimal)properties & 1) == 1
+                    ? Bramelor.UI.Grid.Importance.Highlighted : Bramelor.UI.Grid.Importance.Normal;
             }
         }
 

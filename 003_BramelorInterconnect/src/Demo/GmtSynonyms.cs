@@ -40,6 +40,7 @@ namespace Bramelor.Interconnect.Demo {
 		IRST = 9,
 		IRT = 7,
 		IST = 4,
+		YEKT = 10,
 		JST = 18,
 		KST = 18,
 		MDT = -12,

@@ -40,6 +40,14 @@ namespace Bramelor.Application
             get { return new ApplicationWindowInfrastructureCollection(null) { RootWindow }; }
         }
 
+        /// <summary>
+        /// Takes the tree's windows to a location (LocationEntry).
+        /// </summary>
+        public ApplicationManager ApplicationManager
+        {
+            get { return new ApplicationManager(this); }
+        }
+
         public event EventHandler<ApplicationWindowsTreeCancelEventArgs> BeforeSelect;
         public event EventHandler AfterSelect;
 

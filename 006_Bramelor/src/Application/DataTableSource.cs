@@ -53,6 +53,14 @@ namespace Bramelor.Application
             }
         }
 
+        /// <summary>
+        /// Accepts the pending changes of the rows behind the view (its table's rows).
+        /// </summary>
+        public void AcceptChanges()
+        {
+            (_list as DataView).Table.AcceptChanges();
+        }
+
         IList<T> _groupBySnapshot;
         /// <summary>
         /// The snapshot replaces only typed enumeration; Count, the indexers, IndexOf and CopyTo

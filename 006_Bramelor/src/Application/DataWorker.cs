@@ -214,6 +214,14 @@ namespace Bramelor.Application
         }
 
         /// <summary>
+        /// Headers by data property name, the columns left in their order.
+        /// </summary>
+        public static void SetColumnsHeaderText(this BramelorGrid grid, params KeyValuePair<string, string>[] columns)
+        {
+            grid.SetColumnsHeaderText(columns, -1);
+        }
+
+        /// <summary>
         /// Adds one grid column per table column. Bool columns get a check box and every other type
         /// gets a combo edit whose behaviour follows the data type. Columns already in the grid are
         /// not removed, so a second call duplicates them.
@@ -269,12 +277,13 @@ namespace Bramelor.Application
 
         /// <summary>
         /// Rebuilds the grid's columns from the table when they no longer match its columns (e.g.
-        /// after the table's schema was filled again). Returns true when they matched and were left
-        /// as they were, false when they were rebuilt.
+        /// after the table's schema was filled again): when a table column has no grid column
+        /// showing it. Columns the window added (image columns and the like) may stand beside them.
+        /// Returns true when they matched and were left as they were, false when they were rebuilt.
         /// </summary>
         public static bool RefillGridSchemaFromTable(this BramelorGrid grid, DataTable table)
         {
-            if (grid.Columns.Select(column => column.DataPropertyName).SequenceEqual(table.Columns.Cast<DataColumn>().Select(column => column.ColumnName)))
+            if (table.Columns.Cast<DataColumn>().All(column => grid.Columns.Any(x => x.DataPropertyName == column.ColumnName)))
                 return true;
 
             grid.Columns.Clear();

@@ -18,5 +18,29 @@ namespace Bramelor.UI
 		{
 		}
 		public TControl Target { get { return Control as TControl; } }
+
+		// .NET's host raises the item's Click when its control is clicked; Mono's does not, so
+		// there the host hands the control's Click on itself (the window's Refresh and Go to
+		// parent buttons are items handled through it).
+		private static readonly bool HostForwardsClick = System.Type.GetType("Mono.Runtime") == null;
+
+		protected override void OnSubscribeControlEvents(Control control)
+		{
+			base.OnSubscribeControlEvents(control);
+			if (!HostForwardsClick)
+				control.Click += ControlClick;
+		}
+
+		protected override void OnUnsubscribeControlEvents(Control control)
+		{
+			base.OnUnsubscribeControlEvents(control);
+			if (!HostForwardsClick)
+				control.Click -= ControlClick;
+		}
+
+		private void ControlClick(object sender, System.EventArgs e)
+		{
+			OnClick(e);
+		}
 	}
 }

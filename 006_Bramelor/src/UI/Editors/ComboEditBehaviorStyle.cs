@@ -32,6 +32,10 @@ namespace Bramelor.UI.Editors
         RepositoryDateTimeUpDownCaptionEditor = DateTimePicker,
         DateTime = DateTimePicker,
         DropDownSearch = SearchSelect,
-        None = Custom
+        None = Custom,
+        Date = DateTimePicker,
+        DateTimeEdit = DateTimePicker,
+        DateTimeTextBoxEdit = DateTimePicker,
+        DecimalTextBoxEdit = Numeric
     }
 }

@@ -13,7 +13,7 @@ using ICommandExecutor = Bramelor.Application.ICommandExecutor;
 
 namespace Bramelor.UI.Grid
 {
-	public class BramelorGrid : Control, ITypedServiceProvider
+	public partial class BramelorGrid : Control, ITypedServiceProvider
 	{
 		private readonly BramelorGridViewColumnCollection _columns;
 		private readonly FilterPanel _filterPanel;
@@ -491,7 +491,7 @@ namespace Bramelor.UI.Grid
 
 		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
 		[Browsable( false )]
-		internal DataGridViewCell CurrentCell
+		public DataGridViewCell CurrentCell
 		{
 			get { return Grid.CurrentCell; }
 		}
@@ -685,6 +685,7 @@ namespace Bramelor.UI.Grid
 
 		protected internal void OnCurrentRowChanged( CurrentRowChangedEventArgs crcea )
 		{
+			NoteCurrentRow();
 			if ( currentRowChanged != null ) {
 				currentRowChanged( this, crcea );
 			}

@@ -111,7 +111,10 @@ namespace Bramelor.UI.Grid
 			// The check button with a small image.
 			SmallCheck = CheckBox,
 			// The check button with its image and caption.
-			Both = CheckBox
+			Both = CheckBox,
+			// The check button with its caption, and the button that stays pushed.
+			TextCheckBox = CheckBox,
+			ToggleButton = PushedButton
 		}
 		#endregion
 	}

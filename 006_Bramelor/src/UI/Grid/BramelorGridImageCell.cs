@@ -49,8 +49,10 @@ namespace Bramelor.UI.Grid
             if (dataGridViewColumn.Images == null || dataGridViewColumn.Images.Count == 0)
                 return;
 
-            // The value is an index into Images; -1 means no image. Other values must be in range
-            // of the list.
+            // The value is an index into Images; -1, or no value (a row being filled while its
+            // table's expressions are off), means no image. Other values must be in range of the
+            // list.
+            if (value == null || value is DBNull) return;
             var intValue = Convert.ToInt32(value);
             if (intValue == -1) return;
 

@@ -5,6 +5,14 @@ namespace Bramelor.UI.Grid
 	public abstract partial class ControllerBase
 	{
 		/// <summary>
+		/// True while the controller holds at least one row.
+		/// </summary>
+		public bool HasRow
+		{
+			get { return _allRows.Count > 0; }
+		}
+
+		/// <summary>
 		/// Moves a row where the source moved its item. As in ManageItemChanged, list indexes are
 		/// used as row indexes. The current row stays the same row, so no CurrentRowChanged fires.
 		/// </summary>

@@ -27,7 +27,9 @@ namespace Bramelor.UI.Grid
         Detail = ReadOnly,
         Standard = ReadOnly,
         Normal = ReadOnly,
-        ListView = ReadOnly
+        ListView = ReadOnly,
+        // A grid whose cells are edited where they are.
+        Overall = CellEdit
     }
 
     /// <summary>

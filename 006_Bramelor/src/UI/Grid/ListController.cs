@@ -101,7 +101,7 @@ namespace Bramelor.UI.Grid
 
 		public override Importance GetRowImportance(RowContext row, string importanceProperty)
 		{
-			if (string.IsNullOrEmpty(importanceProperty))
+			if (string.IsNullOrEmpty(importanceProperty) || !HasValues(row))
 				return Importance.Normal;
 			// A dotted path such as "Owner.Level" is walked one property at a time from the
 			// record.
@@ -127,6 +127,8 @@ namespace Bramelor.UI.Grid
 			// An empty name gives an empty string, not null, so the cell shows blank text.
 			if (string.IsNullOrEmpty(dataProperty))
 				return string.Empty;
+			if (!HasValues(row))
+				return null;
 
 			if (dataProperty.IndexOf('.') != -1)
 			{
@@ -155,6 +157,16 @@ namespace Bramelor.UI.Grid
 
 			PropertyInfo pi = _properties[dataProperty];
 			return pi.GetValue(row.RowValue, null);
+		}
+
+		/// <summary>
+		/// False for a data row removed from its table (the source being filled again while the
+		/// list still shows it): it has no values left to show.
+		/// </summary>
+		private static bool HasValues(RowContext row)
+		{
+			var dr = row.RowValue as DataRow;
+			return dr == null || dr.RowState == DataRowState.Deleted || dr.HasVersion(DataRowVersion.Default);
 		}
 
 		private static object GetNestedValue(object value, string property)

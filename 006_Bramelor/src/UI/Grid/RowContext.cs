@@ -254,6 +254,32 @@ namespace Bramelor.UI.Grid
         }
 
         /// <summary>
+        /// The data row this row shows, or null when the value is not a DataRow.
+        /// </summary>
+        public System.Data.DataRow Row
+        {
+            get { return _rowValue as System.Data.DataRow; }
+        }
+
+        /// <summary>
+        /// The item the row is bound to: for a data row, its DataRowView in the table's default
+        /// view (the view a DataTableSource shows); otherwise the value itself.
+        /// </summary>
+        public object DataBoundItem
+        {
+            get
+            {
+                System.Data.DataRow row = Row;
+                if (row == null || row.Table == null)
+                    return _rowValue;
+                foreach (System.Data.DataRowView view in row.Table.DefaultView)
+                    if (view.Row == row)
+                        return view;
+                return _rowValue;
+            }
+        }
+
+        /// <summary>
         /// Derived from the child count, so a row becomes expandable only once a child is attached.
         /// </summary>
         public bool Expandable

@@ -1,0 +1,389 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using BLToolkit.Data;
+using Bramelor.Application;
+using Bramelor.Application.Settings;
+using Bramelor.Interconnect;
+using Bramelor.Interconnect.App;
+using Bramelor.UI;
+using Bramelor.UI.Grid;
+using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
+using Xunit;
+
+namespace Bramelor.Tests
+{
+    // The rate windows of 003 as the main program opens them (Rate Management: Edit client rates,
+    // Import rates): a command building ImportRatesTree in the main window, the parameters dialog
+    // choosing the operator's gateway group, the lists, the edit panel, Apply and Submit, the
+    // merge, the import of a file and its way to Edit rates.
+    public class RatesWindowsTests : IDisposable
+    {
+        private const decimal Operator = 9730001, Group = 9730011, OtherGroup = 9730012;
+        private const string User = "rates-tester";
+        private static readonly DateTime Tomorrow = DateTime.Today.AddDays(1);
+        private static readonly BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "rateswindows" + Guid.NewGuid().ToString("N"));
+        private readonly TypedServiceContainer _services = new TypedServiceContainer();
+        private readonly SettingsContainer _settings;
+        private readonly ApplicationMainForm _form;
+
+        static RatesWindowsTests()
+        {
+            TestDatabase.Initialize();
+        }
+
+        public RatesWindowsTests()
+        {
+            Clean();
+            Directory.CreateDirectory(_folder);
+            Execute("insert into selnetec.operators (op_id, op_fact_name, op_sale_man_id, op_re_man_id, op_pay_man_id) values (:p0, 'Window tester', 0, 0, 0)", Operator);
+            Execute("insert into selnetec.gateway_groups (gwgr_id, gwgr_op_id, gwgr_name) values (:p0, :p1, 'Voice'), (:p2, :p1, 'Premium')", Group, Operator, OtherGroup);
+            AddRate(Group, 972420, 0.05m);
+            AddRate(Group, 972421, 0.06m);
+            AddRate(Group, 97249, 0.07m);
+            AddRate(OtherGroup, 972420, 0.04m);
+
+            _settings = new SettingsContainer("Bramelor Ltd", "Bramelor.Tests", "", typeof(RatesWindowsTests).FullName, User);
+            _services.AddService<ISettingsEntries>(_settings);
+            _settings["LoginInfo"].InitSubsettings("User", User);
+            _settings.InitSubsettings("FullScreenCommand", new ActivateFullScreen(_services));
+            _services.AddService<ICommandsNode>(new CommandsBase(null, null));
+            // The main window as UIControl builds it. Initialize would also open the process's
+            // remoting channel, which only one UIControl of a process can (StartTests'); the windows
+            // need only its service provider.
+            UIControl ui = new UIControl();
+            typeof(UIControl).GetField("_serviceProvider", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ui, _services);
+            _services.AddService<IUIControl>(ui);
+            _form = (ApplicationMainForm)ui.MainWindow;
+            _form.Size = new System.Drawing.Size(1300, 850);
+            _form.Show();
+        }
+
+        public void Dispose()
+        {
+            if (_form != null)
+            {
+                _form.Close();
+                _form.Dispose();
+                _settings.Dispose();
+            }
+            Clean();
+            if (Directory.Exists(_folder))
+                Directory.Delete(_folder, true);
+        }
+
+        private static void Clean()
+        {
+            Execute("delete from selnetec.rates_changes where gwgr_id in (:p0, :p1)", Group, OtherGroup);
+            Execute("delete from selnetec.rates_merge where gwgr_id in (:p0, :p1)", Group, OtherGroup);
+            Execute("delete from selnetec.rates_changes_default_values where gwgr_id in (:p0, :p1)", Group, OtherGroup);
+            Execute("delete from selnetec.rates where gwgr_id in (:p0, :p1)", Group, OtherGroup);
+            Execute("delete from selnetec.gateway_groups where gwgr_op_id = :p0", Operator);
+            Execute("delete from selnetec.operators where op_id = :p0", Operator);
+        }
+
+        private static void Execute(string sql, params object[] values)
+        {
+            using (DbManager db = new DbManager())
+                db.SetCommand(sql, values.Select((value, i) => db.Parameter(":p" + i, value)).ToArray()).ExecuteNonQuery();
+        }
+
+        private static object Scalar(string sql, params object[] values)
+        {
+            using (DbManager db = new DbManager())
+                return db.SetCommand(sql, values.Select((value, i) => db.Parameter(":p" + i, value)).ToArray()).ExecuteScalar();
+        }
+
+        private static void AddRate(decimal group, decimal code, decimal price)
+        {
+            Execute("insert into selnetec.rates (gwgr_id, direction, dial_code, start_date, price1, currency_code) values (:p0, 0, :p1, :p2, :p3, 'USD')",
+                group, code, DateTime.Today.AddDays(-10), price);
+        }
+
+        private static void Pump(Func<bool> done, int milliseconds = 30000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            do
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            while (!done() && watch.ElapsedMilliseconds < milliseconds);
+            System.Windows.Forms.Application.DoEvents();
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, Members | BindingFlags.DeclaredOnly);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingMemberException(owner.GetType().Name, name);
+        }
+
+        private static void Call(object owner, string name, params object[] arguments)
+        {
+            owner.GetType().GetMethods(Members).First(x => x.Name == name && x.GetParameters().Length == arguments.Length).Invoke(owner, arguments);
+        }
+
+        private static void Click(Control owner, string name)
+        {
+            Field<Button>(owner, name).PerformClick();
+        }
+
+        // The window the command opened, once its tree is the main window's selected tab.
+        private ApplicationWindow Open(IApplicationCommand command)
+        {
+            command.Execute();
+            Pump(() => _form.TabControl.SelectedTab != null);
+            return ((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow;
+        }
+
+        private static T Dialog<T>(Control window) where T : Control
+        {
+            T dialog = null;
+            Pump(() => (dialog = window.Parent.Controls.OfType<T>().FirstOrDefault()) != null);
+            return dialog;
+        }
+
+        // Edit client rates on the group, chosen in its parameters dialog.
+        private EditRatesWindow OpenEditRates()
+        {
+            EditRatesWindow window = (EditRatesWindow)Open(new ActivateEditClientRates(_services));
+            Call(window, "ShowParametersDialog");
+            EditRatesDialog dialog = Dialog<EditRatesDialog>(window);
+            dialog.InitializeEditors((int)Operator, (int)Group, false, ImportRatesWindow.ImportMode.ChangesOnly, false);
+            Click(dialog, "cButton1");
+            Pump(() => window.CurrentGatewayGroup != null && Field<object>(window, "_activeCommand") == null && Rates(window).Count > 0);
+            return window;
+        }
+
+        private static RatesDataSet.RATESDataTable Rates(EditRatesWindow window)
+        {
+            return Field<RatesDataSet>(window, "_dataSet").RATES;
+        }
+
+        private static void Current(ControllerBase list, decimal code)
+        {
+            list.CurrentRowIndex = list.Rows.IndexOf(list.Rows.First(x => (decimal)((DataRow)x.RowValue)["DIAL_CODE"] == code));
+            Pump(() => true);
+        }
+
+        private static void WaitForCommand(Control window)
+        {
+            Pump(() => Field<object>(window, "_activeCommand") == null);
+        }
+
+        [Fact]
+        public void TheChosenGroupsRatesAreListedAndFilteredByCode()
+        {
+            EditRatesWindow window = OpenEditRates();
+            ControllerBase rates = Field<ControllerBase>(window, "_rates_lc");
+
+            Assert.Equal(new[] { 97249m, 972420m, 972421m }, rates.Rows.Select(x => ((RatesDataSet.RATESRow)x.RowValue).DIAL_CODE).OrderBy(x => x));
+            Assert.Equal("Window tester (Voice)", Field<Control>(window, "cLabel7").Text);
+
+            Field<Control>(window, "comboEdit1").Text = "97242%";
+            Click(window, "goButton");
+            Assert.Equal(new[] { 972420m, 972421m }, rates.Rows.Select(x => ((RatesDataSet.RATESRow)x.RowValue).DIAL_CODE).OrderBy(x => x));
+            Assert.Equal("Select codes ( 1 / 1 )", Field<Control>(window, "cLabel12").Text);
+        }
+
+        [Fact]
+        public void AnEditedPriceAndADeletedRateAreAppliedAndSubmittedUnderTheUser()
+        {
+            EditRatesWindow window = OpenEditRates();
+            ControllerBase rates = Field<ControllerBase>(window, "_rates_lc");
+            ControllerBase history = Field<ControllerBase>(window, "_history_lc");
+
+            // The rate's version in the history list, edited in the edit panel.
+            Current(rates, 972420);
+            Current(history, 972420);
+            PropertyGrid panel = Field<PropertyGrid>(Field<Control>(window, "rateParametersUserControl1"), "propertyGrid1");
+            object rate = Assert.Single(panel.SelectedObjects);
+            TypeDescriptor.GetProperties(rate)["PRICE1"].SetValue(rate, 0.09m);
+            Current(rates, 972421);
+            Call(Field<object>(window, "_deleteGirdCommand"), "PerformExecute");
+
+            Click(window, "cButton5");
+            WaitForCommand(window);
+            Assert.False(Field<RatesDataSet>(window, "_dataSet").HasChanges());
+            Assert.Equal(0.09m, Rates(window).Single(x => x.DIAL_CODE == 972420 && x.CHECKED).PRICE1);
+            Assert.Equal(0.05m, Scalar("select price1 from selnetec.rates where gwgr_id = :p0 and dial_code = 972420", Group));
+
+            Click(window, "cButton2");
+            WaitForCommand(window);
+            Assert.Equal(0.09m, Scalar("select price1 from selnetec.rates where gwgr_id = :p0 and dial_code = 972420", Group));
+            Assert.Equal(User, Scalar("select updater from selnetec.rates where gwgr_id = :p0 and dial_code = 972420", Group));
+            Assert.Equal(0L, Scalar("select count(*) from selnetec.rates where gwgr_id = :p0 and dial_code = 972421", Group));
+        }
+
+        [Fact]
+        public void TheMergeDialogsChoiceStagesTheOtherGroupsRates()
+        {
+            EditRatesWindow window = OpenEditRates();
+
+            Call(window, "ShowMergeDialog");
+            MergeRatesDialog dialog = Dialog<MergeRatesDialog>(window);
+            dialog.InitializeEditors((int)Operator, (int)OtherGroup, false, MergeMode.ByCode, false, false);
+            Click(dialog, "cButton1");
+            Pump(() => Field<RatesDataSet>(window, "_dataSet").RATES_CHANGES.Count > 0 && Field<object>(window, "_activeCommand") == null);
+
+            RatesDataSet.RATES_CHANGESRow change = Field<RatesDataSet>(window, "_dataSet").RATES_CHANGES.Single(x => x.DIAL_CODE == 972420);
+            Assert.Equal(0.04m, change.PRICE1);
+            Assert.Equal(change.CHANGE_ID, Rates(window).Single(x => x.DIAL_CODE == 972420 && x.CHECKED).CHANGE_ID);
+        }
+
+        [Fact]
+        public void ChoosingNothingInTheParametersDialogIsRefused()
+        {
+            EditRatesWindow window = (EditRatesWindow)Open(new ActivateEditClientRates(_services));
+            Call(window, "ShowParametersDialog");
+            EditRatesDialog dialog = Dialog<EditRatesDialog>(window);
+
+            Click(dialog, "cButton1");
+            // The refusal's balloon shows (after its delay) while its button is still there.
+            Pump(() => false, 1500);
+
+            Assert.False(dialog.IsDisposed);
+            Assert.Null(window.CurrentGatewayGroup);
+        }
+
+        // An import file as the import reads it: the columns named, the fields in the forms of
+        // WeekDaysTimeTable.RecommendCulture; .zcsv deflated.
+        private string File(string name, params object[][] lines)
+        {
+            CultureInfo culture = WeekDaysTimeTable.RecommendCulture;
+            string text = string.Concat(lines.Select(line => string.Join(culture.TextInfo.ListSeparator,
+                line.Select(field => field is IFormattable ? ((IFormattable)field).ToString(null, culture) : (string)field)) + "\r\n"));
+            string path = Path.Combine(_folder, name);
+            using (Stream file = System.IO.File.Create(path))
+            using (Stream data = name.EndsWith(".zcsv") ? new DeflaterOutputStream(file) : file)
+            using (StreamWriter writer = new StreamWriter(data, Encoding.Default))
+                writer.Write(text);
+            return path;
+        }
+
+        // Import rates on the group with a .csv (a new code, a changed price, a negative price) and
+        // a .zcsv (a code closed).
+        private ImportRatesWindow Import()
+        {
+            object[] header = { "DIAL_CODE", "PRICE1", "START_DATE", "CURRENCY_CODE", "SOURCE_CHANGE_TYPE" };
+            FileInfo[] files =
+            {
+                new FileInfo(File("rates.csv", header,
+                    new object[] { 972430m, 0.10m, Tomorrow, "USD", "new" },
+                    new object[] { 972420m, 0.11m, Tomorrow, "USD", "" },
+                    new object[] { 972422m, -0.01m, Tomorrow, "USD", "new" })),
+                new FileInfo(File("rates.zcsv", header, new object[] { 97249m, "", Tomorrow, "", "close" })),
+            };
+            ImportRatesWindow window = (ImportRatesWindow)Open(new ActivateImportRates(_services));
+            ImportRatesDialog dialog = Dialog<ImportRatesDialog>(window);
+            dialog.InitializeEditors(null, (int)Operator, (int)Group, false, files, 0, ImportRatesWindow.ImportMode.ChangesOnly, null);
+            Click(dialog, "cButton1");
+            Pump(() => window.CurrentGatewayGroup != null);
+            return window;
+        }
+
+        private static RatesChangesDataSet.RATES_CHANGESRow Change(ImportRatesWindow window, decimal code)
+        {
+            return Field<RatesChangesDataSet.RATES_CHANGESDataTable>(window, "_ratesChangesTable").Single(x => (decimal)x["DIAL_CODE"] == code);
+        }
+
+        [Fact]
+        public void AnImportedFileIsStagedFixedAndAppliedOnTheWayToEditRates()
+        {
+            ImportRatesWindow window = Import();
+            Assert.Equal("new", Change(window, 972430)["CHANGE_TYPE"]);
+            Assert.Equal("increase", Change(window, 972420)["CHANGE_TYPE"]);
+            Assert.Equal("close", Change(window, 97249)["CHANGE_TYPE"]);
+            Assert.Equal(1m, Change(window, 972422)["CHANGE_CONDITION"]);
+            Assert.Equal("The price is negative", Field<RatesChangesDataSet.RATES_CHANGES_MESSAGESDataTable>(window, "_ratesChangesMessagesTable").Single().RESULT_MESSAGE);
+
+            // The change with the bad price, fixed in the parameters panel and saved.
+            ControllerBase changes = Field<BramelorGrid>(window, "bramelorGrid1").SourceController;
+            Current(changes, 972422);
+            changes.SelectRow(changes.CurrentRowIndex);
+            Control panel = Field<Control>(window, "rateParametersUserControl1");
+            object change = Assert.Single(Field<PropertyGrid>(panel, "propertyGrid1").SelectedObjects);
+            TypeDescriptor.GetProperties(change)["PRICE1"].SetValue(change, 0.02m);
+            Click(panel, "cButton2");
+            Assert.Equal(3m, Change(window, 972422)["CHANGE_CONDITION"]);
+
+            // Edit rates... : the changes are applied on the way, and the rates are shown there.
+            Click(window, "cButton2");
+            Pump(() => ((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow is EditRatesWindow);
+            EditRatesWindow edit = (EditRatesWindow)((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow;
+            Pump(() => Rates(edit).Any(x => x.DIAL_CODE == 972430));
+            Assert.Equal(0.02m, Rates(edit).Single(x => x.DIAL_CODE == 972422).PRICE1);
+            Assert.Equal(Tomorrow, Rates(edit).Single(x => x.DIAL_CODE == 97249).END_DATE);
+        }
+
+        [Fact]
+        public void AChangeWithErrorsKeepsTheSubmitBackAndTheWindowOpen()
+        {
+            ImportRatesWindow window = Import();
+            int refused = 0;
+            Timer confirm = new Timer { Interval = 500 };
+            confirm.Tick += (x, y) =>
+            {
+                ButtonBase ok = _form.Controls.Cast<Control>().SelectMany(Descendants).OfType<ButtonBase>().FirstOrDefault(b => b.Text == "OK" && b.Visible);
+                if (ok != null)
+                {
+                    refused++;
+                    ok.GetType().GetMethod("OnClick", Members).Invoke(ok, new object[] { EventArgs.Empty });
+                }
+            };
+            confirm.Start();
+
+            Click(window, "cButton2");
+            Pump(() => refused > 0 && Field<object>(window, "_activeCommand") == null);
+            // A refused submit is not tried again: no second refusal comes.
+            Pump(() => refused > 1, 3000);
+            confirm.Stop();
+
+            Assert.Equal(1, refused);
+            Assert.Same(window, ((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow);
+            Assert.Equal(1m, Change(window, 972422)["CHANGE_CONDITION"]);
+            Assert.Equal(3L, Scalar("select count(*) from selnetec.rates where gwgr_id = :p0", Group));
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+        {
+            return new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(Descendants));
+        }
+
+        [Fact]
+        public void TheExportedChangeListReadsBackAsTheImportReadsIt()
+        {
+            RatesChangesDataSet staged = new RatesChangesDataSet();
+            staged.LoadRates_ChangesFromFile(File("rates.csv", new object[] { "DIAL_CODE", "PRICE1", "START_DATE" },
+                new object[] { 972430m, 0.10m, Tomorrow }));
+            staged.RATES_CHANGES[0]["NOTES"] = "a; b";
+            string path = Path.Combine(_folder, "export.zcsv");
+
+            ExportRatesChangesDialog dialog = new ExportRatesChangesDialog();
+            dialog.Initialize(path, staged.RATES_CHANGES);
+            dialog.Export();
+
+            RatesChangesDataSet read = new RatesChangesDataSet();
+            read.LoadRates_ChangesFromFile(path);
+            RatesChangesDataSet.RATES_CHANGESRow row = read.RATES_CHANGES.Single();
+            Assert.Equal(972430m, row["DIAL_CODE"]);
+            Assert.Equal(0.10m, row["PRICE1"]);
+            Assert.Equal(Tomorrow, row["START_DATE"]);
+            Assert.Equal("a; b", row["NOTES"]);
+        }
+    }
+}
