@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Bramelor.UI;
+using ExpandPanel = Bramelor.UI.ExpandPanel;
 
 /// <summary>
 /// Drop-down content with one value editor per added column above the button row. Parent must be a

@@ -164,7 +164,7 @@ public sealed class CurrencySelectorControl : UserControl, IBindingHost
 	private void UpdateDialogCaption(string text)
 	{
 		var dialog = this.Parent.Parent.Parent.Parent as ImportMappingDialog;
-		dialog.qw(text);
+		dialog.SetHintLabel(text);
 	}
 
 	private void multiEditorControl2_Enter(object sender, EventArgs e)

@@ -30,7 +30,7 @@ public sealed class DataEntryControl : UserControl, IBindingHost
     {
         // Assumes this control sits exactly four levels below an ImportMappingDialog.
         var dialog = Parent.Parent.Parent.Parent as ImportMappingDialog;
-        dialog.ToggleControlVisible(controlName);
+        dialog.SetHintLabel(controlName);
     }
 
     void DataEntryControl_Enter(object sender, EventArgs e)

@@ -54,25 +54,24 @@ public sealed partial class DataImporter : IDisposable
         List<System.Data.DataColumn> lstRemoveableColumns = new List<System.Data.DataColumn>();
         this.reservedColumnNames.Clear();
         // removing unnecessary columns 
-        this.reservedColumnNames.Add("RateNumber");
-        this.reservedColumnNames.Add("MappingFileId");
-        this.reservedColumnNames.Add("MappingType");
-        this.reservedColumnNames.Add("ProductOther");
-        // Changing DataType is only allowed while the column holds no data, so these changes must
-        // happen on the fresh clone before any rows are added.
-        dtTemp.Columns["ProductOther"].DataType = typeof(string);
-        this.reservedColumnNames.Add("PlanOther");
-        dtTemp.Columns["PlanOther"].DataType = typeof(string);
-        this.reservedColumnNames.Add("RateTypeId");
-        dtTemp.Columns["RateTypeId"].DataType = typeof(string);
-        this.reservedColumnNames.Add("RateTypeOther");
-        dtTemp.Columns["RateTypeOther"].DataType = typeof(string);
-        this.reservedColumnNames.Add("SICOther");
-        dtTemp.Columns["SICOther"].DataType = typeof(string);
-        this.reservedColumnNames.Add("Industry");
+        // The reserved columns are those WriteMappedRow fills itself: the five prices, the
+        // timeframes and the source row. The mapped values are text until the rate import reads
+        // them. Changing DataType is only allowed while the column holds no data, so these changes
+        // must happen on the fresh clone before any rows are added.
+        this.reservedColumnNames.Add("Price1");
+        dtTemp.Columns["Price1"].DataType = typeof(string);
+        this.reservedColumnNames.Add("Price2");
+        dtTemp.Columns["Price2"].DataType = typeof(string);
+        this.reservedColumnNames.Add("Price3");
+        dtTemp.Columns["Price3"].DataType = typeof(string);
+        this.reservedColumnNames.Add("Price4");
+        dtTemp.Columns["Price4"].DataType = typeof(string);
+        this.reservedColumnNames.Add("Price5");
+        dtTemp.Columns["Price5"].DataType = typeof(string);
+        this.reservedColumnNames.Add("Timeframes");
         this.reservedColumnNames.Add("CaseRow");
-        dtTemp.Columns["ProductId"].DataType = typeof(string);
-        dtTemp.Columns["PlanId"].DataType = typeof(string);
+        dtTemp.Columns["Start_date"].DataType = typeof(string);
+        dtTemp.Columns["End_date"].DataType = typeof(string);
         System.Collections.IEnumerator cEnum = dtTemp.Columns.GetEnumerator();
         while (cEnum.MoveNext())
         {
@@ -85,8 +84,9 @@ public sealed partial class DataImporter : IDisposable
             }
             else if(!(drMapping.Table.Columns.Contains(dc.ColumnName) && drMapping[dc.ColumnName] != null && drMapping[dc.ColumnName] != System.DBNull.Value && (!string.IsNullOrEmpty(drMapping[dc.ColumnName].ToString())) && drMapping[dc.ColumnName].ToString() != "-1"))
             {
-                // ProductId and PlanId stay even when unmapped.
-                if((dc.ColumnName == "ProductId" || dc.ColumnName == "PlanId"))
+                // The code, description and dates stay even when unmapped: WriteMappedRow writes
+                // them from the code mapping and the change-type markers.
+                if((dc.ColumnName == "Dial_code" || dc.ColumnName == "Description" || dc.ColumnName == "Start_date" || dc.ColumnName == "End_date"))
                 {
                  //pass   
                 }

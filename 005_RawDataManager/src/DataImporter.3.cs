@@ -22,7 +22,7 @@ public sealed partial class DataImporter : IDisposable
         DataRow newRow;
         newRow = outPrefixRow.NewRow();
 
-        newRow["Prefix"] = currentPrefix;
+        newRow["CaseRow"] = currentPrefix;
         newRow["Direction"] = prefixRow.Direction;
         // Dial_code and Description take "{Column}" references only. A non-string, empty or "n/a"
         // mapping gives an empty string.
@@ -37,37 +37,37 @@ public sealed partial class DataImporter : IDisposable
         else
             newRow["Description"] = String.Empty;
         #region Elabora DefaultTimeframes dei dati puntuali
-        newRow["DefaultTimeframes"] = prefixRow.DefaultTimeframes;
+        newRow["Timeframes"] = prefixRow.DefaultTimeframes;
         WeekDaysTimeTable defaultTimeFrameInsWeek = new WeekDaysTimeTable();
         defaultTimeFrameInsWeek.CurrentCulture = WeekDaysTimeTable.RecommendCulture;
         // The default timetable is loaded from the mapping row. Per-day bands are merged into it,
-        // and the result is written back to DefaultTimeframes after the region.
-        defaultTimeFrameInsWeek.WeekDaysTimeTableFullString = newRow["DefaultTimeframes"].ToString();
+        // and the result is written to Timeframes after the region.
+        defaultTimeFrameInsWeek.WeekDaysTimeTableFullString = newRow["Timeframes"].ToString();
 
         List<String> dayOfTheWeeks = new List<string>();
-        dayOfTheWeeks.Add("k_monday");
-        dayOfTheWeeks.Add("k_tuesday");
-        dayOfTheWeeks.Add("k_wednsday");
-        dayOfTheWeeks.Add("k_thursday");
-        dayOfTheWeeks.Add("k_friday");
+        dayOfTheWeeks.Add("Price1");
+        dayOfTheWeeks.Add("Price2");
+        dayOfTheWeeks.Add("Price3");
+        dayOfTheWeeks.Add("Price4");
+        dayOfTheWeeks.Add("Price5");
 
         List<String> excludeMathingTableFromThisBlock = new List<string>();
 
         // Marker-driven date columns are kept out of the generic copy at the end, so the values
         // computed by the date logic are not overwritten.
         if (prefixRow.Start_date_changes_markers)
-            excludeMathingTableFromThisBlock.Add("k_date_start_change");
+            excludeMathingTableFromThisBlock.Add("Start_date");
 
         if (prefixRow.End_date_changes_markers)
-            excludeMathingTableFromThisBlock.Add("k_date_end_change");
+            excludeMathingTableFromThisBlock.Add("End_date");
 
-        // Throws when the Dial_code and Timeframe_price mapping texts are equal, unless both are
+        // Throws when the Dial_code and Price_in_rows_column mapping texts are equal, unless both are
         // "n/a".
         if (!String.IsNullOrEmpty(prefixRow["Dial_code"] as String)
-                   && !String.IsNullOrEmpty(prefixRow["Timeframe_price"] as String))
+                   && !String.IsNullOrEmpty(prefixRow["Price_in_rows_column"] as String))
         {
             String start_date = prefixRow["Dial_code"].ToString().Trim();
-            String end_date = prefixRow["Timeframe_price"].ToString().Trim();
+            String end_date = prefixRow["Price_in_rows_column"].ToString().Trim();
             if(end_date==start_date && start_date!="n/a")
             {
                 throw new Exception("Intervallo di date contraddittorio!!!!");
@@ -80,9 +80,9 @@ public sealed partial class DataImporter : IDisposable
             for (Int32 i = 0; i < dayOfTheWeeks.Count; i++)
             {
                 String start_date = prefixRow["Dial_code"].ToString().Trim();
-                if (!String.IsNullOrEmpty(prefixRow[dayOfTheWeeks[i] + "_price"] as String))
+                if (!String.IsNullOrEmpty(prefixRow[dayOfTheWeeks[i] + "_in_column"] as String))
                 {
-                    String end_date = prefixRow[dayOfTheWeeks[i] + "_price"].ToString().Trim();
+                    String end_date = prefixRow[dayOfTheWeeks[i] + "_in_column"].ToString().Trim();
                     if (end_date == start_date && start_date != "n/a")
                     {
                         throw new Exception("Intervallo di date contraddittorio!!!!");
@@ -97,27 +97,27 @@ public sealed partial class DataImporter : IDisposable
             {
                 // The *_active cell is cast directly to Boolean, so DBNull in it throws
                 // InvalidCastException.
-                if ((Boolean)prefixRow[dayOfTheWeeks[i] + "_active"])
+                if ((Boolean)prefixRow[dayOfTheWeeks[i] + "_enable"])
                 {
                      //POSSIBILE tariffa in colonna!!
                     String decodedPrice = String.Empty;
                     // Empty, non-string or "n/a" price mappings leave the day's price as an empty
                     // string.
-                    if (!String.IsNullOrEmpty(prefixRow[dayOfTheWeeks[i] + "_price"] as String)
-                        && prefixRow[dayOfTheWeeks[i] + "_price"].ToString() != "n/a")
+                    if (!String.IsNullOrEmpty(prefixRow[dayOfTheWeeks[i] + "_in_column"] as String)
+                        && prefixRow[dayOfTheWeeks[i] + "_in_column"].ToString() != "n/a")
                     {
-                        Object startPriceblob = prefixRow[dayOfTheWeeks[i] + "_price"].ToString();
+                        Object startPriceblob = prefixRow[dayOfTheWeeks[i] + "_in_column"].ToString();
                         //Verifichiamo se la colonna del prezzo è un letterale oppure è presente un campo da tabella
                         //Verifica se si prendono i parametri dalla struttura
                         Boolean startParamsFromStructure = false;
-                        if (Regex.IsMatch(prefixRow[dayOfTheWeeks[i] + "_price"].ToString(), @"^\{.*\}$"))
+                        if (Regex.IsMatch(prefixRow[dayOfTheWeeks[i] + "_in_column"].ToString(), @"^\{.*\}$"))
                         {
                             startParamsFromStructure = true;
                         }
                         //fine
                         if (startParamsFromStructure)
                         {
-                            startPriceblob = currentPrefix[prefixRow[dayOfTheWeeks[i] + "_price"].ToString().Substring(1, prefixRow[dayOfTheWeeks[i] + "_price"].ToString().Length - 2)];
+                            startPriceblob = currentPrefix[prefixRow[dayOfTheWeeks[i] + "_in_column"].ToString().Substring(1, prefixRow[dayOfTheWeeks[i] + "_in_column"].ToString().Length - 2)];
                             // Numeric source values are formatted with the timetable culture, so
                             // the decimal separator matches RecommendCulture rather than the
                             // current thread culture.
@@ -127,7 +127,7 @@ public sealed partial class DataImporter : IDisposable
                                 decodedPrice = startPriceblob.ToString();
                         }
                         else
-                            decodedPrice = prefixRow[dayOfTheWeeks[i] + "_price"].ToString();
+                            decodedPrice = prefixRow[dayOfTheWeeks[i] + "_in_column"].ToString();
                     }
 
                     // The day column is written even when the price is empty, so an active day
@@ -135,12 +135,12 @@ public sealed partial class DataImporter : IDisposable
                     newRow[dayOfTheWeeks[i]] = decodedPrice;
                     //Elaboriamo i timeframe specifici
                     String setStartTimeFrames = String.Empty;
-                    if (!String.IsNullOrEmpty(prefixRow[dayOfTheWeeks[i] + "_str_tm"] as String))
+                    if (!String.IsNullOrEmpty(prefixRow[dayOfTheWeeks[i] + "_day_and_time_in_column"] as String))
                     {
                         String start_time = String.Empty;
                         // A non-empty time mapping must be a "{...}" reference. Literal time
                         // strings are rejected.
-                        if (Regex.IsMatch(prefixRow[dayOfTheWeeks[i] + "_str_tm"].ToString(), @"^\{.*\}$") == false)
+                        if (Regex.IsMatch(prefixRow[dayOfTheWeeks[i] + "_day_and_time_in_column"].ToString(), @"^\{.*\}$") == false)
                         {
                             throw new Exception("Se il dato è non nullo deve essere tra parentesi graffe indicando il nome del campo da prendere!!!");
                         }
@@ -149,23 +149,23 @@ public sealed partial class DataImporter : IDisposable
                         // A mapping such as "{A}:{B}" builds the time from two source columns
                         // joined by ':'. A single "{A}" takes the whole time string from one
                         // column.
-                        if (Regex.Matches(prefixRow[dayOfTheWeeks[i] + "_str_tm"].ToString(), @"\{\w+\}:\{\w+\}").Count > 0)
+                        if (Regex.Matches(prefixRow[dayOfTheWeeks[i] + "_day_and_time_in_column"].ToString(), @"\{\w+\}:\{\w+\}").Count > 0)
                         {
                             startsFromStructure = false;
                         }
 
                         if (startsFromStructure)
                         {
-                            start_time = currentPrefix[prefixRow[dayOfTheWeeks[i] + "_str_tm"].ToString().Substring(1, prefixRow[dayOfTheWeeks[i] + "_str_tm"].ToString().Length - 2)].ToString();
+                            start_time = currentPrefix[prefixRow[dayOfTheWeeks[i] + "_day_and_time_in_column"].ToString().Substring(1, prefixRow[dayOfTheWeeks[i] + "_day_and_time_in_column"].ToString().Length - 2)].ToString();
                         }
                         else
                         {
                             // The column names are the text before the match (after the opening
                             // brace) and the text after the match (before the closing brace).
-                            Match startCutPosition = Regex.Matches(prefixRow[dayOfTheWeeks[i] + "_str_tm"].ToString(), @"\{\w+\}:\{\w+\}")[0];
-                            start_time = currentPrefix[prefixRow[dayOfTheWeeks[i] + "_str_tm"].ToString().Substring(1, startCutPosition.Index - 1)].ToString() + ":" + 
-                                currentPrefix[prefixRow[dayOfTheWeeks[i] + "_str_tm"].ToString().Substring(startCutPosition.Index + startCutPosition.Length, 
-                                prefixRow[dayOfTheWeeks[i] + "_str_tm"].ToString().Length - (startCutPosition.Index + startCutPosition.Length + 1))].ToString();
+                            Match startCutPosition = Regex.Matches(prefixRow[dayOfTheWeeks[i] + "_day_and_time_in_column"].ToString(), @"\{\w+\}:\{\w+\}")[0];
+                            start_time = currentPrefix[prefixRow[dayOfTheWeeks[i] + "_day_and_time_in_column"].ToString().Substring(1, startCutPosition.Index - 1)].ToString() + ":" + 
+                                currentPrefix[prefixRow[dayOfTheWeeks[i] + "_day_and_time_in_column"].ToString().Substring(startCutPosition.Index + startCutPosition.Length, 
+                                prefixRow[dayOfTheWeeks[i] + "_day_and_time_in_column"].ToString().Length - (startCutPosition.Index + startCutPosition.Length + 1))].ToString();
                         }
 
                         String timeFrameToApply = String.Empty;
@@ -186,8 +186,8 @@ public sealed partial class DataImporter : IDisposable
                             }
                             // The parsed table marks the requested slots with the day's digit.
                             // Here that digit becomes '1', so only this day's slots count as
-                            // claimed. The digit is (i + 1).ToString()[0]: '1' for k_monday up to
-                            // '5' for k_friday. This works only while the day index stays a single
+                            // claimed. The digit is (i + 1).ToString()[0]: '1' for Price1 up to
+                            // '5' for Price5. This works only while the day index stays a single
                             // digit.
                             timeFrameToApply = timeFrameToApply.Replace((i + 1).ToString()[0], '1');
                             // Clears this day's own digit from the default table before merging.
@@ -260,7 +260,7 @@ public sealed partial class DataImporter : IDisposable
                 {
                     // Inactive day: its digit is cleared to '0' in the timetable, so the default
                     // band no longer covers that day.
-                    String timeFrameToApply = newRow["DefaultTimeframes"].ToString();
+                    String timeFrameToApply = newRow["Timeframes"].ToString();
                     defaultTimeFrameInsWeek.WeekDaysTimeTableFullString = defaultTimeFrameInsWeek.WeekDaysTimeTableFullString.Replace((i + 1).ToString()[0], '0');
                 }
             }
@@ -270,14 +270,14 @@ public sealed partial class DataImporter : IDisposable
         //Timeframe su righe!!!
         //Si deve cercare nella tabella temporale giusta sibling del match del campo passato
         {
-            // The rows layout needs Timeframe_tag_match to find which weekday this source row
+            // The rows layout needs In_rows_price to find which weekday this source row
             // belongs to.
-            if (String.IsNullOrEmpty(prefixRow["Timeframe_tag_match"] as String))
+            if (String.IsNullOrEmpty(prefixRow["In_rows_price"] as String))
             {
                 throw new Exception("Il campo Timeframe_tag_match non può essere nullo se Timeframe_multi_on_rows è settato");
             }
 
-            Object givenValue = currentPrefix[prefixRow["Timeframe_tag_match"].ToString().Substring(1, prefixRow["Timeframe_tag_match"].ToString().Length - 2)];
+            Object givenValue = currentPrefix[prefixRow["In_rows_price"].ToString().Substring(1, prefixRow["In_rows_price"].ToString().Length - 2)];
             // The source value must be a non-empty string. Non-string values such as numbers also
             // throw here.
             if (String.IsNullOrEmpty(givenValue as String))
@@ -290,13 +290,13 @@ public sealed partial class DataImporter : IDisposable
             String ObtainedDayReference = String.Empty;
             int ObtainedDayIndex = -1;
 
-            // The first active day whose trimmed _day_tag equals the trimmed value is used. Tags
+            // The first active day whose trimmed _in_row_marker equals the trimmed value is used. Tags
             // are compared case-sensitively.
             for (Int32 i = 0; i < dayOfTheWeeks.Count; i++)
             {
-                if ((Boolean)prefixRow[dayOfTheWeeks[i] + "_active"])
+                if ((Boolean)prefixRow[dayOfTheWeeks[i] + "_enable"])
                 {
-                    String tmpString = prefixRow[dayOfTheWeeks[i] + "_day_tag"] as String;
+                    String tmpString = prefixRow[dayOfTheWeeks[i] + "_in_row_marker"] as String;
                     if (!String.IsNullOrEmpty(tmpString))
                     {
                         if (tmpString.Trim() == stringGiven)
@@ -316,28 +316,28 @@ public sealed partial class DataImporter : IDisposable
 
             String decodedPrice = String.Empty;
             // In the rows layout a price is required, and only the matched day's column is filled.
-            if (!String.IsNullOrEmpty(prefixRow["Timeframe_price"] as String))
+            if (!String.IsNullOrEmpty(prefixRow["Price_in_rows_column"] as String))
             {
                 //Obtained tested for is it a column or literal string
-                Object startPriceblob = prefixRow["Timeframe_price"].ToString();
+                Object startPriceblob = prefixRow["Price_in_rows_column"].ToString();
                 //Verifichiamo se la colonna del prezzo è un letterale oppure è presente un campo da tabella
                 //Verifica se si prendono i parametri dalla struttura
                 Boolean startParamsFromStructure = false;
-                if (Regex.IsMatch(prefixRow["Timeframe_price"].ToString(), @"^\{.*\}$"))
+                if (Regex.IsMatch(prefixRow["Price_in_rows_column"].ToString(), @"^\{.*\}$"))
                 {
                     startParamsFromStructure = true;
                 }
                 //fine
                 if (startParamsFromStructure)
                 {
-                    startPriceblob = currentPrefix[prefixRow["Timeframe_price"].ToString().Substring(1, prefixRow["Timeframe_price"].ToString().Length - 2)];
+                    startPriceblob = currentPrefix[prefixRow["Price_in_rows_column"].ToString().Substring(1, prefixRow["Price_in_rows_column"].ToString().Length - 2)];
                     if (startPriceblob is IFormattable)
                         decodedPrice = ((IFormattable)startPriceblob).ToString(String.Empty, defaultTimeFrameInsWeek.CurrentCulture);
                     else
                         decodedPrice = startPriceblob.ToString();
                 }
                 else
-                    decodedPrice = prefixRow["Timeframe_price"].ToString();
+                    decodedPrice = prefixRow["Price_in_rows_column"].ToString();
             }
             else
             {
@@ -346,7 +346,7 @@ public sealed partial class DataImporter : IDisposable
             newRow[ObtainedDayReference] = decodedPrice;
             //Elaboriamo i timeframe specifici
             String setStartTimeFrames = String.Empty;
-            if (!String.IsNullOrEmpty(prefixRow["Timeframe_str_tm"] as String))
+            if (!String.IsNullOrEmpty(prefixRow["Day_and_time_in_row"] as String))
             {
                 // In the rows layout, the table starts from all '0' slots: 7 days × 24 hours × 2
                 // half-hours = 336 characters. The default timeframes are not used as the base
@@ -358,22 +358,22 @@ public sealed partial class DataImporter : IDisposable
                 Boolean startsFromStructure = true;
 
                 // As in the columns layout, a non-empty time mapping must be a "{...}" reference.
-                if (Regex.IsMatch(prefixRow["Timeframe_str_tm"].ToString(), @"^\{.*\}$") == false)
+                if (Regex.IsMatch(prefixRow["Day_and_time_in_row"].ToString(), @"^\{.*\}$") == false)
                 {
                     throw new Exception("Se il dato è non nullo deve essere tra parentesi graffe indicando il nome del campo da prendere!!!");
                 }
 
-                if (Regex.Matches(prefixRow["Timeframe_str_tm"].ToString(), @"\{\w+\}:\{\w+\}").Count > 0)
+                if (Regex.Matches(prefixRow["Day_and_time_in_row"].ToString(), @"\{\w+\}:\{\w+\}").Count > 0)
                 {
                     startsFromStructure = false;
                 }
 
                 if (startsFromStructure) //si interpreta il dato indicato come riferimento in tabella
-                    start_time = currentPrefix[prefixRow["Timeframe_str_tm"].ToString().Substring(1, prefixRow["Timeframe_str_tm"].ToString().Length - 2)].ToString();
+                    start_time = currentPrefix[prefixRow["Day_and_time_in_row"].ToString().Substring(1, prefixRow["Day_and_time_in_row"].ToString().Length - 2)].ToString();
                 else
                 {
-                    Match startCutPosition = Regex.Matches(prefixRow["Timeframe_str_tm"].ToString(), @"\{\w+\}:\{\w+\}")[0];
-                    start_time = currentPrefix[prefixRow["Timeframe_str_tm"].ToString().Substring(1, startCutPosition.Index - 1)].ToString() + ":" + currentPrefix[prefixRow["Timeframe_str_tm"].ToString().Substring(startCutPosition.Index + startCutPosition.Length, prefixRow["Timeframe_str_tm"].ToString().Length - (startCutPosition.Index + startCutPosition.Length + 1))].ToString();
+                    Match startCutPosition = Regex.Matches(prefixRow["Day_and_time_in_row"].ToString(), @"\{\w+\}:\{\w+\}")[0];
+                    start_time = currentPrefix[prefixRow["Day_and_time_in_row"].ToString().Substring(1, startCutPosition.Index - 1)].ToString() + ":" + currentPrefix[prefixRow["Day_and_time_in_row"].ToString().Substring(startCutPosition.Index + startCutPosition.Length, prefixRow["Day_and_time_in_row"].ToString().Length - (startCutPosition.Index + startCutPosition.Length + 1))].ToString();
                 }
 
                 if (start_time.Trim().Length > 0)
@@ -388,7 +388,7 @@ public sealed partial class DataImporter : IDisposable
                         throw new Exception("La stringa temporale: " + start_time + ", non è stata interpretata correttamente!!!");
                     }
                     // Same merge as in the columns layout, but for the single day matched by
-                    // Timeframe_tag_match. ObtainedDayIndex is 1-based.
+                    // In_rows_price. ObtainedDayIndex is 1-based.
                     timeFrameToApply = timeFrameToApply.Replace((ObtainedDayIndex).ToString()[0], '1');
                     defaultTimeFrameInsWeek.WeekDaysTimeTableFullString = defaultTimeFrameInsWeek.WeekDaysTimeTableFullString.Replace((ObtainedDayIndex).ToString()[0], '0');
                     StringBuilder mergeFullTimeTable = new StringBuilder();
@@ -411,7 +411,7 @@ public sealed partial class DataImporter : IDisposable
                 //Messaggio di errore perchè manca un riferimento temporale o è mal descritto
                 {
                     //IN DEFAULT DEVE ESSER TUTTO a ZERO
-                    defaultTimeFrameInsWeek.WeekDaysTimeTableFullString = newRow["DefaultTimeframes"].ToString();
+                    defaultTimeFrameInsWeek.WeekDaysTimeTableFullString = newRow["Timeframes"].ToString();
                     // An empty resolved time string falls back to the default timeframes, keeping
                     // only the matched day's digit. Every other day's digit is set to '0', and a
                     // message is logged.
@@ -455,7 +455,7 @@ public sealed partial class DataImporter : IDisposable
             }
             else //Non ci sono informazioni per l'intervallo temporale corrente, si mettono tutti i campi a 0.
             {
-                // No Timeframe_str_tm mapping at all: only the matched day's digit is kept in the
+                // No Day_and_time_in_row mapping at all: only the matched day's digit is kept in the
                 // current table, and a message is logged. Nothing is thrown.
                 for (Int32 i = 0; i < dayOfTheWeeks.Count; i++)
                 {
@@ -498,20 +498,20 @@ public sealed partial class DataImporter : IDisposable
         }
 
         //Facciamo il refresh a video della timeFrame
-        newRow["DefaultTimeframes"] = defaultTimeFrameInsWeek.WeekDaysTimeTableFullString;
+        newRow["Timeframes"] = defaultTimeFrameInsWeek.WeekDaysTimeTableFullString;
         #endregion
 
         #region Elabora le date se richiesta la mappatura
         //Start date, si vede se viene definito insieme al Sy_Change
         if (prefixRow.Start_date_changes_markers)
         {
-            // With start markers on, Start_date must be mapped, either as a "{...}" reference or
+            // With start markers on, Change_type must be mapped, either as a "{...}" reference or
             // as a literal change type.
-            if (String.IsNullOrEmpty(prefixRow["Start_date"] as String))
+            if (String.IsNullOrEmpty(prefixRow["Change_type"] as String))
             {
                 throw new Exception("Si è di fronte ad un errore dei dati sorgente.");
             }
-            if (Regex.IsMatch(prefixRow["Start_date"].ToString(), @"^\{.*\}$"))
+            if (Regex.IsMatch(prefixRow["Change_type"].ToString(), @"^\{.*\}$"))
             {
                 Dictionary<String, String> checkDateChange = new Dictionary<String, String>();
 
@@ -526,7 +526,7 @@ public sealed partial class DataImporter : IDisposable
                 if (!String.IsNullOrEmpty(prefixRow["CLOSE"] as String))
                     checkDateChange.Add("CLOSE", prefixRow["CLOSE"].ToString().Trim().ToUpper());
 
-                // A "{...}" Start_date needs at least one marker cell to compare against.
+                // A "{...}" Change_type needs at least one marker cell to compare against.
                 if (checkDateChange.Count == 0)
                 {
                     throw new Exception("Almeno uno tra i campi Start_date_on_value_new/decrease/same/increase/close deve essere non vuoto.");
@@ -534,7 +534,7 @@ public sealed partial class DataImporter : IDisposable
                 else // Si è di fronte alla bisogna di controllo
                 {
                     //Obtained Sy_Change
-                    Object startDateValue = currentPrefix[prefixRow["Start_date"].ToString().Substring(1, prefixRow["Start_date"].ToString().Length - 2)];
+                    Object startDateValue = currentPrefix[prefixRow["Change_type"].ToString().Substring(1, prefixRow["Change_type"].ToString().Length - 2)];
                     // The referenced source value must be present and non-empty.
                     if (startDateValue == null || startDateValue == DBNull.Value || startDateValue.ToString().Length == 0)
                     {
@@ -559,47 +559,47 @@ public sealed partial class DataImporter : IDisposable
                         KeyValuePair<String, String> givenValue = checkDateChange.First<KeyValuePair<String, String>>(testByKey);
 
                         String checkDateChangeType = givenValue.Key;
-                        newRow["Start_date"] = checkDateChangeType;
+                        newRow["Change_type"] = checkDateChangeType;
                         // CLOSE writes an end date instead of a start date. Both date columns are
                         // excluded from the generic copy so the value set here is kept.
                         if (checkDateChangeType.ToUpper() == "CLOSE")
                         {
-                            if (!excludeMathingTableFromThisBlock.Contains("k_date_end_change"))
-                                excludeMathingTableFromThisBlock.Add("k_date_end_change");
-                            if (!excludeMathingTableFromThisBlock.Contains("k_date_start_change"))
-                                excludeMathingTableFromThisBlock.Add("k_date_start_change");
+                            if (!excludeMathingTableFromThisBlock.Contains("End_date"))
+                                excludeMathingTableFromThisBlock.Add("End_date");
+                            if (!excludeMathingTableFromThisBlock.Contains("Start_date"))
+                                excludeMathingTableFromThisBlock.Add("Start_date");
                             Boolean checkIfDateisGood = false;
-                            if (prefixRow["Start_date_on_value_" + checkDateChangeType.ToLower()] != null
-                                && prefixRow["Start_date_on_value_" + checkDateChangeType.ToLower()] != DBNull.Value
-                                && Regex.IsMatch(prefixRow["Start_date_on_value_" + checkDateChangeType.ToLower()].ToString(), @"^\{.*\}$"))
+                            if (prefixRow["Start_date_" + checkDateChangeType.ToLower()] != null
+                                && prefixRow["Start_date_" + checkDateChangeType.ToLower()] != DBNull.Value
+                                && Regex.IsMatch(prefixRow["Start_date_" + checkDateChangeType.ToLower()].ToString(), @"^\{.*\}$"))
                             {
                                 checkIfDateisGood = true;
                             }
 
                             if (checkIfDateisGood)
-                                newRow["k_date_end_change"] = currentPrefix[prefixRow["Start_date_on_value_" + checkDateChangeType.ToLower()].ToString().Substring(1, prefixRow["Start_date_on_value_" + checkDateChangeType.ToLower()].ToString().Length - 2)];
+                                newRow["End_date"] = currentPrefix[prefixRow["Start_date_" + checkDateChangeType.ToLower()].ToString().Substring(1, prefixRow["Start_date_" + checkDateChangeType.ToLower()].ToString().Length - 2)];
                             else
-                                newRow["k_date_end_change"] = prefixRow["Start_date_on_value_" + checkDateChangeType.ToLower()];
+                                newRow["End_date"] = prefixRow["Start_date_" + checkDateChangeType.ToLower()];
 
                             // An end value that is missing or shorter than 3 characters counts as
                             // absent. The end column goes back to the generic copy. When a value
                             // is present, the start change is cleared so the row carries only an
                             // end date.
-                            if (newRow["k_date_end_change"] == null || newRow["k_date_end_change"] == DBNull.Value || newRow["k_date_end_change"].ToString().Length < 3)
+                            if (newRow["End_date"] == null || newRow["End_date"] == DBNull.Value || newRow["End_date"].ToString().Length < 3)
                             {
-                                excludeMathingTableFromThisBlock.Remove("k_date_end_change");
+                                excludeMathingTableFromThisBlock.Remove("End_date");
                                 if (!prefixRow.Start_date_changes_markers)
-                                    excludeMathingTableFromThisBlock.Remove("k_date_start_change");
+                                    excludeMathingTableFromThisBlock.Remove("Start_date");
                             }
                             else
-                                newRow["k_date_start_change"] = DBNull.Value;
+                                newRow["Start_date"] = DBNull.Value;
                         }
                         else
                         {
                             // For SAME, INCREASE, DECREASE and NEW, the start change comes from
-                            // the matching Start_date_on_value_* mapping cell, copied as is
+                            // the matching Start_date_* mapping cell, copied as is
                             // without resolving "{...}".
-                            newRow["k_date_start_change"] = prefixRow["Start_date_on_value_" + checkDateChangeType.ToLower()];
+                            newRow["Start_date"] = prefixRow["Start_date_" + checkDateChangeType.ToLower()];
                         }
                     }
                     else
@@ -610,48 +610,48 @@ public sealed partial class DataImporter : IDisposable
             }
             else
             {
-                // A literal Start_date names the change type directly, and the comparison ignores
-                // case through ToUpper. An unrecognised value leaves Start_date and both date
+                // A literal Change_type names the change type directly, and the comparison ignores
+                // case through ToUpper. An unrecognised value leaves Change_type and both date
                 // columns to the generic copy.
-                String givenValue = prefixRow.Start_date.ToString().ToUpper();
+                String givenValue = prefixRow.Change_type.ToString().ToUpper();
                 switch (givenValue)
                 {
                     case "SAME":
                         {
-                            newRow["Start_date"] = "SAME";
+                            newRow["Change_type"] = "SAME";
                             // Dates are formatted with RecommendCulture, so the text does not
                             // depend on the machine's culture.
                             if (prefixRow["Start_date_same"] != null && prefixRow["Start_date_same"] != DBNull.Value)
-                                newRow["k_date_start_change"] = prefixRow.Start_date_same.ToString(WeekDaysTimeTable.RecommendCulture);
+                                newRow["Start_date"] = prefixRow.Start_date_same.ToString(WeekDaysTimeTable.RecommendCulture);
                             break;
                         }
                     case "INCREASE":
                         {
-                            newRow["Start_date"] = "INCREASE";
+                            newRow["Change_type"] = "INCREASE";
                             if (prefixRow["Start_date_increase"] != null && prefixRow["Start_date_increase"] != DBNull.Value)
-                                newRow["k_date_start_change"] = prefixRow.Start_date_increase.ToString(WeekDaysTimeTable.RecommendCulture);
+                                newRow["Start_date"] = prefixRow.Start_date_increase.ToString(WeekDaysTimeTable.RecommendCulture);
                             break;
                         }
                     case "DECREASE":
                         {
-                            newRow["Start_date"] = "DECREASE";
+                            newRow["Change_type"] = "DECREASE";
                             if (prefixRow["Start_date_decrease"] != null && prefixRow["Start_date_decrease"] != DBNull.Value)
-                                newRow["k_date_start_change"] = prefixRow.Start_date_decrease.ToString(WeekDaysTimeTable.RecommendCulture);
+                                newRow["Start_date"] = prefixRow.Start_date_decrease.ToString(WeekDaysTimeTable.RecommendCulture);
                             break;
                         }
                     case "NEW":
                         {
-                            newRow["Start_date"] = "NEW";
+                            newRow["Change_type"] = "NEW";
                             if (prefixRow["Start_date_new"] != null && prefixRow["Start_date_new"] != DBNull.Value)
-                                newRow["k_date_start_change"] = prefixRow.Start_date_new.ToString(WeekDaysTimeTable.RecommendCulture);
+                                newRow["Start_date"] = prefixRow.Start_date_new.ToString(WeekDaysTimeTable.RecommendCulture);
                             break;
                         }
                     case "CLOSE":
                         {
-                            newRow["Start_date"] = "CLOSE";
+                            newRow["Change_type"] = "CLOSE";
                             // A literal CLOSE fills the end change, not the start change.
                             if (prefixRow["Start_date_close"] != null && prefixRow["Start_date_close"] != DBNull.Value)
-                                newRow["k_date_end_change"] = prefixRow.Start_date_close.ToString(WeekDaysTimeTable.RecommendCulture);
+                                newRow["End_date"] = prefixRow.Start_date_close.ToString(WeekDaysTimeTable.RecommendCulture);
                             break;
                         }
                     default:
@@ -666,13 +666,13 @@ public sealed partial class DataImporter : IDisposable
         //End date, si vede se viene definito insieme al sy date
         if (prefixRow.End_date_changes_markers)
         {
-            // The end-date block reads the same Start_date mapping and the same marker cells as
+            // The end-date block reads the same Change_type mapping and the same marker cells as
             // the start-date block.
-            if (String.IsNullOrEmpty(prefixRow["Start_date"] as String))
+            if (String.IsNullOrEmpty(prefixRow["Change_type"] as String))
             {
                 throw new Exception("Almeno uno tra i campi Start_date_on_value_new/decrease/same/increase/close deve essere non vuoto.");
             }
-            if (Regex.IsMatch(prefixRow["Start_date"].ToString(), @"^\{.*\}$"))
+            if (Regex.IsMatch(prefixRow["Change_type"].ToString(), @"^\{.*\}$"))
             {
                 Dictionary<String, String> checkDateChange = new Dictionary<String, String>();
 
@@ -694,7 +694,7 @@ public sealed partial class DataImporter : IDisposable
                 else // Si è di fronte alla bisogna di controllo
                 {
                     //Obtained Sy_Change
-                    Object endDateValue = currentPrefix[prefixRow["Start_date"].ToString().Substring(1, prefixRow["Start_date"].ToString().Length - 2)];
+                    Object endDateValue = currentPrefix[prefixRow["Change_type"].ToString().Substring(1, prefixRow["Change_type"].ToString().Length - 2)];
                     if (endDateValue == null || endDateValue == DBNull.Value || endDateValue.ToString().Length == 0)
                     {
                         throw new Exception("Il campo Start_date non può essere non nullo!!!!!!.");
@@ -715,13 +715,13 @@ public sealed partial class DataImporter : IDisposable
                         KeyValuePair<String, String> givenValue = checkDateChange.First<KeyValuePair<String, String>>(testByKey);
 
                         String checkDateChangeType = givenValue.Key;
-                        newRow["Start_date"] = checkDateChangeType;
+                        newRow["Change_type"] = checkDateChangeType;
 
-                        // Non-CLOSE types write the end change from the Start_date_on_value_*
-                        // cell. CLOSE changes only the Start_date type here.
+                        // Non-CLOSE types write the end change from the Start_date_*
+                        // cell. CLOSE changes only the change type here.
                         if (checkDateChangeType != "CLOSE")
                         {
-                            newRow["k_date_end_change"] = prefixRow["Start_date_on_value_" + checkDateChangeType.ToLower()];
+                            newRow["End_date"] = prefixRow["Start_date_" + checkDateChangeType.ToLower()];
                         }
                     }
                     else
@@ -734,35 +734,35 @@ public sealed partial class DataImporter : IDisposable
             {
                 // This switch compares without upper-casing and has no CLOSE case, so CLOSE or
                 // lower-case values fall to default and set nothing.
-                String givenValue = prefixRow.Start_date.ToString();
+                String givenValue = prefixRow.Change_type.ToString();
                 switch (givenValue)
                 {
                     case "SAME":
                         {
-                            newRow["Start_date"] = "SAME";
+                            newRow["Change_type"] = "SAME";
                             if (prefixRow["Start_date_same"] != null && prefixRow["Start_date_same"] != DBNull.Value)
-                                newRow["k_date_start_change"] = prefixRow.Start_date_same.ToString(WeekDaysTimeTable.RecommendCulture);
+                                newRow["Start_date"] = prefixRow.Start_date_same.ToString(WeekDaysTimeTable.RecommendCulture);
                             break;
                         }
                     case "INCREASE":
                         {
-                            newRow["Start_date"] = "INCREASE";
+                            newRow["Change_type"] = "INCREASE";
                             if (prefixRow["Start_date_increase"] != null && prefixRow["Start_date_increase"] != DBNull.Value)
-                                newRow["k_date_start_change"] = prefixRow.Start_date_increase.ToString(WeekDaysTimeTable.RecommendCulture);
+                                newRow["Start_date"] = prefixRow.Start_date_increase.ToString(WeekDaysTimeTable.RecommendCulture);
                             break;
                         }
                     case "DECREASE":
                         {
-                            newRow["Start_date"] = "DECREASE";
+                            newRow["Change_type"] = "DECREASE";
                             if (prefixRow["Start_date_decrease"] != null && prefixRow["Start_date_decrease"] != DBNull.Value)
-                                newRow["k_date_start_change"] = prefixRow.Start_date_decrease.ToString(WeekDaysTimeTable.RecommendCulture);
+                                newRow["Start_date"] = prefixRow.Start_date_decrease.ToString(WeekDaysTimeTable.RecommendCulture);
                             break;
                         }
                     case "NEW":
                         {
-                            newRow["Start_date"] = "NEW";
+                            newRow["Change_type"] = "NEW";
                             if (prefixRow["Start_date_new"] != null && prefixRow["Start_date_new"] != DBNull.Value)
-                                newRow["k_date_start_change"] = prefixRow.Start_date_new.ToString(WeekDaysTimeTable.RecommendCulture);
+                                newRow["Start_date"] = prefixRow.Start_date_new.ToString(WeekDaysTimeTable.RecommendCulture);
                             break;
                         }
 
@@ -779,11 +779,11 @@ public sealed partial class DataImporter : IDisposable
         //Un range non può eseistere e quindi fare questo test::::::::::::::::::::::::::!!!!!
         if (!prefixRow.Start_date_changes_markers)
         {
-            if (!String.IsNullOrEmpty(prefixRow["Start_date"] as String))
+            if (!String.IsNullOrEmpty(prefixRow["Change_type"] as String))
             {
                 // Requires more than 2 characters so that "{}" is treated as a literal, not as an
                 // empty column reference.
-                if (Regex.IsMatch(prefixRow["Start_date"].ToString(), @"^\{.*\}$") && prefixRow["Start_date"].ToString().Length > 2)
+                if (Regex.IsMatch(prefixRow["Change_type"].ToString(), @"^\{.*\}$") && prefixRow["Change_type"].ToString().Length > 2)
                 {
                     Dictionary<String, String> checkDateChange = new Dictionary<String, String>();
 
@@ -805,7 +805,7 @@ public sealed partial class DataImporter : IDisposable
                     else // Si è di fronte alla bisogna di controllo
                     {
                         //Obtained Sy_Change
-                        Object startDateValue = currentPrefix[prefixRow["Start_date"].ToString().Substring(1, prefixRow["Start_date"].ToString().Length - 2)];
+                        Object startDateValue = currentPrefix[prefixRow["Change_type"].ToString().Substring(1, prefixRow["Change_type"].ToString().Length - 2)];
                         if (startDateValue == null || startDateValue == DBNull.Value || startDateValue.ToString().Length == 0)
                         {
                             throw new Exception("Il campo Start_date non può essere non nullo!!!!!!.");
@@ -824,46 +824,46 @@ public sealed partial class DataImporter : IDisposable
                             KeyValuePair<String, String> givenValue = checkDateChange.First<KeyValuePair<String, String>>(testByKey);
 
                             String checkDateChangeType = givenValue.Key;
-                            newRow["Start_date"] = checkDateChangeType;
+                            newRow["Change_type"] = checkDateChangeType;
                             if (checkDateChangeType.ToUpper() == "CLOSE")
                             {
-                                if (!excludeMathingTableFromThisBlock.Contains("k_date_end_change"))
-                                    excludeMathingTableFromThisBlock.Add("k_date_end_change");
-                                if (!excludeMathingTableFromThisBlock.Contains("k_date_start_change"))
-                                    excludeMathingTableFromThisBlock.Add("k_date_start_change");
+                                if (!excludeMathingTableFromThisBlock.Contains("End_date"))
+                                    excludeMathingTableFromThisBlock.Add("End_date");
+                                if (!excludeMathingTableFromThisBlock.Contains("Start_date"))
+                                    excludeMathingTableFromThisBlock.Add("Start_date");
 
                                 Boolean checkIfDateisGood = false;
                                 // In this path the CLOSE end date comes from the
-                                // k_date_start_change mapping cell, not from
-                                // Start_date_on_value_close.
-                                if ( prefixRow["k_date_start_change"] != null
-                                    && prefixRow["k_date_start_change"] != DBNull.Value
-                                    && Regex.IsMatch(prefixRow["k_date_start_change"].ToString(), @"^\{.*\}$"))
+                                // Start_date mapping cell, not from
+                                // Start_date_close.
+                                if ( prefixRow["Start_date"] != null
+                                    && prefixRow["Start_date"] != DBNull.Value
+                                    && Regex.IsMatch(prefixRow["Start_date"].ToString(), @"^\{.*\}$"))
                                 {
                                     checkIfDateisGood = true;
                                 }
 
                                 if (checkIfDateisGood)
                                 {
-                                    // A "{}" reference leaves k_date_end_change unset, so the
+                                    // A "{}" reference leaves End_date unset, so the
                                     // check below counts it as absent.
-                                    if (prefixRow["k_date_start_change"].ToString().Length > 2)
+                                    if (prefixRow["Start_date"].ToString().Length > 2)
                                     {
-                                        newRow["k_date_end_change"] = currentPrefix[prefixRow["k_date_start_change"].ToString().Substring(1, prefixRow["k_date_start_change"].ToString().Length - 2)];
+                                        newRow["End_date"] = currentPrefix[prefixRow["Start_date"].ToString().Substring(1, prefixRow["Start_date"].ToString().Length - 2)];
                                     }
                                 }
                                 else
-                                    newRow["k_date_end_change"] = prefixRow["k_date_start_change"];
+                                    newRow["End_date"] = prefixRow["Start_date"];
 
                                 // Missing or short end value: both exclusions are removed, so the
                                 // generic copy fills both date columns from the mapping.
-                                if (newRow["k_date_end_change"] == null || newRow["k_date_end_change"] == DBNull.Value || newRow["k_date_end_change"].ToString().Length < 3)
+                                if (newRow["End_date"] == null || newRow["End_date"] == DBNull.Value || newRow["End_date"].ToString().Length < 3)
                                 {
-                                    excludeMathingTableFromThisBlock.Remove("k_date_end_change");
-                                    excludeMathingTableFromThisBlock.Remove("k_date_start_change");
+                                    excludeMathingTableFromThisBlock.Remove("End_date");
+                                    excludeMathingTableFromThisBlock.Remove("Start_date");
                                 }
                                 else
-                                    newRow["k_date_start_change"] = DBNull.Value;
+                                    newRow["Start_date"] = DBNull.Value;
                             }
                         }
                         else
@@ -902,42 +902,42 @@ public sealed partial class DataImporter : IDisposable
                 }
                 else
                 {
-                    String givenValue = prefixRow.Start_date.ToString().ToUpper();
+                    String givenValue = prefixRow.Change_type.ToString().ToUpper();
                     switch (givenValue)
                     {
                         case "SAME":
                             {
-                                newRow["Start_date"] = "SAME";
+                                newRow["Change_type"] = "SAME";
                                 if (prefixRow["Start_date_same"] != null && prefixRow["Start_date_same"] != DBNull.Value)
-                                    newRow["k_date_start_change"] = prefixRow.Start_date_same.ToString(WeekDaysTimeTable.RecommendCulture);
+                                    newRow["Start_date"] = prefixRow.Start_date_same.ToString(WeekDaysTimeTable.RecommendCulture);
                                 break;
                             }
                         case "INCREASE":
                             {
-                                newRow["Start_date"] = "INCREASE";
+                                newRow["Change_type"] = "INCREASE";
                                 if (prefixRow["Start_date_increase"] != null && prefixRow["Start_date_increase"] != DBNull.Value)
-                                    newRow["k_date_start_change"] = prefixRow.Start_date_increase.ToString(WeekDaysTimeTable.RecommendCulture);
+                                    newRow["Start_date"] = prefixRow.Start_date_increase.ToString(WeekDaysTimeTable.RecommendCulture);
                                 break;
                             }
                         case "DECREASE":
                             {
-                                newRow["Start_date"] = "DECREASE";
+                                newRow["Change_type"] = "DECREASE";
                                 if (prefixRow["Start_date_decrease"] != null && prefixRow["Start_date_decrease"] != DBNull.Value)
-                                    newRow["k_date_start_change"] = prefixRow.Start_date_decrease.ToString(WeekDaysTimeTable.RecommendCulture);
+                                    newRow["Start_date"] = prefixRow.Start_date_decrease.ToString(WeekDaysTimeTable.RecommendCulture);
                                 break;
                             }
                         case "NEW":
                             {
-                                newRow["Start_date"] = "NEW";
+                                newRow["Change_type"] = "NEW";
                                 if (prefixRow["Start_date_new"] != null && prefixRow["Start_date_new"] != DBNull.Value)
-                                    newRow["k_date_start_change"] = prefixRow.Start_date_new.ToString(WeekDaysTimeTable.RecommendCulture);
+                                    newRow["Start_date"] = prefixRow.Start_date_new.ToString(WeekDaysTimeTable.RecommendCulture);
                                 break;
                             }
                         case "CLOSE":
                             {
-                                newRow["Start_date"] = "CLOSE";
+                                newRow["Change_type"] = "CLOSE";
                                 if (prefixRow["Start_date_close"] != null && prefixRow["Start_date_close"] != DBNull.Value)
-                                    newRow["k_date_end_change"] = prefixRow.Start_date_close.ToString(WeekDaysTimeTable.RecommendCulture);
+                                    newRow["End_date"] = prefixRow.Start_date_close.ToString(WeekDaysTimeTable.RecommendCulture);
                                 break;
                             }
                         default:
@@ -951,7 +951,7 @@ public sealed partial class DataImporter : IDisposable
             #endregion
 
         // Generic copy for every output column not filled above. Reserved columns, columns listed
-        // in excludeMathingTableFromThisBlock, and Start_date are skipped, so the values set by
+        // in excludeMathingTableFromThisBlock, and Change_type are skipped, so the values set by
         // the date logic are not overwritten. This is why the exclusion list has to be complete
         // before this loop runs.
         foreach (DataColumn column in outPrefixRow.Columns)
@@ -959,7 +959,7 @@ public sealed partial class DataImporter : IDisposable
             if (reservedColumnNames.Contains(column.ColumnName) || excludeMathingTableFromThisBlock.Contains(column.ColumnName))
                 continue;
 
-            if (column.ColumnName == "Start_date")
+            if (column.ColumnName == "Change_type")
                 continue;
 
             Boolean checkIfColumnIsReference = false;

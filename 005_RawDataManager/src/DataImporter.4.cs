@@ -133,7 +133,10 @@ public sealed partial class DataImporter : IDisposable
         } string candidate = tableName; int suffix = 1;
         while (this.GetContainer().Tables.Contains(candidate)) { candidate = tableName + suffix.ToString(); suffix++; }; tableName = candidate;
         Bramelor.Interconnect.Rates.CodesParserForUnsafeRegex parser = new Bramelor.Interconnect.Rates.CodesParserForUnsafeRegex();
-        List<string> patterns = new List<string>(); patterns.Add(@"([:=])[\s]*(.*)[\s]*$"); patterns.Add(@"^[æØ]{1}[\s]+[\d]{1,}[\s]+\@f$"); patterns.Add(@"[\d]{3}\-[\d]{2}\-[\d]{2}\:[\d]{2}:[\d]{2}[\:]?"); patterns.Add(@"[\d]{1,}\/\/[\d]{0,}"); patterns.Add(@"[<>!#]{1,1}"); patterns.Add(@"(?:\+[^\d]*)([\d]{5,}(?:[^\d]+[\d]{5,})+)"); patterns.Add(@"[\%][\d]{1,}[\s]{1,}[\w]{1,}[&].*"); patterns.Add(@"[^\d]*([\d]{3}[\d]{2,})[\s]+[\-]{2,}.*“.*”[\s]+(.*[\s]+\@f)"); patterns.Add(@"[^\)][\s]+\@f[^\(]"); patterns.Add(@".*\({1,1}[\s]*(.*?)[\s]*\){1,1}[\s]*[\-]{2,2}");
+        // The parser takes its rules as name = "value" lines: the list and group delimiters, the
+        // range delimiter, the texts it refuses or drops, and the prefix and postfixes of a code
+        // group with a leading number.
+        List<string> patterns = new List<string>(); patterns.Add("listDelimiters = \",|;\""); patterns.Add("groupDelimeters = \"()|[]\""); patterns.Add("groupInnerListDelimiters = \",|;\""); patterns.Add("rangeDelimeter = \"-\""); patterns.Add("notSupportedSourceText_regex = \"(?i)n/a\""); patterns.Add("redundantCodeText_regex = \"(?i)x+\""); patterns.Add("redundantCodePostfixForOneCodeAndCodesGroupWithLeadingNumber_regex = \"\\**\""); patterns.Add("redundantCodePrefixForOneCodeAndCodesGroupWithLeadingNumber = \"+\""); patterns.Add("mergeCodePostfixForCodesGroupWithLeadingNumber = \"/\"");
         RatesParser.InitCodesParams(patterns.ToArray());
         // The table is added to the container before it is filled so its name is taken; loading is
         // suspended until EndLoadData at the end.

@@ -11,10 +11,14 @@ using System.Drawing;
 /// </summary>
 public sealed class GridPopUpCommand : ApplicationCommand<DataGridView> 
 {
+    public GridPopUpCommand(DataGridView grid) : base(grid)
+    {
+        Enabled = true;
+    }
 
     protected override void PerformExecute()
     {
-        throw new NotSupportedException(Res.Strings.MethodNotProvided);
+        throw new NotSupportedException(RawDataManager.Properties.Resources.MethodNotProvided);
     }
 
     /// <summary>
@@ -85,7 +89,7 @@ public sealed class GridPopUpCommand : ApplicationCommand<DataGridView>
             select h;
             foreach (var h in gropped) 
             {
-                popup.ChildControl.AddControlFor(_receiver.Columns[h.Key].Name, h.Group.ToList(), _receiver.Columns[h.Key].ValueType);
+                popup.ChildControl.AddColumnFilter(_receiver.Columns[h.Key].Name, h.Group.ToList(), _receiver.Columns[h.Key].ValueType);
                 }
 
         popup.ChildControl.Focus();                                               

@@ -267,7 +267,7 @@ partial class ImportMappingDialog
         // bramelorGridColumnPage
         // 
         this.bramelorGridColumnPage.BehaviorStyle = Bramelor.UI.Editors.ComboEditBehaviorStyle.Default;
-        this.bramelorGridColumnPage.DataPropertyName = "Name";
+        this.bramelorGridColumnPage.DataPropertyName = "MappingPage";
         this.bramelorGridColumnPage.HeaderText = "Параметры";
         this.bramelorGridColumnPage.MinimumWidth = 14;
         this.bramelorGridColumnPage.Name = "bramelorGridColumnPage";

@@ -31,6 +31,23 @@ public sealed partial class ImportMappingDialog : CustomDialog
         this.InitControls();
     }
 
+    /// <summary>
+    /// Shows the hint of the page or control in focus; the pages send theirs here.
+    /// </summary>
+    public void SetHintLabel(string hint)
+    {
+        this.richTextBoxInfo.Text = hint;
+    }
+
+    /// <summary>
+    /// The dialog's caption, naming the chosen direction: the direction combo is bound to it.
+    /// </summary>
+    public string Filled
+    {
+        get { return this.Text; }
+        set { this.Text = value; }
+    }
+
     public BindingSource GetBindingSource()
     {
         return m_analyzers;

@@ -33,7 +33,7 @@ public sealed class MappingEditor : System.Windows.Forms.UserControl, IBindingHo
     private void ShowHint(string hint)
     {
         var dialog = this.Parent.Parent.Parent.Parent as ImportMappingDialog;
-        dialog.ShowHint(hint);
+        dialog.SetHintLabel(hint);
     }
 
     private void OnEditorEnter(object sender, EventArgs e)

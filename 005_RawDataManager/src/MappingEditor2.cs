@@ -49,7 +49,7 @@ public sealed class MappingEditor2: UserControl, IBindingHost
                 // ImportMappingDialog. Any other nesting makes the cast null, and the call after
                 // it throws.
                 var instrument = this.Parent.Parent.Parent.Parent as ImportMappingDialog;
-                instrument.qw(name);
+                instrument.SetHintLabel(name);
             }
 
             /// <summary>

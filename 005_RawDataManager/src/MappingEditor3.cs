@@ -64,7 +64,7 @@ public sealed class MappingEditor3 : UserControl, IBindingHost {
 		// The control must sit exactly four parents below an ImportMappingDialog. Otherwise
 		// content is null and the call throws.
 		var content = ( ( ( Parent.Parent ).Parent ).Parent as ImportMappingDialog );
-		content.SetSrcTableName( name );
+		content.SetHintLabel( name );
 	}
 
 	#endregion

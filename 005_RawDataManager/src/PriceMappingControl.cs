@@ -29,7 +29,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
     private CRadioButton RadioButton2;
     private MultiEditorControl MultiEditor1;
     private Panel Panel1;
-    private TimeScheduleSelector ColumnsSchedule;
+    private SelectionPanel2 ColumnsSchedule;
     private SelectionPanel2 RowsSchedule;
     private Panel Panel2;
     private ComboEdit ComboEdit3;
@@ -80,7 +80,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
         this.ComboEdit3 = new ComboEdit();
         this.PriceColumnLabel = new CLabel();
         this.RowsSchedule = new SelectionPanel2();
-        this.ColumnsSchedule = new TimeScheduleSelector();
+        this.ColumnsSchedule = new SelectionPanel2();
         this.MultiEditor1 = new MultiEditorControl();
         this.ComboEdit1 = new ComboEdit();
         this.ComboEdit2 = new ComboEdit();
@@ -314,7 +314,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
         // Requires the dialog to sit exactly four parents up. With any other nesting the cast
         // gives null and SetHint throws.
         ImportMappingDialog dialog = this.Parent.Parent.Parent.Parent as ImportMappingDialog;
-        dialog.SetHint(text);
+        dialog.SetHintLabel(text);
     }
 
     void Control_Enter(object sender, EventArgs e) {
@@ -719,7 +719,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
         }
     }
 
-    void Schedule_SelectionChanged(object sender, TimeScheduleSelector.SelectionChangedEventArgs e) {
+    void Schedule_SelectionChanged(object sender, SelectionPanel2.SelectionChangedEventArgs e) {
         PopUpManager<TimeRestrictPiker> popUp = ColumnsSchedule.GetPopUpInstance<TimeRestrictPiker>(true, true);
         popUp.ChildControl.Culture = Culture;
         (popUp.ChildControl as Control).BackColor = Color.FromArgb(237, 237, 237);

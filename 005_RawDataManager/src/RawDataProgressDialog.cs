@@ -102,6 +102,14 @@ public sealed partial class RawDataProgressDialog : CustomDialog
         this.Init();
     }
 
+    /// <summary>
+    /// Shows the hint of the control in focus.
+    /// </summary>
+    private void ShowContextImage(string hint)
+    {
+        this.rBoxMessage.Text = hint;
+    }
+
     private bool IsInputEnabled()
     {
         return this.cbeditDataRanges.Enabled;

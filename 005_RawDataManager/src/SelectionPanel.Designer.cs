@@ -182,7 +182,7 @@ public sealed class SelectionPanel : System.Windows.Forms.UserControl
     //Private Methods
     private void SendMessageToTop(string strMessage)
     {  
-        (this.Parent.Parent.Parent.Parent.Parent.Parent.Parent.Parent as ImportMappingDialog).ReceiveMessage(strMessage);
+        (this.Parent.Parent.Parent.Parent.Parent.Parent.Parent.Parent as ImportMappingDialog).SetHintLabel(strMessage);
     }
 
     private void this_Checked(object sender, EventArgs e)

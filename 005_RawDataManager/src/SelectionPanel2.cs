@@ -111,15 +111,15 @@ public sealed partial class SelectionPanel2 : UserControl
     /// subscriber while combining.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-    internal void AddSelectionChanged(EventHandler<TimeScheduleSelector.SelectionChangedEventArgs> value)
+    internal void AddSelectionChanged(EventHandler<SelectionChangedEventArgs> value)
     {
-        this._checkChangedEventRaised = (EventHandler<TimeScheduleSelector.SelectionChangedEventArgs>)System.Delegate.Combine(_checkChangedEventRaised, value);
+        this._checkChangedEventRaised = (EventHandler<SelectionChangedEventArgs>)System.Delegate.Combine(_checkChangedEventRaised, value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-    internal void RemoveSelectionChanged(EventHandler<TimeScheduleSelector.SelectionChangedEventArgs> value)
+    internal void RemoveSelectionChanged(EventHandler<SelectionChangedEventArgs> value)
     {
-        this._checkChangedEventRaised = (EventHandler<TimeScheduleSelector.SelectionChangedEventArgs>)Delegate.Remove(_checkChangedEventRaised, value);
+        this._checkChangedEventRaised = (EventHandler<SelectionChangedEventArgs>)Delegate.Remove(_checkChangedEventRaised, value);
     }
 
 
@@ -127,7 +127,7 @@ public sealed partial class SelectionPanel2 : UserControl
     {
         if (this._checkChangedEventRaised != null)
         {
-            this._checkChangedEventRaised(this, new TimeScheduleSelector.SelectionChangedEventArgs(value));
+            this._checkChangedEventRaised(this, new SelectionChangedEventArgs(value));
         }
     }
 
@@ -135,7 +135,20 @@ public sealed partial class SelectionPanel2 : UserControl
 
     #region variables
 
-    private EventHandler<TimeScheduleSelector.SelectionChangedEventArgs> _checkChangedEventRaised;
+    private EventHandler<SelectionChangedEventArgs> _checkChangedEventRaised;
+
+    /// <summary>
+    /// The row whose schedule is to be picked: 1 to 6, as GetRow1 to GetRow6.
+    /// </summary>
+    public sealed class SelectionChangedEventArgs : EventArgs
+    {
+        public SelectionChangedEventArgs(int rowIndex)
+        {
+            this.RowIndex = rowIndex;
+        }
+
+        public int RowIndex { get; private set; }
+    }
 
     #endregion
 

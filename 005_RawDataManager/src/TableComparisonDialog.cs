@@ -111,6 +111,14 @@ public sealed partial class TableComparisonDialog: CustomDialog
         };
     }
     //
+    /// <summary>
+    /// Shows the hint of the control in focus.
+    /// </summary>
+    private void axv(string hint)
+    {
+        this.richTextBoxHelp.Text = hint;
+    }
+    //
     private void InformationDataAssignment(EventArgs e)
     {
         //

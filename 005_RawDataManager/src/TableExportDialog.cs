@@ -47,6 +47,13 @@ public sealed partial class TableExportDialog : CustomDialog {
     private string tableName;
 
     /// <summary>
+    /// Shows the dialog's description.
+    /// </summary>
+    private void SetDialogImage(string description) {
+        textDescription.Text = description;
+    }
+
+    /// <summary>
     /// Call once per dialog. Each call adds another cancel handler and shrinks the dialog again.
     /// tableName must name a table in the importer's container: the DataTableCollection indexer
     /// gives null for an unknown name, and reading Columns on it then throws.

@@ -67,6 +67,20 @@ public sealed partial class TableLoadDialog : Bramelor.CustomDialog
 		InitDataTables(ImageResources.GetDialogImage());
 	}
 
+	/// <summary>
+	/// Lists the tables whose columns fit the rate format, and shows the dialog's hint.
+	/// </summary>
+	private void InitDataTables(string hint)
+	{
+		BindingList<ListItem> sources = gridDataSources.SourceController.DataSource as BindingList<ListItem>;
+		foreach (string table in DataImporter.GetInstance().GetTableNames())
+		{
+			sources.Add(new ListItem { Table = table });
+		}
+
+		textBoxMessages.Text = hint;
+	}
+
 	private void Init()
 	{
 		// hidden until loading starts

@@ -433,7 +433,7 @@ public sealed partial class WeekDayRestrictionEditor : UserControl
     /// <returns>String representation</returns>
     private string MakeTimeCellString(IEnumerable<Bramelor.Interconnect.WeekDaysDayTimeCellPair> cells)
     {
-        string separator = Bramelor.Resources.ONMessagesCommaSpaceDevider;
+        string separator = RawDataManager.Properties.Resources.ONMessagesCommaSpaceDevider;
         // The result always ends with one separator, so an empty list yields just the separator.
         string allTime = string.Join(separator, cells.Select(this.MakeTimeCellString).ToArray()) + separator;
         return allTime;

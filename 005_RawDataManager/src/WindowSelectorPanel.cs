@@ -34,7 +34,7 @@ public sealed class WindowSelectorPanel : UserControl
     {
         // Throws NullReferenceException unless the eighth ancestor is an ImportMappingDialog.
         ImportMappingDialog dialog = Parent.Parent.Parent.Parent.Parent.Parent.Parent.Parent as ImportMappingDialog;
-        dialog.qw(text);
+        dialog.SetHintLabel(text);
     }
 
     /// <summary>

@@ -1,13 +1,17 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Bramelor.Application;
+using Bramelor.Application.Settings;
+using Bramelor.UI;
+using Bramelor.UI.Editors;
 using Bramelor.UI.Grid;
 using RawDataManager;
+using RawDataManager.Test;
 using Xunit;
 
 namespace Bramelor.Tests
@@ -23,16 +27,86 @@ namespace Bramelor.Tests
         }
 
         // Start as the launcher calls it, less its last step (Run hands the window to the message
-        // loop until it closes).
+        // loop until it closes). The program registers the full screen command that every data
+        // window reads under a hidden setting name; the test registers it under the name the
+        // windows read.
         private static IUIControl StartMainWindow()
         {
             Type type = typeof(DataImporter).Assembly.GetType("RawDataManager.DataManagerApplication");
             object application = Activator.CreateInstance(type, true);
             type.GetMethod("InitializeDefaultSettings", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(application, null);
-            IUIControl control = ((ITypedServiceProvider)application).GetService<IUIControl>();
+            ITypedServiceProvider services = (ITypedServiceProvider)application;
+            services.GetService<ISettingsEntries>().InitSubsettings("FullScreenCommand", new ActivateFullScreen(services));
+            IUIControl control = services.GetService<IUIControl>();
             control.MainWindow.Show();
             System.Windows.Forms.Application.DoEvents();
             return control;
+        }
+
+        // The program has one main window, which it closes only at its end. A test's window closes
+        // its tabs, since the main menu's window commands follow the dialog state of every window
+        // opened, and is hidden rather than disposed: disposing its message list would close the
+        // container's message view that the next test's window shows.
+        private static void Close(IUIControl control)
+        {
+            foreach (ApplicationWindowsTree tree in control.WindowsTrees.ToArray())
+                tree.Close();
+            System.Windows.Forms.Application.DoEvents();
+            control.MainWindow.Hide();
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static void WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 400 && !done(); i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(25);
+            }
+            Assert.True(done());
+        }
+
+        private static DataTable Load(string text, string name)
+        {
+            DataImporter importer = DataImporter.GetInstance();
+            DataImporter.ImportSettings settings = importer.GetSettings();
+            settings.SetListSeparator(",");
+            typeof(DataImporter).GetMethod("ImportCsv", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(importer, new object[] { new StringReader(text), settings, name, null });
+            return importer.GetContainer().Tables[name];
+        }
+
+        // A tab with its data window on a container table, as the dialogs open their results.
+        private static Loader OpenTab(IUIControl control, string tableName)
+        {
+            ApplicationWindowsTree tree = control.PrepareApplicationWindowsTree(typeof(TestDataTree), t => t.RootWindow.InitParams = new object[] { tableName });
+            tree.RootWindow.Activate();
+            tree.Activate();
+            System.Windows.Forms.Application.DoEvents();
+            return (Loader)tree.RootWindow.UIWindow;
+        }
+
+        private static void Run(Loader loader, int commandName)
+        {
+            string name = (string)typeof(DataImporter).Assembly.GetType("ResourceStrings").GetMethod("GetString").Invoke(null, new object[] { commandName });
+            loader.Commands[name].Execute();
+            System.Windows.Forms.Application.DoEvents();
+        }
+
+        // The table the active tab shows.
+        private static DataTable Shown(IUIControl control)
+        {
+            string name = (string)control.WindowsTrees.ActiveTree.RootWindow.InitParams[0];
+            return DataImporter.GetInstance().GetContainer().Tables[name];
+        }
+
+        private static string[] Column(DataTable table, string column)
+        {
+            return table.Rows.Cast<DataRow>().Select(row => Convert.ToString(row[column])).ToArray();
         }
 
         private static string[] Shown(BramelorGrid grid, string column)
@@ -64,7 +138,7 @@ namespace Bramelor.Tests
                     ((ToolStripMenuItem)form.MainMenuStrip.Items[0]).DropDownItems.Cast<ToolStripItem>().Select(item => item.Text));
 
                 BramelorGrid grid = GridTests.Find<BramelorGrid>(form).Single(g => g.Name == "messageListGrid");
-                DataImporter.GetInstance().GetContainer().MessageList.Clear();
+                DataImporter.GetInstance().GetContainer().MessageList.Rows.Clear();
                 AddMessage("Price is negative", 2);
                 AddMessage("Code is new", 0);
                 AddMessage("Price is negative", 2);
@@ -88,7 +162,71 @@ namespace Bramelor.Tests
             }
             finally
             {
-                form.Dispose();
+                Close(control);
+            }
+        }
+            // Services > Merge Objects: the data window's pairing dialog joins its table with another
+        // on a column and opens the result in a tab of its own.
+        [Fact]
+        public void PairingTwoTablesOpensTheJoinedTable()
+        {
+            IUIControl control = StartMainWindow();
+            try
+            {
+                DataTable rates = Load("Code,Rate\n44,0.05\n49,0.07\n33,0.09\n", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "rates.csv"));
+                DataTable zones = Load("Prefix,Zone\n44,Europe\n49,Europe\n", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "zones.csv"));
+                OpenTab(control, zones.TableName);
+                Loader loader = OpenTab(control, rates.TableName);
+
+                Run(loader, -1196769782);
+                TableComparisonDialog dialog = loader.Parent.Controls.OfType<TableComparisonDialog>().Single();
+                Assert.Equal(rates.TableName, Field<ComboEdit>(dialog, "comboEditData1").Value);
+                Field<ComboEdit>(dialog, "comboEditData2").Value = zones.TableName;
+                Assert.Same(zones.Columns["Prefix"], Field<ComboEdit>(dialog, "comboEditAttrib2").Value);
+                int tabs = control.WindowsTrees.Count();
+                Field<CButton>(dialog, "buttonExecute").PerformClick();
+
+                WaitFor(() => control.WindowsTrees.Count() == tabs + 1);
+                DataTable result = Shown(control);
+                Assert.Equal(new[] { "44", "49", "33" }, Column(result, "Code"));
+                Assert.Equal(new[] { "Europe", "Europe", "" }, Column(result, zones.TableName + "_Zone"));
+            }
+            finally
+            {
+                Close(control);
+            }
+        }
+
+        // Services > Expand coded messages: the code expressions of the selected column become one
+        // row per code, in a tab of their own; an expression the parser refuses is kept as it was,
+        // with its error in the message list.
+        [Fact]
+        public void ExpandingCodesGivesOneRowPerCode()
+        {
+            IUIControl control = StartMainWindow();
+            try
+            {
+                DataTable rates = Load("Country,Code\nUK,44\nUK mobile,447 (400-402)\nDE,49; 4930-4931\nNowhere,n/a\n", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "codes.csv"));
+                Loader loader = OpenTab(control, rates.TableName);
+                DataGridView grid = Field<DataGridView>(loader, "dataGridView");
+                grid.CurrentCell = grid[1, 0];
+
+                Run(loader, -1196781482);
+                RawDataProgressDialog dialog = loader.Parent.Controls.OfType<RawDataProgressDialog>().Single();
+                int tabs = control.WindowsTrees.Count();
+                Field<CButton>(dialog, "btnStart").PerformClick();
+
+                WaitFor(() => control.WindowsTrees.Count() == tabs + 1);
+                DataTable result = Shown(control);
+                Assert.Equal(new[] { "44", "447400", "447401", "447402", "49", "4930", "4931", "n/a" }, Column(result, "Dial Code"));
+                Assert.Equal(new[] { "UK", "UK mobile", "UK mobile", "UK mobile", "DE", "DE", "DE", "Nowhere" }, Column(result, "Country"));
+                RawDataContainer.MessageListRow error = DataImporter.GetInstance().GetContainer().MessageList.Cast<RawDataContainer.MessageListRow>().Single(row => row.MessageType == 2);
+                Assert.Equal("Unsupported code value as rate parameter", error.Message);
+                Assert.Same(rates.Rows[3], error.ParentRow);
+            }
+            finally
+            {
+                Close(control);
             }
         }
     }

@@ -69,6 +69,18 @@ namespace RawDataManager.Properties {
             }
         }
         
+        internal static string MethodNotProvided {
+            get {
+                return ResourceManager.GetString("MethodNotProvided", resourceCulture);
+            }
+        }
+        
+        internal static string ONMessagesCommaSpaceDevider {
+            get {
+                return ResourceManager.GetString("ONMessagesCommaSpaceDevider", resourceCulture);
+            }
+        }
+        
         internal static string ONTimeRestrictionPickerNotCoverred {
             get {
                 return ResourceManager.GetString("ONTimeRestrictionPickerNotCoverred", resourceCulture);

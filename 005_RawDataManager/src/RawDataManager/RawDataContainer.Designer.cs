@@ -236,7 +236,7 @@ namespace RawDataManager {
                 this.columnPrice5_day_and_time_in_column.DefaultValue = string.Empty;
                 this.columnPrice_in_rows_column.DefaultValue = string.Empty;
                 this.columnDay_and_time_in_row.DefaultValue = string.Empty;
-                this.columnDefaultTimeframes.DefaultValue = "async";
+                this.columnDefaultTimeframes.DefaultValue = new string('0', 7 * 24 * 2);
                 this.columnResultTableName.DefaultValue = string.Empty;
             }
 

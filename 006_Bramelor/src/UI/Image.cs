@@ -101,13 +101,13 @@ namespace Bramelor.UI
         private static MethodInfo _paintBackground;
         
         /// <summary>
-        /// Looks up the non-public two-argument Control.PaintBackground once by reflection; First
-        /// throws here if it is absent, failing the type initializer.
+        /// Looks up the non-public two-argument Control.PaintBackground once by reflection. Mono's
+        /// Control has none: then only DrawBackground fails, and the border helpers still draw.
         /// </summary>
         static PaintEventArgsExtension()
         {
             MethodInfo[] allMethods = typeof(Control).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.InvokeMethod);
-            _paintBackground = allMethods.Where<MethodInfo>(x => x.Name == "PaintBackground" && x.GetParameters().Length == 2).First<MethodInfo>();
+            _paintBackground = allMethods.Where<MethodInfo>(x => x.Name == "PaintBackground" && x.GetParameters().Length == 2).FirstOrDefault<MethodInfo>();
         }
 
         public static void DrawBackground(this PaintEventArgs e, Control control)

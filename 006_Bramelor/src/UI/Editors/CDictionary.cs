@@ -27,9 +27,13 @@ namespace Bramelor.UI.Editors
             }
         }
 
+        /// <summary>
+        /// A key added again takes the new value in its place (the currency page of the data
+        /// mapping adds one of its sources twice).
+        /// </summary>
         public new void Add(TKey key, TValue value)
         {
-            base.Add(key, value);
+            base[key] = value;
             OnChanged();
         }
 

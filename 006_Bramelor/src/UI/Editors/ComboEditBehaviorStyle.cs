@@ -29,6 +29,14 @@ namespace Bramelor.UI.Editors
         ComboBox = DropDownList,
         DropDown = DropDownList,
         List = DropDownList,
-        RepositoryDateTimeUpDownCaptionEditor = DateTimePicker
+        RepositoryDateTimeUpDownCaptionEditor = DateTimePicker,
+        ClickableDropDown = DateTimePicker,
+        DarkStyle = Numeric,
+        Lookup = DropDownList,
+        FlatListMultyLine = TextBox,
+        // The designer writes the culture choosers' style as these three combined.
+        ShowImageForEditor = SearchSelect,
+        AllowClear = SearchSelect,
+        ShowImageForDropDown = SearchSelect
     }
 }

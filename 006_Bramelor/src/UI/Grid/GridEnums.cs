@@ -27,7 +27,11 @@ namespace Bramelor.UI.Grid
         Detail = ReadOnly,
         Standard = ReadOnly,
         Normal = ReadOnly,
-        ListView = ReadOnly
+        ListView = ReadOnly,
+        CrudSelectable = ReadOnly,
+
+        // A grid whose cells are edited in place.
+        Edit = CellEdit
     }
 
     /// <summary>
@@ -42,7 +46,8 @@ namespace Bramelor.UI.Grid
         Highlighted = 3,
 
         // A row that can't be used is shown as an unimportant one.
-        Blocked = UnImportant
+        Blocked = UnImportant,
+        Low = UnImportant
     }
 
     /// <summary>
