@@ -32,6 +32,14 @@ namespace Bramelor.UI.Editors
         RepositoryDateTimeUpDownCaptionEditor = DateTimePicker,
         DateTime = DateTimePicker,
         DropDownSearch = SearchSelect,
-        None = Custom
+        None = Custom,
+        ClickableDropDown = DateTimePicker,
+        DarkStyle = Numeric,
+        Lookup = DropDownList,
+        FlatListMultyLine = TextBox,
+        // The designer writes the culture choosers' style as these three combined.
+        ShowImageForEditor = SearchSelect,
+        AllowClear = SearchSelect,
+        ShowImageForDropDown = SearchSelect
     }
 }
