@@ -123,8 +123,7 @@ namespace Bramelor.Tests
                 settings["LoginInfo"].InitSubsettings("User", "exporter");
                 settings.InitSubsettings("FullScreenCommand", new ActivateFullScreen(services));
                 services.AddService<ICommandsNode>(new CommandsBase(null, null));
-                UIControl ui = new UIControl();
-                ui.Initialize(services);
+                UIControl ui = TestShell.NewUIControl(services);
                 services.AddService<IUIControl>(ui);
                 using (Form form = ui.MainWindow)
                 {

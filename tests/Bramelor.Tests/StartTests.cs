@@ -96,8 +96,7 @@ namespace Bramelor.Tests
                     object builder = Activator.CreateInstance(builderType, services);
                     builderType.GetMethod("BuildTree").Invoke(builder, new object[] { root });
                     services.AddService<ICommandsNode>(root);
-                    UIControl ui = new UIControl();
-                    ui.Initialize(services);
+                    UIControl ui = TestShell.NewUIControl(services);
                     services.AddService<IUIControl>(ui);
 
                     using (ApplicationMainForm form = (ApplicationMainForm)ui.MainWindow)

@@ -23,3 +23,28 @@ namespace Bramelor.Tests
         }
     }
 }
+
+namespace Bramelor.Tests
+{
+    internal static class TestShell
+    {
+        private static bool _initialized;
+
+        // The program initializes one UIControl per process: that opens the process's
+        // remote-command channel, which can be opened once. Later main windows of the tests get
+        // the same service provider the initialization hands on.
+        public static Bramelor.Application.UIControl NewUIControl(Bramelor.Application.ITypedServiceProvider services)
+        {
+            Bramelor.Application.UIControl ui = new Bramelor.Application.UIControl();
+            if (!_initialized) {
+                ui.Initialize(services);
+                _initialized = true;
+                return ui;
+            }
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static;
+            typeof(Bramelor.Application.UIControl).GetField("_serviceProvider", flags).SetValue(ui, services);
+            typeof(Bramelor.Application.UIControl).GetProperty("ServiceProvider", flags).SetValue(null, services);
+            return ui;
+        }
+    }
+}
