@@ -13,8 +13,8 @@ namespace Bramelor.UI
             // as the root.
             _treeType = typeof(SQLEditorTree);
             Caption = "SQL Editor";
-            // The icon resource becomes an Image for use on the menu: its bitmap, which is what
-            // .NET's ImageConverter makes of an icon (Mono's converter takes no icon).
+            // The icon resource is converted into an Image for use on the menu (Mono's
+            // ImageConverter takes no Icon, so the icon makes its own bitmap).
             this.Image = Properties.Resources.Designer.ToBitmap();
         }
     }
