@@ -124,10 +124,7 @@ namespace Bramelor.Tests
                 settings["LoginInfo"].InitSubsettings("User", "exporter");
                 settings.InitSubsettings("FullScreenCommand", new ActivateFullScreen(services));
                 services.AddService<ICommandsNode>(new CommandsBase(null, null));
-                // The main window as UIControl builds it, without Initialize's remoting channel and
-                // timers, which only one UIControl of a process can have (StartTests').
-                UIControl ui = new UIControl();
-                typeof(UIControl).GetField("_serviceProvider", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ui, services);
+                UIControl ui = TestShell.NewUIControl(services);
                 services.AddService<IUIControl>(ui);
                 using (Form form = ui.MainWindow)
                 {

@@ -36,6 +36,14 @@ namespace Bramelor.UI.Editors
         Date = DateTimePicker,
         DateTimeEdit = DateTimePicker,
         DateTimeTextBoxEdit = DateTimePicker,
-        DecimalTextBoxEdit = Numeric
+        DecimalTextBoxEdit = Numeric,
+        ClickableDropDown = DateTimePicker,
+        DarkStyle = Numeric,
+        Lookup = DropDownList,
+        FlatListMultyLine = TextBox,
+        // The designer writes the culture choosers' style as these three combined.
+        ShowImageForEditor = SearchSelect,
+        AllowClear = SearchSelect,
+        ShowImageForDropDown = SearchSelect
     }
 }

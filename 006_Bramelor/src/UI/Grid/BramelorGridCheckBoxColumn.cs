@@ -19,6 +19,11 @@ namespace Bramelor.UI.Grid
             set { ((DataGridViewCheckBoxCell)CellTemplate).ThreeState = value; }
         }
 
+        /// <summary>
+        /// An image the column's designer may give it; the check box cells draw none.
+        /// </summary>
+        public System.Drawing.Image Image { get; set; }
+
         public override string GetToolTipText(object value, int rowIndex)
         {
             return ToolTipText;

@@ -28,7 +28,10 @@ namespace Bramelor.UI.Grid
         Standard = ReadOnly,
         Normal = ReadOnly,
         ListView = ReadOnly,
-        // A grid whose cells are edited where they are.
+        CrudSelectable = ReadOnly,
+
+        // A grid whose cells are edited in place.
+        Edit = CellEdit,
         Overall = CellEdit
     }
 
@@ -44,7 +47,8 @@ namespace Bramelor.UI.Grid
         Highlighted = 3,
 
         // A row that can't be used is shown as an unimportant one.
-        Blocked = UnImportant
+        Blocked = UnImportant,
+        Low = UnImportant
     }
 
     /// <summary>
