@@ -31,7 +31,8 @@ namespace Bramelor.UI.Grid
         CrudSelectable = ReadOnly,
 
         // A grid whose cells are edited in place.
-        Edit = CellEdit
+        Edit = CellEdit,
+        Overall = CellEdit
     }
 
     /// <summary>
