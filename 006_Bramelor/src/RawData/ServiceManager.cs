@@ -1,3 +1,4 @@
+using RawData.Commands;
 using Bramelor.Application;
 
 namespace RawData
