@@ -94,10 +94,10 @@ namespace Bramelor.Interconnect.App
         }
 
         /// <summary>
-        /// Displayed as Billing Increment; RoundingConverter controls how the value is shown and
+        /// Displayed as Billing Increment; BillingIncrementConverter controls how the value is shown and
         /// entered.
         /// </summary>
-        [TypeConverter(typeof(RoundingConverter))]
+        [TypeConverter(typeof(BillingIncrementConverter))]
         [DisplayName("Billing Increment")]
         public decimal? Rounding
         {

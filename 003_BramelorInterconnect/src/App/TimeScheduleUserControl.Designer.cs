@@ -101,7 +101,7 @@ namespace Bramelor.Interconnect.App {
 
         #endregion
 
-        private UI.Grid.BramelorGrid timeSceduleGrid;
+        private Bramelor.UI.Grid.BramelorGrid timeSceduleGrid;
         private BramelorGridColorTextColumn bramelorGridColorTextColumn1;
         private BramelorGrigComboEditColumn bramelorGrigComboEditColumn1;
     }

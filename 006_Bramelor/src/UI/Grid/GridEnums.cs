@@ -32,7 +32,8 @@ namespace Bramelor.UI.Grid
 
         // A grid whose cells are edited in place.
         Edit = CellEdit,
-        Overall = CellEdit
+        Overall = CellEdit,
+        EditFilter = CellEdit
     }
 
     /// <summary>
@@ -45,10 +46,12 @@ namespace Bramelor.UI.Grid
         Important = 1,
         Significant = 2,
         Highlighted = 3,
+        Regular = Normal,
 
         // A row that can't be used is shown as an unimportant one.
         Blocked = UnImportant,
-        Low = UnImportant
+        Low = UnImportant,
+        Critical = UnImportant
     }
 
     /// <summary>
