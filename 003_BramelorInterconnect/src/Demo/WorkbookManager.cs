@@ -148,7 +148,7 @@ namespace Bramelor.Interconnect.Demo
 			{
 				StartInfo = new ProcessStartInfo
 				{
-					FileName= Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\" +  "RawDataManager.exe",
+					FileName= Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "RawDataManager.exe"),
 					Arguments = "\"" + file + "\""
 				}
 			};

@@ -285,7 +285,7 @@ namespace Bramelor.Interconnect.Rates
             }
 
             System.Diagnostics.Process process = new System.Diagnostics.Process();
-            process.StartInfo.FileName = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\RawDataManager.exe";
+            process.StartInfo.FileName = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "RawDataManager.exe");
             // The path is quoted so that a folder name with spaces reaches the manager as one
             // argument.
             process.StartInfo.Arguments = '\"' + xmlData + '\"';
@@ -519,7 +519,7 @@ namespace Bramelor.Interconnect.Rates
                 }
 
                 System.Diagnostics.Process process = new System.Diagnostics.Process();
-                process.StartInfo.FileName = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\RawDataManager.exe";
+                process.StartInfo.FileName = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "RawDataManager.exe");
                 process.StartInfo.Arguments = '\"' + xmlData + '\"';
                 process.Start();
                 return null;
@@ -999,7 +999,7 @@ namespace Bramelor.Interconnect.Rates
                     System.Threading.Thread.CurrentThread.CurrentCulture = ci;
 
                     System.Diagnostics.Process process = new System.Diagnostics.Process();
-                    process.StartInfo.FileName = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\RawDataManager.exe";
+                    process.StartInfo.FileName = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "RawDataManager.exe");
                     process.StartInfo.Arguments = '\"' + xmlData + '\"';
                     process.Start();
                 }
