@@ -148,6 +148,9 @@ namespace Bramelor.Tests
                 typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
                 Assert.Equal(1, import.Executed);
+                // An entry follows its command's caption (the toggles change theirs as they run).
+                import.Caption = "Import rate list";
+                Assert.Equal("Import rate list", importItem.Name);
                 container.Refresh();
             }
         }

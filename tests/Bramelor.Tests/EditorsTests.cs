@@ -131,6 +131,20 @@ namespace Bramelor.Tests
         }
 
         [Fact]
+        public void AComboEditLeavesTheClientAreaOfItsFormAsItIs()
+        {
+            // The editor hooks its form's window procedure for its pop-ups; the form keeps the
+            // client area a form of its size has.
+            using (Form plain = new Form())
+            using (Form form = new Form())
+            {
+                plain.Show();
+                ShowEditor(form, new DropDownListBehavior());
+                Assert.Equal(plain.ClientSize, form.ClientSize);
+            }
+        }
+
+        [Fact]
         public void BehavioursParseAndFormatTheirValues()
         {
             using (Form form = new Form())

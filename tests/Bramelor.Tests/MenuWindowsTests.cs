@@ -4,12 +4,13 @@ using System.Reflection;
 using System.Windows.Forms;
 using Bramelor.Application;
 using Bramelor.Application.Tests;
+using Bramelor.UI;
 using Xunit;
 
 namespace Bramelor.Tests
 {
-    // Tests > Windows prototype: a run command opens the tree at the page it names, and the pages'
-    // links move between the windows of the tree.
+    // Tests > Windows prototype: a run command opens the tree at the page it names, the pages'
+    // links move between the windows of the tree, and their message boxes lie over the tab.
     public class MenuWindowsTests
     {
         // A click on the page's link of that text, as the link label hands it on.
@@ -47,6 +48,28 @@ namespace Bramelor.Tests
                 Assert.Equal("Page 12", tree.SelectedWindow.Parent.Name);
                 ClickLink(tree.SelectedWindow.UIWindow, "Move to 1221");
                 Assert.Equal("Page 1221", tree.SelectedWindow.Name);
+            }
+        }
+
+        [Fact]
+        public void AMessageBoxOverATabShowsItsTextAndItsButtonClosesIt()
+        {
+            using (MainWindowHost host = new MainWindowHost())
+            {
+                // Page 111 opens its dialog panel with a message box of its own over the tab.
+                ApplicationWindowsTree tree = host.Run(new Run111Command(host.Services));
+                Control page = (Control)tree.TabPage;
+                MessageBoxDialog box = page.Controls.OfType<MessageBoxDialog>().Single();
+                Control panel = Below(box).OfType<CLabel>().Single(l => l.Text == "The dialog is shown").Parent;
+                CLabel text = panel.Controls.OfType<CLabel>().Single();
+                Assert.True(text.Width >= text.PreferredWidth && text.Height >= text.PreferredHeight, "the text is cut");
+                CButton close = panel.Controls.OfType<CButton>().Single();
+                Assert.True(panel.ClientRectangle.Contains(close.Bounds), "the button lies outside the box");
+                Assert.False(tree.TabPage.Panel.Enabled);
+
+                close.PerformClick();
+                Assert.Empty(page.Controls.OfType<MessageBoxDialog>());
+                Assert.True(tree.TabPage.Panel.Enabled);
             }
         }
     }

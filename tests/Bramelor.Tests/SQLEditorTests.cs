@@ -13,7 +13,8 @@ namespace Bramelor.Tests
 {
     // Developer Tools > SQL Editor: the editor runs the statement under the caret on its own command
     // path (a connection handed over through StartNewConnection, as its tree does; the rows read on
-    // a worker thread into its grid) and throws the database's error on the window's thread.
+    // a worker thread into its grid) and hands the database's error to the window thread's exception
+    // handler (the main program's error dialog), not out of the message loop.
     public class SQLEditorTests
     {
         static SQLEditorTests()
@@ -22,27 +23,29 @@ namespace Bramelor.Tests
         }
 
         // Types the text, presses F5 and waits until the editor takes input again and its timer has
-        // had a tick to throw a stored error.
+        // had a tick to hand on a stored error.
         private static Exception Run(SQLEditorControl editor, string text)
         {
             TextEditorControl textEditor = (TextEditorControl)editor.Controls.Find("texteditorQuery", true).Single();
             textEditor.Text = text;
-            editor.StartOperation();
             Exception error = null;
-            DateTime deadline = DateTime.Now.AddSeconds(30), settled = DateTime.MaxValue;
-            while (DateTime.Now < deadline && DateTime.Now < settled)
+            ThreadExceptionEventHandler handler = (sender, e) => error = e.Exception;
+            System.Windows.Forms.Application.ThreadException += handler;
+            try
             {
-                try
+                editor.StartOperation();
+                DateTime deadline = DateTime.Now.AddSeconds(30), settled = DateTime.MaxValue;
+                while (DateTime.Now < deadline && DateTime.Now < settled)
                 {
                     System.Windows.Forms.Application.DoEvents();
+                    if (textEditor.Enabled && settled == DateTime.MaxValue)
+                        settled = DateTime.Now.AddMilliseconds(300);
+                    Thread.Sleep(5);
                 }
-                catch (Exception e)
-                {
-                    error = e;
-                }
-                if (textEditor.Enabled && settled == DateTime.MaxValue)
-                    settled = DateTime.Now.AddMilliseconds(300);
-                Thread.Sleep(5);
+            }
+            finally
+            {
+                System.Windows.Forms.Application.ThreadException -= handler;
             }
             Assert.True(textEditor.Enabled, "the statement did not end");
             return error;

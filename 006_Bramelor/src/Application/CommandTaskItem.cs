@@ -26,6 +26,9 @@ namespace Bramelor.Application
             // it.
             Binding bind = new Binding("Name", commandsNode.Command, "Caption");
             this.DataBindings.Add(bind);
+            // Mono's binding follows a CaptionChanged event only, not INotifyPropertyChanged.
+            if (commandsNode.Command is INotifyPropertyChanged)
+                ((INotifyPropertyChanged)commandsNode.Command).PropertyChanged += delegate { bind.ReadValue(); };
         }
 
         /// <summary>

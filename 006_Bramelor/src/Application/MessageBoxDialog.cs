@@ -66,6 +66,8 @@ namespace Bramelor.Application
         private void Build(MessageBoxEventArgs args, Action<DialogPushedButton> pushed)
         {
             Text = args.Caption;
+            // Laid out in pixels for its content: no scaling to the font of the window it goes on.
+            AutoScaleMode = AutoScaleMode.None;
             SuspendLayout();
 
             int x = 0;
@@ -124,11 +126,11 @@ namespace Bramelor.Application
             if (buttons.Length > 0)
                 y += 4 + ButtonHeight;
 
-            // The frame's padding, the header band shown with a caption, and the 8-pixel space
-            // above the content.
-            ClientSize = new Size(Padding.Horizontal + ContentWidth,
-                Padding.Vertical + (string.IsNullOrEmpty(Text) ? 0 : 20) + 8 + y);
-            ResumeLayout(false);
+            // The frame's padding, the header band shown with a caption and the space above the
+            // content keep the heights they are laid out with; the content gets the height it needs.
+            ClientSize = new Size(Padding.Horizontal + ContentWidth, ClientSize.Height);
+            ResumeLayout();
+            Height += y - panelGeneral.Height;
         }
 
         private void FocusFirstButton()

@@ -54,15 +54,16 @@ namespace Bramelor.UI
             string tlText = "Retrieving data - " + (DateTime.Now - _startOperation).TotalSeconds.ToString("# ### ##0.00") + " Total Seconds, Rows Count - " + _rowProgress.ToString("# ### ### ##0");
             tlsLabRowCount.Text = tlText;
             _timerRun = false;
-            // An error from the background read is rethrown here on the UI thread, one timer tick
-            // after EndOperation leaves the timer running for that purpose; the timer is stopped
-            // first so it is thrown only once.
+            // An error from the background read is handed to the UI thread's exception handler,
+            // one timer tick after EndOperation leaves the timer running for that purpose; the
+            // timer is stopped first so it is handed on only once. (.NET hands an exception thrown
+            // from a tick to that handler; Mono lets it end the message loop.)
             if (_genExeption != null)
             {
                 var ex = _genExeption;
                 _genExeption = null;
                 timer1.Stop();
-                throw ex;
+                System.Windows.Forms.Application.OnThreadException(ex);
             }
         }
 

@@ -1192,10 +1192,16 @@ namespace Bramelor.UI.Editors
                 _comboEdit = comboEdit;
             }
 
+            // .NET chains the form's own window procedure here; Mono hands each message to the
+            // form first and then to this window, where the default processing would run a second
+            // time (the form's client area shrinks at every size calculation).
+            private static readonly bool ChainsFormWndProc = Type.GetType("Mono.Runtime") == null;
+
             [DebuggerNonUserCode]
             protected override void WndProc(ref Message m)
             {
-                base.WndProc(ref m);
+                if (ChainsFormWndProc)
+                    base.WndProc(ref m);
                 // The parent form's messages are passed on to the open pop-up, because a child
                 // pop-up cannot catch some of them by itself.
                 if (_comboEdit.PopUpManager != null)
