@@ -35,10 +35,13 @@ CREATE OR REPLACE FUNCTION rates_rev_utils.generate_rate_changes()
 RETURNS void
 LANGUAGE sql AS $$
     WITH c AS (
-        INSERT INTO selnetec.rates_changes (gwgr_id, direction, dial_code, currency_code, billing_increment,
+        INSERT INTO selnetec.rates_changes (gwgr_id, direction, dial_code, ref_description, currency_code, billing_increment,
             connection_fee, applicable_taxes, charging_type, start_date, end_date, price1, price2, price3, price4,
             price5, timeframes, properties, notes, change_type, change_mode, change_condition, prev_rate_id)
-        SELECT r.gwgr_id, r.direction, r.dial_code, r.currency_code, r.billing_increment, r.connection_fee,
+        SELECT r.gwgr_id, r.direction, r.dial_code,
+               (SELECT nullif(concat_ws(', ', cd.cod_country, cd.cod_region, cd.cod_type), '') FROM selnetec.codes cd
+                WHERE r.dial_code::text LIKE cd.cod_code::text || '%' ORDER BY length(cd.cod_code::text) DESC LIMIT 1),
+               r.currency_code, r.billing_increment, r.connection_fee,
                r.applicable_taxes, r.charging_type, r.start_date, r.end_date, r.price1, r.price2, r.price3, r.price4,
                r.price5, tf.timeframes, r.properties, r.notes, 'changed', 0, 4, r.rate_id
         FROM selnetec.rates r

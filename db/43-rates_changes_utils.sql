@@ -272,10 +272,13 @@ CREATE OR REPLACE FUNCTION rates_changes_utils.add_close_changes(p_gwgr_id numer
     p_date timestamp, p_kept numeric[], p_countries varchar[])
 RETURNS SETOF numeric
 LANGUAGE sql AS $$
-    INSERT INTO selnetec.rates_changes (gwgr_id, direction, dial_code, currency_code, billing_increment,
+    INSERT INTO selnetec.rates_changes (gwgr_id, direction, dial_code, ref_description, currency_code, billing_increment,
         connection_fee, applicable_taxes, charging_type, start_date, end_date, price1, price2, price3, price4,
         price5, timeframes, properties, notes, change_type, change_mode, change_condition, prev_rate_id)
-    SELECT r.gwgr_id, r.direction, r.dial_code, r.currency_code, r.billing_increment, r.connection_fee,
+    SELECT r.gwgr_id, r.direction, r.dial_code,
+           (SELECT nullif(concat_ws(', ', c.cod_country, c.cod_region, c.cod_type), '') FROM selnetec.codes c
+            WHERE r.dial_code::text LIKE c.cod_code::text || '%' ORDER BY length(c.cod_code::text) DESC LIMIT 1),
+           r.currency_code, r.billing_increment, r.connection_fee,
            r.applicable_taxes, r.charging_type, r.start_date, p_date, r.price1, r.price2, r.price3, r.price4,
            r.price5, tf.timeframes, r.properties, r.notes, 'implicit close', 0, 3, r.rate_id
     FROM selnetec.rates r

@@ -147,6 +147,7 @@ namespace Bramelor.Tests
                     export.DateTimeOn = ExportDate;
                     Click(export, "Next ...");
                     MailMessageWindow mail = (MailMessageWindow)tree.SelectedWindow.UIWindow;
+                    Assert.True(mail.Controls.Find("bodyTextBox", true)[0].Bottom <= mail.Controls.Find("sendButton", true)[0].Top);
                     mail.Controls.Find("fromComboEdit", true)[0].Text = "rates@carrier.test";
                     mail.Controls.Find("toComboEdit", true)[0].Text = "buyer@partner.test";
                     mail.Controls.Find("bodyTextBox", true)[0].Text = "Our rates";

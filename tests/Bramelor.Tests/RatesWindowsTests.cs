@@ -246,6 +246,18 @@ namespace Bramelor.Tests
         }
 
         [Fact]
+        public void ClosingTheWindowFromAFieldInItRemovesItsTab()
+        {
+            EditRatesWindow window = OpenEditRates();
+            Field<Control>(window, "comboEdit1").Select();
+
+            Call(window, "cLinkLabel2_LinkClicked", window, null);
+            Pump(() => true);
+
+            Assert.Equal(0, _form.TabControl.TabCount);
+        }
+
+        [Fact]
         public void ChoosingNothingInTheParametersDialogIsRefused()
         {
             EditRatesWindow window = (EditRatesWindow)Open(new ActivateEditClientRates(_services));
@@ -321,12 +333,21 @@ namespace Bramelor.Tests
             Click(panel, "cButton2");
             Assert.Equal(3m, Change(window, 972422)["CHANGE_CONDITION"]);
 
+            // The group's default start date, applied to another change chosen and saved.
+            changes.UnSelectAll();
+            Current(changes, 972430);
+            changes.SelectRow(changes.CurrentRowIndex);
+            ((Bramelor.UI.Editors.ComboEdit)Field<Control>(panel, "comboEdit3")).Value = Tomorrow.AddDays(1);
+            Click(panel, "cButton1");
+            Click(panel, "cButton2");
+
             // Edit rates... : the changes are applied on the way, and the rates are shown there.
             Click(window, "cButton2");
             Pump(() => ((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow is EditRatesWindow);
             EditRatesWindow edit = (EditRatesWindow)((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow;
             Pump(() => Rates(edit).Any(x => x.DIAL_CODE == 972430));
             Assert.Equal(0.02m, Rates(edit).Single(x => x.DIAL_CODE == 972422).PRICE1);
+            Assert.Equal(Tomorrow.AddDays(1), Rates(edit).Single(x => x.DIAL_CODE == 972430).START_DATE);
             Assert.Equal(Tomorrow, Rates(edit).Single(x => x.DIAL_CODE == 97249).END_DATE);
         }
 
@@ -335,12 +356,15 @@ namespace Bramelor.Tests
         {
             ImportRatesWindow window = Import();
             int refused = 0;
+            bool whole = false;
             Timer confirm = new Timer { Interval = 500 };
             confirm.Tick += (x, y) =>
             {
                 ButtonBase ok = _form.Controls.Cast<Control>().SelectMany(Descendants).OfType<ButtonBase>().FirstOrDefault(b => b.Text == "OK" && b.Visible);
                 if (ok != null)
                 {
+                    Label reason = ok.Parent.Controls.OfType<Label>().First(l => l.Text.StartsWith("Submit failed"));
+                    whole = reason.Height >= reason.GetPreferredSize(new System.Drawing.Size(reason.Width, 0)).Height;
                     refused++;
                     ok.GetType().GetMethod("OnClick", Members).Invoke(ok, new object[] { EventArgs.Empty });
                 }
@@ -354,6 +378,8 @@ namespace Bramelor.Tests
             confirm.Stop();
 
             Assert.Equal(1, refused);
+            // The refusal's text is shown whole.
+            Assert.True(whole);
             Assert.Same(window, ((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow);
             Assert.Equal(1m, Change(window, 972422)["CHANGE_CONDITION"]);
             Assert.Equal(3L, Scalar("select count(*) from selnetec.rates where gwgr_id = :p0", Group));

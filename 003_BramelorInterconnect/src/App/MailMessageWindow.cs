@@ -248,8 +248,7 @@ namespace Bramelor.Interconnect.App
             // 
             // bodyTextBox
             // 
-            this.bodyTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-                | System.Windows.Forms.AnchorStyles.Left)
+            this.bodyTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                 | System.Windows.Forms.AnchorStyles.Right)));
             this.bodyTextBox.Font = new System.Drawing.Font("Arial", 9F);
             this.bodyTextBox.Location = new System.Drawing.Point(94, 172);

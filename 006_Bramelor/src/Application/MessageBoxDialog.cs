@@ -66,6 +66,8 @@ namespace Bramelor.Application
         private void Build(MessageBoxEventArgs args, Action<DialogPushedButton> pushed)
         {
             Text = args.Caption;
+            // Laid out below in pixels from the texts' own sizes, so the host's font scales it no more.
+            AutoScaleMode = AutoScaleMode.None;
             SuspendLayout();
 
             int x = 0;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -64,6 +65,16 @@ namespace Bramelor.UI
                 _tabsInfo.Add(tabPage, info);
             }
             return info;
+        }
+
+        /// <summary>
+        /// Mono enters the control while it removes the selected page, before the selected index
+        /// leaves it; the page's Enter is skipped then.
+        /// </summary>
+        protected override void OnEnter(EventArgs e)
+        {
+            if (SelectedIndex < TabCount)
+                base.OnEnter(e);
         }
 
         protected override void OnControlRemoved(ControlEventArgs e)

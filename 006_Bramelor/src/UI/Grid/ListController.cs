@@ -247,6 +247,13 @@ namespace Bramelor.UI.Grid
 				return;
 			}
 
+			// A data row's column without a property of its own is written as GetValue reads it.
+			if (!_properties.ContainsKey(dataProperty) && row.RowValue is DataRow)
+			{
+				((DataRow)row.RowValue)[dataProperty] = value ?? DBNull.Value;
+				return;
+			}
+
 			PropertyInfo pi = _properties[dataProperty];
 			pi.SetValue(row.RowValue, value, null);
 		}
