@@ -15,6 +15,7 @@ using Bramelor.Interconnect;
 using Bramelor.Interconnect.App;
 using Bramelor.UI;
 using Bramelor.UI.Grid;
+using ICSharpCode.TextEditor;
 using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
 using Xunit;
 
@@ -56,6 +57,7 @@ namespace Bramelor.Tests
             _services.AddService<ISettingsEntries>(_settings);
             _settings["LoginInfo"].InitSubsettings("User", User);
             _settings.InitSubsettings("FullScreenCommand", new ActivateFullScreen(_services));
+            _settings.InitSubsettings("AutoStartProfilerCommand", new ActivateAutoStartProfilerCommand(_services));
             _services.AddService<ICommandsNode>(new CommandsBase(null, null));
             // The main window as UIControl builds it. Initialize would also open the process's
             // remoting channel, which only one UIControl of a process can (StartTests'); the windows
@@ -255,6 +257,34 @@ namespace Bramelor.Tests
             Pump(() => true);
 
             Assert.Equal(0, _form.TabControl.TabCount);
+        }
+
+        // Goto SQL Editor with Auto start profiler on: the editor works on the window's connection, in
+        // its transaction (closing the window rolls back what it did there); the profiler's run, started
+        // as the editor opens and stopped, is listed in profiler mode, and a select shows the rates.
+        [Fact]
+        public void TheSQLEditorOnTheWindowsConnectionRecordsAProfilerRunAndRunsASelect()
+        {
+            EditRatesWindow window = OpenEditRates();
+            _settings["AutoStartProfilerCommand"].GetValue<ActivateAutoStartProfilerCommand>().Execute();
+            window.ToolStripItems.OfType<CToolStripButton>().Single(x => x.Target.BalloonText == "Goto SQL Editor").Target.PerformClick();
+            Pump(() => ((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow is SQLEditorWindow);
+            SQLEditorControl editor = Field<SQLEditorControl>(((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow, "sqlEditorControl1");
+            BindingSource result = Field<BindingSource>(editor, "bindingSourceMain");
+
+            Field<ToolStripButton>(editor, "bindingNavigatorStoptProfiler").PerformClick();
+            Field<ToolStripButton>(editor, "bindingNavigatorProfilerAnalyseMode").PerformClick();
+            DataRowView run = (DataRowView)result.Current;
+            Assert.Equal("SELNETEC", run["run_owner"]);
+            Assert.IsType<DateTime>(run["stopped"]);
+            Assert.Contains("run_owner", Field<DataGridView>(editor, "dataGridView1").Columns.Cast<DataGridViewColumn>().Select(x => x.HeaderText));
+
+            Field<ToolStripButton>(editor, "bindingNavigatorEditorMode").PerformClick();
+            TextEditorControl text = Field<TextEditorControl>(editor, "texteditorQuery");
+            text.Text = "select dial_code from rates where gwgr_id = 9730011 order by dial_code";
+            editor.StartOperation();
+            Pump(() => text.Enabled);
+            Assert.Equal(new object[] { 97249m, 972420m, 972421m }, result.List.Cast<DataRowView>().Select(x => x[0]));
         }
 
         [Fact]

@@ -613,6 +613,10 @@ namespace Bramelor.UI
         /// </summary>
         protected virtual void OnSQLEditorModeChanget()
         {
+            // Mono's grid makes its columns only when it is bound, and fails on the source's
+            // position when its table changes under it: it is unbound until the source has the other
+            // table.
+            dataGridView1.DataSource = null;
             if (_sQLEditorMode == EditorMode.EditMode)
             {
                 texteditorQuery.ActiveTextAreaControl.Document.ReadOnly = false;
@@ -655,6 +659,8 @@ namespace Bramelor.UI
                 bindingSourceMain.DataSource = _profilerDataSet.V_PROFILER_RESULT;
             }
 
+            dataGridView1.DataSource = bindingSourceMain;
+
             _strUNIT_OWNER = String.Empty; _strUNIT_TYPE = String.Empty; _strUNIT_NAME = String.Empty;
             // Forces the source of the current profiler row to load right away, since the cache
             // was just cleared.
@@ -670,7 +676,9 @@ namespace Bramelor.UI
         {
             if (bindingSourceMain.DataSource is Bramelor.SQLEditor.SQLEditorData.V_PROFILER_RESULTDataTable)
             {
-                DataRowView drv = bindingSourceMain.Current as DataRowView;
+                // Mono raises PositionChanged at -1 first when the source passes from an empty
+                // table to one with rows; its Current then throws.
+                DataRowView drv = bindingSourceMain.Position < 0 ? null : bindingSourceMain.Current as DataRowView;
                 if (drv != null)
                 {
                     SQLEditorData.V_PROFILER_RESULTRow row = drv.Row as SQLEditorData.V_PROFILER_RESULTRow;
