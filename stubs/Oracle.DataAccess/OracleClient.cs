@@ -213,36 +213,38 @@ namespace Oracle.DataAccess.Client
 
         public override int ExecuteNonQuery()
         {
-            try
-            {
-                return Inner.ExecuteNonQuery();
-            }
-            catch (PostgresException ex)
-            {
-                throw new OracleException(ex);
-            }
+            return Execute(Inner.ExecuteNonQuery, true);
         }
 
         public override object ExecuteScalar()
         {
-            try
-            {
-                return Inner.ExecuteScalar();
-            }
-            catch (PostgresException ex)
-            {
-                throw new OracleException(ex);
-            }
+            return Execute(Inner.ExecuteScalar, true);
         }
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
+            return Execute(() => Inner.ExecuteReader(behavior), false);
+        }
+
+        // Oracle undoes a failed statement alone and its transaction goes on; PostgreSQL aborts the
+        // whole transaction. Inside a transaction each statement therefore runs after a savepoint,
+        // rolled back to when it fails (and released after it, unless a reader still reads).
+        private T Execute<T>(System.Func<T> execute, bool release)
+        {
+            NpgsqlTransaction transaction = _transaction == null ? null : _transaction.Inner;
+            if (transaction != null)
+                transaction.Save("oracle_statement");
             try
             {
-                return Inner.ExecuteReader(behavior);
+                T result = execute();
+                if (transaction != null && release)
+                    transaction.Release("oracle_statement");
+                return result;
             }
             catch (PostgresException ex)
             {
+                if (transaction != null)
+                    transaction.Rollback("oracle_statement");
                 throw new OracleException(ex);
             }
         }
