@@ -265,8 +265,22 @@ namespace Bramelor.Tests
             EditRatesDialog dialog = Dialog<EditRatesDialog>(window);
 
             Click(dialog, "cButton1");
-            // The refusal's balloon shows (after its delay) while its button is still there.
-            Pump(() => false, 1500);
+            // The refusal's balloon shows (after its delay) while its button is still there. Mono
+            // gives it the focus, which it refuses with an error for the thread's handler (the
+            // program's error dialog); with none, Mono would close every form of the process. The
+            // balloon goes with the test, or its focus would bring the error back in another.
+            Exception refusal = null;
+            System.Threading.ThreadExceptionEventHandler handler = (sender, e) => refusal = e.Exception;
+            System.Windows.Forms.Application.ThreadException += handler;
+            try
+            {
+                Pump(() => refusal != null, 5000);
+            }
+            finally
+            {
+                System.Windows.Forms.Application.ThreadException -= handler;
+                dialog.HideBalloonInstance();
+            }
 
             Assert.False(dialog.IsDisposed);
             Assert.Null(window.CurrentGatewayGroup);
@@ -345,7 +359,9 @@ namespace Bramelor.Tests
             Click(window, "cButton2");
             Pump(() => ((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow is EditRatesWindow);
             EditRatesWindow edit = (EditRatesWindow)((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow;
-            Pump(() => Rates(edit).Any(x => x.DIAL_CODE == 972430));
+            // The load runs on after its rows are in; it ends within the test, not in the next one's
+            // pumping over this window's disposed lists.
+            Pump(() => Rates(edit).Any(x => x.DIAL_CODE == 972430) && Field<object>(edit, "_activeCommand") == null);
             Assert.Equal(0.02m, Rates(edit).Single(x => x.DIAL_CODE == 972422).PRICE1);
             Assert.Equal(Tomorrow.AddDays(1), Rates(edit).Single(x => x.DIAL_CODE == 972430).START_DATE);
             Assert.Equal(Tomorrow, Rates(edit).Single(x => x.DIAL_CODE == 97249).END_DATE);

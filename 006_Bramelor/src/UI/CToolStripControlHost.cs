@@ -42,5 +42,16 @@ namespace Bramelor.UI
 		{
 			OnClick(e);
 		}
+
+		// .NET's host disposes its control with itself; Mono's only a control whose handle is
+		// still created, so a tool bar's button kept its control, and what goes with the control
+		// (the filter command's drop-down) was left to the finalizer thread at the process's end.
+		protected override void Dispose(bool disposing)
+		{
+			TControl target = Target;
+			base.Dispose(disposing);
+			if (disposing && target != null && !target.IsDisposed)
+				target.Dispose();
+		}
 	}
 }
