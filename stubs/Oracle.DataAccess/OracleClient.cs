@@ -213,33 +213,31 @@ namespace Oracle.DataAccess.Client
 
         public override int ExecuteNonQuery()
         {
-            return Execute(Inner.ExecuteNonQuery, true);
+            return Execute(Inner.ExecuteNonQuery);
         }
 
         public override object ExecuteScalar()
         {
-            return Execute(Inner.ExecuteScalar, true);
+            return Execute(Inner.ExecuteScalar);
         }
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
-            return Execute(() => Inner.ExecuteReader(behavior), false);
+            return Execute(() => Inner.ExecuteReader(behavior));
         }
 
         // Oracle undoes a failed statement alone and its transaction goes on; PostgreSQL aborts the
         // whole transaction. Inside a transaction each statement therefore runs after a savepoint,
-        // rolled back to when it fails (and released after it, unless a reader still reads).
-        private T Execute<T>(System.Func<T> execute, bool release)
+        // rolled back to when it fails. It is not released: that would release the savepoints the
+        // code sets after it too.
+        private T Execute<T>(System.Func<T> execute)
         {
             NpgsqlTransaction transaction = _transaction == null ? null : _transaction.Inner;
             if (transaction != null)
                 transaction.Save("oracle_statement");
             try
             {
-                T result = execute();
-                if (transaction != null && release)
-                    transaction.Release("oracle_statement");
-                return result;
+                return execute();
             }
             catch (PostgresException ex)
             {
