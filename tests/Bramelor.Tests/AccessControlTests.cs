@@ -31,19 +31,13 @@ namespace Bramelor.Tests
             _second = "TB" + run;
             _role = "TR" + run;
             // Roles are made on the server, not by the program.
-            Execute("insert into selnetec.selnetec_roles (role) values (:p0)", _role);
+            TestDatabase.Execute("insert into selnetec.selnetec_roles (role) values (:p0)", _role);
         }
 
         public void Dispose()
         {
-            Execute("delete from selnetec.selnetec_users where username in (:p0, :p1)", _first, _second);
-            Execute("delete from selnetec.selnetec_roles where role = :p0", _role);
-        }
-
-        private static void Execute(string sql, params object[] values)
-        {
-            using (DbManager db = new DbManager())
-                db.SetCommand(sql, values.Select((value, i) => db.Parameter(":p" + i, value)).ToArray()).ExecuteNonQuery();
+            TestDatabase.Execute("delete from selnetec.selnetec_users where username in (:p0, :p1)", _first, _second);
+            TestDatabase.Execute("delete from selnetec.selnetec_roles where role = :p0", _role);
         }
 
         private User Listed(string userName)

@@ -26,6 +26,19 @@ namespace Bramelor.Tests
         public static void Initialize()
         {
         }
+
+        // A statement of a test's own, its values handed as parameters :p0, :p1, ...
+        public static void Execute(string sql, params object[] values)
+        {
+            using (DbManager db = new DbManager())
+                db.SetCommand(sql, values.Select((value, i) => db.Parameter(":p" + i, value)).ToArray()).ExecuteNonQuery();
+        }
+
+        public static object Scalar(string sql, params object[] values)
+        {
+            using (DbManager db = new DbManager())
+                return db.SetCommand(sql, values.Select((value, i) => db.Parameter(":p" + i, value)).ToArray()).ExecuteScalar();
+        }
     }
 
     // The data jobs through the program's own chain: DbManager, the "DDTek" data provider with its
@@ -39,12 +52,6 @@ namespace Bramelor.Tests
             TestDatabase.Initialize();
         }
 
-        private static void Execute(string sql, params object[] values)
-        {
-            using (DbManager db = new DbManager())
-                db.SetCommand(sql, values.Select((value, i) => db.Parameter(":p" + i, value)).ToArray()).ExecuteNonQuery();
-        }
-
         [Fact]
         public void MenuGroupsAndCommandsAreReadFromTheDatabase()
         {
@@ -52,9 +59,9 @@ namespace Bramelor.Tests
             const string entryPoint = "Bramelor.Interconnect.App.ActivateImportRates, ITC.Rates";
             try
             {
-                Execute("insert into selnetec.wnb_command_groups (code, name, parent_code) values (:p0, :p1, null)", top, "Rates");
-                Execute("insert into selnetec.wnb_command_groups (code, name, parent_code) values (:p0, :p1, :p2)", sub, "Import", top);
-                Execute("insert into selnetec.wnb_menu_commands (entry_point, group_code) values (:p0, :p1)", entryPoint, sub);
+                TestDatabase.Execute("insert into selnetec.wnb_command_groups (code, name, parent_code) values (:p0, :p1, null)", top, "Rates");
+                TestDatabase.Execute("insert into selnetec.wnb_command_groups (code, name, parent_code) values (:p0, :p1, :p2)", sub, "Import", top);
+                TestDatabase.Execute("insert into selnetec.wnb_menu_commands (entry_point, group_code) values (:p0, :p1)", entryPoint, sub);
 
                 MenuCommandAccessor accessor = DataAccessor.CreateInstance<MenuCommandAccessor>();
                 MenuCommandGroup[] groups = accessor.GetCommandGroups().Where(g => g.Code.StartsWith(top)).ToArray();
@@ -67,8 +74,8 @@ namespace Bramelor.Tests
             }
             finally
             {
-                Execute("delete from selnetec.wnb_menu_commands where group_code = :p0", sub);
-                Execute("delete from selnetec.wnb_command_groups where code in (:p0, :p1)", sub, top);
+                TestDatabase.Execute("delete from selnetec.wnb_menu_commands where group_code = :p0", sub);
+                TestDatabase.Execute("delete from selnetec.wnb_command_groups where code in (:p0, :p1)", sub, top);
             }
         }
 
@@ -93,7 +100,7 @@ namespace Bramelor.Tests
             }
             finally
             {
-                Execute("delete from selnetec.selnetec_settings where vst_user = :p0", user.ToUpper());
+                TestDatabase.Execute("delete from selnetec.selnetec_settings where vst_user = :p0", user.ToUpper());
             }
         }
 
@@ -102,7 +109,7 @@ namespace Bramelor.Tests
         {
             const string user = "db-locker";
             const string lockRow = "select * from selnetec.selnetec_settings where vst_user = :p0 for update nowait";
-            Execute("insert into selnetec.selnetec_settings (vst_user, vst_assembly_id, vst_name) values (:p0, 'Bramelor.Tests', 'Lock')", user);
+            TestDatabase.Execute("insert into selnetec.selnetec_settings (vst_user, vst_assembly_id, vst_name) values (:p0, 'Bramelor.Tests', 'Lock')", user);
             try
             {
                 using (DbManager holder = new DbManager())
@@ -121,7 +128,7 @@ namespace Bramelor.Tests
             }
             finally
             {
-                Execute("delete from selnetec.selnetec_settings where vst_user = :p0", user);
+                TestDatabase.Execute("delete from selnetec.selnetec_settings where vst_user = :p0", user);
             }
         }
     }

@@ -22,35 +22,23 @@ namespace Bramelor.Tests
         public RatesDataTests()
         {
             Dispose();
-            Execute("insert into selnetec.operators (op_id, op_fact_name, op_sale_man_id, op_re_man_id, op_pay_man_id) values (:p0, 'Tester', 0, 0, 0)", Operator);
-            Execute("insert into selnetec.gateway_groups (gwgr_id, gwgr_op_id, gwgr_name) values (:p0, :p1, 'Voice'), (:p2, :p1, 'Premium')", Group, Operator, OtherGroup);
-            Execute("insert into selnetec.codes (cod_id, cod_code, cod_country) values (:p0, 9744, 'Testland')", Operator);
+            TestDatabase.Execute("insert into selnetec.operators (op_id, op_fact_name, op_sale_man_id, op_re_man_id, op_pay_man_id) values (:p0, 'Tester', 0, 0, 0)", Operator);
+            TestDatabase.Execute("insert into selnetec.gateway_groups (gwgr_id, gwgr_op_id, gwgr_name) values (:p0, :p1, 'Voice'), (:p2, :p1, 'Premium')", Group, Operator, OtherGroup);
+            TestDatabase.Execute("insert into selnetec.codes (cod_id, cod_code, cod_country) values (:p0, 9744, 'Testland')", Operator);
         }
 
         public void Dispose()
         {
-            Execute("delete from selnetec.rates_changes where gwgr_id in (:p0, :p1)", Group, OtherGroup);
-            Execute("delete from selnetec.rates where gwgr_id in (:p0, :p1)", Group, OtherGroup);
-            Execute("delete from selnetec.gateway_groups where gwgr_op_id = :p0", Operator);
-            Execute("delete from selnetec.operators where op_id = :p0", Operator);
-            Execute("delete from selnetec.codes where cod_id = :p0", Operator);
-        }
-
-        private static void Execute(string sql, params object[] values)
-        {
-            using (DbManager db = new DbManager())
-                db.SetCommand(sql, values.Select((value, i) => db.Parameter(":p" + i, value)).ToArray()).ExecuteNonQuery();
-        }
-
-        private static object Scalar(string sql, params object[] values)
-        {
-            using (DbManager db = new DbManager())
-                return db.SetCommand(sql, values.Select((value, i) => db.Parameter(":p" + i, value)).ToArray()).ExecuteScalar();
+            TestDatabase.Execute("delete from selnetec.rates_changes where gwgr_id in (:p0, :p1)", Group, OtherGroup);
+            TestDatabase.Execute("delete from selnetec.rates where gwgr_id in (:p0, :p1)", Group, OtherGroup);
+            TestDatabase.Execute("delete from selnetec.gateway_groups where gwgr_op_id = :p0", Operator);
+            TestDatabase.Execute("delete from selnetec.operators where op_id = :p0", Operator);
+            TestDatabase.Execute("delete from selnetec.codes where cod_id = :p0", Operator);
         }
 
         private static void AddRate(decimal group, decimal direction, decimal code, DateTime start, DateTime? end, decimal price)
         {
-            Execute("insert into selnetec.rates (gwgr_id, direction, dial_code, start_date, end_date, price1, currency_code) values (:p0, :p1, :p2, :p3, :p4, :p5, 'USD')",
+            TestDatabase.Execute("insert into selnetec.rates (gwgr_id, direction, dial_code, start_date, end_date, price1, currency_code) values (:p0, :p1, :p2, :p3, :p4, :p5, 'USD')",
                 group, direction, code, start, (object)end ?? DBNull.Value, price);
         }
 
@@ -112,8 +100,8 @@ namespace Bramelor.Tests
                 Assert.Equal(0.08m, Rate(rates, 974420).PRICE1);
                 Assert.False(rates.HasChanges());
             }
-            Assert.Equal(0.08m, Scalar("select price1 from selnetec.rates where gwgr_id = :p0 and dial_code = 974420", Group));
-            Assert.Equal(0L, Scalar("select count(*) from selnetec.rates where gwgr_id = :p0 and dial_code = 974421", Group));
+            Assert.Equal(0.08m, TestDatabase.Scalar("select price1 from selnetec.rates where gwgr_id = :p0 and dial_code = 974420", Group));
+            Assert.Equal(0L, TestDatabase.Scalar("select count(*) from selnetec.rates where gwgr_id = :p0 and dial_code = 974421", Group));
             using (DbManager db = new DbManager())
                 Assert.Equal(new[] { 974420m }, Open(db, DateTime.Now, false).RATES.Select(r => r.DIAL_CODE));
         }

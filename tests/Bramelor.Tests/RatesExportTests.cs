@@ -36,29 +36,23 @@ namespace Bramelor.Tests
         public RatesExportTests()
         {
             Dispose();
-            Execute("insert into selnetec.operators (op_id, op_fact_name, op_sale_man_id, op_re_man_id, op_pay_man_id) values (:p0, 'Exporter', 0, 0, 0)", Operator);
-            Execute("insert into selnetec.gateway_groups (gwgr_id, gwgr_op_id, gwgr_name) values (:p0, :p1, 'Voice')", Group, Operator);
+            TestDatabase.Execute("insert into selnetec.operators (op_id, op_fact_name, op_sale_man_id, op_re_man_id, op_pay_man_id) values (:p0, 'Exporter', 0, 0, 0)", Operator);
+            TestDatabase.Execute("insert into selnetec.gateway_groups (gwgr_id, gwgr_op_id, gwgr_name) values (:p0, :p1, 'Voice')", Group, Operator);
         }
 
         public void Dispose()
         {
-            Execute("delete from selnetec.rates_exp_tasks where gwgr_id = :p0", Group);
-            Execute("delete from selnetec.rates_sync where gwgr_id = :p0", Group);
-            Execute("delete from selnetec.rates where gwgr_id = :p0", Group);
-            Execute("delete from selnetec.gateway_groups where gwgr_op_id = :p0", Operator);
-            Execute("delete from selnetec.operators where op_id = :p0", Operator);
+            TestDatabase.Execute("delete from selnetec.rates_exp_tasks where gwgr_id = :p0", Group);
+            TestDatabase.Execute("delete from selnetec.rates_sync where gwgr_id = :p0", Group);
+            TestDatabase.Execute("delete from selnetec.rates where gwgr_id = :p0", Group);
+            TestDatabase.Execute("delete from selnetec.gateway_groups where gwgr_op_id = :p0", Operator);
+            TestDatabase.Execute("delete from selnetec.operators where op_id = :p0", Operator);
             File.Delete(_file);
-        }
-
-        private static void Execute(string sql, params object[] values)
-        {
-            using (DbManager db = new DbManager())
-                db.SetCommand(sql, values.Select((value, i) => db.Parameter(":p" + i, value)).ToArray()).ExecuteNonQuery();
         }
 
         private static void AddRate(decimal direction, decimal code, DateTime start, DateTime? end, decimal price)
         {
-            Execute("insert into selnetec.rates (gwgr_id, direction, dial_code, start_date, end_date, price1, currency_code) values (:p0, :p1, :p2, :p3, :p4, :p5, 'USD')",
+            TestDatabase.Execute("insert into selnetec.rates (gwgr_id, direction, dial_code, start_date, end_date, price1, currency_code) values (:p0, :p1, :p2, :p3, :p4, :p5, 'USD')",
                 Group, direction, code, start, (object)end ?? DBNull.Value, price);
         }
 

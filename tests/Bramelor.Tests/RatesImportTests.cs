@@ -34,28 +34,22 @@ namespace Bramelor.Tests
         {
             Dispose();
             Directory.CreateDirectory(_folder);
-            Execute("insert into selnetec.operators (op_id, op_fact_name, op_sale_man_id, op_re_man_id, op_pay_man_id) values (:p0, 'Importer', 0, 0, 0)", Operator);
-            Execute("insert into selnetec.gateway_groups (gwgr_id, gwgr_op_id, gwgr_name) values (:p0, :p1, 'Voice')", Group, Operator);
+            TestDatabase.Execute("insert into selnetec.operators (op_id, op_fact_name, op_sale_man_id, op_re_man_id, op_pay_man_id) values (:p0, 'Importer', 0, 0, 0)", Operator);
+            TestDatabase.Execute("insert into selnetec.gateway_groups (gwgr_id, gwgr_op_id, gwgr_name) values (:p0, :p1, 'Voice')", Group, Operator);
             foreach (decimal code in new[] { 974420m, 974421m, 974422m })
-                Execute("insert into selnetec.rates (gwgr_id, direction, dial_code, start_date, price1, currency_code) values (:p0, 0, :p1, :p2, :p3, 'USD')",
+                TestDatabase.Execute("insert into selnetec.rates (gwgr_id, direction, dial_code, start_date, price1, currency_code) values (:p0, 0, :p1, :p2, :p3, 'USD')",
                     Group, code, Today.AddDays(-10), code / 10000000m);
         }
 
         public void Dispose()
         {
-            Execute("delete from selnetec.rates_changes where gwgr_id = :p0", Group);
-            Execute("delete from selnetec.rates_changes_default_values where gwgr_id = :p0", Group);
-            Execute("delete from selnetec.rates where gwgr_id = :p0", Group);
-            Execute("delete from selnetec.gateway_groups where gwgr_op_id = :p0", Operator);
-            Execute("delete from selnetec.operators where op_id = :p0", Operator);
+            TestDatabase.Execute("delete from selnetec.rates_changes where gwgr_id = :p0", Group);
+            TestDatabase.Execute("delete from selnetec.rates_changes_default_values where gwgr_id = :p0", Group);
+            TestDatabase.Execute("delete from selnetec.rates where gwgr_id = :p0", Group);
+            TestDatabase.Execute("delete from selnetec.gateway_groups where gwgr_op_id = :p0", Operator);
+            TestDatabase.Execute("delete from selnetec.operators where op_id = :p0", Operator);
             if (Directory.Exists(_folder))
                 Directory.Delete(_folder, true);
-        }
-
-        private static void Execute(string sql, params object[] values)
-        {
-            using (DbManager db = new DbManager())
-                db.SetCommand(sql, values.Select((value, i) => db.Parameter(":p" + i, value)).ToArray()).ExecuteNonQuery();
         }
 
         // A rates file as the import reads it: a line of column names, then the rows, in the

@@ -46,8 +46,8 @@ namespace Bramelor.Tests
         {
             Clean();
             Directory.CreateDirectory(_folder);
-            Execute("insert into selnetec.operators (op_id, op_fact_name, op_sale_man_id, op_re_man_id, op_pay_man_id) values (:p0, 'Window tester', 0, 0, 0)", Operator);
-            Execute("insert into selnetec.gateway_groups (gwgr_id, gwgr_op_id, gwgr_name) values (:p0, :p1, 'Voice'), (:p2, :p1, 'Premium')", Group, Operator, OtherGroup);
+            TestDatabase.Execute("insert into selnetec.operators (op_id, op_fact_name, op_sale_man_id, op_re_man_id, op_pay_man_id) values (:p0, 'Window tester', 0, 0, 0)", Operator);
+            TestDatabase.Execute("insert into selnetec.gateway_groups (gwgr_id, gwgr_op_id, gwgr_name) values (:p0, :p1, 'Voice'), (:p2, :p1, 'Premium')", Group, Operator, OtherGroup);
             AddRate(Group, 972420, 0.05m);
             AddRate(Group, 972421, 0.06m);
             AddRate(Group, 97249, 0.07m);
@@ -85,29 +85,17 @@ namespace Bramelor.Tests
 
         private static void Clean()
         {
-            Execute("delete from selnetec.rates_changes where gwgr_id in (:p0, :p1)", Group, OtherGroup);
-            Execute("delete from selnetec.rates_merge where gwgr_id in (:p0, :p1)", Group, OtherGroup);
-            Execute("delete from selnetec.rates_changes_default_values where gwgr_id in (:p0, :p1)", Group, OtherGroup);
-            Execute("delete from selnetec.rates where gwgr_id in (:p0, :p1)", Group, OtherGroup);
-            Execute("delete from selnetec.gateway_groups where gwgr_op_id = :p0", Operator);
-            Execute("delete from selnetec.operators where op_id = :p0", Operator);
-        }
-
-        private static void Execute(string sql, params object[] values)
-        {
-            using (DbManager db = new DbManager())
-                db.SetCommand(sql, values.Select((value, i) => db.Parameter(":p" + i, value)).ToArray()).ExecuteNonQuery();
-        }
-
-        private static object Scalar(string sql, params object[] values)
-        {
-            using (DbManager db = new DbManager())
-                return db.SetCommand(sql, values.Select((value, i) => db.Parameter(":p" + i, value)).ToArray()).ExecuteScalar();
+            TestDatabase.Execute("delete from selnetec.rates_changes where gwgr_id in (:p0, :p1)", Group, OtherGroup);
+            TestDatabase.Execute("delete from selnetec.rates_merge where gwgr_id in (:p0, :p1)", Group, OtherGroup);
+            TestDatabase.Execute("delete from selnetec.rates_changes_default_values where gwgr_id in (:p0, :p1)", Group, OtherGroup);
+            TestDatabase.Execute("delete from selnetec.rates where gwgr_id in (:p0, :p1)", Group, OtherGroup);
+            TestDatabase.Execute("delete from selnetec.gateway_groups where gwgr_op_id = :p0", Operator);
+            TestDatabase.Execute("delete from selnetec.operators where op_id = :p0", Operator);
         }
 
         private static void AddRate(decimal group, decimal code, decimal price)
         {
-            Execute("insert into selnetec.rates (gwgr_id, direction, dial_code, start_date, price1, currency_code) values (:p0, 0, :p1, :p2, :p3, 'USD')",
+            TestDatabase.Execute("insert into selnetec.rates (gwgr_id, direction, dial_code, start_date, price1, currency_code) values (:p0, 0, :p1, :p2, :p3, 'USD')",
                 group, code, DateTime.Today.AddDays(-10), price);
         }
 
@@ -222,13 +210,13 @@ namespace Bramelor.Tests
             WaitForCommand(window);
             Assert.False(Field<RatesDataSet>(window, "_dataSet").HasChanges());
             Assert.Equal(0.09m, Rates(window).Single(x => x.DIAL_CODE == 972420 && x.CHECKED).PRICE1);
-            Assert.Equal(0.05m, Scalar("select price1 from selnetec.rates where gwgr_id = :p0 and dial_code = 972420", Group));
+            Assert.Equal(0.05m, TestDatabase.Scalar("select price1 from selnetec.rates where gwgr_id = :p0 and dial_code = 972420", Group));
 
             Click(window, "cButton2");
             WaitForCommand(window);
-            Assert.Equal(0.09m, Scalar("select price1 from selnetec.rates where gwgr_id = :p0 and dial_code = 972420", Group));
-            Assert.Equal(User, Scalar("select updater from selnetec.rates where gwgr_id = :p0 and dial_code = 972420", Group));
-            Assert.Equal(0L, Scalar("select count(*) from selnetec.rates where gwgr_id = :p0 and dial_code = 972421", Group));
+            Assert.Equal(0.09m, TestDatabase.Scalar("select price1 from selnetec.rates where gwgr_id = :p0 and dial_code = 972420", Group));
+            Assert.Equal(User, TestDatabase.Scalar("select updater from selnetec.rates where gwgr_id = :p0 and dial_code = 972420", Group));
+            Assert.Equal(0L, TestDatabase.Scalar("select count(*) from selnetec.rates where gwgr_id = :p0 and dial_code = 972421", Group));
         }
 
         [Fact]
@@ -428,7 +416,7 @@ namespace Bramelor.Tests
             Assert.True(whole);
             Assert.Same(window, ((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow);
             Assert.Equal(1m, Change(window, 972422)["CHANGE_CONDITION"]);
-            Assert.Equal(3L, Scalar("select count(*) from selnetec.rates where gwgr_id = :p0", Group));
+            Assert.Equal(3L, TestDatabase.Scalar("select count(*) from selnetec.rates where gwgr_id = :p0", Group));
         }
 
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)

@@ -44,12 +44,6 @@ namespace Bramelor.Tests
             }
         }
 
-        private static void Execute(string sql, params object[] values)
-        {
-            using (DbManager db = new DbManager())
-                db.SetCommand(sql, values.Select((value, i) => db.Parameter(":p" + i, value)).ToArray()).ExecuteNonQuery();
-        }
-
         private static string[] Names(TaskItem item)
         {
             return item.TaskItems.Cast<TaskItem>().Select(child => child.Name).ToArray();
@@ -78,9 +72,9 @@ namespace Bramelor.Tests
         {
             string top = "S" + Guid.NewGuid().ToString("N");
             const string user = "start-tester";
-            Execute("insert into selnetec.wnb_command_groups (code, name, parent_code) values (:p0, 'Start tools', null), (:p1, 'Diagnostics', :p0), (:p2, 'Empty', :p0), (:p3, 'Hidden', :p2)",
+            TestDatabase.Execute("insert into selnetec.wnb_command_groups (code, name, parent_code) values (:p0, 'Start tools', null), (:p1, 'Diagnostics', :p0), (:p2, 'Empty', :p0), (:p3, 'Hidden', :p2)",
                 top, top + ".1", top + ".2", top + ".2.1");
-            Execute("insert into selnetec.wnb_menu_commands (entry_point, group_code) values ('Bramelor.Tests.StartTests+OpenSample, Bramelor.Tests', :p0), ('Bramelor.Application.TraceControl+ActivateTrace, Bramelor', :p1), ('Bramelor.Application.TraceControl+ActivateTrace, Bramelor', :p2)",
+            TestDatabase.Execute("insert into selnetec.wnb_menu_commands (entry_point, group_code) values ('Bramelor.Tests.StartTests+OpenSample, Bramelor.Tests', :p0), ('Bramelor.Application.TraceControl+ActivateTrace, Bramelor', :p1), ('Bramelor.Application.TraceControl+ActivateTrace, Bramelor', :p2)",
                 top, top + ".1", top + ".2.1");
             try
             {
@@ -129,8 +123,8 @@ namespace Bramelor.Tests
             }
             finally
             {
-                Execute("delete from selnetec.wnb_menu_commands where group_code like :p0", top + "%");
-                Execute("delete from selnetec.wnb_command_groups where code like :p0", top + "%");
+                TestDatabase.Execute("delete from selnetec.wnb_menu_commands where group_code like :p0", top + "%");
+                TestDatabase.Execute("delete from selnetec.wnb_command_groups where code like :p0", top + "%");
             }
         }
     }

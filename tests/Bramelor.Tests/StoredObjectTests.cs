@@ -56,7 +56,7 @@ namespace Bramelor.Tests
         static StoredObjectTests()
         {
             TestDatabase.Initialize();
-            Execute(@"
+            TestDatabase.Execute(@"
 CREATE TABLE IF NOT EXISTS selnetec.stored_notes (id integer PRIMARY KEY, text varchar(100), version integer NOT NULL);
 CREATE SEQUENCE IF NOT EXISTS selnetec.stored_notes_seq;
 CREATE SCHEMA IF NOT EXISTS stored_notes;
@@ -78,13 +78,7 @@ LANGUAGE sql AS $$ SELECT n.version FROM selnetec.stored_notes n WHERE n.id = p_
 
         public void Dispose()
         {
-            Execute("delete from selnetec.stored_notes where text like :p0", _text + "%");
-        }
-
-        private static void Execute(string sql, params object[] values)
-        {
-            using (DbManager db = new DbManager())
-                db.SetCommand(sql, values.Select((value, i) => db.Parameter(":p" + i, value)).ToArray()).ExecuteNonQuery();
+            TestDatabase.Execute("delete from selnetec.stored_notes where text like :p0", _text + "%");
         }
 
         // A new note, saved: its first edit opens the transaction, EndEdit inserts and commits.
