@@ -197,6 +197,30 @@ namespace Bramelor.Tests
             }
         }
 
+        // Services > Compare tariffs: the reconciliation of the four selected columns (key and
+        // amount of each side) opens in a tab of its own, with its data window.
+        [Fact]
+        public void ComparingTariffsOpensTheResultInItsWindow()
+        {
+            IUIControl control = StartMainWindow();
+            try
+            {
+                DataTable rates = Load("Code,Rate,Code2,Rate2\n44,0.05,44,0.05\n49,0.07,49,0.08\n33,0.09,7,0.01\n", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "tariffs.csv"));
+                Loader loader = OpenTab(control, rates.TableName);
+                Field<DataGridView>(loader, "dataGridView").SelectAll();
+
+                Run(loader, -1196775915);
+
+                Loader result = (Loader)control.WindowsTrees.ActiveTree.SelectedWindow.UIWindow;
+                Assert.Equal(Shown(control).Rows.Count, Field<DataGridView>(result, "dataGridView").RowCount);
+                Assert.NotSame(loader, result);
+            }
+            finally
+            {
+                Close(control);
+            }
+        }
+
         // Services > Expand coded messages: the code expressions of the selected column become one
         // row per code, in a tab of their own; an expression the parser refuses is kept as it was,
         // with its error in the message list.

@@ -194,10 +194,12 @@ namespace RawDataManager.Test
             string resultName = DataImporter.GetInstance().BuildReconciliation(columns.Take(2).ToArray(), columns.Skip(2).Take(2).ToArray(), null);
             if (!string.IsNullOrEmpty(resultName))
             {
-                Infrastructure.Tree.ServiceProvider.GetService<IUIControl>().PrepareApplicationWindowsTree(typeof(TestDataTree), tree =>
+                ApplicationWindowsTree resultTree = Infrastructure.Tree.ServiceProvider.GetService<IUIControl>().PrepareApplicationWindowsTree(typeof(TestDataTree), tree =>
                 {
                     tree.RootWindow.InitParams = new object[] { resultName };
-                }).Activate();
+                });
+                resultTree.RootWindow.Activate();
+                resultTree.Activate();
             }
         }
 
