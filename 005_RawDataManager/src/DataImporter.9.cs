@@ -239,19 +239,19 @@ public sealed partial class DataImporter : IDisposable
                 foundSubDir = new DirectoryInfo(rootDirs[dirs]);
                 // Recursively handle this subdir
                 DeleteDirectoryTree(foundSubDir.FullName);
-                string[] filelist = Directory.GetFiles(foundSubDir.FullName);
-                for (int files = 0; files < filelist.Length; files++)
-                { 
-                    FileAttributes fa = File.GetAttributes(filelist[files]);
-                    if ((fa & FileAttributes.ReadOnly) == FileAttributes.ReadOnly) 
-                    { 
-                        // File.Delete throws on read-only files, so the attribute is cleared
-                        // first.
-                        File.SetAttributes(filelist[files], FileAttributes.Normal);
-                    } 
-                    File.Delete(filelist[files]);
-                }
                 Directory.Delete(foundSubDir.FullName);
+            }
+            string[] filelist = Directory.GetFiles(curDir);
+            for (int files = 0; files < filelist.Length; files++)
+            { 
+                FileAttributes fa = File.GetAttributes(filelist[files]);
+                if ((fa & FileAttributes.ReadOnly) == FileAttributes.ReadOnly) 
+                { 
+                    // File.Delete throws on read-only files, so the attribute is cleared
+                    // first.
+                    File.SetAttributes(filelist[files], FileAttributes.Normal);
+                } 
+                File.Delete(filelist[files]);
             }
         } 
         static string GetKey(KeyedGroup<string, DataRow> pair)

@@ -128,7 +128,8 @@ namespace Bramelor.Tests
             Assert.Same(result.Rows[3], messages[1].ResultRow);
         }
 
-        // Dispose deletes the data folder's whole tree when the program ends.
+        // Dispose deletes the data folder's whole tree when the program ends, with the copies of
+        // the task files opened.
         [Fact]
         public void TheDataFolderIsAFolderOfItsOwnUnderApplicationData()
         {
@@ -138,6 +139,13 @@ namespace Bramelor.Tests
             Assert.Equal(appData, Path.GetDirectoryName(folder));
             Assert.True(Directory.Exists(folder));
             File.WriteAllText(Path.Combine(appData, "kept.txt"), "");
+            string task = NewName(".LanlalorFile");
+            DataSet data = new DataSet("RawData");
+            data.Tables.Add().Columns.Add("Code");
+            using (StreamWriter writer = new StreamWriter(new DeflaterOutputStream(File.Create(task)), Encoding.Default))
+                data.WriteXml(writer, XmlWriteMode.WriteSchema);
+            string[] sheets;
+            importer.ImportFile(task, null, out sheets);
 
             importer.Dispose();
 
