@@ -221,6 +221,30 @@ namespace Bramelor.Tests
             }
         }
 
+        // Services > Join with ITC tariffs: the tables in rate format are merged on their
+        // nomenclature code, one row per code, in a tab of their own.
+        [Fact]
+        public void JoiningWithItcTariffsMergesTheRowsOfOneCode()
+        {
+            IUIControl control = StartMainWindow();
+            try
+            {
+                DataTable rates = Load("NomenclatureCode,Dial_code,Price1\n101,44,0.05\n102,49,0.07\n101,44,0.05\n", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "itc.csv"));
+                Loader loader = OpenTab(control, rates.TableName);
+                int tabs = control.WindowsTrees.Count();
+
+                Run(loader, -1196781420);
+                Field<CButton>(loader.Parent.Controls.OfType<TableLoadDialog>().Single(), "buttonLoad").PerformClick();
+
+                WaitFor(() => control.WindowsTrees.Count() == tabs + 1);
+                Assert.Equal(new[] { "101", "102" }, Column(Shown(control), "NomenclatureCode"));
+            }
+            finally
+            {
+                Close(control);
+            }
+        }
+
         // Services > Expand coded messages: the code expressions of the selected column become one
         // row per code, in a tab of their own; an expression the parser refuses is kept as it was,
         // with its error in the message list.

@@ -75,6 +75,7 @@ namespace RawDataManager {
             this.tableMessageList = new MessageListDataTable();
             base.Tables.Add(this.tableMessageList);
             this.tableRatesImportTable = new RatesImportTableDataTable();
+            this.tableRatesImportTable.Columns.Add("NomenclatureCode", typeof(string));
             base.Tables.Add(this.tableRatesImportTable);
             this.tableMainTree = new MainTreeDataTable();
             base.Tables.Add(this.tableMainTree);
