@@ -37,18 +37,26 @@ namespace Bramelor.Tests
             return item;
         }
 
+        // The sample carriers' window with its filter form opened by the navigator's Filter button.
+        private static Filter Open(MainWindowHost host, out TestCustomFilterWindow window, out CToolStripBindingNavigator navigator)
+        {
+            ApplicationWindowsTree tree = host.Run(new ActivateTestCustomFilter(host.Services));
+            window = Assert.IsType<TestCustomFilterWindow>(tree.SelectedWindow.UIWindow);
+            Find<CToolStrip>(window).First().Items.OfType<CToolStripButton>().Single(b => b.Target.Name == "Filter").PerformClick();
+            navigator = (CToolStripBindingNavigator)typeof(TestCustomFilterWindow)
+                .GetField("cToolStripBindingNavigator1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+            return ((PopUpManager<Filter>)typeof(EditFilterCommand).GetField("popUpManager", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(navigator.EditFilterCommand)).ChildControl;
+        }
+
         [Fact]
         public void TwoConditionsInAGroupFilterTheGridByTheFilterTheFormShows()
         {
             using (MainWindowHost host = new MainWindowHost())
             {
-                ApplicationWindowsTree tree = host.Run(new ActivateTestCustomFilter(host.Services));
-                TestCustomFilterWindow window = Assert.IsType<TestCustomFilterWindow>(tree.SelectedWindow.UIWindow);
-                Find<CToolStrip>(window).First().Items.OfType<CToolStripButton>().Single(b => b.Target.Name == "Filter").PerformClick();
-                CToolStripBindingNavigator navigator = (CToolStripBindingNavigator)typeof(TestCustomFilterWindow)
-                    .GetField("cToolStripBindingNavigator1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
-                Filter filter = ((PopUpManager<Filter>)typeof(EditFilterCommand).GetField("popUpManager", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .GetValue(navigator.EditFilterCommand)).ChildControl;
+                TestCustomFilterWindow window;
+                CToolStripBindingNavigator navigator;
+                Filter filter = Open(host, out window, out navigator);
                 FilterItemGroup main = Find<FilterItemGroup>(filter).Single();
 
                 // Account manager is Morgan P., and the country USA or United Kingdom: the second row
@@ -70,6 +78,26 @@ namespace Bramelor.Tests
                     Find<Label>(main).Last(label => label.Parent.Parent == main).Text);
                 Assert.Equal(new[] { "Internity", "TransTelecom", "Wateen Telecom" },
                     Find<BramelorGrid>(window).Single().SourceController.Rows.Select(row => (string)((DataRowView)row.RowValue)["Carrier name"]));
+            }
+        }
+
+        // A number row with its operation but no value adds no condition; the other row filters.
+        [Fact]
+        public void ARowWithoutAValueIsPassedOverAndTheOtherRowFilters()
+        {
+            using (MainWindowHost host = new MainWindowHost())
+            {
+                TestCustomFilterWindow window;
+                CToolStripBindingNavigator navigator;
+                Filter filter = Open(host, out window, out navigator);
+                FilterItemGroup main = Find<FilterItemGroup>(filter).Single();
+                Condition(main, 0, "Account manager", "Morgan P.").SelectedMenuItem = FilterItemMenuButton.Items.AndItem;
+                FilterItem id = (FilterItem)main.FilterItems.Controls[1];
+                id.AlwaysSetCurrentColumn("ID");
+                id.SelectEqualOperation();
+                Find<CButton>(filter).Single(b => b.Text == "Apply filter").PerformClick();
+
+                Assert.Equal(" Convert([Account manager], 'System.String')  = 'Morgan P.'", navigator.BindingSource.Filter);
             }
         }
     }

@@ -319,20 +319,25 @@ namespace Bramelor.Tests
             return path;
         }
 
+        private static readonly object[] Header = { "DIAL_CODE", "PRICE1", "START_DATE", "CURRENCY_CODE", "SOURCE_CHANGE_TYPE" };
+
         // Import rates on the group with a .csv (a new code, a changed price, a negative price) and
         // a .zcsv (a code closed).
         private ImportRatesWindow Import()
         {
-            object[] header = { "DIAL_CODE", "PRICE1", "START_DATE", "CURRENCY_CODE", "SOURCE_CHANGE_TYPE" };
             FileInfo[] files =
             {
-                new FileInfo(File("rates.csv", header,
+                new FileInfo(File("rates.csv", Header,
                     new object[] { 972430m, 0.10m, Tomorrow, "USD", "new" },
                     new object[] { 972420m, 0.11m, Tomorrow, "USD", "" },
                     new object[] { 972422m, -0.01m, Tomorrow, "USD", "new" })),
-                new FileInfo(File("rates.zcsv", header, new object[] { 97249m, "", Tomorrow, "", "close" })),
+                new FileInfo(File("rates.zcsv", Header, new object[] { 97249m, "", Tomorrow, "", "close" })),
             };
-            ImportRatesWindow window = (ImportRatesWindow)Open(new ActivateImportRates(_services));
+            return Import((ImportRatesWindow)Open(new ActivateImportRates(_services)), files);
+        }
+
+        private ImportRatesWindow Import(ImportRatesWindow window, params FileInfo[] files)
+        {
             ImportRatesDialog dialog = Dialog<ImportRatesDialog>(window);
             dialog.InitializeEditors(null, (int)Operator, (int)Group, false, files, 0, ImportRatesWindow.ImportMode.ChangesOnly, null);
             Click(dialog, "cButton1");
@@ -383,6 +388,30 @@ namespace Bramelor.Tests
             Assert.Equal(0.02m, Rates(edit).Single(x => x.DIAL_CODE == 972422).PRICE1);
             Assert.Equal(Tomorrow.AddDays(1), Rates(edit).Single(x => x.DIAL_CODE == 972430).START_DATE);
             Assert.Equal(Tomorrow, Rates(edit).Single(x => x.DIAL_CODE == 97249).END_DATE);
+        }
+
+        // Import Rate List from Edit rates after a file was imported (a change chosen in its list)
+        // and submitted: the import window reloads its lists, and its dialog imports the next file.
+        [Fact]
+        public void ASecondImportAfterTheFirstWasSubmittedLoadsTheNewFile()
+        {
+            ImportRatesWindow window = Import((ImportRatesWindow)Open(new ActivateImportRates(_services)),
+                new FileInfo(File("first.csv", Header, new object[] { 972430m, 0.10m, Tomorrow, "USD", "new" },
+                    new object[] { 972431m, 0.10m, Tomorrow, "USD", "new" }, new object[] { 972420m, 0.11m, Tomorrow, "USD", "" })));
+            Field<BramelorGrid>(window, "bramelorGrid1").SourceController.CurrentRowIndex = 2;
+            Click(window, "cButton2");
+            Pump(() => ((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow is EditRatesWindow);
+            EditRatesWindow edit = (EditRatesWindow)((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow;
+            Pump(() => Rates(edit).Any(x => x.DIAL_CODE == 972430) && Field<object>(edit, "_activeCommand") == null);
+            Click(edit, "cButton2");
+            WaitForCommand(edit);
+
+            Call(edit, "infrastructure_ImportRatesClick", null, EventArgs.Empty);
+            WaitForCommand(window);
+            Call(window, "ShowParametersDialog", true);
+            Import(window, new FileInfo(File("second.csv", Header, new object[] { 972440m, 0.12m, Tomorrow, "USD", "new" })));
+            Pump(() => Field<object>(window, "_activeCommand") == null && Field<RatesChangesDataSet.RATES_CHANGESDataTable>(window, "_ratesChangesTable").Any(x => (decimal)x["DIAL_CODE"] == 972440m));
+            Assert.Equal("new", Change(window, 972440)["CHANGE_TYPE"]);
         }
 
         [Fact]

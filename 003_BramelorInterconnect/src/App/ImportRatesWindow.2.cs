@@ -350,15 +350,12 @@ namespace Bramelor.Interconnect.App
             // filter, including rows marked deleted, not every row in the table.
             bramelorGrid1.SourceController.DataSourceChanged += new EventHandler((x, y) => bramelorGrid1.HeaderText = string.Format("Changes list (Total {0} rows)", _ratesChangesTable.DefaultView.Count));            
             
-            // The DataSourceChanged handler below flips this flag on every call. Grouping is
-            // reapplied only on every second change, starting with the second.
-            bool groupbyReload = false;
-
+            // Grouping is reapplied whenever the list has a source: a reload takes the source away
+            // first (a flag flipped on every change lost count at a reset of the view's filter).
             messageListGrid.SourceController.DataSourceChanged += new EventHandler(delegate(object x, EventArgs y) 
             {                
-                if (groupbyReload)
+                if (messageListGrid.SourceController.DataSource != null)
                     ApplyGroupBy();
-                groupbyReload = !groupbyReload;
             });
 
             // Reacts only to "Checked". The filter is rebuilt and written straight to the view,

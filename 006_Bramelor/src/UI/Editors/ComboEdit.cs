@@ -1261,6 +1261,10 @@ namespace Bramelor.UI.Editors
                 _oldText = _textBox.Text; 
                 _oldValue = _value;
                 _textBox.Focus();
+                // Mono's drop-down takes the keyboard as it opens, closing or not; one that stays
+                // open gives it back here, so the text box keeps it.
+                if (!autoClose)
+                    typeof(ToolStrip).GetProperty("KeyboardActive", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.SetValue(_popUpManager.ToolStripDropDown, false);
                 return (TPopUpControlBase)this._popUpManager.ChildControl;
             }
         }

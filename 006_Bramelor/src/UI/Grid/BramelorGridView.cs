@@ -309,7 +309,10 @@ namespace Bramelor.UI.Grid
                 InvalidateRow(e.OldRowIndex);
             if (AssertRow(e.NewRowIndex))
                 InvalidateRow(e.NewRowIndex);
-            _selectColumnUpdateListener.OnCurrentRowChanged(e);
+            // The grid's handlers read the current cell's row from the controller: a current row
+            // it no longer holds (-1 once its rows are cleared) is not handed on to them.
+            if (AssertRow(e.NewRowIndex))
+                _selectColumnUpdateListener.OnCurrentRowChanged(e);
         }
 
         protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)

@@ -96,13 +96,22 @@ namespace Bramelor.UI.Grid
             if (_dropDown == null)
             {
                 _dropDown = new ToolStripDropDown { Padding = Padding.Empty };
-                _dropDown.Items.Add(new ToolStripControlHost(FilterForm)
+                FilterFormBase form = FilterForm;
+                ToolStripControlHost host = new ToolStripControlHost(form)
                 {
                     Padding = Padding.Empty,
                     Margin = Padding.Empty,
                     AutoSize = false,
-                    Size = FilterForm.Size
-                });
+                    Size = form.Size
+                };
+                _dropDown.Items.Add(host);
+                // The pop-up follows its form's size (Mono scales the form by its font as it
+                // shows it), as PopUpManager's do.
+                form.SizeChanged += (x, y) =>
+                {
+                    host.Size = form.Size;
+                    form.Location = Point.Empty;
+                };
             }
             _dropDown.Show(this, new Point(0, Height), ToolStripDropDownDirection.BelowRight);
         }
