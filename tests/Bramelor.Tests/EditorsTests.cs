@@ -64,6 +64,8 @@ namespace Bramelor.Tests
 
                 Drop(editor);
                 Assert.IsType<DropDownListPopupControl>(editor.PopUpManager.ChildControl);
+                // The text box keeps the keyboard: Mono's drop-down, which took it, holds it no more.
+                Assert.Null(typeof(System.Windows.Forms.Application).GetProperty("KeyboardCapture", BindingFlags.Static | BindingFlags.NonPublic)?.GetValue(null));
                 // The list opens on its first item.
                 Press(editor, Keys.Down);
                 Press(editor, Keys.Return);

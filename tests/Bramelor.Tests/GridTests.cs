@@ -314,5 +314,25 @@ namespace Bramelor.Tests
                 Assert.True(View(grid).Columns["Code"].Visible);
             }
         }
+
+        // Page 2's carrier filter form in the grid's filter pop-up: the pop-up takes the form's size
+        // as the form is shown (Mono scales it by its font), so its Apply and Clear lie inside.
+        [Fact]
+        public void TheFilterPopUpFollowsItsFormsSize()
+        {
+            using (Form form = new Form())
+            {
+                BramelorGrid grid = new BramelorGrid { Dock = DockStyle.Fill, ShowFilterPanel = true, FilterEditorType = typeof(Bramelor.Application.Tests.CCarriersFilterForm) };
+                form.Controls.Add(grid);
+                form.Show();
+                object panel = typeof(BramelorGrid).GetField("_filterPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid);
+                Invoke(panel, "FilterLink_LinkClicked", null, null);
+                System.Windows.Forms.Application.DoEvents();
+                ToolStripDropDown dropDown = (ToolStripDropDown)panel.GetType().GetField("_dropDown", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+                ToolStripControlHost host = (ToolStripControlHost)dropDown.Items[0];
+                Assert.Equal(host.Control.Size, host.Size);
+                dropDown.Close();
+            }
+        }
     }
 }
