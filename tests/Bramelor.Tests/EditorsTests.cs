@@ -88,6 +88,12 @@ namespace Bramelor.Tests
                 zones.SourceDictionary.Remove("GMT");
                 zones.SourceDictionary.Add("UTC", 0);
                 Assert.Equal("UTC", editor.Text);
+
+                // A list left open goes with its editor.
+                Drop(editor);
+                ToolStripDropDown list = editor.PopUpManager.ToolStripDropDown;
+                editor.Dispose();
+                Assert.False(list.Visible);
             }
         }
 

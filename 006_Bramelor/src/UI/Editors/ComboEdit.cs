@@ -1273,6 +1273,16 @@ namespace Bramelor.UI.Editors
             HideDropControl();
         }
 
+        /// <summary>
+        /// A list left open goes with its editor: one that does not close itself no longer closes
+        /// at a click elsewhere under Mono once it gives the keyboard back.
+        /// </summary>
+        protected override void OnHandleDestroyed(EventArgs e)
+        {
+            HideDropControl();
+            base.OnHandleDestroyed(e);
+        }
+
         public void HideDropControl()
         {
             // This guard stops re-entry. Hide and Close below raise the Closing event, whose
