@@ -350,6 +350,18 @@ namespace Bramelor.Tests
             return Field<RatesChangesDataSet.RATES_CHANGESDataTable>(window, "_ratesChangesTable").Single(x => (decimal)x["DIAL_CODE"] == code);
         }
 
+        // The import window's "Edit rates...", and the Edit rates window it leads to once it shows
+        // the imported code 972430. The load runs on after its rows are in; it ends within the
+        // test, not in the next one's pumping over this window's disposed lists.
+        private EditRatesWindow EditRates(ImportRatesWindow window)
+        {
+            Click(window, "cButton2");
+            Pump(() => ((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow is EditRatesWindow);
+            EditRatesWindow edit = (EditRatesWindow)((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow;
+            Pump(() => Rates(edit).Any(x => x.DIAL_CODE == 972430) && Field<object>(edit, "_activeCommand") == null);
+            return edit;
+        }
+
         [Fact]
         public void AnImportedFileIsStagedFixedAndAppliedOnTheWayToEditRates()
         {
@@ -379,12 +391,7 @@ namespace Bramelor.Tests
             Click(panel, "cButton2");
 
             // Edit rates... : the changes are applied on the way, and the rates are shown there.
-            Click(window, "cButton2");
-            Pump(() => ((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow is EditRatesWindow);
-            EditRatesWindow edit = (EditRatesWindow)((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow;
-            // The load runs on after its rows are in; it ends within the test, not in the next one's
-            // pumping over this window's disposed lists.
-            Pump(() => Rates(edit).Any(x => x.DIAL_CODE == 972430) && Field<object>(edit, "_activeCommand") == null);
+            EditRatesWindow edit = EditRates(window);
             Assert.Equal(0.02m, Rates(edit).Single(x => x.DIAL_CODE == 972422).PRICE1);
             Assert.Equal(Tomorrow.AddDays(1), Rates(edit).Single(x => x.DIAL_CODE == 972430).START_DATE);
             Assert.Equal(Tomorrow, Rates(edit).Single(x => x.DIAL_CODE == 97249).END_DATE);
@@ -399,10 +406,7 @@ namespace Bramelor.Tests
                 new FileInfo(File("first.csv", Header, new object[] { 972430m, 0.10m, Tomorrow, "USD", "new" },
                     new object[] { 972431m, 0.10m, Tomorrow, "USD", "new" }, new object[] { 972420m, 0.11m, Tomorrow, "USD", "" })));
             Field<BramelorGrid>(window, "bramelorGrid1").SourceController.CurrentRowIndex = 2;
-            Click(window, "cButton2");
-            Pump(() => ((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow is EditRatesWindow);
-            EditRatesWindow edit = (EditRatesWindow)((CTabPage)_form.TabControl.SelectedTab).ApplicationWindowsTree.SelectedWindow.UIWindow;
-            Pump(() => Rates(edit).Any(x => x.DIAL_CODE == 972430) && Field<object>(edit, "_activeCommand") == null);
+            EditRatesWindow edit = EditRates(window);
             Click(edit, "cButton2");
             WaitForCommand(edit);
 

@@ -82,13 +82,7 @@ namespace Bramelor.UI
                 Size = childControl.Size
             };
             instance._toolStripDropDown.Items.Add(toolStripControlHost);
-            // The host follows the child's later resizing, as it does on .NET; Mono's host keeps
-            // its first size.
-            childControl.SizeChanged += (sender, e) =>
-            {
-                toolStripControlHost.Size = childControl.Size;
-                childControl.Location = Point.Empty;
-            };
+            PopUpHost.FollowControlSize(toolStripControlHost);
 
             Point screenPoint = parentControl.PointToScreen(new Point(0, 0));
 
@@ -132,13 +126,7 @@ namespace Bramelor.UI
                 Size = childControl.Size
             };
             instance._toolStripDropDown.Items.Add(toolStripControlHost);
-            // The host follows the child's later resizing, as it does on .NET; Mono's host keeps
-            // its first size.
-            childControl.SizeChanged += (sender, e) =>
-            {
-                toolStripControlHost.Size = childControl.Size;
-                childControl.Location = Point.Empty;
-            };
+            PopUpHost.FollowControlSize(toolStripControlHost);
 
             // Same placement test as above, but measured from the given position, which is in the
             // parent's client coordinates.
@@ -174,5 +162,22 @@ namespace Bramelor.UI
         }
 
 
+    }
+
+    /// <summary>
+    /// A pop-up's host follows its control's later resizing, as it does on .NET; Mono's host
+    /// keeps its first size.
+    /// </summary>
+    internal static class PopUpHost
+    {
+        internal static void FollowControlSize(ToolStripControlHost host)
+        {
+            Control control = host.Control;
+            control.SizeChanged += (sender, e) =>
+            {
+                host.Size = control.Size;
+                control.Location = Point.Empty;
+            };
+        }
     }
 }

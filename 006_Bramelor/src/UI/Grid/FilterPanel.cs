@@ -96,22 +96,17 @@ namespace Bramelor.UI.Grid
             if (_dropDown == null)
             {
                 _dropDown = new ToolStripDropDown { Padding = Padding.Empty };
-                FilterFormBase form = FilterForm;
-                ToolStripControlHost host = new ToolStripControlHost(form)
+                ToolStripControlHost host = new ToolStripControlHost(FilterForm)
                 {
                     Padding = Padding.Empty,
                     Margin = Padding.Empty,
                     AutoSize = false,
-                    Size = form.Size
+                    Size = FilterForm.Size
                 };
                 _dropDown.Items.Add(host);
-                // The pop-up follows its form's size (Mono scales the form by its font as it
-                // shows it), as PopUpManager's do.
-                form.SizeChanged += (x, y) =>
-                {
-                    host.Size = form.Size;
-                    form.Location = Point.Empty;
-                };
+                // The pop-up follows its form's size: Mono scales the form by its font as it
+                // shows it.
+                PopUpHost.FollowControlSize(host);
             }
             _dropDown.Show(this, new Point(0, Height), ToolStripDropDownDirection.BelowRight);
         }
