@@ -68,16 +68,10 @@ public sealed partial class TableLoadDialog : Bramelor.CustomDialog
 	}
 
 	/// <summary>
-	/// Lists the tables whose columns fit the rate format, and shows the dialog's hint.
+	/// Shows the dialog's hint; Init lists the tables.
 	/// </summary>
 	private void InitDataTables(string hint)
 	{
-		BindingList<ListItem> sources = gridDataSources.SourceController.DataSource as BindingList<ListItem>;
-		foreach (string table in DataImporter.GetInstance().GetTableNames())
-		{
-			sources.Add(new ListItem { Table = table });
-		}
-
 		textBoxMessages.Text = hint;
 	}
 

@@ -234,7 +234,12 @@ namespace Bramelor.Tests
                 int tabs = control.WindowsTrees.Count();
 
                 Run(loader, -1196781420);
-                Field<CButton>(loader.Parent.Controls.OfType<TableLoadDialog>().Single(), "buttonLoad").PerformClick();
+                // The container's tables start in the right list, once; those moved to the left one load.
+                TableLoadDialog dialog = loader.Parent.Controls.OfType<TableLoadDialog>().Single();
+                Assert.Equal(0, Field<BramelorGrid>(dialog, "gridDataSources").SourceController.Rows.Count);
+                Assert.Equal(DataImporter.GetInstance().GetTableNames().Length, Field<BramelorGrid>(dialog, "gridResultSources").SourceController.Rows.Count);
+                Field<CButton>(dialog, "buttonRemoveAllSelection").PerformClick();
+                Field<CButton>(dialog, "buttonLoad").PerformClick();
 
                 WaitFor(() => control.WindowsTrees.Count() == tabs + 1);
                 Assert.Equal(new[] { "101", "102" }, Column(Shown(control), "NomenclatureCode"));
@@ -242,6 +247,50 @@ namespace Bramelor.Tests
             finally
             {
                 Close(control);
+            }
+        }
+
+        // File > Save As...: a file name, then the dialog's culture and separator; the table is
+        // written to the file as CSV.
+        [Fact]
+        public void SavingAsWritesTheTableToTheChosenFile()
+        {
+            IUIControl control = StartMainWindow();
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
+            try
+            {
+                DataTable rates = Load("Code,Country,Rate\n44,UK,0.05\n49,DE,0.07\n33,FR,0.09\n", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "save.csv"));
+                Loader loader = OpenTab(control, rates.TableName);
+                using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+                {
+                    // Answers the file dialog with the file's name.
+                    timer.Tick += (sender, e) =>
+                    {
+                        foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
+                        {
+                            Button save = GridTests.Find<Button>(form).FirstOrDefault(button => button.Text == "Save");
+                            if (save != null)
+                            {
+                                timer.Stop();
+                                GridTests.Find<ComboBox>(form).First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                                save.PerformClick();
+                            }
+                        }
+                    };
+                    timer.Start();
+                    Run(loader, -1196781468);
+                }
+                Field<CButton>(loader.Parent.Controls.OfType<SaveAsDialog>().Single(), "okButton").PerformClick();
+
+                string[] lines = File.ReadAllLines(file);
+                Assert.Equal(4, lines.Length);
+                Assert.Contains("Country", lines[0]);
+                Assert.Contains("DE", lines[2]);
+            }
+            finally
+            {
+                Close(control);
+                File.Delete(file);
             }
         }
 

@@ -441,7 +441,7 @@ namespace RawDataManager
 
 			// Creates the user-scoped entry with a default of true if it does not exist yet.
 			ISettingsEntries appCS = this.ApplicationWindow.Infrastructure.Tree.ServiceProvider.GetService<ISettingsEntries>();
-			(appCS[this.GetType().FullName]).InitSubsettings("Save CSV File As Dialog box always shows", SettingsScope.User, true);
+			(appCS[this.GetType().FullName]).InitSubsettings("Save CSV File As Dialog box always shows", SettingsScope.UserMachine, true);
 			alwatsOperateSaveCheckBox.Checked = (appCS[this.GetType().FullName])["Save CSV File As Dialog box always shows"].GetValue<bool>();
 		}
 
