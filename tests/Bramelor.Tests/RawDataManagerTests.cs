@@ -165,7 +165,7 @@ namespace Bramelor.Tests
                 Close(control);
             }
         }
-            // Services > Merge Objects: the data window's pairing dialog joins its table with another
+        // Services > Merge Objects: the data window's pairing dialog joins its table with another
         // on a column and opens the result in a tab of its own.
         [Fact]
         public void PairingTwoTablesOpensTheJoinedTable()
@@ -173,8 +173,8 @@ namespace Bramelor.Tests
             IUIControl control = StartMainWindow();
             try
             {
-                DataTable rates = Load("Code,Rate\n44,0.05\n49,0.07\n33,0.09\n", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "rates.csv"));
-                DataTable zones = Load("Prefix,Zone\n44,Europe\n49,Europe\n", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "zones.csv"));
+                DataTable rates = Load("Code,Rate\n44,0.05\n49,0.07\n33,0.09\n", RawDataTests.NewName("rates.csv"));
+                DataTable zones = Load("Prefix,Zone\n44,Europe\n49,Europe\n", RawDataTests.NewName("zones.csv"));
                 OpenTab(control, zones.TableName);
                 Loader loader = OpenTab(control, rates.TableName);
 
@@ -205,7 +205,7 @@ namespace Bramelor.Tests
             IUIControl control = StartMainWindow();
             try
             {
-                DataTable rates = Load("Code,Rate,Code2,Rate2\n44,0.05,44,0.05\n49,0.07,49,0.08\n33,0.09,7,0.01\n", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "tariffs.csv"));
+                DataTable rates = Load("Code,Rate,Code2,Rate2\n44,0.05,44,0.05\n49,0.07,49,0.08\n33,0.09,7,0.01\n", RawDataTests.NewName("tariffs.csv"));
                 Loader loader = OpenTab(control, rates.TableName);
                 Field<DataGridView>(loader, "dataGridView").SelectAll();
 
@@ -229,7 +229,7 @@ namespace Bramelor.Tests
             IUIControl control = StartMainWindow();
             try
             {
-                DataTable rates = Load("NomenclatureCode,Dial_code,Price1\n101,44,0.05\n102,49,0.07\n101,44,0.05\n", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "itc.csv"));
+                DataTable rates = Load("NomenclatureCode,Dial_code,Price1\n101,44,0.05\n102,49,0.07\n101,44,0.05\n", RawDataTests.NewName("itc.csv"));
                 Loader loader = OpenTab(control, rates.TableName);
                 int tabs = control.WindowsTrees.Count();
 
@@ -256,10 +256,10 @@ namespace Bramelor.Tests
         public void SavingAsWritesTheTableToTheChosenFile()
         {
             IUIControl control = StartMainWindow();
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
+            string file = RawDataTests.NewName(".csv");
             try
             {
-                DataTable rates = Load("Code,Country,Rate\n44,UK,0.05\n49,DE,0.07\n33,FR,0.09\n", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "save.csv"));
+                DataTable rates = Load("Code,Country,Rate\n44,UK,0.05\n49,DE,0.07\n33,FR,0.09\n", RawDataTests.NewName("save.csv"));
                 Loader loader = OpenTab(control, rates.TableName);
                 using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
                 {
@@ -303,7 +303,7 @@ namespace Bramelor.Tests
             IUIControl control = StartMainWindow();
             try
             {
-                DataTable rates = Load("Country,Code\nUK,44\nUK mobile,447 (400-402)\nDE,49; 4930-4931\nNowhere,n/a\n", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "codes.csv"));
+                DataTable rates = Load("Country,Code\nUK,44\nUK mobile,447 (400-402)\nDE,49; 4930-4931\nNowhere,n/a\n", RawDataTests.NewName("codes.csv"));
                 Loader loader = OpenTab(control, rates.TableName);
                 DataGridView grid = Field<DataGridView>(loader, "dataGridView");
                 grid.CurrentCell = grid[1, 0];

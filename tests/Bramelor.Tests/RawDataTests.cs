@@ -20,7 +20,7 @@ namespace Bramelor.Tests
             TestPaths.UseTemporaryApplicationData();
         }
 
-        private static string NewName(string name)
+        internal static string NewName(string name)
         {
             return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + name);
         }
