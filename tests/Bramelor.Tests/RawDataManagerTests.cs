@@ -294,6 +294,24 @@ namespace Bramelor.Tests
             }
         }
 
+        // Save As keeps its "always shows" box per user in the settings file, which the program's
+        // container writes as it is disposed at exit; the box's name is no XML name.
+        [Fact]
+        public void TheSaveAsBoxIsReadBackFromTheSettingsFile()
+        {
+            const string name = "Save CSV File As Dialog box always shows";
+            using (SettingsContainer settings = new SettingsContainer("RawDataManager", "Tests", "", "RawDataManager.DataManagerApplication", Environment.UserName))
+            {
+                settings[typeof(SaveAsDialog).FullName].InitSubsettings(name, SettingsScope.UserMachine, true);
+                settings[typeof(SaveAsDialog).FullName][name].Value = false;
+            }
+            using (SettingsContainer settings = new SettingsContainer("RawDataManager", "Tests", "", "RawDataManager.DataManagerApplication", Environment.UserName))
+            {
+                settings[typeof(SaveAsDialog).FullName].InitSubsettings(name, SettingsScope.UserMachine, true);
+                Assert.Equal(false, settings[typeof(SaveAsDialog).FullName][name].Value);
+            }
+        }
+
         // Services > Expand coded messages: the code expressions of the selected column become one
         // row per code, in a tab of their own; an expression the parser refuses is kept as it was,
         // with its error in the message list.

@@ -293,10 +293,10 @@ namespace Bramelor.Application.Settings
                     string path = name;
                     string[] pathParts = path.Split('/');
                     // The first path segment is swapped for the SettingsSpring root. For example,
-                    // "Ns/A/B" becomes tj:SettingsSpring/tj:A/tj:B.
+                    // "Ns/A/B" becomes tj:SettingsSpring/tj:A/tj:B, each part as an XML name ("A B" as A_x0020_B).
                     pathParts[0] = "SettingsSpring";
 
-                    path = String.Join("/", pathParts.Select(s => "tj:" + s ).ToArray());
+                    path = String.Join("/", pathParts.Select(s => "tj:" + XmlConvert.EncodeLocalName(s)).ToArray());
 
                     XElement element = _document.XPathSelectElement(path, _nsmgr);
                     if (element == null) {
@@ -350,8 +350,8 @@ namespace Bramelor.Application.Settings
                     // The key is appended directly after "SettingsSpring", so the key is expected
                     // to start with '/'.
                     string path = String.Format("SettingsSpring{0}", key);
-                    string[] nameParts = path.Split('/').Select(s => "tj:" + s).ToArray();
-                    string[] nameParts2 = path.Split('/');
+                    string[] nameParts = path.Split('/').Select(s => "tj:" + XmlConvert.EncodeLocalName(s)).ToArray();
+                    string[] nameParts2 = path.Split('/').Select(XmlConvert.EncodeLocalName).ToArray();
                     path = String.Join("/", nameParts);
                     XElement element = _document.XPathSelectElement(path, _nsmgr);
                     if (element == null) {
