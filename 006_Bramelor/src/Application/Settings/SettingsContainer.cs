@@ -350,8 +350,8 @@ namespace Bramelor.Application.Settings
                     // The key is appended directly after "SettingsSpring", so the key is expected
                     // to start with '/'.
                     string path = String.Format("SettingsSpring{0}", key);
-                    string[] nameParts = path.Split('/').Select(s => "tj:" + XmlConvert.EncodeLocalName(s)).ToArray();
                     string[] nameParts2 = path.Split('/').Select(XmlConvert.EncodeLocalName).ToArray();
+                    string[] nameParts = nameParts2.Select(s => "tj:" + s).ToArray();
                     path = String.Join("/", nameParts);
                     XElement element = _document.XPathSelectElement(path, _nsmgr);
                     if (element == null) {
