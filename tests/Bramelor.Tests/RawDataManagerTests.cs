@@ -261,25 +261,7 @@ namespace Bramelor.Tests
             {
                 DataTable rates = Load("Code,Country,Rate\n44,UK,0.05\n49,DE,0.07\n33,FR,0.09\n", RawDataTests.NewName("save.csv"));
                 Loader loader = OpenTab(control, rates.TableName);
-                using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
-                {
-                    // Answers the file dialog with the file's name.
-                    timer.Tick += (sender, e) =>
-                    {
-                        foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
-                        {
-                            Button save = GridTests.Find<Button>(form).FirstOrDefault(button => button.Text == "Save");
-                            if (save != null)
-                            {
-                                timer.Stop();
-                                GridTests.Find<ComboBox>(form).First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                                save.PerformClick();
-                            }
-                        }
-                    };
-                    timer.Start();
-                    Run(loader, -1196781468);
-                }
+                SaveAs(loader, file);
                 Field<CButton>(loader.Parent.Controls.OfType<SaveAsDialog>().Single(), "okButton").PerformClick();
 
                 string[] lines = File.ReadAllLines(file);
@@ -291,6 +273,60 @@ namespace Bramelor.Tests
             {
                 Close(control);
                 File.Delete(file);
+            }
+        }
+
+        // With the dialog's "always shows" box unchecked, Save As writes the file at once.
+        [Fact]
+        public void SavingAsWithTheBoxUncheckedSkipsTheDialog()
+        {
+            IUIControl control = StartMainWindow();
+            string file = RawDataTests.NewName(".csv");
+            const string name = "Save CSV File As Dialog box always shows";
+            ISettingsEntries settings = null;
+            try
+            {
+                DataTable rates = Load("Code,Country,Rate\n44,UK,0.05\n49,DE,0.07\n", RawDataTests.NewName("save.csv"));
+                Loader loader = OpenTab(control, rates.TableName);
+                settings = loader.Infrastructure.Tree.ServiceProvider.GetService<ISettingsEntries>()[typeof(SaveAsDialog).FullName];
+                settings.InitSubsettings(name, SettingsScope.UserMachine, true);
+                settings[name].Value = false;
+                SaveAs(loader, file);
+
+                Assert.Empty(loader.Parent.Controls.OfType<SaveAsDialog>());
+                string[] lines = File.ReadAllLines(file);
+                Assert.Equal(3, lines.Length);
+                Assert.Contains("UK", lines[1]);
+            }
+            finally
+            {
+                if (settings != null)
+                    settings[name].Value = true;
+                Close(control);
+                File.Delete(file);
+            }
+        }
+
+        // Runs Save As, answering the file dialog with the file's name.
+        private static void SaveAs(Loader loader, string file)
+        {
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        Button save = GridTests.Find<Button>(form).FirstOrDefault(button => button.Text == "Save");
+                        if (save != null)
+                        {
+                            timer.Stop();
+                            GridTests.Find<ComboBox>(form).First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                            save.PerformClick();
+                        }
+                    }
+                };
+                timer.Start();
+                Run(loader, -1196781468);
             }
         }
 

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 
 using Bramelor;
 using Bramelor.Application;
+using Bramelor.Application.Settings;
 using Bramelor.Application.Tests;
 using Bramelor.Starter;
 using Bramelor.UI;
@@ -214,7 +215,8 @@ namespace RawDataManager.Test
         }
 
         /// <summary>
-        /// Writes the whole table as CSV, in the culture and with the separator the dialog sets.
+        /// Writes the whole table as CSV, in the culture and with the separator the dialog sets;
+        /// once the user's "always shows" setting is off, in the default ones without the dialog.
         /// </summary>
         private void SaveAs()
         {
@@ -222,6 +224,15 @@ namespace RawDataManager.Test
             string fileName = AskFileName(tableName);
             if (fileName == null)
                 return;
+            string[] columns = Tables[tableName].Columns.Cast<DataColumn>().Select(column => column.ColumnName).ToArray();
+            ISettingsEntries settings = Infrastructure.Tree.ServiceProvider.GetService<ISettingsEntries>()[typeof(SaveAsDialog).FullName];
+            settings.InitSubsettings("Save CSV File As Dialog box always shows", SettingsScope.UserMachine, true);
+            if (!settings["Save CSV File As Dialog box always shows"].GetValue<bool>())
+            {
+                DataImporter.ImportSettings defaults = new DataImporter.ImportSettings();
+                DataImporter.GetInstance().WriteTableToFile(tableName, fileName, columns, DataImporter.ExportFormat.Account, true, true, defaults.GetCulture(), defaults.GetListSeparator());
+                return;
+            }
             var dialog = new SaveAsDialog();
             dialog.SetFilePath(fileName);
             dialog.ShowDialog(this, (s, e) =>
@@ -229,7 +240,6 @@ namespace RawDataManager.Test
                 if (dialog.IsDefaultRequested())
                     return;
                 DataImporter.ImportSettings format = dialog.GetFormat();
-                string[] columns = Tables[tableName].Columns.Cast<DataColumn>().Select(column => column.ColumnName).ToArray();
                 DataImporter.GetInstance().WriteTableToFile(tableName, fileName, columns, DataImporter.ExportFormat.Account, true, true, format.GetCulture(), format.GetListSeparator());
             });
         }
