@@ -225,12 +225,12 @@ namespace RawDataManager.Test
             if (fileName == null)
                 return;
             string[] columns = Tables[tableName].Columns.Cast<DataColumn>().Select(column => column.ColumnName).ToArray();
+            Action<DataImporter.ImportSettings> write = format => DataImporter.GetInstance().WriteTableToFile(tableName, fileName, columns, DataImporter.ExportFormat.Account, true, true, format.GetCulture(), format.GetListSeparator());
             ISettingsEntries settings = Infrastructure.Tree.ServiceProvider.GetService<ISettingsEntries>()[typeof(SaveAsDialog).FullName];
             settings.InitSubsettings("Save CSV File As Dialog box always shows", SettingsScope.UserMachine, true);
             if (!settings["Save CSV File As Dialog box always shows"].GetValue<bool>())
             {
-                DataImporter.ImportSettings defaults = new DataImporter.ImportSettings();
-                DataImporter.GetInstance().WriteTableToFile(tableName, fileName, columns, DataImporter.ExportFormat.Account, true, true, defaults.GetCulture(), defaults.GetListSeparator());
+                write(new DataImporter.ImportSettings());
                 return;
             }
             var dialog = new SaveAsDialog();
@@ -239,8 +239,7 @@ namespace RawDataManager.Test
             {
                 if (dialog.IsDefaultRequested())
                     return;
-                DataImporter.ImportSettings format = dialog.GetFormat();
-                DataImporter.GetInstance().WriteTableToFile(tableName, fileName, columns, DataImporter.ExportFormat.Account, true, true, format.GetCulture(), format.GetListSeparator());
+                write(dialog.GetFormat());
             });
         }
 
