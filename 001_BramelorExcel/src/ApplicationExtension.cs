@@ -142,9 +142,15 @@ namespace Bramelor.Excel
             int rowsCount = 0;
             for (int i = 0; i < range.Areas.Count; i++)
             {
-                // A one-cell area returns a scalar rather than an array, and this cast would then
-                // throw.
-                var areaVal = (Object[,])range.Areas[i + 1].Value;
+                // A one-cell area returns a scalar rather than an array, so it is wrapped in a
+                // 1-based one-cell array.
+                Object rawAreaVal = range.Areas[i + 1].Value;
+                var areaVal = rawAreaVal as Object[,];
+                if (areaVal == null)
+                {
+                    areaVal = (Object[,])Array.CreateInstance(typeof(Object), new int[] { 1, 1 }, new int[] { 1, 1 });
+                    areaVal[1, 1] = rawAreaVal;
+                }
                 rowsCount += areaVal.GetLength(0);
                 if (columnsCount == 0) columnsCount = areaVal.GetLength(1);
                 listRangesValues.Add(areaVal);
