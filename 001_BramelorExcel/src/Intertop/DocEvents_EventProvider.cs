@@ -112,6 +112,8 @@ namespace Bramelor.Excel.Intertop
 		{
 			lock (this)
 			{
+				if (m_aEventSinkHelpers == null)
+					return;
 				// Sinks holding other event types return null from GetSinkDelegate and are
 				// skipped.
 				DocEvents_SinkHelper sinkHelper = m_aEventSinkHelpers.Cast<DocEvents_SinkHelper>().Where(x => GetSinkDelegate(x) != null).FirstOrDefault(x => GetSinkDelegate(x) == value);
