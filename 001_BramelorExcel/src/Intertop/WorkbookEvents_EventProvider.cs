@@ -116,11 +116,29 @@ namespace Bramelor.Excel.Intertop
         }
 
         /// <summary>
-        /// Only suppresses finalization. Sinks that are still attached stay advised until their
-        /// handlers are removed.
+        /// Unadvises every remaining sink, releases the connection point and suppresses
+        /// finalization. A later Add runs Init again from the start.
         /// </summary>
         public void Dispose()
         {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (WorkbookEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(sinkHelper.DwCookie);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
             GC.SuppressFinalize(this);
         }
 
