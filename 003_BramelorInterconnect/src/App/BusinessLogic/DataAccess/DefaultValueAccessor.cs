@@ -41,15 +41,15 @@ namespace Bramelor.Interconnect.App.BusinessLogic.DataAccess
 			[ParamName("p_country")] string country);
 		
 		/// <summary>
-		/// The '_EMPTY_' marker rows hold the general default, so excluding them leaves only
-		/// dial-code and country exceptions. Comparisons with a null parameter match nothing, so
+		/// Rows with the '_EMPTY_' marker in both dial code and country hold the general default, so
+		/// excluding them leaves only dial-code and country exceptions. Comparisons with a null parameter match nothing, so
 		/// null gateway or direction return an empty list.
 		/// </summary>
 		[SqlQueryExtension(
 			"SELECT *"
 			+ "  FROM {schema}.RATES_CHANGES_DEFAULT_VALUES "
-			+ " WHERE DIAL_CODE <> '_EMPTY_'"
-			+ " AND COUNTRY <> '_EMPTY_'"
+			+ " WHERE (DIAL_CODE <> '_EMPTY_'"
+			+ " OR COUNTRY <> '_EMPTY_')"
 			+ "AND GWGR_ID = :p_gwgr_id "
 			+ "AND DIRECTION = :p_direction "
 			+ "AND PARAM = :p_param")]
