@@ -104,9 +104,8 @@ namespace Bramelor.Interconnect.App.BusinessLogic
 
         public void AddException(decimal? gateway, decimal? direction, string parametrName, ExceptionItem ei)
         {
-            // A null ei.Value throws here. The null check on the next line comes too late to
-            // prevent that.
-            string key = ei.Value.ToString();
+            // A null ei.Value leaves the key null.
+            string key = ei.Value != null ? ei.Value.ToString() : null;
 
             // Dates are stored as text in the short date pattern of
             // WeekDaysTimeTable.RecommendCulture, so reading them back must parse with that same
