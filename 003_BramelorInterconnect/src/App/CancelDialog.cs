@@ -56,6 +56,7 @@ namespace Bramelor.Interconnect.App
                         }
 
                         _activeCommand = command;
+                        cancelOperationUserControl1.CancelButton.Enabled = true;
 
                         // The handler clears the field before hiding, so the dialog can run
                         // another command after this one completes.
