@@ -37,9 +37,9 @@ namespace Bramelor.Interconnect.App
       if (string.IsNullOrEmpty(value as string)) return null;
 
       if (_valueList == null) _valueList = CurrencyRateManager.GetAllRates();
-      // The stored codes are compared untrimmed here but trimmed in ConvertFrom, so a padded
-      // stored code makes First throw instead of reaching the null check below.
-      CurrencyRate cr = _valueList.First(x => x.CurrencyCode == (value as string).Trim());
+      // The stored codes are compared trimmed, as in ConvertFrom, and a code absent from the
+      // list reaches the null check below.
+      CurrencyRate cr = _valueList.FirstOrDefault(x => x.CurrencyCode.Trim() == (value as string).Trim());
       if (cr != null)
         return cr.CurrencyCode;
       return null;
