@@ -202,9 +202,9 @@ namespace Bramelor.Interconnect.App
 
 			_rates_lc.SelectedRowsChanged += (x, y) =>
 				{
-					// This list is local and is never assigned to _historyDataSource. The reload
-					// below reads whatever the field already holds.
-					var historyDataSource = new List<RatesDataSet.RATESRow>();
+					// This refers to the _historyDataSource field itself, so the reload below
+					// reads the rows added here.
+					var historyDataSource = _historyDataSource;
 
 					// This path runs only when exactly one row is selected. It filters by the
 					// current row's keys, not the selected row's keys, so both handlers show the
