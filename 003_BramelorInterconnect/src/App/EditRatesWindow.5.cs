@@ -121,8 +121,7 @@ namespace Bramelor.Interconnect.App
 			_showWarningsCommand.PropertyChanged += changedHandler;
 			_groupByCommand.PropertyChanged += changedHandler;
 
-			// Toggling "show all" changes only the filter and does not regroup, unlike the other
-			// filter commands.
+			// Toggling "show all" changes the filter and regroups, like the other filter commands.
 			_showAllCommand.PropertyChanged += (x, y) =>
 			{
 				if (y.PropertyName == "Checked")
@@ -130,6 +129,7 @@ namespace Bramelor.Interconnect.App
 					var filter = GetMessageListFilterExpression();
 					Logger.Write("MessageList: " + filter);
 					_ratesChangesMessagesTable.DefaultView.RowFilter = filter;
+					ApplyGroupBy(true);
 				}
 			};
 
