@@ -199,6 +199,7 @@ namespace Bramelor.Interconnect.App
                         ProgressServiceEventArgs psea = new ProgressServiceEventArgs();
 
                         long oldPosition = 0;
+                        RatesChangesUtilsAccessor utilsAccessor = null;
 
                         IAsyncResult res = new Action(() =>
                         {
@@ -217,7 +218,7 @@ namespace Bramelor.Interconnect.App
                                     psea.TaskCount = 1;
                                     psea.Message = "Merge rates...";
 
-                                    RatesChangesUtilsAccessor utilsAccessor = DataAccessor.CreateInstance<RatesChangesUtilsAccessor>(_window.DbManager);
+                                    utilsAccessor = DataAccessor.CreateInstance<RatesChangesUtilsAccessor>(_window.DbManager);
                                     // The savepoint lets a failed or cancelled merge be undone
                                     // without touching earlier work in the same transaction.
                                     utilsAccessor.SetSavePoint();
@@ -240,8 +241,8 @@ namespace Bramelor.Interconnect.App
                                         throw;
                                     }
 
-                                    // Cancel is only checked here, between the merge query and the
-                                    // load. Once Load starts, this method never passes cancel on
+                                    // Cancel is checked here, between the merge query and the
+                                    // load. Once Load starts, the wait loop passes cancel on
                                     // to psea.
                                     if (_cancel)
                                     {
@@ -289,6 +290,9 @@ namespace Bramelor.Interconnect.App
                         // running.
                         while (!res.AsyncWaitHandle.WaitOne(_delay, false))
                         {
+                            if (_cancel)
+                                psea.Cancel = true;
+
                             // oldPosition is never updated in this method, so
                             // TaskItemCurrentNumber is reset to 0 on every tick and the message
                             // always reads "executing".
@@ -323,6 +327,8 @@ namespace Bramelor.Interconnect.App
                         //освобождаем несохренные ресурсы, объекты и возвращаемся в исходное состояние
                         if (_cancel)
                         {
+                            if (utilsAccessor != null)
+                                utilsAccessor.RollbackToSavepoint();
                             PostCompleted(null, true);
                         }
                         else
