@@ -661,10 +661,10 @@ namespace Bramelor.Interconnect.App
 
                 setComboEdit6ValueSilent = false;
 
-                // The first assignment below runs with isFirst still false, so it reaches
-                // SubmitChanges. After isFirst is set to true, later changes return before
-                // submitting.
-                if (isFirst)
+                // The first assignment below runs with isFirst still false, so it returns before
+                // SubmitChanges. After isFirst is set to true, later changes reach
+                // SubmitChanges.
+                if (!isFirst)
                     return;
                 Infrastructure.SubmitChanges();
             };
