@@ -173,20 +173,32 @@ namespace Bramelor.Interconnect.App
             button.StartLoadIndicator();
             var dataSource = bramelorGrid1.SourceController.DataSource as ChangesTableSource;
             // SetRemarkStatus runs on a thread-pool thread through BeginInvoke. The callback also
-            // runs off the UI thread but touches controls.
-            new Action(() => 
+            // runs off the UI thread and passes its control updates back to the UI thread.
+            var setStatus = new Action(() => 
             {
                 SetRemarkStatus(dataSource, 2);
-            }).BeginInvoke(delegate(IAsyncResult ar)
+            });
+            setStatus.BeginInvoke(delegate(IAsyncResult ar)
             {
-                // StartLoadIndicator is called again here, not a stop call.
-                button.StartLoadIndicator();
-                button.Enabled = true;
-                messageListGrid.SourceController.DataSource = GetMessages(dataSource);
-                messageListGrid.Refresh();
-                bramelorGrid1.Refresh();
+                Exception error = null;
+                try { setStatus.EndInvoke(ar); }
+                catch (Exception ex) { error = ex; }
+                this.BeginInvoke(new MethodInvoker(delegate
+                {
+                    // StartLoadIndicator is called again here, not a stop call.
+                    button.StartLoadIndicator();
+                    button.Enabled = true;
+                    if (error != null)
+                    {
+                        ShowError("Set remark status", error);
+                        return;
+                    }
+                    messageListGrid.SourceController.DataSource = GetMessages(dataSource);
+                    messageListGrid.Refresh();
+                    bramelorGrid1.Refresh();
 
-                CalculateFilterItemsCount();
+                    CalculateFilterItemsCount();
+                }));
             }, null);
         }
 
