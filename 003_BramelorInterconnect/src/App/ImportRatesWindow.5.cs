@@ -675,6 +675,7 @@ namespace Bramelor.Interconnect.App
 
                     if (_cancel)
                     {
+                        utilsAccessor.RollbackToSavepoint();
                         PostCompleted(null, true);
                     }
                     else
