@@ -25,9 +25,9 @@ namespace Bramelor.Interconnect.App
 
     public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
     {
-      // Returns an int 0, not a decimal, when the marker text is read back.
+      // Returns a decimal 0 when the marker text is read back.
       if (value.Equals("{...}"))
-        return 0;
+        return 0m;
       else
         return base.ConvertFrom(context, culture, value);
     }
