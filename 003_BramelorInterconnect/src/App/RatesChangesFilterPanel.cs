@@ -513,6 +513,22 @@ namespace Bramelor.Interconnect.App
 				cButton8.PopupMenuStrip = contextMenu;
 			}
 			#endregion
+
+			// The rebuilt menus have every item checked, so a partly checked box is set to
+			// checked and the filter is applied again to match the menus.
+			try
+			{
+				_checkByChecked = false;
+				foreach ( CCheckBox box in new CCheckBox[] { cCheckBox1, cCheckBox2, cCheckBox3, cCheckBox5, cCheckBox6 } )
+					if ( box.CheckState == CheckState.Indeterminate )
+						box.CheckState = CheckState.Checked;
+			}
+			finally
+			{
+				_checkByChecked = true;
+			}
+
+			itemClicked();
 		}
 
 		private string GetRateListFilterExpression()
