@@ -36,18 +36,17 @@ namespace Bramelor.UI
             List<string> resStrings = new List<string>();
             foreach (var item in dataList)
             {
-                // The descriptor is taken only from the first non-null item that implements
-                // ICustomTypeDescriptor, so every row is assumed to share that item's property
-                // set. If no item qualifies, pd stays null and the queries below fail when they
-                // are enumerated.
+                // The descriptor is taken only from the first non-null item that has the property,
+                // so every row is assumed to share that item's property set. If no item qualifies,
+                // pd stays null and the queries below fail when they are enumerated.
                 if (pd == null)       // на первом проходе получаем дескриптор нужного свойства
                 {
                     if (item != null)
                     {
                         ICustomTypeDescriptor ctd = item as ICustomTypeDescriptor;
-                        if (ctd != null)
+                        PropertyDescriptorCollection pds = ctd != null ? ctd.GetProperties() : TypeDescriptor.GetProperties(item);
+                        if (pds != null)
                         {
-                            PropertyDescriptorCollection pds = ctd.GetProperties();
                             foreach (PropertyDescriptor p in pds)
                             {
                                 // Column and property names are matched ignoring case, using the
