@@ -69,11 +69,21 @@ namespace Bramelor.UI
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
             _ctl = this.DataGridView.EditingControl as DataGridViewTimeFramesComboEdit;
             // Only a string that parses as a schedule is pushed into the editor; any other value
-            // leaves the editor as it was.
+            // resets the editor to the all-'0' default.
             if ((Value != null) && (Value.GetType() == typeof(string)) && WeekDaysTimeTable.TryParse(Value.ToString(), _tb))
             {
                 _ctl.Value = _tb.WeekDaysTimeTableFullString;
             }
+            else
+            {
+                _ctl.Value = DefaultNewRowValue;
+            }
+        }
+
+        public override void DetachEditingControl()
+        {
+            base.DetachEditingControl();
+            _ctl = null;
         }
 
         protected override bool SetValue(int rowIndex, object value)
