@@ -13,11 +13,14 @@ namespace Bramelor.Interconnect.Rates
 
         Thread _thread;
 
+        readonly object _sync = new object();
+
         InfoParams _params;
 
         public bool TryParseCodes(string[] inputStrings, out string[] result, out string error)
         {
             _params = new InfoParams { InputStrings = inputStrings };
+            lock (_sync) { _thread = null; }
 
             if (new Action(TryParseCodes).BeginInvoke(null, null).AsyncWaitHandle.WaitOne(2000, false))
             {
@@ -28,10 +31,13 @@ namespace Bramelor.Interconnect.Rates
             else
             {
                 System.Diagnostics.Debug.WriteLine("Timed out waiting for work method to signal.");
-                if (_thread != null)
+                lock (_sync)
                 {
-                    _thread.Abort();
-                    _thread = null;
+                    if (_thread != null)
+                    {
+                        _thread.Abort();
+                        _thread = null;
+                    }
                 }
                 result = null;
                 error = "Can’t parse complex code expression";
@@ -41,7 +47,7 @@ namespace Bramelor.Interconnect.Rates
 
         void TryParseCodes()
         {
-            this._thread = Thread.CurrentThread;
+            lock (_sync) { this._thread = Thread.CurrentThread; }
 
             string[] result;
             string error = string.Empty;
@@ -50,6 +56,7 @@ namespace Bramelor.Interconnect.Rates
 
             _params.Result = result;
             _params.Error = error;
+            lock (_sync) { this._thread = null; }
         }
 
         class InfoParams
