@@ -736,7 +736,7 @@ namespace Bramelor.Interconnect.Rates
                 else if (checkDayTimeRange.Areas.Count == 2)
                 {
                     if ((checkDayTimeRange.Areas[1].Columns.Count > 1) || (checkDayTimeRange.Areas[2].Columns.Count > 1)) message = "Specified Day & Time range contains more than two columns";
-                    else if (!VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 1]) || !VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 2])) message = "Specified Day & Time column is out of selected data on sheet";
+                    else if (!VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 1]) || !VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[2][1, 1])) message = "Specified Day & Time column is out of selected data on sheet";
                 }
                 else message = "Specified Day & Time range contains more than two columns";
             }
@@ -758,7 +758,7 @@ namespace Bramelor.Interconnect.Rates
                 else if (checkDayTimeRange.Areas.Count == 2)
                 {
                     if ((checkDayTimeRange.Areas[1].Columns.Count > 1) || (checkDayTimeRange.Areas[2].Columns.Count > 1)) message = "Specified Day & Time range contains more than two columns";
-                    else if (!VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 1]) || !VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 2])) message = "Specified Day & Time column is out of selected data on sheet";
+                    else if (!VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 1]) || !VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[2][1, 1])) message = "Specified Day & Time column is out of selected data on sheet";
                 }
                 else message = "Specified Day & Time range contains more than two columns";
             }
@@ -780,7 +780,7 @@ namespace Bramelor.Interconnect.Rates
                 else if (checkDayTimeRange.Areas.Count == 2)
                 {
                     if ((checkDayTimeRange.Areas[1].Columns.Count > 1) || (checkDayTimeRange.Areas[2].Columns.Count > 1)) message = "Specified Day & Time range contains more than two columns";
-                    else if (!VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 1]) || !VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 2])) message = "Specified Day & Time column is out of selected data on sheet";
+                    else if (!VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 1]) || !VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[2][1, 1])) message = "Specified Day & Time column is out of selected data on sheet";
                 }
                 else message = "Specified Day & Time range contains more than two columns";
             }
@@ -802,7 +802,7 @@ namespace Bramelor.Interconnect.Rates
                 else if (checkDayTimeRange.Areas.Count == 2)
                 {
                     if ((checkDayTimeRange.Areas[1].Columns.Count > 1) || (checkDayTimeRange.Areas[2].Columns.Count > 1)) message = "Specified Day & Time range contains more than two columns";
-                    else if (!VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 1]) || !VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 2])) message = "Specified Day & Time column is out of selected data on sheet";
+                    else if (!VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 1]) || !VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[2][1, 1])) message = "Specified Day & Time column is out of selected data on sheet";
                 }
                 else message = "Specified Day & Time range contains more than two columns";
             }
@@ -824,7 +824,7 @@ namespace Bramelor.Interconnect.Rates
                 else if (checkDayTimeRange.Areas.Count == 2)
                 {
                     if ((checkDayTimeRange.Areas[1].Columns.Count > 1) || (checkDayTimeRange.Areas[2].Columns.Count > 1)) message = "Specified Day & Time range contains more than two columns";
-                    else if (!VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 1]) || !VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 2])) message = "Specified Day & Time column is out of selected data on sheet";
+                    else if (!VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 1]) || !VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[2][1, 1])) message = "Specified Day & Time column is out of selected data on sheet";
                 }
                 else message = "Specified Day & Time range contains more than two columns";
             }
@@ -846,7 +846,7 @@ namespace Bramelor.Interconnect.Rates
                 else if (checkDayTimeRange.Areas.Count == 2)
                 {
                     if ((checkDayTimeRange.Areas[1].Columns.Count > 1) || (checkDayTimeRange.Areas[2].Columns.Count > 1)) message = "Specified Day & Time range contains more than two columns";
-                    else if (!VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 1]) || !VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 2])) message = "Specified Day & Time column is out of selected data on sheet";
+                    else if (!VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[1][1, 1]) || !VerifyMultiplicityContainsRange(importRange, checkDayTimeRange.Areas[2][1, 1])) message = "Specified Day & Time column is out of selected data on sheet";
                 }
                 else message = "Specified Day & Time range contains more than two columns";
             }
