@@ -73,6 +73,12 @@ namespace Bramelor.Interconnect.Rates
         }
         static public bool TryParseDate(Range dataRange, Range tmpResult, string format, CultureInfo culture, out DateTime result)
         {
+            if (dataRange.Value == null)
+            {
+                result = DateTime.MinValue;
+                return false;
+            }
+
             if (dataRange.Value.GetType() == typeof(DateTime) && TryParseDate(dataRange, out result))
                 return true;
 
