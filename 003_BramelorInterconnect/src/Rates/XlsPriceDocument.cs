@@ -240,9 +240,11 @@ namespace Bramelor.Interconnect.Rates
 					// Reaching row 1 without finding codes means the column holds none.
 					if (lastRowRange.Row == 1)
 						throw new ArgumentException("Range not contains codes.");
-					// xlUp moves to the next filled cell above, so empty gaps are skipped rather
-					// than walked row by row.
-					lastRowRange = lastRowRange[Excel.Intertop.XlDirection.xlUp];
+					// The range steps up one row; from an empty row, xlUp jumps the gap to the next
+					// filled cell above (from a filled cell it would jump to the block's top).
+					lastRowRange = lastRowRange.Offset(-1, 0);
+					if (lastRowRange.Cells[1, 1].Value == null)
+						lastRowRange = lastRowRange[Excel.Intertop.XlDirection.xlUp];
 					// Moving above the start row means no row at or below the marked start holds
 					// codes.
 					if (lastRowRange.Row < mComPaster.Row)
