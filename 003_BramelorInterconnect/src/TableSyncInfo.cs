@@ -89,7 +89,7 @@ namespace Bramelor.Interconnect
 			{
 				using (Stream s = new FileStream(_tmpFolder + _instance.TableName + ".zxml", FileMode.Open))
 				using (Stream s1 = new InflaterInputStream(s))
-				using (var strReader = new StreamReader(s1, Encoding.Default))
+				using (var strReader = new StreamReader(s1, Encoding.UTF8))
 					_instance.ReadXml(strReader);
 			}
 		}
