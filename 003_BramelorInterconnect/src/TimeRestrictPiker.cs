@@ -382,6 +382,7 @@ namespace Bramelor.Interconnect
             }
             set
             {
+                if (value == _halfHourMode) return;
                 HourControl[,] matrixSaved = _matrix;
                 // Going back to whole hours is refused when any pair of half-hours differs, since
                 // one whole-hour cell cannot hold two colours. The balloon points at the first
@@ -801,12 +802,12 @@ namespace Bramelor.Interconnect
                 {
                     foreach (WeekDaysDayTimeCellPair wdtp in kvp.Value)
                     {
-                        // Bit i of WeekDays selects matrix row i, so the flag bit order must match
-                        // the row order used elsewhere.
-                        ulong days = (ulong)(int)(wdtp.WeekDays);
+                        // Matrix row i holds the day at position i of the culture's week, the
+                        // same row order used by the headers and GetValueByPen.
+                        WeekDays[] wda = WeekDaysExtension.ToWeekDaysArray(WeekDays.Sunday | WeekDays.Monday | WeekDays.Tuesday | WeekDays.Wednesday | WeekDays.Thursday | WeekDays.Friday | WeekDays.Saturday, _culture);
                         for (int i = 0; i < 7; i++)
                         {
-                            if (days.GetBit(i))
+                            if ((wdtp.WeekDays & wda[i]) != WeekDays.None)
                             {
                                 ulong vals = (ulong)wdtp.DayTimeCell.ToInt64();
                                 for (int j = 0; j < 48; j += 2)
@@ -827,6 +828,7 @@ namespace Bramelor.Interconnect
                         }
                     }
                 }
+                _value2 = ComputeValue2();
                 Invalidate();
             }
         }
