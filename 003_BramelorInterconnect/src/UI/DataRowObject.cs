@@ -90,7 +90,7 @@ namespace Bramelor.Interconnect.UI
 
 		public object GetPropertyOwner(PropertyDescriptor pd)
 		{
-			return null;
+			return this;
 		}
 
 		
