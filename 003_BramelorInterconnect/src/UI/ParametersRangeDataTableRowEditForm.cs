@@ -35,7 +35,7 @@ namespace Bramelor.Interconnect.UI {
 			// already write [Type] and [Value] back to the row.
 			valueRangeEditorControl1.ComboEdit.ValueChanged += new EventHandler(ComboEdit_ValueChanged);
 			if (valueRangeEditorControl1.EditAsRange) {
-				valueRangeEditorControl1.ComboEdit.Value = _row["[Value]"][0];
+				valueRangeEditorControl1.ComboEdit.Value = UnwrapRangeFormula(_row["[Value]"][0]);
 			}
 			else {
 				// A non-range value is loaded only if it is non-null and its runtime type equals
@@ -73,6 +73,13 @@ namespace Bramelor.Interconnect.UI {
 				index++;
 				offsetY++;
 			}
+		}
+
+		private static object UnwrapRangeFormula(object value) {
+			string s = value as string;
+			if (s != null && s.Length >= 3 && s.StartsWith("=\"", StringComparison.Ordinal) && s.EndsWith("\"", StringComparison.Ordinal))
+				return s.Substring(2, s.Length - 3);
+			return value;
 		}
 
 		void ComboEdit_ValueChanged(object sender, EventArgs e) {
