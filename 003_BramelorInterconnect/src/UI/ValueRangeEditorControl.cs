@@ -42,11 +42,11 @@ namespace Bramelor.Interconnect.UI
                                         cRadioButton2.Checked = true;
                                 else
                                 {
-                                        // When both buttons already show the same state, checking
-                                        // button 1 may not raise CheckedChanged for button 2. The
-                                        // handler is therefore called directly so that the value
-                                        // behavior is still applied.
-                                        if (cRadioButton2.Checked == cRadioButton1.Checked)
+                                        // When both buttons already show the same state, or button 1
+                                        // is already checked, checking button 1 may not raise
+                                        // CheckedChanged for button 2. The handler is therefore called
+                                        // directly so that the value behavior is still applied.
+                                        if (cRadioButton2.Checked == cRadioButton1.Checked || cRadioButton1.Checked)
                                                 cRadioButton2_CheckedChanged(this, EventArgs.Empty);
                                         else
                                                 cRadioButton1.Checked = true;
