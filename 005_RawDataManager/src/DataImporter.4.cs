@@ -36,10 +36,11 @@ public sealed partial class DataImporter : IDisposable
         /// В противном случае, получаем строку Таблицы Маппинга и собственно обрабатываем её данные
         RawDataContainer.MappingTableRow mapping = this.dataContainer.MappingTable.FindById(mappingId);
         /// Делаем предварительную проверку
-        for (int i = 0; i < this.dataContainer.Tables[mapping.TableName].Rows.Count; i++)
+        DataView checkView = new DataView(this.dataContainer.Tables[mapping.TableName]); checkView.RowFilter = mapping.Filter;
+        for (int i = 0; i < checkView.Count; i++)
         {
             /// Выбираем очередную строку из Таблицы Сырых Данных
-            System.Data.DataRow rawRow = this.dataContainer.Tables[mapping.TableName].Rows[i];
+            System.Data.DataRow rawRow = checkView[i].Row;
             /// Получаем макет названия колонки таблицы Сырых Данных, которая содержит кодовые значения
             string primaryColumn = mapping[mapping.PrimaryColumn] as string;
             /// Производим первичную проверку маппинга (отсутствие колонки, по которой происходит сопоставление кодов)
@@ -58,8 +59,7 @@ public sealed partial class DataImporter : IDisposable
         if (progressHandler != null) { progressArgs.SetSheetName(String.Format("{0}/{1} записей", mappingId, this.dataContainer.Tables[mapping.TableName].Rows.Count)); progressArgs.SetRecordIndex(0); progressArgs.SetColumnCount(1); progressArgs.SetErrorCount(1); progressArgs.SetSkippedCount(0); progressArgs.SetTotalCount(this.dataContainer.Tables[mapping.TableName].Rows.Count); }
         int counter = 0;
         DataTable rawTable = this.dataContainer.Tables[mapping.TableName];
-        // Only rows passing the mapping filter are mapped, while the preliminary check above
-        // covered every raw row.
+        // Only rows passing the mapping filter are mapped, as in the preliminary check above.
         DataView view = new DataView(rawTable); view.RowFilter = mapping.Filter;
         bool failed = false;
         for (int i = 0; i < view.Count; i++)
