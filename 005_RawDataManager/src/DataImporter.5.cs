@@ -175,7 +175,7 @@ public sealed partial class DataImporter : IDisposable
 				dataContainer.MessageList.LoadDataRow(newMessage.ItemArray, LoadOption.OverwriteChanges);
 				resultTable.Rows.Add(row);
 
-				if (rawProgress.Cancel)
+				if (ReportProgress(progressEvent, rawProgress))
 				{
 					cancel = true;
 					break;
@@ -233,7 +233,7 @@ public sealed partial class DataImporter : IDisposable
 					newMessage.MessageType = (int)RawMessageType.InfoOnly;
 				dataContainer.MessageList.LoadDataRow(newMessage.ItemArray, LoadOption.OverwriteChanges);
 
-				if (rawProgress.Cancel)
+				if (ReportProgress(progressEvent, rawProgress))
 				{
 					cancel = true;
 					break;
