@@ -230,7 +230,7 @@ public sealed partial class DataImporter : IDisposable
                             }
                             else
                             {
-                                if (newrow[parsed.Columns[k].ColumnName].ToString() != s1)
+                                if (!string.Equals(newrow[parsed.Columns[k].ColumnName].ToString(), s1, StringComparison.OrdinalIgnoreCase))
                                 {
                                     message = "Параметр \"страна\" не равен \"Россия\": " + s1 + ResourceStrings.GetString(-1196755043);
                                 }
