@@ -404,13 +404,15 @@ public sealed partial class ImportMappingDialog : CustomDialog
                         {
                             switch (c.ColumnName)
                             {
-                                // These five columns keep the current row's values. Every other
+                                // These columns, with the key and table name, keep the current row's values. Every other
                                 // column of the template's first row overwrites the live row.
                                 case "MinError": 
                                 case "MaxError":
                                 case "MinP":
                                 case "MaxP":
                                 case "Accal":
+                                case "Id":
+                                case "TableName":
                                     break;
 
                                 default:
@@ -464,7 +466,7 @@ public sealed partial class ImportMappingDialog : CustomDialog
                     var container = DataImporter.GetInstance().GetContainer().MappingTable;
                     // Only rows for this table and the current direction are written.
                     var rows = container.Rows.Cast<MappingTableRow>().Where(h => h.RowState != DataRowState.Deleted && h.RowState != DataRowState.Detached && h.TableName == tableName && h.Direction == direction);
-                    if (null != rows)
+                    if (rows.Any())
                     {
                         MappingTableDataTable uploadData = new MappingTableDataTable();
                         foreach (var record in rows)
