@@ -346,9 +346,9 @@ public sealed class MappingEditor3 : UserControl, IBindingHost {
 		// The first editor's value is stored as it is. A column name is wrapped in quotes, so
 		// Date1 becomes 'Date1'. If no value can be read, null is stored.
 		row.Start_date = ( this.meKStartDate.UsedFirstBehavior ? ( this.meKStartDate.ComboEdit.TryGetValue( out value )
-				? value : null ) : ( this.meKStartDate.ComboEdit.TryGetValue( out value ) ? string.Format( "'{0}'", value ) : null ) );
+				? value : null ) : ( this.meKStartDate.ComboEdit.TryGetValue( out value ) && value != null ? string.Format( "'{0}'", value ) : null ) );
 		row.End_date = ( this.meKEndDate.UsedFirstBehavior ? ( this.meKEndDate.ComboEdit.TryGetValue( out value )
-				? value : null ) : ( this.meKEndDate.ComboEdit.TryGetValue( out value ) ? string.Format( "'{0}'", value ) : null ) );
+				? value : null ) : ( this.meKEndDate.ComboEdit.TryGetValue( out value ) && value != null ? string.Format( "'{0}'", value ) : null ) );
 
 		// КомбоРедакторы
 		if( this.KStartDateSame.TryGetValue( out value ) && value != null ) {
