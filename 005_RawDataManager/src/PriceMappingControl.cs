@@ -559,7 +559,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
 
             if (string.IsNullOrEmpty(TableMappingRow.Day_and_time_in_row))
                 ComboEdit4.Value = null;
-            else { ComboEdit4.Value = TableMappingRow.Day_and_time_in_row.Split(new string[] { " " }, StringSplitOptions.None).Select(arg => SelectedTable.Columns[arg.Trim('\'')]).ToArray(); }
+            else { ComboEdit4.Value = TableMappingRow.Day_and_time_in_row.Split(new string[] { "' '" }, StringSplitOptions.None).Select(arg => SelectedTable.Columns[arg.Trim('\'')]).ToArray(); }
 
             // Only the columns layout's box is set here; SyncPriceCheckBox carries the state over
             // to the rows layout.
@@ -657,7 +657,8 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
             : MultiEditor1.ComboEdit.TryGetValue(out dynValue) ? "'" + dynValue + "'" : null;
         MappingTableRowToSet.Price_in_rows_column = ComboEdit3.TryGetValue(out dynValue) && dynValue != null ? "'" + dynValue + "'" : null;
         // Selected columns are stored as quoted names joined by single spaces, for example 'Date'
-        // 'Time'. RefreshData splits on the space and looks each name up in the selected table.
+        // 'Time'. RefreshData splits on the space between closing and opening quotes and looks
+        // each name up in the selected table.
         // Each item must be a DataColumn, as listed by the SourceList set in OnLoad.
         MappingTableRowToSet.Day_and_time_in_row = ComboEdit4.TryGetValue(out dynValue) && dynValue != null ? String.Join(" ", (dynValue as IEnumerable<object>).Select(p => "'" + (p as DataColumn).ColumnName + "'").ToArray()) : null;
 
