@@ -427,9 +427,9 @@ namespace RawDataManager
 						break;
 					default:
 						this.customListSeparatorButton.Checked = true;
-						// The separator goes into the button text, which the binding below feeds
-						// to customListSeparator.
+						// The separator goes into the button text and into customListSeparator.
 						this.customListSeparatorButton.Text = ci.TextInfo.ListSeparator;
+						this.customListSeparator.Value = ci.TextInfo.ListSeparator;
 						break;
 				}
 			});
@@ -437,7 +437,10 @@ namespace RawDataManager
 			// current culture.
 			cultureInfo.Value = CultureInfo.CurrentCulture;
 
-			this.customListSeparator.DataBindings.Add("Value", this.customListSeparatorButton, "Text");
+			if (this.customListSeparatorButton.Checked)
+			{
+				this.customListSeparator.DataBindings.Add("Value", this.customListSeparatorButton, "Text");
+			}
 
 			// Creates the user-scoped entry with a default of true if it does not exist yet.
 			ISettingsEntries appCS = this.ApplicationWindow.Infrastructure.Tree.ServiceProvider.GetService<ISettingsEntries>();
