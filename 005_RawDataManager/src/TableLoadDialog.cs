@@ -351,6 +351,10 @@ public sealed partial class TableLoadDialog : Bramelor.CustomDialog
 			}
 
 			// Show message after execution
+			while (app.GetContainer().MessageList.Rows.Count < 2)
+			{
+				app.GetContainer().MessageList.Rows.Add(app.GetContainer().MessageList.NewRow());
+			}
 			((RawDataManager.RawDataContainer.MessageListRow)app.GetContainer().MessageList.Rows[0]).MessageType = 0;
 			((RawDataManager.RawDataContainer.MessageListRow)app.GetContainer().MessageList.Rows[0]).Message = messageLarge;
 			((RawDataManager.RawDataContainer.MessageListRow)app.GetContainer().MessageList.Rows[1]).MessageType = 0;
