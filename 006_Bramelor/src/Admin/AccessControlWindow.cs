@@ -542,12 +542,15 @@ namespace Bramelor.Admin
         }
 
         /// <summary>
-        /// Requires a selected node; CurrentCommandId casts SelectedNode.Tag directly. The node
+        /// Does nothing without a selected node; CurrentCommandId casts SelectedNode.Tag. The node
         /// caption is changed before UpdateCommand is called.
         /// </summary>
         private void editToolStripButton_Click( object sender, EventArgs e )
         {
             TreeNode node = commandTreeView.SelectedNode;
+
+            if ( node == null )
+                return;
 
             UICommand currentCommand = UICommandManager.GetCommand( CurrentCommandId );
 
