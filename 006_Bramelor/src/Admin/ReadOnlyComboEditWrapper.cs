@@ -17,6 +17,10 @@ namespace Bramelor.Admin
         public static extern bool CreateCaret(IntPtr hwnd, IntPtr hbmp, int width, int height);
         [DllImport("user32.dll", SetLastError = true)]
         public static extern bool ShowCaret(IntPtr hwnd);
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
+        private IntPtr _caretBitmap = IntPtr.Zero;
 
         ComboEdit _comboEdit = null;
 
@@ -35,9 +39,14 @@ namespace Bramelor.Admin
             Bitmap bmp = new Bitmap(5, 5);
             Graphics gph = Graphics.FromImage(bmp);
             gph.Clear(Color.Black);
-            CreateCaret(_comboEdit.GetTextBox().Handle, bmp.GetHbitmap(), 5, 5);
+            IntPtr hbmp = bmp.GetHbitmap();
+            CreateCaret(_comboEdit.GetTextBox().Handle, hbmp, 5, 5);
             ShowCaret(_comboEdit.GetTextBox().Handle);
             gph.Dispose();
+            bmp.Dispose();
+            if (_caretBitmap != IntPtr.Zero)
+                DeleteObject(_caretBitmap);
+            _caretBitmap = hbmp;
         }
 
         private void AccessControlWindow_Click(object sender, EventArgs e)
