@@ -224,9 +224,10 @@ namespace Bramelor.Application
         public void Close(TreeClosed treeClosed)
         {
             // Close can be called from any thread; the close steps are marshalled onto the UI
-            // thread of the selected window. This needs a selected window that has a UI window.
-            if (SelectedWindow.UIWindow.InvokeRequired)
-                SelectedWindow.UIWindow.Invoke(new CloseDelegate(_Close), treeClosed);
+            // thread of the selected window, or of the tab page when no window is selected.
+            Control invoker = SelectedWindow != null ? SelectedWindow.UIWindow : _tabPage as Control;
+            if (invoker.InvokeRequired)
+                invoker.Invoke(new CloseDelegate(_Close), treeClosed);
             else
                 _Close(treeClosed);
         }
@@ -255,6 +256,7 @@ namespace Bramelor.Application
                 _closingDelegatesQueue.AddRange(Closing.GetInvocationList().Cast<EventHandler<AsyncCancelEventsArgs>>());
 
             AsyncCancelEventsArgs args = null;
+            bool treeDisposed = false;
 
             args = new AsyncCancelEventsArgs(() =>
             {
@@ -284,6 +286,7 @@ namespace Bramelor.Application
               
                 if (_closingDelegatesQueue.Count == 0 && !args.locked)
                 {
+                    treeDisposed = true;
                     DisposeTree(treeClosed);
                 }
             });
@@ -299,7 +302,7 @@ namespace Bramelor.Application
             
             // The tab is only torn down when every handler has run and none is holding the close
             // open; otherwise the Commit callback finishes it.
-            if (_closingDelegatesQueue.Count == 0 && !args.locked)
+            if (!treeDisposed && _closingDelegatesQueue.Count == 0 && !args.locked)
             {
                 DisposeTree(treeClosed);      
             }
@@ -366,7 +369,10 @@ namespace Bramelor.Application
         protected void OverrideOnClosingHelper(AsyncCancelEventsArgs args)
         {
             if (args.Cancel)
+            {
+                args.locked = true;
                 args.Commit();
+            }
             else
             {
                 args.locked = false;
