@@ -545,6 +545,7 @@ namespace Bramelor.Application
                 throw new Exception("Other command already running");
             }
             _activeCommand = asyncCommand;
+            RefreshItemsInternal();
             // The progress UserState is shown as status text when it is a string; anything else
             // clears the text.
             _activeCommand.ExecuteProgressChanged += (x, y) =>
