@@ -78,7 +78,10 @@ namespace Bramelor.Application
 
         public int IndexOf(T item)
         {
-            return _list.IndexOf(item);
+            for (int i = 0; i < _list.Count; i++)
+                if ((_list[i] as DataRowView).Row == item)
+                    return i;
+            return -1;
         }
 
         public void Insert(int index, T item)
@@ -111,8 +114,8 @@ namespace Bramelor.Application
 
         public void Add(T item)
         {
-            // The view's IList.Add receives the DataRow itself, not a DataRowView.
-            _list.Add(item);
+            // The view's IList.Add accepts no DataRow, so the row is added to the view's table.
+            (_list as DataView).Table.Rows.Add(item);
         }
 
         public void Clear()
@@ -122,7 +125,7 @@ namespace Bramelor.Application
 
         public bool Contains(T item)
         {
-            return _list.Contains(item);
+            return IndexOf(item) >= 0;
         }
 
         public void CopyTo(T[] array, int arrayIndex)
@@ -142,10 +145,11 @@ namespace Bramelor.Application
 
         public bool Remove(T item)
         {
-            _list.Remove(item);
-            // The result of the underlying Remove is not checked, so true is returned whether or
-            // not the row was present.
-            return true;
+            int index = IndexOf(item);
+            if (index >= 0)
+                _list.RemoveAt(index);
+            // False is returned when the row is not present in the view.
+            return index >= 0;
         }
 
         #endregion
