@@ -115,6 +115,7 @@ namespace Bramelor.Application.Settings
                 
                 SelnetecSettingsUtils utils = DataAccessor.CreateInstance<SelnetecSettingsUtils>();                
                 utils.SetSetting(node.User.ToUpper(), node.Namespace, node.CompatiblePath, (string)value);
+                node.Info.Value = value;
             }
 
             string Serialize(object value) {
