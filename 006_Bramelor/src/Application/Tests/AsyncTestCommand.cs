@@ -11,6 +11,7 @@ namespace Bramelor.Application.Tests
         public AsyncTestCommand(string name)
         {
             _name = name;
+            DoWork += new DoWorkEventHandler(Execute);
 
             WorkerReportsProgress = true;
             WorkerSupportsCancellation = true;
