@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Bramelor.Application.Tests
 {
@@ -107,8 +108,8 @@ namespace Bramelor.Application.Tests
         private static string prefixes = "20290#,2029#,20290#,20290#,2029#,12894#,95765#";
 
         /// <summary>
-        /// Dates are day.month.year; Convert.ToDateTime parses with the current culture, so another
-        /// culture can misread or reject them.
+        /// Dates are day.month.year and are parsed with that fixed format, whatever the current
+        /// culture.
         /// </summary>
         private static string time = "07.12.2007 04:45:45,28.01.2008 10:23:44,28.01.2008 11:15:18,30.01.2008 23:22:08,31.01.2008 00:13:40,25.04.2008 20:21:40";
         private static string user = "R_HALEY,SELNETEC,M_CORBIN,SELNETEC,T_WREN,SELNETEC";
@@ -136,7 +137,7 @@ namespace Bramelor.Application.Tests
             var t = new object[Count, 7, 1];
             for (i = 0; i < Count; i++)
             {
-                t[i, 0, 0] = Convert.ToDateTime(time_mass[i]);
+                t[i, 0, 0] = DateTime.ParseExact(time_mass[i], "dd.MM.yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                 t[i, 1, 0] = user_mass[i];
                 t[i, 2, 0] = reason_mass[i];
                 t[i, 3, 0] = term[i];
