@@ -293,7 +293,7 @@ namespace Bramelor.Application
             if (_serviceProvider.CanShowDialog())
             {
                 var closeBoofTabs = from t in _windowsTrees
-                                    where !t.SelectedWindow.UIWindow.CanShowDialog(ModalLevel.Tool)
+                                    where t.SelectedWindow != null && !t.SelectedWindow.UIWindow.CanShowDialog(ModalLevel.Tool)
                                     orderby WindowsTrees.ActiveTree == t descending, t.Index
                                     select t;
 
