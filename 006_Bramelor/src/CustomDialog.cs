@@ -21,6 +21,7 @@ namespace Bramelor
         /// </summary>
         private int _tickCount = 0;
         EventHandler _handler;
+        EventHandler _parentResizeHandler;
         #endregion
 
         public CustomDialog()
@@ -94,10 +95,11 @@ namespace Bramelor
             // usable.
             applicationWindow.Enabled = false;
             this.Focus();
-            this.Parent.Resize += delegate
+            _parentResizeHandler = delegate
             {
                 this.Left = applicationWindow.Parent.Width / 2 - this.Width / 2;
             };
+            this.Parent.Resize += _parentResizeHandler;
             this.ApplicationWindow.Infrastructure.Tree.ServiceProvider.CanShowDialogEvents().NotifyStateChanged();
 
             // The MouseUp handler puts the dialog back at controlLocation, so a drag moves it only
@@ -156,6 +158,7 @@ namespace Bramelor
                 this._blinkTimer = null;
             }
             this.ApplicationWindow.Enabled = true;
+            this.ApplicationWindow.Parent.Resize -= _parentResizeHandler;
             this.Dispose();
             this.ApplicationWindow.Infrastructure.Tree.ServiceProvider.CanShowDialogEvents().NotifyStateChanged();
             // The callback runs after Dispose, so the handler must not use this dialog's controls.
