@@ -197,9 +197,18 @@ namespace Bramelor.Data
       // it is not opened twice.
       if (DbManager != null) return;
       DbManager = new BLToolkit.Data.DbManager();
-      DbManager.BeginTransaction();
-      var provider = _owner.GetProvider(DbManager);
-      provider.LockingStrategy.BeforeBeginEdit(_owner, provider);
+      try
+      {
+        DbManager.BeginTransaction();
+        var provider = _owner.GetProvider(DbManager);
+        provider.LockingStrategy.BeforeBeginEdit(_owner, provider);
+      }
+      catch
+      {
+        DbManager.Dispose();
+        DbManager = null;
+        throw;
+      }
     }
 
     internal void SaveChanges()
