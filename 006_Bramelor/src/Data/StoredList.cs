@@ -222,10 +222,11 @@ namespace Bramelor.Data
 		{
 			// The clone shares the same load-parameter dictionary instance, so later changes to
 			// either list's parameters show in both.
-			var clone = new StoredList<TStoredObject, TStoredObjectAccessor> { ReadOnly = true, _loadParams = _loadParams };
-			// ReadOnly is set before copying, and the adds made by the copy run outside a load, so
-			// they still pass the read-only check in OnAdd.
+			var clone = new StoredList<TStoredObject, TStoredObjectAccessor> { _loadParams = _loadParams };
+			// ReadOnly is set after copying, because the adds made by the copy run outside a load
+			// and would otherwise fail the read-only check in OnAdd.
 			Map.ListToList(this, clone, typeof (TStoredObject));
+			clone.ReadOnly = true;
 			// Each copied record is also marked read-only, not just the list.
 			clone.ForEach(x => x.ReadOnly = true);
 			return clone;
