@@ -360,7 +360,7 @@ namespace Bramelor.Data
 
         protected virtual void OnIsEmptyChanged(IsEmptyChangedEventArgs e)
         {
-            foreach (var subscriber in _afterIsEmptySubscribers)
+            foreach (var subscriber in _afterIsEmptySubscribers.ToArray())
             {
                 subscriber(this, e);
             }
