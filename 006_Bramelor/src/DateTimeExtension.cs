@@ -74,7 +74,7 @@ namespace Bramelor
                       {
                         int minute = 0;
 
-                        if (int.TryParse(mc[1].Value, out minute))
+                        if (int.TryParse(Regex.Replace(mc[1].Value, @"[^0-9]*", string.Empty), out minute))
                           if (minute < 60)
                           {
                             outDateTime = outDateTime.AddMinutes(minute);
