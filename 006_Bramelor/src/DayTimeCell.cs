@@ -726,6 +726,10 @@ public struct DayTimeCell : IFormattable
       {
         throw new ArgumentException(_sErrorInsideTheRange, new ArgumentException("Hour is not a number.", e));
       }
+      catch (OverflowException e)
+      {
+        throw new ArgumentException(_sErrorInsideTheRange, new ArgumentException("Incorrect hour.", e));
+      }
       if (!hasSeparator)
         throw new ArgumentException(_sErrorInsideTheRange, new ArgumentException("Range contains 2 numbers. There are invalid charactes after second number."));
 
@@ -944,13 +948,19 @@ public struct DayTimeCell : IFormattable
     /// <returns></returns>
     public string ToString(string format, IFormatProvider formatProvider)
     {
+      ICustomFormatter formatter = formatProvider == null ? null : formatProvider.GetFormat(typeof(ICustomFormatter)) as ICustomFormatter;
+      if (formatter == null)
+      {
+        CultureInfo culture = formatProvider as CultureInfo ?? CultureInfo.CurrentCulture;
+        return ToString(this, culture.TextInfo.ListSeparator, DateTimeFormatInfo.GetInstance(formatProvider).TimeSeparator);
+      }
       if (string.IsNullOrEmpty(format))
       {
         // This goes through CDayTimeFormatProvider.Format when that provider is passed. Other
-        // providers fall back to string.Format, which calls ToString() again.
+        // providers use the culture's separators directly above.
         return string.Format(formatProvider, "{0}", this);
       }
-      return string.Format(formatProvider, format, this);
+      return formatter.Format(format, this, formatProvider);
     }
 
     #endregion
