@@ -41,8 +41,8 @@ namespace Bramelor.Excel
             // The array reference is stored, not copied, so later changes to the array show
             // through this iterator.
             m_objRange = objRange;
-            m_iRow = 0;
-            m_iRowNum = m_objRange.GetLength(0) - 1 ;
+            m_iRow = m_objRange.GetLowerBound(0) - 1;
+            m_iRowNum = m_objRange.GetUpperBound(0);
             m_iMaxCol = m_objRange.GetLength(1) - 1;
         }
         #endregion
@@ -52,7 +52,7 @@ namespace Bramelor.Excel
         public void Reset()
         {
             // Restores the row index the constructor starts from.
-            m_iRow = 0;
+            m_iRow = m_objRange.GetLowerBound(0) - 1;
         }
 
         /// <summary> moves to the next row in the range</summary>
