@@ -130,7 +130,8 @@ namespace Bramelor.Excel
                     {
                         Worksheet worksheet = ((Intertop._Workbook)Workbook).ActiveSheet as Intertop.Worksheet;
                         Intertop.Range destination = ((Intertop._Application)((Intertop._Workbook)Workbook).Application).Selection as Intertop.Range;
-                        ExcelApplication_OnSheetSelectionChange(worksheet, destination);
+                        if (worksheet != null && destination != null)
+                            ExcelApplication_OnSheetSelectionChange(worksheet, destination);
                     }
                     break;  
             }
