@@ -75,6 +75,8 @@ namespace Bramelor.Application.RawDataManager
             {
                 // Choosing All clears every condition through the panel's own clear handler.
                 popUpManager.ChildControl.clearButton_Click(null, null);
+                _previousColumn = null;
+                _previousValue = null;
                 SetFilterImage();
             }
             else if (e.FilterItemType == FilterItemType.NonBlanks)
