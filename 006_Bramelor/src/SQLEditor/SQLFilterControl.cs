@@ -145,7 +145,7 @@ namespace Bramelor.SQLEditor {
 		/// becomes a new query.
 		/// </summary>
 		private void queriesComboEdit_Validating_1(object sender, CancelEventArgs e) {
-			e.Cancel = true;
+			e.Cancel = false;
 			foreach (string key in ((Bramelor.UI.Editors.DropDownListBehavior)(queriesComboEdit.Behavior)).SourceDictionary.Keys)
 				if (key == queriesComboEdit.Text) return;
 			CreateNewQuery(queriesComboEdit.Text);
