@@ -62,6 +62,7 @@ namespace Bramelor.UI
         /// </summary>
         private Form _parentForm;
         private Control _control;
+        private Form _balloonForm;
 
         /// <summary>
         /// A zero hide duration keeps the balloon open until user input, deactivation or an
@@ -136,11 +137,14 @@ namespace Bramelor.UI
         /// </summary>
         public void KillBalloon()
         {
-            // Only a running timer knows the form, so a balloon shown with no hide duration is not
-            // closed by this call.
+            // A balloon shown with no hide duration has no timer, so the stored form is closed instead.
             if (_toolTipTimer != null)
             {
                 Hide(_toolTipTimer.Owner);
+            }
+            else if (_balloonForm != null)
+            {
+                Hide(_balloonForm);
             }
         }
         private void Show(IWin32Window win32Window)
@@ -209,6 +213,7 @@ namespace Bramelor.UI
         private void SubscribeToEvents(Control control, Form form)
         {
             form.Disposed += FormDisposed;
+            _balloonForm = form;
             control.MouseLeave += ControlMouseLeave;
             control.Leave += ControlMouseLeave;
             // Entering the control kills the balloon in the same way as leaving it.
@@ -236,6 +241,7 @@ namespace Bramelor.UI
                 _parentForm.Deactivate -= ParentFormDeactivate;
             }
             _parentForm = null;
+            _balloonForm = null;
             // Clearing the control ends IsActive, so the manager will not try to kill this balloon
             // again.
             _control = null;
