@@ -65,6 +65,24 @@ namespace Bramelor.UI
     public void ShowBalloon()
     {
       _target = _control;
+      _parentForm = _target.FindForm();
+      if (_parentForm != null)
+      {
+        _parentForm.Deactivate += new EventHandler(ParentForm_Deactivate);
+        _focusedControl = _parentForm.ActiveControl;
+      }
+      _target.MouseLeave += new EventHandler(Target_MouseLeave);
+      _target.Leave += new EventHandler(Target_MouseLeave);
+      _target.Enter += new EventHandler(Target_MouseLeave);
+      _target.MouseDown += new MouseEventHandler(Target_MouseDown);
+      _target.KeyDown += new KeyEventHandler(Target_KeyDown);
+      if (_focusedControl != null)
+      {
+        _focusedControl.KeyDown += new KeyEventHandler(FocusedControl_KeyDown);
+        _focusedControl.Leave += new EventHandler(FocusedControl_Leave);
+        _focusedControl.LostFocus += new EventHandler(FocusedControl_Leave);
+        _focusedControl.MouseDown += new MouseEventHandler(FocusedControl_MouseDown);
+      }
       Show(_target);
     }
 
@@ -109,7 +127,7 @@ namespace Bramelor.UI
     protected override void OnGotFocus(EventArgs e)
     {
       base.OnGotFocus(e);
-      throw new NotSupportedException();
+      Close();
     }
 
     protected override void OnMouseEnter(EventArgs e) => base.OnMouseEnter(e);
