@@ -52,7 +52,11 @@ namespace Bramelor.UI
             var image = new Bitmap(Width, Height);
             using (var g = Graphics.FromImage(image))
             {
-                g.DrawImage(Bramelor.Properties.Resources.statusframe.Resize(Size, 4, 4, 4, 4), Point.Empty);
+                using (var frame = Bramelor.Properties.Resources.statusframe)
+                using (var resized = frame.Resize(Size, 4, 4, 4, 4))
+                {
+                    g.DrawImage(resized, Point.Empty);
+                }
             }
             return image;
         }
