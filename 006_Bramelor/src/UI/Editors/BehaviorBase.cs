@@ -406,13 +406,19 @@ namespace Bramelor.UI.Editors
                 // A null value stays null; only non-null values are passed to Convert.ChangeType.
                 if (val != null) {
                     try {
-                        // Only FormatException is caught; an InvalidCastException or
-                        // OverflowException, e.g. 300 into Byte, leaves this method with the
-                        // remaining editors unconverted.
+                        // A FormatException, InvalidCastException or OverflowException, e.g. 300
+                        // into Byte, sets the value to null and the remaining editors are still
+                        // converted.
                         convertedValue = Convert.ChangeType(val, destType);
                     }
                     catch (FormatException) {
                         // cannot convet value to destType, we will set the output value to null
+                        convertedValue = null;
+                    }
+                    catch (InvalidCastException) {
+                        convertedValue = null;
+                    }
+                    catch (OverflowException) {
                         convertedValue = null;
                     }
                 }
