@@ -373,8 +373,9 @@ namespace Bramelor.UI.Editors
                 LocateTextBox();
 
                 // Only the clipped part of the full control image is copied to the screen.
-                Image img = GetControlImage().Crop(e.ClipRectangle);
-                e.Graphics.DrawImage(img, e.ClipRectangle);
+                using (Image full = GetControlImage())
+                using (Image img = full.Crop(e.ClipRectangle))
+                    e.Graphics.DrawImage(img, e.ClipRectangle);
 
                 base.OnPaint(e);
             }
@@ -425,18 +426,26 @@ namespace Bramelor.UI.Editors
                             // All button frames are stretched to the button size with 8 px fixed
                             // edges. The disabled frame is also used when the control is
                             // read-only.
-                            graphic.DrawImage(Bramelor.Properties.Resources.BtnFrameCBox_disabled.Resize(DropDownRectangle.Size, 8, 8, 8, 8), DropDownRectangle, new Rectangle(new Point(0, 0), DropDownRectangle.Size), GraphicsUnit.Pixel);
+                            using (Bitmap frame = Bramelor.Properties.Resources.BtnFrameCBox_disabled)
+                            using (Image sized = frame.Resize(DropDownRectangle.Size, 8, 8, 8, 8))
+                                graphic.DrawImage(sized, DropDownRectangle, new Rectangle(new Point(0, 0), DropDownRectangle.Size), GraphicsUnit.Pixel);
                         }
                         else if (_mouseDown)
                         {
-                            graphic.DrawImage(Bramelor.Properties.Resources.BtnFrameCBoxhoveredpushed.Resize(DropDownRectangle.Size, 8, 8, 8, 8), DropDownRectangle, new Rectangle(new Point(0, 0), DropDownRectangle.Size), GraphicsUnit.Pixel);
+                            using (Bitmap frame = Bramelor.Properties.Resources.BtnFrameCBoxhoveredpushed)
+                            using (Image sized = frame.Resize(DropDownRectangle.Size, 8, 8, 8, 8))
+                                graphic.DrawImage(sized, DropDownRectangle, new Rectangle(new Point(0, 0), DropDownRectangle.Size), GraphicsUnit.Pixel);
                         }
                         else if (_dropDownHover)
                         {
-                            graphic.DrawImage(Bramelor.Properties.Resources.BtnFrameCBox_hovered.Resize(DropDownRectangle.Size, 8, 8, 8, 8), DropDownRectangle, new Rectangle(new Point(0, 0), DropDownRectangle.Size), GraphicsUnit.Pixel);
+                            using (Bitmap frame = Bramelor.Properties.Resources.BtnFrameCBox_hovered)
+                            using (Image sized = frame.Resize(DropDownRectangle.Size, 8, 8, 8, 8))
+                                graphic.DrawImage(sized, DropDownRectangle, new Rectangle(new Point(0, 0), DropDownRectangle.Size), GraphicsUnit.Pixel);
                         }
                         else
-                            graphic.DrawImage(Bramelor.Properties.Resources.BtnFrameCBox_idle.Resize(DropDownRectangle.Size, 8, 8, 8, 8), DropDownRectangle, new Rectangle(new Point(0, 0), DropDownRectangle.Size), GraphicsUnit.Pixel);
+                            using (Bitmap frame = Bramelor.Properties.Resources.BtnFrameCBox_idle)
+                            using (Image sized = frame.Resize(DropDownRectangle.Size, 8, 8, 8, 8))
+                                graphic.DrawImage(sized, DropDownRectangle, new Rectangle(new Point(0, 0), DropDownRectangle.Size), GraphicsUnit.Pixel);
 
                         Image img2 = null;
                         if (CurrentBehavior.DropButtonImage != null)
