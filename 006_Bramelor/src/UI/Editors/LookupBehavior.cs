@@ -248,7 +248,7 @@ namespace Bramelor.UI.Editors
                 // The lookup indexer returns an empty sequence for a missing key, so any text that
                 // is not exactly a display string counts as a mismatch. The error string is set,
                 // but e.Cancel is left alone.
-                if (_sourceLookup[comboEdit.Text].Count() == 0)
+                if (_sourceLookup != null && _sourceLookup[comboEdit.Text].Count() == 0)
                 {
                     comboEdit.SetErrorString("Please enter correct data or choose it from the list");
                 }
