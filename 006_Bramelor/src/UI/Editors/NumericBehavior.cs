@@ -32,7 +32,7 @@ namespace Bramelor.UI.Editors
 			{
 				// TypeCodes outside this list are rejected. Listed codes that have no case below
 				// keep the current value type and still update _typeCode.
-				if (value != TypeCode.Boolean && value != TypeCode.Single && value != TypeCode.Double && value != TypeCode.Int32 && value != TypeCode.Decimal && value != TypeCode.Byte && value != TypeCode.DateTime && value != TypeCode.Empty && value != TypeCode.Object && value != TypeCode.SByte && value != TypeCode.String)
+				if (value != TypeCode.Boolean && value != TypeCode.Single && value != TypeCode.Double && value != TypeCode.Int32 && value != TypeCode.Decimal && value != TypeCode.Byte && value != TypeCode.DateTime && value != TypeCode.Empty && value != TypeCode.Object && value != TypeCode.SByte && value != TypeCode.String && value != TypeCode.Int16 && value != TypeCode.Int64 && value != TypeCode.UInt16 && value != TypeCode.UInt32 && value != TypeCode.UInt64)
 					throw new ArgumentException("Type must be primitive type", "TypeCode");
 
 				switch (value)
@@ -203,7 +203,7 @@ namespace Bramelor.UI.Editors
 			{
 				// Empty text parses to a null value, which clears the field and raises no error.
 				if (!string.IsNullOrEmpty(newText))
-					value = Convert.ChangeType(newText, ValueType);
+					value = Convert.ChangeType(newText, ValueType, CurrentCulture);
 			}
 			catch (FormatException)
 			{
