@@ -59,7 +59,7 @@ namespace Bramelor.UI.Editors
 		private void listBox1_MouseDown(object sender, MouseEventArgs e)
 		{
 			Dictionary<string, object> list = Params[0] as Dictionary<string, object>;
-			if (list != null)
+			if (list != null && listBox1.SelectedItem != null)
 			{
 				// A mouse down confirms the current selection and closes the drop-down.
 				DialogResult = DialogResult.OK;
