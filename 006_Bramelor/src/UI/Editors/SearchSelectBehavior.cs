@@ -136,7 +136,7 @@ namespace Bramelor.UI.Editors
                     // CurrentCulture, not the thread culture.
                     return (resultObj as IFormattable).ToString(null, CurrentCulture);
                 }
-                return resultObj.ToString();
+                return resultObj?.ToString();
             }
         }
 
