@@ -73,32 +73,38 @@ namespace Bramelor.UI.FilterGroupsContainer
                     {
                         if (m_bKeySpaceDown)
                         {
-                            gr.DrawImage((Bramelor.Properties.Resources.ExpandPanel_open_hover as Image).Resize(Size, 8, 8, 8, 8), Point.Empty); 
-                            using(Image img = (Bramelor.Properties.Resources.BtnPushedHovered as Image).Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
+                            using (Image imgRes = Bramelor.Properties.Resources.ExpandPanel_open_hover as Image)
+                            using (Image imgBack = imgRes.Resize(Size, 8, 8, 8, 8))
+                                gr.DrawImage(imgBack, Point.Empty);
+                            using (Image imgBtnRes = Bramelor.Properties.Resources.BtnPushedHovered as Image)
+                            using(Image img = imgBtnRes.Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
                             gr.DrawImage(img, new Point(rect.X, rect.Y + RowHeaderPad));
                         }
                         else
                         {
-                            gr.DrawImage(
-                                (Bramelor.Properties.Resources.ExpandPanel_close_hover as Image).
-                                    Resize(Size, 8, 8, 8, 8), Point.Empty);
-                            using(Image img = (Bramelor.Properties.Resources.BtnHovered as Image).Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
+                            using (Image imgRes = Bramelor.Properties.Resources.ExpandPanel_close_hover as Image)
+                            using (Image imgBack = imgRes.Resize(Size, 8, 8, 8, 8))
+                                gr.DrawImage(imgBack, Point.Empty);
+                            using (Image imgBtnRes = Bramelor.Properties.Resources.BtnHovered as Image)
+                            using(Image img = imgBtnRes.Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
                             gr.DrawImage(img, new Point(rect.X, rect.Y + RowHeaderPad));
                         }
                     }
                     else
                     {
-                        gr.DrawImage(
-                            (Bramelor.Properties.Resources.ExpandPanel_close_idle as Image).Resize(Size, 8, 8, 8, 8),
-                            Point.Empty);
+                        using (Image imgRes = Bramelor.Properties.Resources.ExpandPanel_close_idle as Image)
+                        using (Image imgBack = imgRes.Resize(Size, 8, 8, 8, 8))
+                            gr.DrawImage(imgBack, Point.Empty);
                         if (m_bKeySpaceDown)
                         {
-                            using(Image img = (Bramelor.Properties.Resources.BtnPushed as Image).Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
+                            using (Image imgBtnRes = Bramelor.Properties.Resources.BtnPushed as Image)
+                            using(Image img = imgBtnRes.Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
                             gr.DrawImage(img, new Point(rect.X, rect.Y + RowHeaderPad));
                         }
                         else
                         {
-                            using (Image img = (Bramelor.Properties.Resources.BtnIdle as Image).Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
+                            using (Image imgBtnRes = Bramelor.Properties.Resources.BtnIdle as Image)
+                            using (Image img = imgBtnRes.Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
                             gr.DrawImage(img, new Point(rect.X, rect.Y + RowHeaderPad));
                         }
                     }
@@ -109,34 +115,38 @@ namespace Bramelor.UI.FilterGroupsContainer
                     {
                         if (m_bKeySpaceDown)
                         {
-                            gr.DrawImage(
-                                (Bramelor.Properties.Resources.ExpandPanel_open_idle as Image).Resize(Size, 8, 8, 8, 8),
-                                Point.Empty);
-                            using (Image img = (Bramelor.Properties.Resources.BtnPushedHovered as Image).Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
+                            using (Image imgRes = Bramelor.Properties.Resources.ExpandPanel_open_idle as Image)
+                            using (Image imgBack = imgRes.Resize(Size, 8, 8, 8, 8))
+                                gr.DrawImage(imgBack, Point.Empty);
+                            using (Image imgBtnRes = Bramelor.Properties.Resources.BtnPushedHovered as Image)
+                            using (Image img = imgBtnRes.Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
                             gr.DrawImage(img, new Point(rect.X, rect.Y + RowHeaderPad));
                         }
                         else
                         {
-                            gr.DrawImage(
-                                (Bramelor.Properties.Resources.ExpandPanel_open_hover as Image).Resize(Size, 8, 8, 8, 8),
-                                Point.Empty);
-                            using (Image img = (Bramelor.Properties.Resources.BtnHovered as Image).Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
+                            using (Image imgRes = Bramelor.Properties.Resources.ExpandPanel_open_hover as Image)
+                            using (Image imgBack = imgRes.Resize(Size, 8, 8, 8, 8))
+                                gr.DrawImage(imgBack, Point.Empty);
+                            using (Image imgBtnRes = Bramelor.Properties.Resources.BtnHovered as Image)
+                            using (Image img = imgBtnRes.Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
                                 gr.DrawImage(img, new Point(rect.X, rect.Y + RowHeaderPad));
                         }
                     }
                     else
                     {
-                        gr.DrawImage(
-                            (Bramelor.Properties.Resources.ExpandPanel_open_idle as Image).Resize(Size, 8, 8, 8, 8),
-                            Point.Empty);
+                        using (Image imgRes = Bramelor.Properties.Resources.ExpandPanel_open_idle as Image)
+                        using (Image imgBack = imgRes.Resize(Size, 8, 8, 8, 8))
+                            gr.DrawImage(imgBack, Point.Empty);
                         if (m_bKeySpaceDown)
                         {
-                            using (Image img = (Bramelor.Properties.Resources.BtnPushed as Image).Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
+                            using (Image imgBtnRes = Bramelor.Properties.Resources.BtnPushed as Image)
+                            using (Image img = imgBtnRes.Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
                                 gr.DrawImage(img, new Point(rect.X, rect.Y + RowHeaderPad));
                         }
                         else
                         {
-                            using (Image img = (Bramelor.Properties.Resources.BtnIdle as Image).Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
+                            using (Image imgBtnRes = Bramelor.Properties.Resources.BtnIdle as Image)
+                            using (Image img = imgBtnRes.Resize(new Size(RowHeaderWidth, RowHeaderWidth), 8, 8, 8, 8))
                                 gr.DrawImage(img, new Point(rect.X, rect.Y + RowHeaderPad));
                         }
                     }
