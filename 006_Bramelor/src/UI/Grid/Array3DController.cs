@@ -164,9 +164,9 @@ namespace Bramelor.UI.Grid
                         }
                         else
                         {
-                            // Shallower: climbs parents until the wanted depth is reached, then
-                            // attaches as a child there.
-                            while (ndea.NeededDepth != lastRowDepth)
+                            // Shallower: climbs parents until one level above the wanted depth,
+                            // then attaches as a child there.
+                            while (ndea.NeededDepth != lastRowDepth + 1)
                             {
                                 lastRow = lastRow.Parent;
                                 lastRowDepth = lastRow.GetDepth();
@@ -203,7 +203,7 @@ namespace Bramelor.UI.Grid
             bool success = Int32.TryParse(importanceProperty,out p);
             if (!success)
                 return Importance.Normal;
-            success = Int32.TryParse(temp[p].ToString(), out p);
+            success = Int32.TryParse(Convert.ToString(temp[p]), out p);
             if (!success)
                 return Importance.Normal;
             return (Importance)p;
@@ -255,7 +255,7 @@ namespace Bramelor.UI.Grid
             if (!success)
                 return false;
             bool t;
-            success = Boolean.TryParse(temp[p].ToString(), out t);
+            success = Boolean.TryParse(Convert.ToString(temp[p]), out t);
             if (!success)
                 return false;
             return t;
