@@ -55,9 +55,10 @@ namespace Bramelor.UI.Grid
 
 		protected override Boolean SetValue(Int32 rowIndex, Object value)
 		{
-			// While an editor has been attached, the value passed in is ignored; an empty editor
+			// While this cell's editor is active, the value passed in is ignored; an empty editor
 			// value becomes the all-zero default string.
-			if (_ctl != null)
+			if (_ctl != null && this.DataGridView != null && this.DataGridView.EditingControl == _ctl
+				&& this.DataGridView.CurrentCellAddress.X == this.ColumnIndex && this.DataGridView.CurrentCellAddress.Y == rowIndex)
 			{
 				if (!String.IsNullOrEmpty(_ctl.Value as String))	
 					return base.SetValue(rowIndex, _ctl.Value.ToString());
