@@ -777,9 +777,8 @@ namespace Bramelor.UI.Grid
 		}
 
 		/// <summary>
-		/// Returns the visible cells joined by tabs. If headers are asked for, a header line comes
-		/// first; the trailing CRLF is always added, so without headers the text starts with an
-		/// empty line.
+		/// Returns the visible cells joined by tabs. If headers are asked for, a header line ended
+		/// by CRLF comes first; without headers only the cell values are returned.
 		/// </summary>
 		private string GetFormattedRowFromGrid( int rowIndex, bool isNeededHeaders )
 		{
@@ -803,7 +802,7 @@ namespace Bramelor.UI.Grid
 				hdr.Append( column.HeaderText );
 			}
 
-			hdr.Append( "\r\n" );
+			if ( isNeededHeaders ) hdr.Append( "\r\n" );
 			stb.Insert( 0, hdr.ToString() );
 
 			return stb.ToString();
@@ -1013,9 +1012,9 @@ namespace Bramelor.UI.Grid
 					item.DisplayStyle = command.Image != null ? ToolStripItemDisplayStyle.ImageAndText : ToolStripItemDisplayStyle.Text;
 
 					gridMenuCommands.Add( command, item );
-					// For the top level, group is null. IndexOf then returns -1 and index becomes
-					// 0, so top-level items go to the head of the list.
-					var index = items.IndexOf( gridMenuCommands[group] ) + 1;
+					// For the top level, group is null and index becomes 0, so top-level items go
+					// to the head of the list.
+					var index = group != null ? items.IndexOf( gridMenuCommands[group] ) + 1 : 0;
 					index = index > 0 ? index : 0;
 					items.Insert( index, item );
 					// VisibleChanged is hooked before Visible is set, so the first assignment can
