@@ -89,6 +89,7 @@ namespace Bramelor.UI.Grid
                     return;
 
                 _buttonStyle = value;
+                _buttonStyleChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
