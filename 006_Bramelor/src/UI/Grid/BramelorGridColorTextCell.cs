@@ -40,6 +40,7 @@ namespace Bramelor.UI.Grid
                                       DataGridViewPaintParts paintParts)
         {
             BramelorGridColorTextColumn col = (BramelorGridColorTextColumn) OwningColumn;
+            if (value == null) return;
             var kv = (KeyValuePair<Color, object>) value;
             // With the default width of 15 and a 20-pixel-high cell, the swatch sits at (2,2) and
             // measures 15 by 15, leaving 3 pixels below it.
