@@ -566,11 +566,33 @@ namespace Bramelor.UI.Grid
 
 		private void ManageItemChanged(CollectionChangedEventArgsAdapter e)
 		{
-			// The list index is used directly as a row index. This holds only when no total or
-			// child rows come before it in _allRows.
+			// The changed record is found by reference, so totals, child rows and sorting don't shift it.
+			object item = ((IList)DataSource)[e.NewStartingIndex];
 			OnRowCollectionChanged(this, 
-				new CollectionChangedEventArgs(new List<RowContext> { _allRows[e.NewStartingIndex] }, 
+				new CollectionChangedEventArgs(new List<RowContext> { _allRows.Find(r => RootElement(r) && Equals(r.RowValue, item)) }, 
 				new List<ChangedActions> { ChangedActions.ItemChanged }));
+		}
+
+		/// <summary>
+		/// Maps a list index to the matching root row, skipping child rows and the totals, which
+		/// are list items kept at the top of the rows.
+		/// </summary>
+		private int RowIndexOfSourceIndex(int sourceIndex)
+		{
+			IList source = (IList)DataSource;
+			int ordinal = sourceIndex;
+			for (int j = 0; j < sourceIndex; j++)
+				if (_totalRows.Exists(t => RootElement(t) && Equals(t.RowValue, source[j])))
+					ordinal--;
+			int n = 0;
+			for (int i = 0; i < _allRows.Count; i++)
+			{
+				RowContext r = _allRows[i];
+				if (!RootElement(r) || TotalRow(r)) continue;
+				if (n == ordinal) return i;
+				n++;
+			}
+			return _allRows.Count;
 		}
 
 		private void ManageRowReplace(CollectionChangedEventArgsAdapter e)
@@ -592,8 +614,8 @@ namespace Bramelor.UI.Grid
 		/// <param name="rowIndex">A row's identifier </param>
 		public void RemoveRow(int rowIndex)
 		{
-			// Collapse returns the visible descendants; their removal is reported but they are not
-			// taken out of _allRows here.
+			// Collapse returns the visible descendants; they are taken out of _allRows and their
+			// removal is reported.
 			RowContext row = _allRows[rowIndex];
 			List<RowContext> flattened = row.Collapse();
 
@@ -628,6 +650,7 @@ namespace Bramelor.UI.Grid
 				foreach (RowContext rc2 in flattened)
 				{
 					rc = rc2;
+					_allRows.Remove(rc);
 					deletedRows.Add(rc);
 					actions.Add(ChangedActions.Deleted);
 				}
@@ -635,10 +658,11 @@ namespace Bramelor.UI.Grid
 
 			// Shifts the current index to follow removal. For current 5, removing row 2 gives 4.
 			// Removing the current row gives -1.
-			if (rowIndex == CurrentRowIndex)
+			int removedCount = deletedRows.Count;
+			if (rowIndex <= CurrentRowIndex && CurrentRowIndex < rowIndex + removedCount)
 				CurrentRowIndex = -1;
 			if (rowIndex < CurrentRowIndex)
-				CurrentRowIndex -= 1;
+				CurrentRowIndex -= removedCount;
 
 			OnSelectedRowsCollectionChanged(this, new SelectedRowsChangedEventArgs(SelectedRowsChangedType.Undefined));
 			OnRowCollectionChanged(this, new CollectionChangedEventArgs(deletedRows, actions));
@@ -646,7 +670,7 @@ namespace Bramelor.UI.Grid
 
 		private void ManageRemoveRows(CollectionChangedEventArgsAdapter e)
 		{
-			RemoveRow(e.NewStartingIndex);
+			RemoveRow(RowIndexOfSourceIndex(e.NewStartingIndex));
 		}
 
 		private void ManageAddNewRows(CollectionChangedEventArgsAdapter e)
@@ -655,7 +679,7 @@ namespace Bramelor.UI.Grid
 			// also be an IList.
 			RowContext newItem = new RowContext(((IList)DataSource)[e.NewStartingIndex], this);
 
-			int insertIdx = e.NewStartingIndex;
+			int insertIdx = RowIndexOfSourceIndex(e.NewStartingIndex);
 
 			if (insertIdx == _allRows.Count)
 			{
