@@ -178,7 +178,8 @@ namespace Bramelor.UI.Grid
                     parentRow.Nodes.Add(rowData);
 
                     //do recursion
-                    PopulateRowNodes(rowData, row.Table);
+                    if (rowData.RowValue != null)
+                        PopulateRowNodes(rowData, row.Table);
                 }
             }
         }
