@@ -115,9 +115,10 @@ namespace Bramelor.UI.Grid
 
 		public List<FilterItemField> GenerateList()
 		{
-			// Accepts either a DataView directly or a list source whose list is a DataView; any
+			// Accepts the binding source's resolved list when it is a DataView, otherwise either a
+			// DataView directly or a list source whose list is a DataView; any
 			// other data source yields null, so no fields are built.
-			DataView DataView = CurrentBindingSouce.DataSource is DataView ? CurrentBindingSouce.DataSource as DataView : CurrentBindingSouce.DataSource is IListSource ? ((IListSource) CurrentBindingSouce.DataSource).GetList() as DataView : null;
+			DataView DataView = CurrentBindingSouce.List as DataView ?? (CurrentBindingSouce.DataSource is DataView ? CurrentBindingSouce.DataSource as DataView : CurrentBindingSouce.DataSource is IListSource ? ((IListSource) CurrentBindingSouce.DataSource).GetList() as DataView : null);
 			if (DataView == null )
 				return null;
 			List<FilterItemField> oFields = new List<FilterItemField>();
