@@ -88,8 +88,11 @@ namespace Bramelor.UI.Grid
             // borders show that colour.
             e.Graphics.FillRectangle(new SolidBrush(this.BackColor), this.ClientRectangle);
             // Stretched with 10-pixel edges kept, so the corners keep their shape at any size.
-            Image bgImage = (Resources.BgControlPanel_idle).Resize(ClientSize, 10, 10, 10, 10);
-            e.Graphics.DrawImageUnscaled(bgImage, Point.Empty);
+            using (Image source = Resources.BgControlPanel_idle)
+            using (Image bgImage = source.Resize(ClientSize, 10, 10, 10, 10))
+            {
+                e.Graphics.DrawImageUnscaled(bgImage, Point.Empty);
+            }
         }
     }
 }
