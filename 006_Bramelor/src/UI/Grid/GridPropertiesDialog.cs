@@ -57,9 +57,9 @@ namespace Bramelor.UI.Grid
             }
 
             /// <summary>
-            /// Rebuilds the sort context after direction or priority changes. With no direction, or
-            /// with a priority slot above 0, the old context is dropped and a new one built from
-            /// the current slot, so the stored order follows the mapping.
+            /// Rebuilds the sort context after direction or priority changes. With no direction the
+            /// context is dropped; with a priority slot above 0 the old context is dropped and a new
+            /// one built from the current slot, so the stored order follows the mapping.
             /// </summary>
             private void SetSortContext()
             {
@@ -71,7 +71,7 @@ namespace Bramelor.UI.Grid
                 // When the item has no slot, IndexOf gives -1 and that becomes the context's
                 // order. The int comparison relies on AZ, ZA and None matching ListSortDirection's
                 // Ascending, Descending and beyond.
-                if (_sortContext == null || (int) _sortContext.Value.SortDirection != (int) _sortDirection)
+                if (_sortDirection != DisplayedSortNames.None && (_sortContext == null || (int) _sortContext.Value.SortDirection != (int) _sortDirection))
                     _sortContext = new ColumnSortContext(currentIndexInSortOrderMapping,
                                                          (ListSortDirection) _sortDirection);
             }
@@ -306,7 +306,10 @@ namespace Bramelor.UI.Grid
             // DisplayIndex never goes below the first index that is not frozen, so frozen columns
             // keep their leading places.
             if (newDisplayIndex >= minDisplayIndex)
+            {
+                columnsPropertiesSource[index].DisplayIndex = info.DisplayIndex;
                 info.DisplayIndex = newDisplayIndex;
+            }
 
             columsPropertiesGrid.SourceController.CurrentRowIndex = index + steps;
 
@@ -438,6 +441,7 @@ namespace Bramelor.UI.Grid
             // hidden column, to cap the frozen count.
             int columnsToLeave=_grid.Columns.Count;
             var columnsForSort = new List<SortDescription>(4);
+            var sortOrders = new List<int>(4);
             foreach (var columnMapping in columnsPropertiesMapping)
             {
                 columnMapping.Value.DisplayIndex = columnMapping.Key.DisplayIndex;
@@ -455,14 +459,17 @@ namespace Bramelor.UI.Grid
 
                 if (columnMapping.Value.SortContext == null)
                     continue;
-                // Sorting is handed to the grid in dictionary order, not by the SortOrder
-                // priority.
+                // Sorting is handed to the grid by the SortOrder priority; a direction without a
+                // priority (-1) comes after the numbered levels.
+                int sortOrder = Convert.ToInt32(columnMapping.Value.SortContext.Value.SortOrder);
+                sortOrders.Add(sortOrder < 0 ? int.MaxValue : sortOrder);
                 var columnSortDescription = new SortDescription(columnMapping.Value.SortContext.Value.SortDirection,
                                                                 columnMapping.Value.DataPropertyName);
                 columnsForSort.Add(columnSortDescription);
             }
             _grid.FrozenColumnsCount=freezeFirstCheckBox.Checked?Math.Min((int)freezeNumericUpDown.Value,columnsToLeave):0;
             _grid.FrozenTotals = freezeTotalcheckBox.Checked;
+            columnsForSort = columnsForSort.Select((c, i) => new { c, o = sortOrders[i] }).OrderBy(x => x.o).Select(x => x.c).ToList();
             _grid.Sort(columnsForSort);
         }
         #endregion
