@@ -263,8 +263,15 @@ namespace Bramelor.UI.Grid
 			if (string.IsNullOrEmpty(totalProperty))
 				return false;
 
-			// A total flag is always read by reflection, so T must expose a bool property with
-			// this name.
+			// A total flag is read through the type descriptor or by reflection, so T must expose
+			// a bool property with this name.
+			if (row.RowValue is ICustomTypeDescriptor)
+			{
+				PropertyDescriptorCollection pdc = ((ICustomTypeDescriptor)(row.RowValue)).GetProperties();
+				PropertyDescriptor pd = pdc.Find(totalProperty, true);
+				return (bool)pd.GetValue(row.RowValue);
+			}
+
 			PropertyInfo pi = _properties[totalProperty];
 			return (bool)pi.GetValue(row.RowValue, null);
 		}
