@@ -64,8 +64,9 @@ namespace Bramelor.UI.Grid.Settings
                 }
 
                 // A key with no stored value at the same index throws IndexOutOfRangeException,
-                // and a duplicate key throws ArgumentException. Loading adds to the current
-                // contents and does not clear them.
+                // and a duplicate key throws ArgumentException. Loading replaces the current
+                // contents with the stored pairs.
+                base.Clear();
                 for (int i = 0; i < keys.Length; i++)
                     base.Add(keys[i], values[i]);
             }
