@@ -53,7 +53,7 @@ namespace Bramelor.UI.Grid
 
         /// <summary>
         /// The first key that tells the rows apart decides the order; later keys only break ties. A
-        /// key whose x value is not IComparable is skipped.
+        /// key whose x value is set but not IComparable is skipped unless the y value is null.
         /// </summary>
         private int SimpleCompare(RowContext x, RowContext y)
         {
@@ -62,7 +62,7 @@ namespace Bramelor.UI.Grid
                 object xValue = x.Controller.GetValue(x, sort.SortDataProperty);
                 object yValue = y.Controller.GetValue(y, sort.SortDataProperty);
                 IComparable cmpx = xValue as IComparable;
-                if (cmpx != null)
+                if (cmpx != null || IsNull(xValue) || IsNull(yValue))
                 {
                     int temp = CompareNullValues(xValue, yValue);
                     if (temp == 2)
