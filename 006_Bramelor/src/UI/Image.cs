@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.Windows.Forms;
 
 namespace Bramelor.UI
@@ -10,12 +11,13 @@ namespace Bramelor.UI
     {
         /// <summary>
         /// Returns null only when both sides are zero; a rectangle with just one zero side goes on
-        /// to the Bitmap constructor. The new bitmap keeps the source pixel format.
+        /// to the Bitmap constructor. The new bitmap keeps the source pixel format unless it is indexed,
+        /// in which case 32bpp ARGB is used.
         /// </summary>
         public static Image Crop(this Image image, Rectangle rectangle)
         {
             if (rectangle.Width == 0 && rectangle.Height == 0) return null;
-            Bitmap target = new Bitmap(rectangle.Width, rectangle.Height, image.PixelFormat);
+            Bitmap target = new Bitmap(rectangle.Width, rectangle.Height, (image.PixelFormat & PixelFormat.Indexed) != 0 ? PixelFormat.Format32bppArgb : image.PixelFormat);
             Graphics.FromImage(target).DrawImage(image, new Rectangle(Point.Empty, rectangle.Size), rectangle, GraphicsUnit.Pixel);
             return target;
         }
@@ -197,6 +199,7 @@ namespace Bramelor.UI
                     gr.DrawImage(partLR, new Rectangle(ptR, rightImageCropRect.Size), rightImageCropRect, GraphicsUnit.Pixel);
                 }
             }
+            gr.Dispose();
             
             return target;
         }
@@ -210,7 +213,7 @@ namespace Bramelor.UI
             Rectangle rect = new Rectangle(Point.Empty, control.ClientSize);
             rect.X += left; rect.Y += top;
             rect.Width -= left + right; rect.Height -= top + bottom;
-            PaintEventArgsExtension._paintBackground.Invoke(control, new object[] { e, IntersectWithShift(rect, e.ClipRectangle) });
+            PaintEventArgsExtension._paintBackground.Invoke(control, new object[] { e, Rectangle.Intersect(rect, e.ClipRectangle) });
         }
 
         ///<summary> resize with fragments, but shrink in one dimension only
