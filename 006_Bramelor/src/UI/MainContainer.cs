@@ -521,8 +521,11 @@ namespace Bramelor.UI
                     TaskItem oldTask = this.ParentMainContainer.SelectedTaskItem;
                     this.ParentMainContainer.SelectedTaskItem = null;
 
-                    PaintEventArgs pe = new PaintEventArgs(g, this._taskItemRectangle[oldTask]);
-                    OnDrawTaskItem(pe, oldTask);
+                    if (this._taskItemRectangle.ContainsKey(oldTask))
+                    {
+                        PaintEventArgs pe = new PaintEventArgs(g, this._taskItemRectangle[oldTask]);
+                        OnDrawTaskItem(pe, oldTask);
+                    }
                 }
                 this._mouseContext = false;
                 this.HideBalloonInstance();
@@ -886,6 +889,8 @@ namespace Bramelor.UI
 
             // The timer stops itself on the first tick after release, so a short press that lasts
             // under 500 ms leaves it running until then.
+            if (this._hotScrollControl != null && !this._hotScrollControl.Enabled)
+                this._hotScrollControl = null;
             if (this._hotScrollControl == null)
                 this._timer.Stop();
             else
