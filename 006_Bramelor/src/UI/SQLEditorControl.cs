@@ -70,7 +70,7 @@ namespace Bramelor.UI
         private void TextArea_KeyDown(Object sender, KeyEventArgs e)
         {
             if (e.KeyData == Keys.F5 ||
-                (e.Shift && ((e.KeyData & Keys.F9) == Keys.F9)))
+                (e.Shift && e.KeyCode == Keys.F9))
                 StartOperation();
         }
 
@@ -290,7 +290,6 @@ namespace Bramelor.UI
             }
             _currentTransaction = null;
 
-            _curEvArgs = null;
 
             bindingNavigatorRunQuery.Enabled = true;
             texteditorQuery.Enabled = true;
@@ -299,10 +298,11 @@ namespace Bramelor.UI
             _runOperation = false;
 
 
-            // _curEvArgs was cleared a few lines above, so handlers of EndNewConnection always
-            // receive null as the event arguments.
+            // Handlers of EndNewConnection receive the arguments given to StartNewConnection,
+            // which are cleared afterwards.
             if (_localDbManager == null && EndNewConnection != null)
                 EndNewConnection(this, _curEvArgs);
+            _curEvArgs = null;
 
             tlsLabRowCount.Text = tlText;
 
