@@ -256,8 +256,10 @@ namespace Bramelor.UI
             {
                 _checkedColor = value;
                 // Each setter rebuilds all day controls, which clears the checked state; the value
-                // is not restored here.
+                // is saved first and restored after the rebuild.
+                WeekDays currValue = _value;
                 InitializeComponent();
+                Value = currValue;
             }
         }
 
@@ -270,7 +272,9 @@ namespace Bramelor.UI
             set
             {
                 _unCheckedColor = value;
+                WeekDays currValue = _value;
                 InitializeComponent();
+                Value = currValue;
             }
         }
 
@@ -283,7 +287,9 @@ namespace Bramelor.UI
             set
             {
                 _unCheckedDayOffColor = value;
+                WeekDays currValue = _value;
                 InitializeComponent();
+                Value = currValue;
             }
         }
 
@@ -356,7 +362,9 @@ namespace Bramelor.UI
                     return;
 
                 _showToolTip = value;
+                WeekDays currValue = _value;
                 InitializeComponent();
+                Value = currValue;
             }
         }
 
