@@ -130,16 +130,16 @@ namespace Bramelor
                     if (matches.Count == 1)
                     {
                         output |= arrWeekDays[i];
-                        // A match ending in "-" starts a range: everything after the dash is
-                        // compared with each later caption, and every day up to and including the
-                        // matching one is set.
+                        // A match ending in "-" starts a range: the text after the dash, up to the
+                        // next separator, is compared with each later caption, and every day up to
+                        // and including the matching one is set.
                         if (matches[0].Value.Substring(matches[0].Value.Length - 1, 1) == "-")
                         {
                             string s = input.Substring(matches[0].Index + matches[0].Value.Length, input.Length - (matches[0].Index + matches[0].Value.Length));
                             for (int j = i + 1; j < daysCaptions.Length; j++)
                             {
                                 bool bl = false;
-                                if (daysCaptions[j] == s) bl = true;
+                                if (Regex.IsMatch(s, "^" + Regex.Escape(daysCaptions[j]) + "(\\s|$|" + curCulture.TextInfo.ListSeparator + ")")) bl = true;
                                 // If no later caption equals the remainder, every day to the end
                                 // of the week is set, and the round-trip check then decides the
                                 // result.
@@ -352,9 +352,8 @@ namespace Bramelor
             string[] result1 = new string[7];
             int firstDay = (int)curCulture.DateTimeFormat.FirstDayOfWeek;
             for (int i = firstDay; i < 7; i++) result1[i - firstDay] = result[i];
-            // For firstDay above 1 this fills the tail in reverse order, so only Sunday- or
-            // Monday-first cultures give true weekday order.
-            for (int i = 0; i < firstDay; i++) result1[6 - i] = result[i];
+            // The days before firstDay fill the tail in weekday order.
+            for (int i = 0; i < firstDay; i++) result1[7 - firstDay + i] = result[i];
             return result1;
         }
         private static string[] DaysCaptionsLower()
