@@ -29,6 +29,10 @@ namespace Bramelor.Admin
 
         [DllImport( "user32.dll", SetLastError = true )]
         public static extern bool ShowCaret( IntPtr hwnd );
+        [DllImport( "gdi32.dll" )]
+        private static extern bool DeleteObject( IntPtr hObject );
+
+        private IntPtr _caretBitmap = IntPtr.Zero;
 
         private bool IsDebug
         {
@@ -40,16 +44,22 @@ namespace Bramelor.Admin
 
         /// <summary>
         /// Replaces the text-box caret with a 5x5 black bitmap each time the box gets focus. The
-        /// Graphics object is disposed; the bitmap and its HBITMAP are left as they are.
+        /// Graphics object and the bitmap are disposed; the previous HBITMAP is deleted once the
+        /// new caret replaces it.
         /// </summary>
         private void AccessControlWindow_GotFocus( object sender, EventArgs e )
         {
             Bitmap noCaret = new Bitmap( 5, 5 );
             Graphics g = Graphics.FromImage(noCaret);
             g.Clear( Color.Black );
-            CreateCaret( modeComboEdit.GetTextBox().Handle, noCaret.GetHbitmap(), 5, 5 );
+            IntPtr hbmp = noCaret.GetHbitmap();
+            CreateCaret( modeComboEdit.GetTextBox().Handle, hbmp, 5, 5 );
             ShowCaret( modeComboEdit.GetTextBox().Handle );
             g.Dispose();
+            noCaret.Dispose();
+            if ( _caretBitmap != IntPtr.Zero )
+                DeleteObject( _caretBitmap );
+            _caretBitmap = hbmp;
         }
 
         /// <summary>
