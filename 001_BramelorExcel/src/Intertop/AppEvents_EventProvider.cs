@@ -520,12 +520,22 @@ namespace Bramelor.Excel.Intertop
 		#region IDisposable Members
 
 		/// <summary>
-		/// Dispose only suppresses finalization, so after calling it the sinks are not unadvised by
-		/// the finalizer; handlers must be removed through the event accessors before this is
-		/// called.
+		/// Unadvises every remaining sink, releases the connection point and suppresses
+		/// finalization. A later Add runs Init again from the start.
 		/// </summary>
 		public void Dispose()
 		{
+			lock (this)
+			{
+				if (m_ConnectionPoint != null)
+				{
+					foreach (AppEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+						m_ConnectionPoint.Unadvise(sinkHelper.DwCookie);
+					System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
 			GC.SuppressFinalize(this);
 		}
 

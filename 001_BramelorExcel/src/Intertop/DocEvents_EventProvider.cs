@@ -58,10 +58,22 @@ namespace Bramelor.Excel.Intertop
 		}
 
 		/// <summary>
-		/// Only stops finalization. Sinks still advised at this point stay connected.
+		/// Unadvises every remaining sink, releases the connection point and stops finalization. A
+		/// later Add runs Init again from the start.
 		/// </summary>
 		public void Dispose()
 		{
+			lock (this)
+			{
+				if (m_ConnectionPoint != null)
+				{
+					foreach (DocEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+						m_ConnectionPoint.Unadvise(sinkHelper.DwCookie);
+					Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
 			GC.SuppressFinalize(this);
 		}
 
