@@ -49,9 +49,9 @@ namespace Bramelor.Interconnect.App
 
         Logger.Write("ConvertTo");
 
-        // First throws when no Rounding has this Id, so a stored Id must always exist in the
-        // loaded list.
-        return _valueList.First(x => x.Id == value as decimal?).Description;
+        // An Id that no Rounding has gives null, as an absent currency code does.
+        var rounding = _valueList.FirstOrDefault(x => x.Id == value as decimal?);
+        return rounding != null ? rounding.Description : null;
       }
       return base.ConvertTo(context, culture, value, destinationType);
     }
