@@ -96,7 +96,7 @@ namespace Bramelor.Application
 
         object System.ComponentModel.ICustomTypeDescriptor.GetPropertyOwner(System.ComponentModel.PropertyDescriptor pd)
         {
-            return null;
+            return this;
         }
         #endregion
     }
