@@ -39,7 +39,13 @@ namespace Bramelor.Interconnect.UI
                         set
                         {
                                 if (value)
-                                        cRadioButton2.Checked = true;
+                                {
+                                        // As below: with range mode already chosen, no event fires.
+                                        if (cRadioButton2.Checked)
+                                                cRadioButton2_CheckedChanged(this, EventArgs.Empty);
+                                        else
+                                                cRadioButton2.Checked = true;
+                                }
                                 else
                                 {
                                         // When both buttons already show the same state, or button 1
