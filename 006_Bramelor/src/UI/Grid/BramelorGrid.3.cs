@@ -42,14 +42,15 @@ namespace Bramelor.UI.Grid
 			// The editing control is cached so that SetValue can later read the edited schedule
 			// from it instead of the value passed in.
 			_ctl = this.DataGridView.EditingControl as DataGridViewTimeFramesComboEdit;
-            // Only string values are parsed; if parsing fails, the editor keeps whatever value it
-            // had before.
-            if (this.Value != null && this.Value.GetType() == typeof(string))
+            // Only string values are parsed; any other value, or one that does not parse, resets
+            // the editor to the all-zero default.
+            if (this.Value != null && this.Value.GetType() == typeof(string) && WeekDaysTimeTable.TryParse(this.Value.ToString(), _tb))
             {
-                if (WeekDaysTimeTable.TryParse(this.Value.ToString(), _tb))
-                {
-                    _ctl.Value = _tb.WeekDaysTimeTableFullString;
-                }
+                _ctl.Value = _tb.WeekDaysTimeTableFullString;
+            }
+            else
+            {
+                _ctl.Value = DefaultNewRowValue;
             }
 		}
 
