@@ -157,7 +157,7 @@ public sealed class CurrencySelectorControl : UserControl, IBindingHost
 			object value;
 			// Column choices are wrapped in single quotes so that RefreshData can tell them apart
 			// from list values. If no value can be read, the code is cleared to null.
-			rawRow.Currency_code = multiEditorControl2.UsedFirstBehavior ? (multiEditorControl2.ComboEdit.TryGetValue(out value) ? (string)value : null) : (multiEditorControl2.ComboEdit.TryGetValue(out value) ? String.Format("'{0}'", value) : null);
+			rawRow.Currency_code = multiEditorControl2.UsedFirstBehavior ? (multiEditorControl2.ComboEdit.TryGetValue(out value) ? (string)value : null) : (multiEditorControl2.ComboEdit.TryGetValue(out value) && value != null ? String.Format("'{0}'", value) : null);
 
 	}
 

@@ -141,7 +141,7 @@ public sealed class DataEntryControl : UserControl, IBindingHost
         object value;
         // Presets are stored as chosen. Columns are wrapped by the format string that the load
         // path later recognises and trims. If the editor has no value, null is stored.
-        mappingTableRow.Billing_increment = multiEditorControl1.UsedFirstBehavior ? (multiEditorControl1.ComboEdit.TryGetValue(out value) ? (string)value : null) : (multiEditorControl1.ComboEdit.TryGetValue(out value) ? string.Format(ResourceStrings.ResolveString(-1196775236), value) : null);
+        mappingTableRow.Billing_increment = multiEditorControl1.UsedFirstBehavior ? (multiEditorControl1.ComboEdit.TryGetValue(out value) ? (string)value : null) : (multiEditorControl1.ComboEdit.TryGetValue(out value) && value != null ? string.Format(ResourceStrings.ResolveString(-1196775236), value) : null);
     }
 
 

@@ -166,7 +166,7 @@ public sealed class MappingEditor : System.Windows.Forms.UserControl, IBindingHo
         }
 
         row.Direction = this.GetCaption();
-        row.Change_type = sourceEditor.UsedFirstBehavior ? sourceEditor.ComboEdit.TryGetValue(out value) ? (string)value : null : sourceEditor.ComboEdit.TryGetValue(out value) ? string.Format(ResourceStrings.ResolveString(-1196775236), value) : null;
+        row.Change_type = sourceEditor.UsedFirstBehavior ? sourceEditor.ComboEdit.TryGetValue(out value) ? (string)value : null : sourceEditor.ComboEdit.TryGetValue(out value) && value != null ? string.Format(ResourceStrings.ResolveString(-1196775236), value) : null;
         row.Same = sameEdit.TryGetValue(out value) ? value as string : null;
         row.Increase = increaseEdit.TryGetValue(out value) ? value as string : null;
         row.Decrease = decreaseEdit.TryGetValue(out value) ? value as string : null;

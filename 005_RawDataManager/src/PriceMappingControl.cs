@@ -654,7 +654,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
         // wrapped in single quotes, so Close becomes 'Close'.
         MappingTableRowToSet.In_rows_price = MultiEditor1.UsedFirstBehavior
             ? MultiEditor1.ComboEdit.TryGetValue(out dynValue) ? (string)dynValue : null
-            : MultiEditor1.ComboEdit.TryGetValue(out dynValue) ? "'" + dynValue + "'" : null;
+            : MultiEditor1.ComboEdit.TryGetValue(out dynValue) && dynValue != null ? "\'" + dynValue + "'" : null;
         MappingTableRowToSet.Price_in_rows_column = ComboEdit3.TryGetValue(out dynValue) && dynValue != null ? "'" + dynValue + "'" : null;
         // Selected columns are stored as quoted names joined by single spaces, for example 'Date'
         // 'Time'. RefreshData splits on the space between closing and opening quotes and looks
@@ -665,7 +665,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
         MappingTableRowToSet.Price1_enable = ColumnsSchedule.GetRow1().GetCheckBox().Checked;
         MappingTableRowToSet.Price1_in_column = ColumnsSchedule.GetRow1().GetEditor().UsedFirstBehavior
             ? ColumnsSchedule.GetRow1().GetEditor().ComboEdit.TryGetValue(out dynValue) ? (string)dynValue : null
-            : ColumnsSchedule.GetRow1().GetEditor().ComboEdit.TryGetValue(out dynValue) ? "'" + dynValue + "'" : null;
+            : ColumnsSchedule.GetRow1().GetEditor().ComboEdit.TryGetValue(out dynValue) && dynValue != null ? "\'" + dynValue + "'" : null;
         MappingTableRowToSet.Price1_day_and_time_in_column = ColumnsSchedule.GetRow1().GetComboBox().TryGetValue(out dynValue) && dynValue != null ? String.Join(" ", (dynValue as IEnumerable<object>).Select(p => "'" + (p as DataColumn).ColumnName + "'").ToArray()) : null;
         // Row markers are stored as typed, without quotes.
         MappingTableRowToSet.Price1_in_row_marker = RowsSchedule.GetRow1().GetEditor().TryGetValue(out dynValue) ? (string)RowsSchedule.GetRow1().GetEditor().Value : null;
@@ -673,28 +673,28 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
         MappingTableRowToSet.Price2_enable = ColumnsSchedule.GetRow2().GetCheckBox().Checked;
         MappingTableRowToSet.Price2_in_column = ColumnsSchedule.GetRow2().GetEditor().UsedFirstBehavior
             ? ColumnsSchedule.GetRow2().GetEditor().ComboEdit.TryGetValue(out dynValue) ? (string)dynValue : null
-            : ColumnsSchedule.GetRow2().GetEditor().ComboEdit.TryGetValue(out dynValue) ? "'" + dynValue + "'" : null;
+            : ColumnsSchedule.GetRow2().GetEditor().ComboEdit.TryGetValue(out dynValue) && dynValue != null ? "\'" + dynValue + "'" : null;
         MappingTableRowToSet.Price2_day_and_time_in_column = ColumnsSchedule.GetRow2().GetComboBox().TryGetValue(out dynValue) && dynValue != null ? String.Join(" ", (dynValue as IEnumerable<object>).Select(p => "'" + (p as DataColumn).ColumnName + "'").ToArray()) : null;
         MappingTableRowToSet.Price2_in_row_marker = RowsSchedule.GetRow2().GetEditor().TryGetValue(out dynValue) ? (string)RowsSchedule.GetRow2().GetEditor().Value : null;
 
         MappingTableRowToSet.Price3_enable = ColumnsSchedule.GetRow3().GetCheckBox().Checked;
         MappingTableRowToSet.Price3_in_column = ColumnsSchedule.GetRow3().GetEditor().UsedFirstBehavior
             ? ColumnsSchedule.GetRow3().GetEditor().ComboEdit.TryGetValue(out dynValue) ? (string)dynValue : null
-            : ColumnsSchedule.GetRow3().GetEditor().ComboEdit.TryGetValue(out dynValue) ? "'" + dynValue + "'" : null;
+            : ColumnsSchedule.GetRow3().GetEditor().ComboEdit.TryGetValue(out dynValue) && dynValue != null ? "\'" + dynValue + "'" : null;
         MappingTableRowToSet.Price3_day_and_time_in_column = ColumnsSchedule.GetRow3().GetComboBox().TryGetValue(out dynValue) && dynValue != null ? String.Join(" ", (dynValue as IEnumerable<object>).Select(p => "'" + (p as DataColumn).ColumnName + "'").ToArray()) : null;
         MappingTableRowToSet.Price3_in_row_marker = RowsSchedule.GetRow3().GetEditor().TryGetValue(out dynValue) ? (string)RowsSchedule.GetRow3().GetEditor().Value : null;
 
         MappingTableRowToSet.Price4_enable = ColumnsSchedule.GetRow4().GetCheckBox().Checked;
         MappingTableRowToSet.Price4_in_column = ColumnsSchedule.GetRow4().GetEditor().UsedFirstBehavior
             ? ColumnsSchedule.GetRow4().GetEditor().ComboEdit.TryGetValue(out dynValue) ? (string)dynValue : null
-            : ColumnsSchedule.GetRow4().GetEditor().ComboEdit.TryGetValue(out dynValue) ? "'" + dynValue + "'" : null;
+            : ColumnsSchedule.GetRow4().GetEditor().ComboEdit.TryGetValue(out dynValue) && dynValue != null ? "\'" + dynValue + "'" : null;
         MappingTableRowToSet.Price4_day_and_time_in_column = ColumnsSchedule.GetRow4().GetComboBox().TryGetValue(out dynValue) && dynValue != null ? String.Join(" ", (dynValue as IEnumerable<object>).Select(p => "'" + (p as DataColumn).ColumnName + "'").ToArray()) : null;
         MappingTableRowToSet.Price4_in_row_marker = RowsSchedule.GetRow4().GetEditor().TryGetValue(out dynValue) ? (string)RowsSchedule.GetRow4().GetEditor().Value : null;
 
         MappingTableRowToSet.Price5_enable = ColumnsSchedule.GetRow5().GetCheckBox().Checked;
         MappingTableRowToSet.Price5_in_column = ColumnsSchedule.GetRow5().GetEditor().UsedFirstBehavior
             ? ColumnsSchedule.GetRow5().GetEditor().ComboEdit.TryGetValue(out dynValue) ? (string)dynValue : null
-            : ColumnsSchedule.GetRow5().GetEditor().ComboEdit.TryGetValue(out dynValue) ? "'" + dynValue + "'" : null;
+            : ColumnsSchedule.GetRow5().GetEditor().ComboEdit.TryGetValue(out dynValue) && dynValue != null ? "\'" + dynValue + "'" : null;
         MappingTableRowToSet.Price5_day_and_time_in_column = ColumnsSchedule.GetRow5().GetComboBox().TryGetValue(out dynValue) && dynValue != null ? String.Join(" ", (dynValue as IEnumerable<object>).Select(p => "'" + (p as DataColumn).ColumnName + "'").ToArray()) : null;
         MappingTableRowToSet.Price5_in_row_marker = RowsSchedule.GetRow5().GetEditor().TryGetValue(out dynValue) ? (string)RowsSchedule.GetRow5().GetEditor().Value : null;
 
