@@ -568,7 +568,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
             ColumnsSchedule.GetRow1().GetEditor().ComboEdit.Value = ColumnsSchedule.GetRow1().GetEditor().UsedFirstBehavior ? TableMappingRow.Price1_in_column : TableMappingRow.Price1_in_column == null ? null : TableMappingRow.Price1_in_column.Trim('\'');
             if (string.IsNullOrEmpty(TableMappingRow.Price1_day_and_time_in_column))
                 ColumnsSchedule.GetRow1().GetComboBox().Value = null;
-            else { ColumnsSchedule.GetRow1().GetComboBox().Value = TableMappingRow.Price1_day_and_time_in_column.Split(new string[] { " " }, StringSplitOptions.None).Select(arg => SelectedTable.Columns[arg.Trim('\'')]).ToArray(); }
+            else { ColumnsSchedule.GetRow1().GetComboBox().Value = TableMappingRow.Price1_day_and_time_in_column.Split(new string[] { "' '" }, StringSplitOptions.None).Select(arg => SelectedTable.Columns[arg.Trim('\'')]).ToArray(); }
             RowsSchedule.GetRow1().GetEditor().Value = TableMappingRow.Price1_in_row_marker;
 
             ColumnsSchedule.GetRow2().GetCheckBox().Checked = TableMappingRow.Price2_enable;
@@ -576,7 +576,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
             ColumnsSchedule.GetRow2().GetEditor().ComboEdit.Value = ColumnsSchedule.GetRow2().GetEditor().UsedFirstBehavior ? TableMappingRow.Price2_in_column : TableMappingRow.Price2_in_column == null ? null : TableMappingRow.Price2_in_column.Trim('\'');
             if (string.IsNullOrEmpty(TableMappingRow.Price2_day_and_time_in_column))
                 ColumnsSchedule.GetRow2().GetComboBox().Value = null;
-            else { ColumnsSchedule.GetRow2().GetComboBox().Value = TableMappingRow.Price2_day_and_time_in_column.Split(new string[] { " " }, StringSplitOptions.None).Select(arg => SelectedTable.Columns[arg.Trim('\'')]).ToArray(); }
+            else { ColumnsSchedule.GetRow2().GetComboBox().Value = TableMappingRow.Price2_day_and_time_in_column.Split(new string[] { "' '" }, StringSplitOptions.None).Select(arg => SelectedTable.Columns[arg.Trim('\'')]).ToArray(); }
             RowsSchedule.GetRow2().GetEditor().Value = TableMappingRow.Price2_in_row_marker;
 
             ColumnsSchedule.GetRow3().GetCheckBox().Checked = TableMappingRow.Price3_enable;
@@ -584,7 +584,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
             ColumnsSchedule.GetRow3().GetEditor().ComboEdit.Value = ColumnsSchedule.GetRow3().GetEditor().UsedFirstBehavior ? TableMappingRow.Price3_in_column : TableMappingRow.Price3_in_column == null ? null : TableMappingRow.Price3_in_column.Trim('\'');
             if (string.IsNullOrEmpty(TableMappingRow.Price3_day_and_time_in_column))
                 ColumnsSchedule.GetRow3().GetComboBox().Value = null;
-            else { ColumnsSchedule.GetRow3().GetComboBox().Value = TableMappingRow.Price3_day_and_time_in_column.Split(new string[] { " " }, StringSplitOptions.None).Select(arg => SelectedTable.Columns[arg.Trim('\'')]).ToArray(); }
+            else { ColumnsSchedule.GetRow3().GetComboBox().Value = TableMappingRow.Price3_day_and_time_in_column.Split(new string[] { "' '" }, StringSplitOptions.None).Select(arg => SelectedTable.Columns[arg.Trim('\'')]).ToArray(); }
             RowsSchedule.GetRow3().GetEditor().Value = TableMappingRow.Price3_in_row_marker;
 
             ColumnsSchedule.GetRow4().GetCheckBox().Checked = TableMappingRow.Price4_enable;
@@ -592,7 +592,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
             ColumnsSchedule.GetRow4().GetEditor().ComboEdit.Value = ColumnsSchedule.GetRow4().GetEditor().UsedFirstBehavior ? TableMappingRow.Price4_in_column : TableMappingRow.Price4_in_column == null ? null : TableMappingRow.Price4_in_column.Trim('\'');
             if (string.IsNullOrEmpty(TableMappingRow.Price4_day_and_time_in_column))
                 ColumnsSchedule.GetRow4().GetComboBox().Value = null;
-            else { ColumnsSchedule.GetRow4().GetComboBox().Value = TableMappingRow.Price4_day_and_time_in_column.Split(new string[] { " " }, StringSplitOptions.None).Select(arg => SelectedTable.Columns[arg.Trim('\'')]).ToArray(); }
+            else { ColumnsSchedule.GetRow4().GetComboBox().Value = TableMappingRow.Price4_day_and_time_in_column.Split(new string[] { "' '" }, StringSplitOptions.None).Select(arg => SelectedTable.Columns[arg.Trim('\'')]).ToArray(); }
             RowsSchedule.GetRow4().GetEditor().Value = TableMappingRow.Price4_in_row_marker;
 
             ColumnsSchedule.GetRow5().GetCheckBox().Checked = TableMappingRow.Price5_enable;
@@ -600,7 +600,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
             ColumnsSchedule.GetRow5().GetEditor().ComboEdit.Value = ColumnsSchedule.GetRow5().GetEditor().UsedFirstBehavior ? TableMappingRow.Price5_in_column : TableMappingRow.Price5_in_column == null ? null : TableMappingRow.Price5_in_column.Trim('\'');
             if (string.IsNullOrEmpty(TableMappingRow.Price5_day_and_time_in_column))
                 ColumnsSchedule.GetRow5().GetComboBox().Value = null;
-            else { ColumnsSchedule.GetRow5().GetComboBox().Value = TableMappingRow.Price5_day_and_time_in_column.Split(new string[] { " " }, StringSplitOptions.None).Select(arg => SelectedTable.Columns[arg.Trim('\'')]).ToArray(); }
+            else { ColumnsSchedule.GetRow5().GetComboBox().Value = TableMappingRow.Price5_day_and_time_in_column.Split(new string[] { "' '" }, StringSplitOptions.None).Select(arg => SelectedTable.Columns[arg.Trim('\'')]).ToArray(); }
             RowsSchedule.GetRow5().GetEditor().Value = TableMappingRow.Price5_in_row_marker;
         }
 
