@@ -742,8 +742,11 @@ public sealed partial class ImportMappingDialog : CustomDialog
                     }
 
                     // The first two MessageList rows are overwritten with details and summary.
-                    // They must exist here, so after the clear at start the import has to leave at
-                    // least two messages.
+                    // A run that left fewer messages after the clear at start gets empty rows.
+                    while (importer.GetContainer().MessageList.Rows.Count < 2)
+                    {
+                        importer.GetContainer().MessageList.Rows.Add(importer.GetContainer().MessageList.NewRow());
+                    }
                     MessageListRow messageRow = importer.GetContainer().MessageList.Rows[0] as MessageListRow;
                     messageRow.MessageType = 0;
                     messageRow.Message = details;

@@ -337,9 +337,12 @@ public sealed partial class RawDataProgressDialog : CustomDialog
                 summary = string.Empty;
             }
 
-            // The message list is emptied before the run, so these first two rows must have been
-            // added by then; with fewer rows the indexer throws. Both are overwritten with type 0
-            // after the counts were taken.
+            // The message list is emptied before the run; a run that left fewer than two rows gets
+            // empty ones. Both are overwritten with type 0 after the counts were taken.
+            while (messageData.GetContainer().MessageList.Rows.Count < 2)
+            {
+                messageData.GetContainer().MessageList.Rows.Add(messageData.GetContainer().MessageList.NewRow());
+            }
             RawDataContainer.MessageListRow row = messageData.GetContainer().MessageList.Rows[0] as RawDataContainer.MessageListRow;
             row.MessageType = 0;
             row.Message = details;

@@ -346,6 +346,10 @@ public sealed partial class TableComparisonDialog: CustomDialog
                 //
                 RawDataManager.RawDataContainer.MessageListRow messageRow;
                 //
+                while (dataContext.GetContainer().MessageList.Rows.Count < 2)
+                {
+                    dataContext.GetContainer().MessageList.Rows.Add(dataContext.GetContainer().MessageList.NewRow());
+                }
                 messageRow = dataContext.GetContainer().MessageList.Rows[0] as RawDataManager.RawDataContainer.MessageListRow;
                 messageRow.MessageType = 0;
                 messageRow.Message = messageDetail;
