@@ -301,7 +301,7 @@ namespace Bramelor.Interconnect.App
                     // Trees whose selected window cannot show a local dialog come first, with the
                     // active tree ahead of the rest and then in index order. The first of these is
                     // brought forward instead of closing.
-                    var orderedTrees = WindowsTrees.Where(t => !t.SelectedWindow.UIWindow.CanShowDialog(ModalLevel.Local)).
+                    var orderedTrees = WindowsTrees.Where(t => t.SelectedWindow != null && !t.SelectedWindow.UIWindow.CanShowDialog(ModalLevel.Local)).
                         OrderByDescending(t => WindowsTrees.ActiveTree == t).ThenBy(t => t.Index);
                     var enumerable = orderedTrees as System.Collections.Generic.IEnumerable<ApplicationWindowsTree> as ApplicationWindowsTree[] ?? orderedTrees.ToArray();
                     

@@ -388,7 +388,7 @@ namespace RawDataManager {
           // tree comes first, then the others by Index, so the user is taken to the most relevant
           // blocked window.
           var opened = windowsTrees.Where(tree =>
-              !((Control)tree.SelectedWindow.UIWindow).CanShowDialog(ModalLevel.ModalForm)
+              tree.SelectedWindow != null && !((Control)tree.SelectedWindow.UIWindow).CanShowDialog(ModalLevel.ModalForm)
               ).OrderByDescending(tree => windowsTrees.ActiveTree == tree
               ).ThenBy(tree => tree.Index).ToArray();
           if (opened.Length > 0) {

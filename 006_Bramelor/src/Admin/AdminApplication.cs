@@ -282,7 +282,7 @@ namespace Bramelor.Admin
                         // Busy trees are those whose selected window cannot show a tool-level
                         // dialog. The active tree comes first, and the rest follow in Index order.
                         ApplicationWindowsTree[] busyTrees = WindowsTrees
-                            .Where(t => !ControlExtension.CanShowDialog((Control)t.SelectedWindow.UIWindow, ModalLevel.Tool))
+                            .Where(t => t.SelectedWindow != null && !ControlExtension.CanShowDialog((Control)t.SelectedWindow.UIWindow, ModalLevel.Tool))
                             .OrderByDescending(t => WindowsTrees.ActiveTree == t)
                             .ThenBy(t => t.Index)
                             .ToArray();
