@@ -52,7 +52,7 @@ namespace Bramelor.UI.Editors
 		{
 			Dictionary<string, object> list = Params[0] as Dictionary<string, object>;
 			// The key text is used to look up the value in the dictionary.
-			if (list != null)
+			if (list != null && listBox1.SelectedItem != null)
 				Value = list[listBox1.SelectedItem.ToString()];
 		}
 
