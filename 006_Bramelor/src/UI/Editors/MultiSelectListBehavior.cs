@@ -152,14 +152,14 @@ namespace Bramelor.UI.Editors
                         {
                             object father = obj;
                             // GetProperty returns null if the item has no such property, and
-                            // pi.GetValue then throws. A null property value throws on ToString.
+                            // pi.GetValue then throws. A null property value adds no text.
                             System.Reflection.PropertyInfo pi = father.GetType().GetProperty(_displayMember);
                             object pivalue = pi.GetValue(father, null);
 
                             if (pivalue is IFormattable)
                                 result += (pivalue as IFormattable).ToString(null, CurrentCulture);
                             else
-                                result += pivalue.ToString();
+                                result += pivalue?.ToString();
                         }
                         else
                         {
@@ -182,7 +182,7 @@ namespace Bramelor.UI.Editors
                         return (pivalue as IFormattable).ToString(null, CurrentCulture);
                     }
                     else
-                        return pivalue.ToString();
+                        return pivalue?.ToString();
                 }
                 else
                 {
