@@ -757,7 +757,6 @@ namespace Bramelor.UI.Grid
 				return;
 
 			var stb = new StringBuilder();
-			var hdr = new StringBuilder();
 			bool writeHeaders = true;
 
 			foreach ( RowContext element in SourceController.SelectedRows ) {
@@ -768,10 +767,6 @@ namespace Bramelor.UI.Grid
 				stb.Append( "\r\n" );
 				writeHeaders = false;
 			}
-
-			hdr.Append( "\r\n" );
-
-			stb.Insert( 0, hdr.ToString() );
 
 			Clipboard.SetDataObject( stb.ToString(), true );
 		}
