@@ -452,7 +452,7 @@ namespace Bramelor.UI
         private void dataGridView1_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyData == Keys.F5 ||
-                (e.Shift && ((e.KeyData & Keys.F9) == Keys.F9)))
+                (e.Shift && e.KeyCode == Keys.F9))
                 StartOperation();
         }
 
