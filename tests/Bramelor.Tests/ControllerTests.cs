@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Linq;
 using Bramelor.UI.Grid;
 using Xunit;
@@ -11,6 +13,7 @@ namespace Bramelor.Tests
         public class Zone
         {
             public string Name { get; set; }
+            public List<Zone> Areas { get; set; }
         }
 
         [Fact]
@@ -30,6 +33,26 @@ namespace Bramelor.Tests
             Assert.Equal(2, controller.CurrentRowIndex);
             Assert.Equal(GridViewStyle.BackColorCurrent, controller.Rows[2].BackColor);
             Assert.Equal(GridViewStyle.BackColor, controller.Rows[0].BackColor);
+        }
+
+        [Fact]
+        public void AnExpandedItemRemovedFromTheSourceTakesItsChildRowsAlong()
+        {
+            BindingList<Zone> zones = new BindingList<Zone>
+            {
+                new Zone { Name = "Europe", Areas = new List<Zone> { new Zone { Name = "North" }, new Zone { Name = "South" } } },
+                new Zone { Name = "Asia" }
+            };
+            ListController<Zone> controller = new ListController<Zone>();
+            controller.DataSource = zones;
+            controller.ChildProperty = "Areas";
+            controller.Build(string.Empty);
+            controller.Expand(0);
+            controller.CurrentRowIndex = 3;
+
+            zones.RemoveAt(0);
+            Assert.Equal(new[] { "Asia" }, controller.Rows.Select(r => ((Zone)r.RowValue).Name));
+            Assert.Equal(0, controller.CurrentRowIndex);
         }
     }
 }

@@ -96,6 +96,9 @@ namespace Bramelor.Tests
                 {
                     settings.InitSubsettings("Layout", SettingsScope.User, "narrow");
                     Assert.Equal("wide", settings["Layout"].Value);
+                    // A value written after a read is what the next read gives.
+                    settings["Layout"].Value = "tall";
+                    Assert.Equal("tall", settings["Layout"].Value);
                 }
             }
             finally

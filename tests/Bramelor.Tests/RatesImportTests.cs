@@ -181,6 +181,9 @@ namespace Bramelor.Tests
 
                 Assert.Equal("6/2/2030", defaults.GetDefaultValue(Group, 0, "start_date_new"));
                 Assert.Null(defaults.GetDefaultValue(Group, 1, "start_date_new"));
+                // An exception for a dial code alone is listed too.
+                defaults.AddException(Group, 1, "start_date_new", "974421", null, "8/1/2030");
+                Assert.Equal("974421", defaults.GetExceptionList(Group, 1, "start_date_new").Single().DialCode);
                 DefaultValue exception = defaults.GetExceptionList(Group, 0, "start_date_new").Single();
                 Assert.Equal(new[] { "974420", "TL", "7/1/2030" }, new[] { exception.DialCode, exception.CountryId, exception.Value });
 

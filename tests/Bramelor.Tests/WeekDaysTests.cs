@@ -19,6 +19,20 @@ namespace Bramelor.Tests
             Assert.Equal(WeekDays.Monday | WeekDays.Tuesday | WeekDays.Wednesday | WeekDays.Saturday, days);
             Assert.Equal("Mon-Wed,Sat", text);
             Assert.False(WeekDaysExtension.TryParse("mon-wed, tue", culture, out days, out text, out error));
+            // The written text parses back as a whole.
+            Assert.True(WeekDaysExtension.TryParse("Mon-Wed,Sat", culture, out days));
+            Assert.Equal(WeekDays.Monday | WeekDays.Tuesday | WeekDays.Wednesday | WeekDays.Saturday, days);
+
+            // A week that starts on Saturday still names each day by its own caption.
+            CultureInfo saturdayFirst = (CultureInfo)culture.Clone();
+            saturdayFirst.DateTimeFormat.FirstDayOfWeek = System.DayOfWeek.Saturday;
+            Assert.Equal("Tue", WeekDays.Tuesday.ToWeekDaysString(saturdayFirst));
+        }
+
+        [Fact]
+        public void HoursOfADayAreWrittenWithACulture()
+        {
+            Assert.Equal("08-12", DayTimeCell.FromInt64(0xFF0000).ToString(null, new CultureInfo("en-GB")));
         }
     }
 }
