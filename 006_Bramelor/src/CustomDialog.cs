@@ -180,8 +180,9 @@ namespace Bramelor
 
             // The numbers 7, 28, 7, 7 are the frame's edge sizes passed to Resize; the 28 matches
             // the header text band height used below.
-            Image img = isWithHeader ? Properties.Resources.WarningFrame.Resize(this.ClientSize, 7, 28, 7, 7) :
-                Properties.Resources.WarningFrame2.Resize(this.ClientSize, 7, 28, 7, 7);
+            Image img;
+            using (Image frame = isWithHeader ? Properties.Resources.WarningFrame : Properties.Resources.WarningFrame2)
+                img = frame.Resize(this.ClientSize, 7, 28, 7, 7);
 
             using (Graphics g = Graphics.FromImage(img))
             {

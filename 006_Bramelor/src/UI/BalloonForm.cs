@@ -259,15 +259,16 @@ namespace Bramelor.UI
         // _padding is added on all sides so the tail can be drawn outside the frame.
         Size = new Size(num2 + _padding * 2, num4 + _padding * 2);
         // With no anchor a frame without a tail is used; both are stretched with 10 px edges kept.
-        Image image = _anchorStyles == AnchorStyles.None ? ImageExtension.Resize(Resources.TooltipFrame, new Size(num2, num4), 10, 10, 10, 10) : ImageExtension.Resize(Resources.balloonframe, new Size(num2, num4), 10, 10, 10, 10);
-        graphics.DrawImage(image, new Point(_padding, _padding));
+        using (Image frame = _anchorStyles == AnchorStyles.None ? Resources.TooltipFrame : Resources.balloonframe)
+        using (Image image = ImageExtension.Resize(frame, new Size(num2, num4), 10, 10, 10, 10))
+          graphics.DrawImage(image, new Point(_padding, _padding));
         StringFormat stringFormat = new StringFormat();
         stringFormat.FormatFlags = StringFormatFlags.MeasureTrailingSpaces;
         int x1 = _padding + _otstup;
         int num5 = _padding + _otstup;
         if (_toolTipIcon != ToolTipIcon.None)
         {
-          Image image1 = Resources.info;
+          Image image1;
           switch (_toolTipIcon)
           {
             case ToolTipIcon.Error:
@@ -276,9 +277,13 @@ namespace Bramelor.UI
             case ToolTipIcon.Warning:
               image1 = Resources.error;
               break;
+            default:
+              image1 = Resources.info;
+              break;
           }
           graphics.DrawImage(image1, new Point(x1, num5));
           x1 += image1.Width;
+          image1.Dispose();
         }
         if (_title.Length > 0)
         {
@@ -294,18 +299,20 @@ namespace Bramelor.UI
         switch (_anchorStyles)
         {
           case AnchorStyles.Top:
-            graphics.DrawImage(Resources.cornerup, new Point(_padding + 8, 2));
+            using (Image corner = Resources.cornerup)
+              graphics.DrawImage(corner, new Point(_padding + 8, 2));
             break;
           case AnchorStyles.Bottom:
-            graphics.DrawImage(Resources.cornerdown, new Point(_padding + 8, Size.Height - _padding - 3));
+            using (Image corner = Resources.cornerdown)
+              graphics.DrawImage(corner, new Point(_padding + 8, Size.Height - _padding - 3));
             break;
           case AnchorStyles.Left:
-            Image image2 = Resources.cornerleft;
-            graphics.DrawImage(image2, new Point(2, _padding + 7));
+            using (Image image2 = Resources.cornerleft)
+              graphics.DrawImage(image2, new Point(2, _padding + 7));
             break;
           case AnchorStyles.Right:
-            Image image3 = Resources.cornerright;
-            graphics.DrawImage(image3, new Point(Width - _padding - 4, _padding + 7));
+            using (Image image3 = Resources.cornerright)
+              graphics.DrawImage(image3, new Point(Width - _padding - 4, _padding + 7));
             break;
         }
       }

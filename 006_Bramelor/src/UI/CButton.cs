@@ -182,12 +182,14 @@ namespace Bramelor.UI
 				case ButtonStyle.Flat:
 					// Flat buttons show their frame only under the mouse or while pressed.
 					if (active)
-						using (Image frame = GetFrameImage(state).Resize(Size, 8, 8, 8, 8))
+						using (Image source = GetFrameImage(state))
+						using (Image frame = source.Resize(Size, 8, 8, 8, 8))
 							graph.DrawImage(frame, Point.Empty);
 					break;
 				case ButtonStyle.StatusStrip:
 					if (active)
-						using (Image frame = Resources.statusframe.Resize(Size, 4, 4, 4, 4))
+						using (Image source = Resources.statusframe)
+						using (Image frame = source.Resize(Size, 4, 4, 4, 4))
 							graph.DrawImage(frame, Point.Empty);
 					break;
 				case ButtonStyle.Square:
@@ -199,7 +201,8 @@ namespace Bramelor.UI
 						graph.DrawRectangle(border, 0, 0, Width - 1, Height - 1);
 					break;
 				default:
-					using (Image frame = GetFrameImage(state).Resize(Size, 8, 8, 8, 8))
+					using (Image source = GetFrameImage(state))
+					using (Image frame = source.Resize(Size, 8, 8, 8, 8))
 						graph.DrawImage(frame, Point.Empty);
 					break;
 			}
@@ -272,6 +275,7 @@ namespace Bramelor.UI
 						graph.DrawImage(arrowImage, arrowPoint);
 					else
 						ControlPaint.DrawImageDisabled(graph, arrowImage, arrowPoint.X, arrowPoint.Y, BackColor);
+					arrowImage.Dispose();
 				}
 
 				Rectangle textRect = content;

@@ -121,66 +121,74 @@ namespace Bramelor.UI
 					// blitted.
 					using (SolidBrush outerBackColorBrush = new SolidBrush(Parent.BackColor))
 						graph.FillRectangle(outerBackColorBrush, innerRect);
-					Image enabledImage = Resources.BtnIdle.Resize(new Size(17, 17), 8, 8, 8, 8);
+					Image enabledImage;
 					if (Enabled)
 					{
 						if (mouseInRect && !ReadOnly)
 						{
 							if (_keySpaceDown)
 							{
-								enabledImage = Resources.BtnPushedHovered.Resize(new Size(17, 17), 8, 8, 8, 8);
+								enabledImage = Resources.BtnPushedHovered;
 							}
 							else
 							{
-								enabledImage = Resources.BtnHovered.Resize(new Size(17, 17), 8, 8, 8, 8);
+								enabledImage = Resources.BtnHovered;
 							}
 						}
 						else
 						{
 							if (_keySpaceDown && !ReadOnly)
 							{
-								enabledImage = Resources.BtnPushed.Resize(new Size(17, 17), 8, 8, 8, 8);
+								enabledImage = Resources.BtnPushed;
 							}
 							else
 							{
 								// The error frame shows only when the control is idle. Hover and
 								// pressed frames take priority, and read-only controls never show
 								// the error frame.
-								enabledImage = ErrorField && !ReadOnly ? Resources.BtnError.Resize(new Size(17, 17), 8, 8, 8, 8) : Resources.BtnIdle.Resize(new Size(17, 17), 8, 8, 8, 8);
+								enabledImage = ErrorField && !ReadOnly ? Resources.BtnError : Resources.BtnIdle;
 							}
 						}
 					}
 					else
 					{
-						enabledImage = Resources.BtnDisable.Resize(new Size(17, 17), 8, 8, 8, 8);
+						enabledImage = Resources.BtnDisable;
 					}
 					// This is the vertical offset that centres a 16 px glyph. For a client height
 					// of 24, innerRect.Height is 23, giving 23/2 - 8 = 3.
 					int circleCenterY = innerRect.Height / 2 - 16 / 2;
-					graph.DrawImage(enabledImage, new Point(innerRect.X + 1, innerRect.Y + circleCenterY));
+					using (enabledImage)
+					using (Image frame = enabledImage.Resize(new Size(17, 17), 8, 8, 8, 8))
+						graph.DrawImage(frame, new Point(innerRect.X + 1, innerRect.Y + circleCenterY));
 					if (CheckState == CheckState.Checked)
 					{
 						if (Enabled)
 						{
 							if (ReadOnly)
-								graph.DrawImage(Resources.check_readonly_idle, 4, circleCenterY + 3);
+								using (Image check = Resources.check_readonly_idle)
+									graph.DrawImage(check, 4, circleCenterY + 3);
 							else
-								graph.DrawImage(Resources.check_idle, 4, circleCenterY + 3);
+								using (Image check = Resources.check_idle)
+									graph.DrawImage(check, 4, circleCenterY + 3);
 						}
 						else
-							graph.DrawImage(Resources.check_disable, 4, circleCenterY + 3);
+							using (Image check = Resources.check_disable)
+								graph.DrawImage(check, 4, circleCenterY + 3);
 					}
 					else if (CheckState == CheckState.Indeterminate)
 					{
 						if (Enabled)
 						{
 							if (ReadOnly)
-								graph.DrawImage(Resources.check_readonly_indeterminate, 4, circleCenterY + 3);
+								using (Image check = Resources.check_readonly_indeterminate)
+									graph.DrawImage(check, 4, circleCenterY + 3);
 							else
-								graph.DrawImage(Resources.check_Indeterminate, 4, circleCenterY + 3);
+								using (Image check = Resources.check_Indeterminate)
+									graph.DrawImage(check, 4, circleCenterY + 3);
 						}
 						else
-							graph.DrawImage(Resources.check_indeterminate_disable, 4, circleCenterY + 3);
+							using (Image check = Resources.check_indeterminate_disable)
+								graph.DrawImage(check, 4, circleCenterY + 3);
 					}
 					using (StringFormat format = new StringFormat())
 					{
@@ -249,28 +257,33 @@ namespace Bramelor.UI
 						// checked state stays visible.
 						if (_keySpaceDown || CheckState == CheckState.Checked)
 						{
-							des = Resources.BtnPushedHovered.Resize(Size, 8, 8, 8, 8);
+							using (Image source = Resources.BtnPushedHovered)
+								des = source.Resize(Size, 8, 8, 8, 8);
 						}
 						else
 						{
-							des = Resources.BtnHovered.Resize(Size, 8, 8, 8, 8);
+							using (Image source = Resources.BtnHovered)
+								des = source.Resize(Size, 8, 8, 8, 8);
 						}
 					}
 					else
 					{
 						if (CheckState == CheckState.Checked)
 						{
-							des = Resources.BtnPushed.Resize(Size, 8, 8, 8, 8);
+							using (Image source = Resources.BtnPushed)
+								des = source.Resize(Size, 8, 8, 8, 8);
 						}
 						else
 						{
-							des = Resources.BtnIdle.Resize(Size, 8, 8, 8, 8);
+							using (Image source = Resources.BtnIdle)
+								des = source.Resize(Size, 8, 8, 8, 8);
 						}
 					}
 				}
 				else
 				{
-					des = Resources.BtnDisable.Resize(Size, 8, 8, 8, 8);
+					using (Image source = Resources.BtnDisable)
+						des = source.Resize(Size, 8, 8, 8, 8);
 				}
 				// The bitmap returned by Resize is drawn on directly and then returned. OnPaint
 				// disposes it after use.

@@ -471,46 +471,51 @@ namespace Bramelor.UI
 						{
 							if (_keySpaceDown)
 							{
-								midImage = Resources.RadioBtn_pushedhovered.Resize(new Size(17, 17), 8, 8, 8, 8);
+								midImage = Resources.RadioBtn_pushedhovered;
 							}
 							else
 							{
-								midImage = Resources.RadioBtn_hovered.Resize(new Size(17, 17), 8, 8, 8, 8);
+								midImage = Resources.RadioBtn_hovered;
 							}
 						}
 						else
 						{
 							if (_keySpaceDown && !ReadOnly)
 							{
-								midImage = Resources.RadioBtn_pushed.Resize(new Size(17, 17), 8, 8, 8, 8);
+								midImage = Resources.RadioBtn_pushed;
 							}
 							else
 							{
-								midImage = Resources.RadioBtn_idle.Resize(new Size(17, 17), 8, 8, 8, 8);
+								midImage = Resources.RadioBtn_idle;
 							}
 						}
 					}
 					else
 					{
-						midImage = Resources.RadioBtn_disable.Resize(new Size(17, 17), 8, 8, 8, 8);
+						midImage = Resources.RadioBtn_disable;
 					}
 					// Centres the 17 px glyph vertically: an inner height of 23 gives 23/2 - 8 =
 					// 3. innerSurface.Y is ClientRectangle.Y, i.e. 0, so the check marks below
 					// line up at y = midHeight.
 					int midHeight = innerSurface.Height / 2 - 8;
-					g.DrawImage(midImage, new Point(innerSurface.X + 1, innerSurface.Y + midHeight));
+					using (midImage)
+					using (Image frame = midImage.Resize(new Size(17, 17), 8, 8, 8, 8))
+						g.DrawImage(frame, new Point(innerSurface.X + 1, innerSurface.Y + midHeight));
 					if (Checked)
 					{
 						if (Enabled)
 						{
 							// A checked read-only button uses its own mark.
 							if (ReadOnly)
-								g.DrawImage(Resources.RadioBtn_readonly, 1, midHeight);
+								using (Image check = Resources.RadioBtn_readonly)
+									g.DrawImage(check, 1, midHeight);
 							else
-								g.DrawImage(Resources.RadioBtn_check, 1, midHeight);
+								using (Image check = Resources.RadioBtn_check)
+									g.DrawImage(check, 1, midHeight);
 						}
 						else
-							g.DrawImage(Resources.RadioBtn_check_disable, 1, midHeight);
+							using (Image check = Resources.RadioBtn_check_disable)
+								g.DrawImage(check, 1, midHeight);
 					}
 
 					using (StringFormat stringFormat = new StringFormat())
@@ -560,28 +565,33 @@ namespace Bramelor.UI
 						// shows pushed-hovered.
 						if (_keySpaceDown || Checked)
 						{
-							btn = Resources.BtnPushedHovered.Resize(Size, 8, 8, 8, 8);
+							using (Image source = Resources.BtnPushedHovered)
+								btn = source.Resize(Size, 8, 8, 8, 8);
 						}
 						else
 						{
-							btn = Resources.BtnHovered.Resize(Size, 8, 8, 8, 8);
+							using (Image source = Resources.BtnHovered)
+								btn = source.Resize(Size, 8, 8, 8, 8);
 						}
 					}
 					else
 					{
 						if (Checked)
 						{
-							btn = Resources.BtnPushed.Resize(Size, 8, 8, 8, 8);
+							using (Image source = Resources.BtnPushed)
+								btn = source.Resize(Size, 8, 8, 8, 8);
 						}
 						else
 						{
-							btn = Resources.BtnIdle.Resize(Size, 8, 8, 8, 8);
+							using (Image source = Resources.BtnIdle)
+								btn = source.Resize(Size, 8, 8, 8, 8);
 						}
 					}
 				}
 				else
 				{
-					btn = Resources.BtnDisable.Resize(Size, 8, 8, 8, 8);
+					using (Image source = Resources.BtnDisable)
+						btn = source.Resize(Size, 8, 8, 8, 8);
 				}
 
 				using (Graphics g = Graphics.FromImage(btn))

@@ -190,11 +190,12 @@ namespace Bramelor.UI
                             // first so the track and thumb land on top.
                             g.DrawImage(Image, Point.Empty);
                         }
-                        fBgImage = Properties.Resources.TreckBarBgHorizontal_enable;
-                        if (ErrorField && !Readonly) fBgImage = Properties.Resources.TreckBarBgHorizontal_error;
+                        fBgImage = ErrorField && !Readonly ? Properties.Resources.TreckBarBgHorizontal_error : Properties.Resources.TreckBarBgHorizontal_enable;
                         // The track image is stretched to a 4-pixel-thick bar keeping 2-pixel
                         // borders, with a 2-pixel inset at each end.
-                        g.DrawImage(ImageExtension.Resize(fBgImage, new Size(Width - 4, 4), 2, 2, 2, 2), new Point(2, Height / 2 - 2));
+                        using (fBgImage)
+                        using (Image fBgSized = ImageExtension.Resize(fBgImage, new Size(Width - 4, 4), 2, 2, 2, 2))
+                            g.DrawImage(fBgSized, new Point(2, Height / 2 - 2));
                         if (Image == null)
                         {
                             using (Pen linePen = new Pen(Color.FromArgb(200, 200, 200)))
@@ -296,7 +297,8 @@ namespace Bramelor.UI
                         }
 
                         if (fButtonImage != null)
-                            g.DrawImage(fButtonImage, rect.Location);
+                            using (fButtonImage)
+                                g.DrawImage(fButtonImage, rect.Location);
 
                         // The focus rectangle matches the thumb size, 13x22 here and 22x13 in the
                         // vertical branch.
@@ -306,7 +308,9 @@ namespace Bramelor.UI
                     else
                     {
                         fBgImage = Properties.Resources.TreckBarBgHorizontal_disable;
-                        g.DrawImage(ImageExtension.Resize(fBgImage, new Size(Width - 4, 4), 2, 2, 2, 2), new Point(2, Height / 2 - 2));
+                        using (fBgImage)
+                        using (Image fBgSized = ImageExtension.Resize(fBgImage, new Size(Width - 4, 4), 2, 2, 2, 2))
+                            g.DrawImage(fBgSized, new Point(2, Height / 2 - 2));
                         if (TickStyle == TickStyle.None || TickStyle == TickStyle.Both)
                         {
                             fButtonImage = Properties.Resources.TreckBarBtn1h_disable;
@@ -321,7 +325,8 @@ namespace Bramelor.UI
                         }
 
                         if (fButtonImage != null)
-                            g.DrawImage(fButtonImage, rect.Location);
+                            using (fButtonImage)
+                                g.DrawImage(fButtonImage, rect.Location);
                     }
                     #endregion
                 }
@@ -337,9 +342,10 @@ namespace Bramelor.UI
                         {
                             g.DrawImage(Image, Point.Empty);
                         }
-                        fBgImage = Properties.Resources.TreckBarBgVertical_enable;
-                        if (ErrorField && !Readonly) fBgImage = Properties.Resources.TreckBarBgVertical_error;
-                        g.DrawImage(ImageExtension.Resize(fBgImage, new Size(4, Height - 4), 2, 2, 2, 2), new Point(Width / 2 - 2, 2));
+                        fBgImage = ErrorField && !Readonly ? Properties.Resources.TreckBarBgVertical_error : Properties.Resources.TreckBarBgVertical_enable;
+                        using (fBgImage)
+                        using (Image fBgSized = ImageExtension.Resize(fBgImage, new Size(4, Height - 4), 2, 2, 2, 2))
+                            g.DrawImage(fBgSized, new Point(Width / 2 - 2, 2));
                         if (Image == null)
                         {
                             using (Pen linePen = new Pen(Color.FromArgb(200, 200, 200)))
@@ -437,7 +443,8 @@ namespace Bramelor.UI
                         }
                         
                         if (fButtonImage != null)
-                            g.DrawImage(fButtonImage, rect.Location);
+                            using (fButtonImage)
+                                g.DrawImage(fButtonImage, rect.Location);
 
                         if (Focused && ShowFocusCues)
                             ControlPaint.DrawFocusRectangle(g, new Rectangle(rect.Location, new Size(22, 13)));
@@ -445,7 +452,9 @@ namespace Bramelor.UI
                     else
                     {
                         fBgImage = Properties.Resources.TreckBarBgVertical_disable;
-                        g.DrawImage(ImageExtension.Resize(fBgImage, new Size(4, Height - 4), 2, 2, 2, 2), new Point(Width / 2 - 2, 2));
+                        using (fBgImage)
+                        using (Image fBgSized = ImageExtension.Resize(fBgImage, new Size(4, Height - 4), 2, 2, 2, 2))
+                            g.DrawImage(fBgSized, new Point(Width / 2 - 2, 2));
 
                         if (TickStyle == TickStyle.None || TickStyle == TickStyle.Both)
                         {
@@ -461,7 +470,8 @@ namespace Bramelor.UI
                         }
 
                         if (fButtonImage != null)
-                            g.DrawImage(fButtonImage, rect.Location);
+                            using (fButtonImage)
+                                g.DrawImage(fButtonImage, rect.Location);
                     }
                     #endregion
                 }

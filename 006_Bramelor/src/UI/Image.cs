@@ -18,7 +18,8 @@ namespace Bramelor.UI
         {
             if (rectangle.Width == 0 && rectangle.Height == 0) return null;
             Bitmap target = new Bitmap(rectangle.Width, rectangle.Height, (image.PixelFormat & PixelFormat.Indexed) != 0 ? PixelFormat.Format32bppArgb : image.PixelFormat);
-            Graphics.FromImage(target).DrawImage(image, new Rectangle(Point.Empty, rectangle.Size), rectangle, GraphicsUnit.Pixel);
+            using (Graphics g = Graphics.FromImage(target))
+                g.DrawImage(image, new Rectangle(Point.Empty, rectangle.Size), rectangle, GraphicsUnit.Pixel);
             return target;
         }
 

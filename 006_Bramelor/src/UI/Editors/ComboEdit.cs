@@ -477,13 +477,15 @@ namespace Bramelor.UI.Editors
                         }
                         else
                         {
-                            img2 = Bramelor.Properties.Resources.ArrowCBox;
                             if (!Enabled || _readOnly == true)
                             {
                                 img2 = Bramelor.Properties.Resources.ArrowCBox_disabled;
                             }
+                            else
+                                img2 = Bramelor.Properties.Resources.ArrowCBox;
 
-                            graphic.DrawImage(img2, new Point(DropDownRectangle.X + (DropDownRectangle.Width - img2.Width) / 2, DropDownRectangle.Y + (DropDownRectangle.Height - img2.Height) / 2));
+                            using (img2)
+                                graphic.DrawImage(img2, new Point(DropDownRectangle.X + (DropDownRectangle.Width - img2.Width) / 2, DropDownRectangle.Y + (DropDownRectangle.Height - img2.Height) / 2));
                         }
                     }
 

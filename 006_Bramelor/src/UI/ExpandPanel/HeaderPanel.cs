@@ -441,36 +441,40 @@ namespace Bramelor.UI.ExpandPanel
                         {
                             // Resize keeps an 8 px border on each side while stretching the skin
                             // to the control size.
-                            gr.DrawImage(Resources.ExpandPanel_close_idle.Resize(Size, 8, 8, 8, 8),
-                                Point.Empty);
-                            btnImage = Resources.BtnDisable.Resize(new Size(17, 17), 8, 8, 8, 8);
+                            using (Image source = Resources.ExpandPanel_close_idle)
+                            using (Image back = source.Resize(Size, 8, 8, 8, 8))
+                                gr.DrawImage(back, Point.Empty);
+                            btnImage = Resources.BtnDisable;
                         }
                         else if (insideRect)
                         {
                             if (_keySpaceDown)
                             {
-                                gr.DrawImage(Resources.ExpandPanel_open_hover.Resize(Size, 8, 8, 8, 8),
-                                    Point.Empty);
-                                btnImage = Resources.BtnPushedHovered.Resize(new Size(17, 17), 8, 8, 8, 8);
+                                using (Image source = Resources.ExpandPanel_open_hover)
+                                using (Image back = source.Resize(Size, 8, 8, 8, 8))
+                                    gr.DrawImage(back, Point.Empty);
+                                btnImage = Resources.BtnPushedHovered;
                             }
                             else
                             {
-                                gr.DrawImage(Resources.ExpandPanel_close_hover.Resize(Size, 8, 8, 8, 8),
-                                    Point.Empty);
-                                btnImage = Resources.BtnHovered.Resize(new Size(17, 17), 8, 8, 8, 8);
+                                using (Image source = Resources.ExpandPanel_close_hover)
+                                using (Image back = source.Resize(Size, 8, 8, 8, 8))
+                                    gr.DrawImage(back, Point.Empty);
+                                btnImage = Resources.BtnHovered;
                             }
                         }
                         else
                         {
-                            gr.DrawImage(Resources.ExpandPanel_close_idle.Resize(Size, 8, 8, 8, 8),
-                                Point.Empty);
+                            using (Image source = Resources.ExpandPanel_close_idle)
+                            using (Image back = source.Resize(Size, 8, 8, 8, 8))
+                                gr.DrawImage(back, Point.Empty);
                             if (_keySpaceDown)
                             {
-                                btnImage = Resources.BtnPushed.Resize(new Size(17, 17), 8, 8, 8, 8);
+                                btnImage = Resources.BtnPushed;
                             }
                             else
                             {
-                                btnImage = Resources.BtnIdle.Resize(new Size(17, 17), 8, 8, 8, 8);
+                                btnImage = Resources.BtnIdle;
                             }
                         }
                     }
@@ -478,43 +482,49 @@ namespace Bramelor.UI.ExpandPanel
                     {
                         if (!Enabled)
                         {
-                            gr.DrawImage(Resources.ExpandPanel_close_idle.Resize(Size, 8, 8, 8, 8),
-                                Point.Empty);
-                            btnImage = Resources.BtnDisable.Resize(new Size(17, 17), 8, 8, 8, 8);
+                            using (Image source = Resources.ExpandPanel_close_idle)
+                            using (Image back = source.Resize(Size, 8, 8, 8, 8))
+                                gr.DrawImage(back, Point.Empty);
+                            btnImage = Resources.BtnDisable;
                         }
                         else if (insideRect)
                         {
                             if (_keySpaceDown)
                             {
-                                gr.DrawImage(Resources.ExpandPanel_open_idle.Resize(Size, 8, 8, 8 ,8),
-                                    Point.Empty);
-                                btnImage = Resources.BtnPushedHovered.Resize(new Size(17, 17), 8, 8, 8, 8);
+                                using (Image source = Resources.ExpandPanel_open_idle)
+                                using (Image back = source.Resize(Size, 8, 8, 8 ,8))
+                                    gr.DrawImage(back, Point.Empty);
+                                btnImage = Resources.BtnPushedHovered;
                             }
                             else
                             {
-                                gr.DrawImage(Resources.ExpandPanel_open_hover.Resize(Size, 8, 8, 8, 8),
-                                    Point.Empty);
-                                btnImage = Resources.BtnHovered.Resize(new Size(17, 17), 8, 8, 8, 8);
+                                using (Image source = Resources.ExpandPanel_open_hover)
+                                using (Image back = source.Resize(Size, 8, 8, 8, 8))
+                                    gr.DrawImage(back, Point.Empty);
+                                btnImage = Resources.BtnHovered;
                             }
                         }
                         else
                         {
-                            gr.DrawImage(Resources.ExpandPanel_open_idle.Resize(Size, 8, 8, 8, 8),
-                                Point.Empty);
+                            using (Image source = Resources.ExpandPanel_open_idle)
+                            using (Image back = source.Resize(Size, 8, 8, 8, 8))
+                                gr.DrawImage(back, Point.Empty);
                             if (_keySpaceDown)
                             {
-                                btnImage = Resources.BtnPushed.Resize(new Size(17, 17), 8, 8, 8, 8);
+                                btnImage = Resources.BtnPushed;
                             }
                             else
                             {
-                                btnImage = Resources.BtnIdle.Resize(new Size(17, 17), 8, 8, 8, 8);
+                                btnImage = Resources.BtnIdle;
                             }
                         }
                     }
 
                     // The button sits at the surface origin, 2 px down; the sign is drawn at an
                     // offset of 6,6 inside it.
-                    gr.DrawImage(btnImage, new Point(surfaceRect.X, surfaceRect.Y + 2));
+                    using (btnImage)
+                    using (Image btnSized = btnImage.Resize(new Size(17, 17), 8, 8, 8, 8))
+                        gr.DrawImage(btnSized, new Point(surfaceRect.X, surfaceRect.Y + 2));
 
                     DrawCross(gr,
                               new Point(surfaceRect.X + 6, surfaceRect.Y + 2 + 6),
@@ -525,7 +535,8 @@ namespace Bramelor.UI.ExpandPanel
                     // The error icon takes the icon slot ahead of any custom Image.
                     if (ErrorField)
                     {
-                        gr.DrawImage(ErrorImage, surfaceRect.X + 16 + 4, surfaceRect.Y + 4, 16, 16);
+                        using (Image errorImage = ErrorImage)
+                            gr.DrawImage(errorImage, surfaceRect.X + 16 + 4, surfaceRect.Y + 4, 16, 16);
                     }
                     else if (Image != null)
                     {
@@ -625,8 +636,10 @@ namespace Bramelor.UI.ExpandPanel
 
                     // Native style draws fixed-size resources: a 20x20 button with a 12x12 open or
                     // closed group icon inside it.
-                    gr.DrawImage(btnImage, surfaceRect.X + 2, surfaceRect.Y + 2, 20, 20);
-                    gr.DrawImage(currGroupIcon, surfaceRect.X + 6, surfaceRect.Y + 7, 12, 12);
+                    using (btnImage)
+                        gr.DrawImage(btnImage, surfaceRect.X + 2, surfaceRect.Y + 2, 20, 20);
+                    using (currGroupIcon)
+                        gr.DrawImage(currGroupIcon, surfaceRect.X + 6, surfaceRect.Y + 7, 12, 12);
 
                     #endregion
 

@@ -249,7 +249,7 @@ namespace Bramelor.UI.Grid
             contentRect.Width -= GridViewStyle.SortRegionWidth;
 
             // here, select the ico according to the sort direction and level
-            Bitmap sortBmp = Properties.Resources.GridSortingIcoDefault;
+            Bitmap sortBmp = null;
             // With no context, or a SortOrder outside 1 to 4, the default icon is drawn.
             if (SortContext.HasValue)
             {
@@ -276,7 +276,8 @@ namespace Bramelor.UI.Grid
             }
             
             // draw sort ico in the sort region
-            e.Graphics.DrawImageUnscaled(sortBmp, contentRect.Right, contentRect.Top);
+            using (Bitmap icon = sortBmp ?? Properties.Resources.GridSortingIcoDefault)
+                e.Graphics.DrawImageUnscaled(icon, contentRect.Right, contentRect.Top);
         }
 
         /// <summary>
@@ -290,21 +291,22 @@ namespace Bramelor.UI.Grid
         protected virtual void DrawHeaderCellBackGround(DataGridViewCellPaintingEventArgs e, DataGridViewColumnCollection Columns)
         {
             var oImg = Properties.Resources.GridHeadPanel;
-            var oBmp = Properties.Resources.VerticalSeparator;
             // The cell border are translate by 1 to the left and to the bottom, we must handle that.
             var w = Owner.GetColumnsWidth(DataGridViewElementStates.Visible) + 1;
             var nwSize = new Size(w, GridViewStyle.HeaderHeight);
             // The header image is stretched across the width of all visible columns, and only the
             // slice under this cell is drawn (source rect equals destination rect). This keeps the
             // background continuous from one header to the next.
-            var nwImg = ImageExtension.Resize(oImg, nwSize, 3, 0, 3, 0);
             var destRect = e.CellBounds;
-            e.Graphics.DrawImage(nwImg, destRect, destRect, GraphicsUnit.Pixel);
+            using (oImg)
+            using (var nwImg = ImageExtension.Resize(oImg, nwSize, 3, 0, 3, 0))
+                e.Graphics.DrawImage(nwImg, destRect, destRect, GraphicsUnit.Pixel);
             // Every visible column but the last gets a separator, drawn just inside its right
             // edge.
             if (e.ColumnIndex != Owner.GetLastColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.None).Index)
             {
-                e.Graphics.DrawImageUnscaled(oBmp, new Point(e.CellBounds.Right - 2, e.CellBounds.Top));
+                using (var oBmp = Properties.Resources.VerticalSeparator)
+                    e.Graphics.DrawImageUnscaled(oBmp, new Point(e.CellBounds.Right - 2, e.CellBounds.Top));
             }
         }
 
@@ -321,7 +323,8 @@ namespace Bramelor.UI.Grid
             sf.LineAlignment = StringAlignment.Center;
             sf.Trimming = StringTrimming.EllipsisCharacter;
             sf.FormatFlags = StringFormatFlags.NoWrap;
-            e.Graphics.DrawString(HeaderText, GridViewStyle.GridHeaderFont, new SolidBrush(GridViewStyle.ForeColorHeader), contRect, sf);
+            using (SolidBrush brush = new SolidBrush(GridViewStyle.ForeColorHeader))
+                e.Graphics.DrawString(HeaderText, GridViewStyle.GridHeaderFont, brush, contRect, sf);
         }
 
         /// <summary> Gets or sets a boolean indicating if a sorting context can be applied to the column. </summary>

@@ -86,7 +86,8 @@ namespace Bramelor.UI.Grid
         {
             // The control colour is filled first so the corners of the image around its 10-pixel
             // borders show that colour.
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor), this.ClientRectangle);
+            using (SolidBrush brush = new SolidBrush(this.BackColor))
+                e.Graphics.FillRectangle(brush, this.ClientRectangle);
             // Stretched with 10-pixel edges kept, so the corners keep their shape at any size.
             using (Image source = Resources.BgControlPanel_idle)
             using (Image bgImage = source.Resize(ClientSize, 10, 10, 10, 10))
