@@ -4,7 +4,7 @@ namespace Bramelor.Excel
     using System.Collections.Generic;
     using System.Data;
     using System.Runtime.InteropServices;
-    using Bramelor.Excel.Intertop;
+    using Bramelor.Excel.Interop;
 
     public static class ApplicationExtension
     {

@@ -196,7 +196,7 @@ namespace Bramelor.Excel
         }
 
         private static System.Timers.Timer _killTimer = new System.Timers.Timer();
-        private static Bramelor.Excel.Intertop.Application _exelAppMonitoringExit = null;
+        private static Bramelor.Excel.Interop.Application _exelAppMonitoringExit = null;
         static bool _timerRun = false;
         static bool _quitSend = false;
 
@@ -287,7 +287,7 @@ namespace Bramelor.Excel
             }
         }
 
-        public Bramelor.Excel.Intertop.Application ParentApplication
+        public Bramelor.Excel.Interop.Application ParentApplication
         {
             get
             {

@@ -2,7 +2,7 @@ namespace Bramelor.Excel
 {
     using System;
     using System.Runtime.InteropServices;
-    using Bramelor.Excel.Intertop;
+    using Bramelor.Excel.Interop;
 
     [ProgId("ExcelAdapterAddin.ExcelConnector"), Guid("760B9599-820E-4b97-82AF-F32B1B023E77")]
     public class ExcelConnector : IDTExtensibility2

@@ -3,7 +3,7 @@ namespace Bramelor.Excel
     using System;
     using System.IO;
     using System.Reflection;
-    using Bramelor.Excel.Intertop;
+    using Bramelor.Excel.Interop;
 
     /// <summary>
     /// The base service add-in (ExcelService.xla) that GetDataTable and the rate services run their

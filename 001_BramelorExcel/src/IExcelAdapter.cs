@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using Interop = Bramelor.Excel.Intertop;
+using Interop = Bramelor.Excel.Interop;
 
 namespace Bramelor.Excel
 {

@@ -5,7 +5,7 @@ namespace Bramelor.Excel
     using System.Windows.Forms;
     using System.Resources;
     using System.Runtime.InteropServices;
-    using Bramelor.Excel.Intertop;
+    using Bramelor.Excel.Interop;
 
     /// <summary>
     /// Exposed to COM with a dual interface so that scripts can call these methods by name.

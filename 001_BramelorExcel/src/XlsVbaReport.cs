@@ -2,7 +2,7 @@ namespace Bramelor.Excel
 {
     using System;
     using System.Reflection;
-    using Bramelor.Excel.Intertop;
+    using Bramelor.Excel.Interop;
 
     /// <summary>
     /// Runs the VBA procedures of an add-in workbook (such as ExcelService.xla) in one Excel

@@ -1,5 +1,5 @@
 using Bramelor.Excel;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 using Bramelor.Interconnect.Rates;
 
 namespace Bramelor.Interconnect {
@@ -14,7 +14,7 @@ namespace Bramelor.Interconnect {
         }
 
         public VoIPXlsDocument(string xlsFullPath) {
-            Bramelor.Excel.Intertop.Application app = new ApplicationClass() as Bramelor.Excel.Intertop.Application;
+            Bramelor.Excel.Interop.Application app = new ApplicationClass() as Bramelor.Excel.Interop.Application;
             InitializeApp(app);
             // Excel prompts are suppressed while the file opens. Afterwards alerts are set back to
             // true, not to their earlier value.
@@ -23,7 +23,7 @@ namespace Bramelor.Interconnect {
             app.DisplayAlerts = true;
         }
 
-        private void InitializeApp(Bramelor.Excel.Intertop.Application app) {
+        private void InitializeApp(Bramelor.Excel.Interop.Application app) {
             app.Visible = true;
             // The rates service is installed on the Excel application before any workbook is
             // opened or prepared.

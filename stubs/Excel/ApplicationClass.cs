@@ -1,11 +1,11 @@
 // Stand-in for Microsoft Excel (the application object that `new ApplicationClass()` starts and
 // that the host hands to the add-in). There is no COM here, so this plain class implements the
-// project's interop interfaces (001, Bramelor.Excel.Intertop) and keeps its workbooks, sheets and
+// project's interop interfaces (001, Bramelor.Excel.Interop) and keeps its workbooks, sheets and
 // cells in memory. It has no VBA: running a macro reports that the macro is not available.
 using System;
 using System.Runtime.InteropServices;
 
-namespace Bramelor.Excel.Intertop
+namespace Bramelor.Excel.Interop
 {
 	public class ApplicationClass : Application
 	{

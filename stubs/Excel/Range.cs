@@ -11,7 +11,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 
-namespace Bramelor.Excel.Intertop
+namespace Bramelor.Excel.Interop
 {
 	internal abstract class AddressLocalRange
 	{

@@ -9,7 +9,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 
-namespace Bramelor.Excel.Intertop
+namespace Bramelor.Excel.Interop
 {
 	internal sealed class WorkbookCollection : Workbooks
 	{

@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 
-namespace Bramelor.Excel.Intertop
+namespace Bramelor.Excel.Interop
 {
 	internal sealed class SheetCollection : Sheets
 	{

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Bramelor.Excel;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 using Bramelor.Interconnect;
 using Bramelor.Interconnect.Demo;
 using Bramelor.Interconnect.Rates;
@@ -28,7 +28,7 @@ namespace Bramelor.Tests
             "mergeCodePostfixForCodesGroupWithLeadingNumber = \"/\""
         };
 
-        private static Worksheet NewSheet(Bramelor.Excel.Intertop.Application excel)
+        private static Worksheet NewSheet(Bramelor.Excel.Interop.Application excel)
         {
             return (Worksheet)excel.Workbooks.Add().Sheets[1];
         }

@@ -3,12 +3,12 @@ using System.Data;
 using System.IO;
 using System.Reflection;
 using Bramelor.Excel;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 using Xunit;
 
 namespace Bramelor.Tests
 {
-    using Application = Bramelor.Excel.Intertop.Application;
+    using Application = Bramelor.Excel.Interop.Application;
 
     // The add-in (001) working on workbooks of the Excel stand-in (stubs/Excel). The VBA add-in
     // ExcelService.xla is not in the sources, so GetDataTable reads the visible cells from Excel.

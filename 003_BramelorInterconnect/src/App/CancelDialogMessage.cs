@@ -2,7 +2,7 @@ using Bramelor.Interconnect.Properties;
 using Bramelor.Application;
 using Bramelor.Interconnect.UI;
 using Bramelor.Excel;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 
 namespace Bramelor.Interconnect.App {
 	/// <summary>

@@ -1067,7 +1067,7 @@ namespace Bramelor.Interconnect.App
         /// </summary>
         public void OpenExcelFile(string filename)
         {
-            Bramelor.Excel.Intertop.Application excel = new Bramelor.Excel.Intertop.ApplicationClass() as Bramelor.Excel.Intertop.Application;
+            Bramelor.Excel.Interop.Application excel = new Bramelor.Excel.Interop.ApplicationClass() as Bramelor.Excel.Interop.Application;
             excel.Visible = true;
             excel.Activate();
             excel.Workbooks.Open(filename);

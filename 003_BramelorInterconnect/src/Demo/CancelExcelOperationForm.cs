@@ -48,7 +48,7 @@ namespace Bramelor.Interconnect.Demo
 			};
 		}
 
-		public void Initialize(Bramelor.Excel.Intertop.Application application, ExcelAdapter adapter)
+		public void Initialize(Bramelor.Excel.Interop.Application application, ExcelAdapter adapter)
 		{
 			_adapter = adapter;
 		}

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Bramelor.Application;
 using Bramelor.Excel;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 using Bramelor.Interconnect.Properties;
 
 namespace Bramelor.Interconnect.Demo
@@ -55,7 +55,7 @@ namespace Bramelor.Interconnect.Demo
 		{
 			try
 			{
-				var application = Marshal.GetActiveObject("Excel.Application") as Bramelor.Excel.Intertop.Application;
+				var application = Marshal.GetActiveObject("Excel.Application") as Bramelor.Excel.Interop.Application;
 				return application == null ? null : application.ActiveWorkbook;
 			}
 			catch (COMException)

@@ -5,7 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Bramelor.Excel;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 using System.Drawing;
 using Bramelor.Application;
 using Bramelor.Application.Settings;
@@ -434,9 +434,9 @@ namespace Bramelor.Interconnect.Demo
             // and the form is an empty shell.
             if (Workbook != null)
             {
-                Workbook.Deactivate += new Bramelor.Excel.Intertop.WorkbookEvents_DeactivateEventHandler(workbook_Deactivate);
-                Workbook.Application.WorkbookActivate += new Bramelor.Excel.Intertop.AppEvents_WorkbookActivateEventHandler(Application_WorkbookActivate);
-                Workbook.BeforeClose += new Bramelor.Excel.Intertop.WorkbookEvents_BeforeCloseEventHandler(Workbook_BeforeClose);
+                Workbook.Deactivate += new Bramelor.Excel.Interop.WorkbookEvents_DeactivateEventHandler(workbook_Deactivate);
+                Workbook.Application.WorkbookActivate += new Bramelor.Excel.Interop.AppEvents_WorkbookActivateEventHandler(Application_WorkbookActivate);
+                Workbook.BeforeClose += new Bramelor.Excel.Interop.WorkbookEvents_BeforeCloseEventHandler(Workbook_BeforeClose);
                 _defaultRefeditBehavior = new RefEditBehavior2();
                 _defaultRefeditBehavior.Workbook = Workbook;
                 this.Disposed += (x, y) => OnDisposed();
@@ -963,9 +963,9 @@ namespace Bramelor.Interconnect.Demo
         {
             if (Workbook != null)
             {
-                Workbook.Deactivate -= new Bramelor.Excel.Intertop.WorkbookEvents_DeactivateEventHandler(workbook_Deactivate);
-                Workbook.Application.WorkbookActivate -= new Bramelor.Excel.Intertop.AppEvents_WorkbookActivateEventHandler(Application_WorkbookActivate);
-                Workbook.BeforeClose -= new Bramelor.Excel.Intertop.WorkbookEvents_BeforeCloseEventHandler(Workbook_BeforeClose);
+                Workbook.Deactivate -= new Bramelor.Excel.Interop.WorkbookEvents_DeactivateEventHandler(workbook_Deactivate);
+                Workbook.Application.WorkbookActivate -= new Bramelor.Excel.Interop.AppEvents_WorkbookActivateEventHandler(Application_WorkbookActivate);
+                Workbook.BeforeClose -= new Bramelor.Excel.Interop.WorkbookEvents_BeforeCloseEventHandler(Workbook_BeforeClose);
 
                 if (this.ActiveControl is ContainerControl)
                 {
@@ -1035,10 +1035,10 @@ namespace Bramelor.Interconnect.Demo
             // address does nothing.
             if (ctrl.CurrentRowIndex != -1 && ctrl.CurrentRow.GetRange() != null)
             {
-                Bramelor.Excel.Intertop.Range range = ctrl.CurrentRow.GetRange();
+                Bramelor.Excel.Interop.Range range = ctrl.CurrentRow.GetRange();
                 // The owning sheet is activated first, because Select fails on a range that is not
                 // on the active sheet.
-                if (!object.ReferenceEquals(range.Application.ActiveSheet, range.Parent)) (range.Parent as Bramelor.Excel.Intertop._Worksheet).Activate();
+                if (!object.ReferenceEquals(range.Application.ActiveSheet, range.Parent)) (range.Parent as Bramelor.Excel.Interop._Worksheet).Activate();
                 range.Show();
                 range.Select();
             }

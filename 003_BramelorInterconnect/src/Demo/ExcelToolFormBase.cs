@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using Bramelor.Application;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 
 namespace Bramelor.Interconnect.Demo
 {

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Bramelor.Application.Tests;
 using Bramelor.Excel;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 using Bramelor.Interconnect.Rates;
 using Bramelor.UI;
 using Bramelor.UI.Editors;

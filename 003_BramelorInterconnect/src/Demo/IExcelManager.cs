@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 
 namespace Bramelor.Interconnect.Demo {
     /// <summary>

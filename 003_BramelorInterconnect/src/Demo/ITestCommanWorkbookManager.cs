@@ -1,4 +1,4 @@
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 
 namespace Bramelor.Interconnect.Demo {
 	/// <summary>

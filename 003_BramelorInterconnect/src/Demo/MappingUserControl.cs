@@ -5,7 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Bramelor.Application.Tests;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 using Bramelor.Interconnect.Rates;
 using Bramelor.UI;
 using Bramelor.UI.Grid;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 
 namespace Bramelor.Interconnect.Demo
 {

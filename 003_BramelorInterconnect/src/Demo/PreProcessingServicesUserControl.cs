@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Bramelor.Application.Tests;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 using Bramelor.UI.Editors;
 using Bramelor.UI.Grid;
 using System.IO;

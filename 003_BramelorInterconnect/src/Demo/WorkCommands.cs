@@ -1,6 +1,6 @@
 using System.Reflection;
 using System.Windows.Forms;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 
 namespace Bramelor.Interconnect.Demo
 {

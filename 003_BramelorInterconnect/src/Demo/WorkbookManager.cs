@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Bramelor.Excel;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 using System.Globalization;
 using System.Threading;
 using Bramelor.Interconnect;

@@ -26,7 +26,7 @@ namespace Bramelor.Interconnect.Rates
         /// workbook by name throws when it is absent, and any exception is taken to mean "not
         /// installed".
         /// </summary>
-        public static bool IsBrameLorRatesServiceInstaled(this Bramelor.Excel.Intertop.Application application)
+        public static bool IsBrameLorRatesServiceInstaled(this Bramelor.Excel.Interop.Application application)
         {
             bool flag = false;
             try
@@ -44,7 +44,7 @@ namespace Bramelor.Interconnect.Rates
         /// written to a file named after the service, in the current working directory, and opened
         /// from there. The file is deleted once Excel has it open.
         /// </summary>
-        public static void InstalBrameLorRatesService(this Bramelor.Excel.Intertop.Application application)
+        public static void InstalBrameLorRatesService(this Bramelor.Excel.Interop.Application application)
         {
             // This guard makes repeated calls harmless. Opening the same add-in name a second time
             // is avoided.
@@ -65,7 +65,7 @@ namespace Bramelor.Interconnect.Rates
             }
             // The temporary file is deleted only after Open returns, because Excel needs the file
             // on disk while it loads it.
-            Bramelor.Excel.Intertop.ExcelExtensions.Open(application.Workbooks, serviceFileName, true);
+            Bramelor.Excel.Interop.ExcelExtensions.Open(application.Workbooks, serviceFileName, true);
             File.Delete(serviceFileName);
         }
 
@@ -75,9 +75,9 @@ namespace Bramelor.Interconnect.Rates
         /// opened in the new one. The old instance is either queued for shutdown or given back its
         /// display settings.
         /// </summary>
-        public static void InstalBrameLorRatesService(this Bramelor.Excel.Intertop.Workbook workbook, out Bramelor.Excel.Intertop.Workbook newWorkbook)
+        public static void InstalBrameLorRatesService(this Bramelor.Excel.Interop.Workbook workbook, out Bramelor.Excel.Interop.Workbook newWorkbook)
         {
-            Bramelor.Excel.Intertop.Application application = workbook.Application;
+            Bramelor.Excel.Interop.Application application = workbook.Application;
 
             // DisplayAlerts is remembered so it can be restored. ScreenUpdating is not saved; it
             // is simply set back to true.
@@ -92,7 +92,7 @@ namespace Bramelor.Interconnect.Rates
             workbook.Close();
             using (Bramelor.Excel.XlsVbaReport xlsVbaReport = Bramelor.Excel.XlsVbaReport.GetNewXlsVbaReport(false))
             {
-                Bramelor.Excel.Intertop.Application newApplication = xlsVbaReport.GetExcelApplication();
+                Bramelor.Excel.Interop.Application newApplication = xlsVbaReport.GetExcelApplication();
                 InstalBrameLorRatesService(newApplication);
                 // This opens by full path, so the workbook must have a file name on disk. After
                 // Save and Close, the file on disk is the only copy.
@@ -115,7 +115,7 @@ namespace Bramelor.Interconnect.Rates
         /// Same as installing, but also returns the loaded add-in workbook. Callers can read its
         /// sheets, such as ServiceLog, through it.
         /// </summary>
-        public static void InstalBrameLorRatesService(this Bramelor.Excel.Intertop.Application application, out Bramelor.Excel.Intertop.Workbook flagBook)
+        public static void InstalBrameLorRatesService(this Bramelor.Excel.Interop.Application application, out Bramelor.Excel.Interop.Workbook flagBook)
         {
             InstalBrameLorRatesService(application);
             flagBook = application.Workbooks[_excelServiceFileName + ".xla"];
@@ -125,20 +125,20 @@ namespace Bramelor.Interconnect.Rates
         /// Closes the add-in only if it is loaded, so calling this twice does nothing the second
         /// time.
         /// </summary>
-        public static void UnInstalBrameLorRatesService(this Bramelor.Excel.Intertop.Application application)
+        public static void UnInstalBrameLorRatesService(this Bramelor.Excel.Interop.Application application)
         {
             if (!IsBrameLorRatesServiceInstaled(application)) return;
             application.Workbooks[_excelServiceFileName + ".xla"].Close();
         }
 
         [Obsolete("Оставлен для совместимости 13.01.2009")]
-        public static int DecomposePriceCodeFromDescriptions(Bramelor.Excel.Intertop.Range priceRange, int descrColumnNumber, Bramelor.Excel.Intertop.Range descrAndCodeRange, out System.Collections.Generic.List<MessageItem> messageList)
+        public static int DecomposePriceCodeFromDescriptions(Bramelor.Excel.Interop.Range priceRange, int descrColumnNumber, Bramelor.Excel.Interop.Range descrAndCodeRange, out System.Collections.Generic.List<MessageItem> messageList)
         {
             return DecomposePriceCodeFromDescriptions(priceRange, descrColumnNumber, descrAndCodeRange, 1, false, false, false, out messageList);
         }
 
         [Obsolete("Оставлен для совместимости 06.04.2009")]
-        public static int DecomposePriceCodeFromDescriptions(Bramelor.Excel.ExcelAdapter adapter, Bramelor.Excel.Intertop.Range priceRange, int descrColumnNumber, Bramelor.Excel.Intertop.Range descrAndCodeRange, int numberDescrColumnInDictionary, bool checkAZntegrity, bool commentVisible, bool includeNonRatedData, out System.Collections.Generic.List<MessageItem> messageList)
+        public static int DecomposePriceCodeFromDescriptions(Bramelor.Excel.ExcelAdapter adapter, Bramelor.Excel.Interop.Range priceRange, int descrColumnNumber, Bramelor.Excel.Interop.Range descrAndCodeRange, int numberDescrColumnInDictionary, bool checkAZntegrity, bool commentVisible, bool includeNonRatedData, out System.Collections.Generic.List<MessageItem> messageList)
         {
             return DecomposePriceCodeFromDescriptions(adapter, priceRange, descrColumnNumber, descrAndCodeRange, numberDescrColumnInDictionary, checkAZntegrity, commentVisible, includeNonRatedData, true, out messageList);
         }
@@ -149,7 +149,7 @@ namespace Bramelor.Interconnect.Rates
         /// installed for this call, it is removed again afterwards, so Excel is left as it was
         /// found. Returns the routine's result, or 2 if it produced none.
         /// </summary>
-        public static int DecomposePriceCodeFromDescriptions(Bramelor.Excel.ExcelAdapter adapter, Bramelor.Excel.Intertop.Range priceRange, int descrColumnNumber, Bramelor.Excel.Intertop.Range descrAndCodeRange, int numberDescrColumnInDictionary, bool checkAZntegrity, bool commentVisible, bool includeNonRatedData, bool runDBManager, out System.Collections.Generic.List<MessageItem> messageList)
+        public static int DecomposePriceCodeFromDescriptions(Bramelor.Excel.ExcelAdapter adapter, Bramelor.Excel.Interop.Range priceRange, int descrColumnNumber, Bramelor.Excel.Interop.Range descrAndCodeRange, int numberDescrColumnInDictionary, bool checkAZntegrity, bool commentVisible, bool includeNonRatedData, bool runDBManager, out System.Collections.Generic.List<MessageItem> messageList)
         {
             DateTime timeStart = DateTime.Now;
 
@@ -181,7 +181,7 @@ namespace Bramelor.Interconnect.Rates
                 xlsVbaReport.RunVbaProc("DecomposePriceCodeFromDescriptions", "ExcelRatesService.xla", adapter, priceRange, descrColumnNumber, descrAndCodeRange, numberDescrColumnInDictionary, checkAZntegrity, commentVisible, includeNonRatedData, runDBManager));
                 // The add-in writes its messages to its own ServiceLog sheet. They are read before
                 // the add-in is closed, because closing it discards that sheet.
-                messageList = MessageItem.GetMessageList(((Bramelor.Excel.Intertop._Workbook)priceRange.Application.Workbooks[_excelServiceFileName + ".xla"]).Sheets["ServiceLog"]);
+                messageList = MessageItem.GetMessageList(((Bramelor.Excel.Interop._Workbook)priceRange.Application.Workbooks[_excelServiceFileName + ".xla"]).Sheets["ServiceLog"]);
             }
             if (installSign) UnInstalBrameLorRatesService(priceRange.Application);
 
@@ -222,7 +222,7 @@ namespace Bramelor.Interconnect.Rates
         /// table. It writes the set as deflate-compressed XML with its schema, starts
         /// RawDataManager.exe on that file, and returns 1 at once without waiting for the process.
         /// </summary>
-        private static int DecomposePriceCodeFromDescriptions(Bramelor.Excel.ExcelAdapter adapter, Bramelor.Excel.Intertop.Range priceRange, int descrColumnNumber, Bramelor.Excel.Intertop.Range descrAndCodeRange, int numberDescrColumnInDictionary, bool checkAZntegrity, bool includeNonRatedData)
+        private static int DecomposePriceCodeFromDescriptions(Bramelor.Excel.ExcelAdapter adapter, Bramelor.Excel.Interop.Range priceRange, int descrColumnNumber, Bramelor.Excel.Interop.Range descrAndCodeRange, int numberDescrColumnInDictionary, bool checkAZntegrity, bool includeNonRatedData)
         {
             System.Data.DataTable dataTablePriceList = Bramelor.Excel.ApplicationExtension.GetDataTable(priceRange, true);
             dataTablePriceList.TableName = "Rates sheet";
@@ -294,7 +294,7 @@ namespace Bramelor.Interconnect.Rates
         }
 
         [Obsolete("Оставлен для совместимости 13.01.2009")]
-        public static int DecomposePriceCodeFromDescriptions(Bramelor.Excel.Intertop.Range priceRange, int descrColumnNumber, Bramelor.Excel.Intertop.Range descrAndCodeRange, int numberDescrColumnInDictionary, bool checkAZntegrity, bool commentVisible, bool includeNonRatedData, out System.Collections.Generic.List<MessageItem> messageList)
+        public static int DecomposePriceCodeFromDescriptions(Bramelor.Excel.Interop.Range priceRange, int descrColumnNumber, Bramelor.Excel.Interop.Range descrAndCodeRange, int numberDescrColumnInDictionary, bool checkAZntegrity, bool commentVisible, bool includeNonRatedData, out System.Collections.Generic.List<MessageItem> messageList)
         {
             bool installSign = false;
             int i = 2;
@@ -309,7 +309,7 @@ namespace Bramelor.Interconnect.Rates
             {
                 i = Convert.ToInt32(
                 xlsVbaReport.RunVbaProc("DecomposePriceCodeFromDescriptions", "ExcelRatesService.xla", priceRange, descrColumnNumber, descrAndCodeRange, numberDescrColumnInDictionary, checkAZntegrity, commentVisible, includeNonRatedData));
-                messageList = MessageItem.GetMessageList(((Bramelor.Excel.Intertop._Workbook)priceRange.Application.Workbooks[_excelServiceFileName + ".xla"]).Sheets["ServiceLog"]);
+                messageList = MessageItem.GetMessageList(((Bramelor.Excel.Interop._Workbook)priceRange.Application.Workbooks[_excelServiceFileName + ".xla"]).Sheets["ServiceLog"]);
             }
             if (installSign) UnInstalBrameLorRatesService(priceRange.Application);
             return i;
@@ -319,7 +319,7 @@ namespace Bramelor.Interconnect.Rates
         /// Предварительный парсинг кодов и ссылок в столбце кодов
         /// </summary>
         [Obsolete("Оставлен для совместимости 06.04.2009")]
-        public static int CodeParserPreProcess(Bramelor.Excel.ExcelAdapter adapter, Bramelor.Excel.Intertop.Range fullRange, Bramelor.Excel.Intertop.Range codeRange, bool onlyParser, bool addLinks, out System.Collections.Generic.List<MessageItem> messageList)
+        public static int CodeParserPreProcess(Bramelor.Excel.ExcelAdapter adapter, Bramelor.Excel.Interop.Range fullRange, Bramelor.Excel.Interop.Range codeRange, bool onlyParser, bool addLinks, out System.Collections.Generic.List<MessageItem> messageList)
         {
             return CodeParserPreProcess(adapter, fullRange, codeRange, onlyParser, addLinks, true, out messageList);
         }
@@ -327,7 +327,7 @@ namespace Bramelor.Interconnect.Rates
         /// <summary>
         /// Предварительный парсинг кодов и ссылок в столбце кодов
         /// </summary>
-        public static int CodeParserPreProcess(Bramelor.Excel.ExcelAdapter adapter, Bramelor.Excel.Intertop.Range fullRange, Bramelor.Excel.Intertop.Range codeRange, bool onlyParser, bool addLinks, bool runDBManager, out System.Collections.Generic.List<MessageItem> messageList)
+        public static int CodeParserPreProcess(Bramelor.Excel.ExcelAdapter adapter, Bramelor.Excel.Interop.Range fullRange, Bramelor.Excel.Interop.Range codeRange, bool onlyParser, bool addLinks, bool runDBManager, out System.Collections.Generic.List<MessageItem> messageList)
         {
             DateTime timeStart = DateTime.Now;
 
@@ -351,7 +351,7 @@ namespace Bramelor.Interconnect.Rates
 
                 i = Convert.ToInt32(
                 xlsVbaReport.RunVbaProc("CodeparserPreProcessService", "ExcelRatesService.xla", adapter, fullRange, codeRange, onlyParser, addLinks, runDBManager));
-                messageList = MessageItem.GetMessageList(((Bramelor.Excel.Intertop._Workbook)fullRange.Application.Workbooks[_excelServiceFileName + ".xla"]).Sheets["ServiceLog"]);
+                messageList = MessageItem.GetMessageList(((Bramelor.Excel.Interop._Workbook)fullRange.Application.Workbooks[_excelServiceFileName + ".xla"]).Sheets["ServiceLog"]);
             }
 
             if (installSign) UnInstalBrameLorRatesService(fullRange.Application);
@@ -386,7 +386,7 @@ namespace Bramelor.Interconnect.Rates
         /// source row with all code columns merged into one. With runDBManager true, the work is
         /// handed to RawDataManager.exe through Expand.zdb, and null is returned.
         /// </summary>
-        private static object[,] CodeParserPreProcess(Bramelor.Excel.ExcelAdapter adapter, Bramelor.Excel.Intertop.Range inputParams, Bramelor.Excel.Intertop.Range fullRange, Bramelor.Excel.Intertop.Range codeRange, bool runDBManager)
+        private static object[,] CodeParserPreProcess(Bramelor.Excel.ExcelAdapter adapter, Bramelor.Excel.Interop.Range inputParams, Bramelor.Excel.Interop.Range fullRange, Bramelor.Excel.Interop.Range codeRange, bool runDBManager)
         {
             if (!runDBManager)
             {
@@ -545,10 +545,10 @@ namespace Bramelor.Interconnect.Rates
             ServicesDataSet.MappingTableRow mappingRow = servicesDataSet.MappingTable.FindById(row_id);
 
             //' Получение выделенных данных
-            Bramelor.Excel.Intertop.Range importRange = mappingRow["Data_on_sheet"] as Bramelor.Excel.Intertop.Range;
+            Bramelor.Excel.Interop.Range importRange = mappingRow["Data_on_sheet"] as Bramelor.Excel.Interop.Range;
 
             string message = string.Empty;
-            Bramelor.Excel.Intertop.Range rangeParent = null;
+            Bramelor.Excel.Interop.Range rangeParent = null;
 
             // The data range must be a single block larger than one cell. Only this error records
             // the range, so that the message can carry its sheet address.
@@ -558,8 +558,8 @@ namespace Bramelor.Interconnect.Rates
                 rangeParent = importRange;
             }
 
-            Bramelor.Excel.Intertop.Range codeRange = mappingRow["Dial_code"] as Bramelor.Excel.Intertop.Range;
-            Bramelor.Excel.Intertop.Range descrRange = mappingRow["Description"] as Bramelor.Excel.Intertop.Range;
+            Bramelor.Excel.Interop.Range codeRange = mappingRow["Dial_code"] as Bramelor.Excel.Interop.Range;
+            Bramelor.Excel.Interop.Range descrRange = mappingRow["Description"] as Bramelor.Excel.Interop.Range;
             if (string.IsNullOrEmpty(message))
             {
                 // At least one of code or description must be mapped.
@@ -599,70 +599,70 @@ namespace Bramelor.Interconnect.Rates
                 dateList.Add("End_date_new");
             }
 
-            Bramelor.Excel.Intertop.Range checkRange;
+            Bramelor.Excel.Interop.Range checkRange;
             // From here on, each mapped column is checked in turn. It must be one area of a single
             // column, lying inside the data range. Once a message is set, every later check is
             // skipped, so only the first problem is reported.
-            if ((string.IsNullOrEmpty(message) && ((mappingRow["Dial_code"] as Bramelor.Excel.Intertop.Range) != null)))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow["Dial_code"] as Bramelor.Excel.Interop.Range) != null)))
             {
-                checkRange = mappingRow["Dial_code"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["Dial_code"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified Code range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified Code column is out of selected data on sheet";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow["Description"] as Bramelor.Excel.Intertop.Range) != null)))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow["Description"] as Bramelor.Excel.Interop.Range) != null)))
             {
-                checkRange = mappingRow["Description"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["Description"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified Description range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified Description column is out of selected data on sheet";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow["CSCD_country"] as Bramelor.Excel.Intertop.Range) != null)))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow["CSCD_country"] as Bramelor.Excel.Interop.Range) != null)))
             {
-                checkRange = mappingRow["CSCD_country"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["CSCD_country"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified Country range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified Country column is out of selected data on sheet";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow["CSCD_region"] as Bramelor.Excel.Intertop.Range) != null)))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow["CSCD_region"] as Bramelor.Excel.Interop.Range) != null)))
             {
-                checkRange = mappingRow["CSCD_region"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["CSCD_region"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified Area range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified Area column is out of selected data on sheet";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow["CSCD_type"] as Bramelor.Excel.Intertop.Range) != null)))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow["CSCD_type"] as Bramelor.Excel.Interop.Range) != null)))
             {
-                checkRange = mappingRow["CSCD_type"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["CSCD_type"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified Type range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified Type column is out of selected data on sheet";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow["Currency_code"] as Bramelor.Excel.Intertop.Range) != null)))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow["Currency_code"] as Bramelor.Excel.Interop.Range) != null)))
             {
-                checkRange = mappingRow["Currency_code"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["Currency_code"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified Currency range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified Currency column is out of selected data on sheet";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow["Billing_increment"] as Bramelor.Excel.Intertop.Range) != null)))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow["Billing_increment"] as Bramelor.Excel.Interop.Range) != null)))
             {
-                checkRange = mappingRow["Billing_increment"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["Billing_increment"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified Billing increment range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified Billing increment is out of selected data on sheet";
             }
 
             // A single start or end date column is checked only when change markers are off. With
             // markers on, the marker cells are used instead.
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.Start_date_changes_markers == false) && ((mappingRow["Start_date"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.Start_date_changes_markers == false) && ((mappingRow["Start_date"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkRange = mappingRow["Start_date"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["Start_date"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified Start date range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified Start date is out of selected data on sheet";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.End_date_changes_markers == false) && ((mappingRow["End_date"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.End_date_changes_markers == false) && ((mappingRow["End_date"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkRange = mappingRow["End_date"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["End_date"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified End date range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified End date is out of selected data on sheet";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow["Change_type"] as Bramelor.Excel.Intertop.Range) != null)))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow["Change_type"] as Bramelor.Excel.Interop.Range) != null)))
             {
-                checkRange = mappingRow["Change_type"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["Change_type"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified Change type range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified Change type is out of selected data on sheet";
             }
@@ -670,63 +670,63 @@ namespace Bramelor.Interconnect.Rates
             // Price layout decides which fields count. In-rows layout uses the price and
             // day-and-time row columns; in-columns layout uses Price1..Price5 and their
             // day-and-time ranges.
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == false) && ((mappingRow["In_rows_price"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == false) && ((mappingRow["In_rows_price"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkRange = mappingRow["In_rows_price"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["In_rows_price"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified Change type range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified Price range is out of selected data on sheet";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price1_in_column"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price1_in_column"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkRange = mappingRow["Price1_in_column"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["Price1_in_column"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified price range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified price column is out of selected data on sheet";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price2_in_column"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price2_in_column"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkRange = mappingRow["Price2_in_column"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["Price2_in_column"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified price range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified price column is out of selected data on sheet";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price3_in_column"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price3_in_column"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkRange = mappingRow["Price3_in_column"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["Price3_in_column"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified price range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified price column is out of selected data on sheet";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price4_in_column"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price4_in_column"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkRange = mappingRow["Price4_in_column"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["Price4_in_column"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified price range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified price column is out of selected data on sheet";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price5_in_column"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price5_in_column"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkRange = mappingRow["Price5_in_column"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["Price5_in_column"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified price range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified price column is out of selected data on sheet";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == false) && ((mappingRow["Price_in_rows_column"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == false) && ((mappingRow["Price_in_rows_column"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkRange = mappingRow["Price_in_rows_column"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["Price_in_rows_column"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified price range contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified price column is out of selected data on sheet";
             }
 
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == false) && ((mappingRow["Day_and_time_in_row"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == false) && ((mappingRow["Day_and_time_in_row"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkRange = mappingRow["Day_and_time_in_row"] as Bramelor.Excel.Intertop.Range;
+                checkRange = mappingRow["Day_and_time_in_row"] as Bramelor.Excel.Interop.Range;
                 if (!VerifyOneAreasInRange(checkRange) || checkRange.Columns.Count > 1) message = "Specified Day & Time contains more than one column";
                 else if (!VerifyContainsRange(importRange, checkRange)) message = "Specified Day & Time is out of selected data on sheet";
             }
 
-            Bramelor.Excel.Intertop.Range checkDayTimeRange;
+            Bramelor.Excel.Interop.Range checkDayTimeRange;
             // A day-and-time mapping may be one column, two adjacent columns, or two separate
             // single-column areas. Anything wider, or more areas, is rejected. The containment
             // check accepts a cell inside any area of the data range.
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price1_day_and_time_in_column"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price1_day_and_time_in_column"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkDayTimeRange = (Bramelor.Excel.Intertop.Range)mappingRow["Price1_day_and_time_in_column"];
+                checkDayTimeRange = (Bramelor.Excel.Interop.Range)mappingRow["Price1_day_and_time_in_column"];
                 if (checkDayTimeRange.Areas.Count == 1)
                 {
                     if (checkDayTimeRange.Columns.Count == 1)
@@ -746,9 +746,9 @@ namespace Bramelor.Interconnect.Rates
                 }
                 else message = "Specified Day & Time range contains more than two columns";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price2_day_and_time_in_column"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price2_day_and_time_in_column"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkDayTimeRange = (Bramelor.Excel.Intertop.Range)mappingRow["Price2_day_and_time_in_column"];
+                checkDayTimeRange = (Bramelor.Excel.Interop.Range)mappingRow["Price2_day_and_time_in_column"];
                 if (checkDayTimeRange.Areas.Count == 1)
                 {
                     if (checkDayTimeRange.Columns.Count == 1)
@@ -768,9 +768,9 @@ namespace Bramelor.Interconnect.Rates
                 }
                 else message = "Specified Day & Time range contains more than two columns";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price3_day_and_time_in_column"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price3_day_and_time_in_column"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkDayTimeRange = (Bramelor.Excel.Intertop.Range)mappingRow["Price3_day_and_time_in_column"];
+                checkDayTimeRange = (Bramelor.Excel.Interop.Range)mappingRow["Price3_day_and_time_in_column"];
                 if (checkDayTimeRange.Areas.Count == 1)
                 {
                     if (checkDayTimeRange.Columns.Count == 1)
@@ -790,9 +790,9 @@ namespace Bramelor.Interconnect.Rates
                 }
                 else message = "Specified Day & Time range contains more than two columns";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price4_day_and_time_in_column"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price4_day_and_time_in_column"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkDayTimeRange = (Bramelor.Excel.Intertop.Range)mappingRow["Price4_day_and_time_in_column"];
+                checkDayTimeRange = (Bramelor.Excel.Interop.Range)mappingRow["Price4_day_and_time_in_column"];
                 if (checkDayTimeRange.Areas.Count == 1)
                 {
                     if (checkDayTimeRange.Columns.Count == 1)
@@ -812,9 +812,9 @@ namespace Bramelor.Interconnect.Rates
                 }
                 else message = "Specified Day & Time range contains more than two columns";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price5_day_and_time_in_column"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == true) && ((mappingRow["Price5_day_and_time_in_column"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkDayTimeRange = (Bramelor.Excel.Intertop.Range)mappingRow["Price5_day_and_time_in_column"];
+                checkDayTimeRange = (Bramelor.Excel.Interop.Range)mappingRow["Price5_day_and_time_in_column"];
                 if (checkDayTimeRange.Areas.Count == 1)
                 {
                     if (checkDayTimeRange.Columns.Count == 1)
@@ -834,9 +834,9 @@ namespace Bramelor.Interconnect.Rates
                 }
                 else message = "Specified Day & Time range contains more than two columns";
             }
-            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == false) && ((mappingRow["Day_and_time_in_row"] as Bramelor.Excel.Intertop.Range) != null))))
+            if ((string.IsNullOrEmpty(message) && ((mappingRow.IsPrices_in_columns == false) && ((mappingRow["Day_and_time_in_row"] as Bramelor.Excel.Interop.Range) != null))))
             {
-                checkDayTimeRange = (Bramelor.Excel.Intertop.Range)mappingRow["Day_and_time_in_row"];
+                checkDayTimeRange = (Bramelor.Excel.Interop.Range)mappingRow["Day_and_time_in_row"];
                 if (checkDayTimeRange.Areas.Count == 1)
                 {
                     if (checkDayTimeRange.Columns.Count == 1)
@@ -863,10 +863,10 @@ namespace Bramelor.Interconnect.Rates
                 // field, not a cell address.
                 for (int i = 0; i < dateList.Count; i++)
                 {
-                    if ((mappingRow[dateList[i]] as Bramelor.Excel.Intertop.Range) != null)
+                    if ((mappingRow[dateList[i]] as Bramelor.Excel.Interop.Range) != null)
                     {
                         object dateValue = null;
-                        if (!VerifyRangeType((Bramelor.Excel.Intertop.Range)mappingRow[dateList[i]], typeof(System.DateTime), out dateValue))
+                        if (!VerifyRangeType((Bramelor.Excel.Interop.Range)mappingRow[dateList[i]], typeof(System.DateTime), out dateValue))
                         {
                             message = "Unsupported date format ‘" + dateList[i] + "’";
                             break;
@@ -879,7 +879,7 @@ namespace Bramelor.Interconnect.Rates
             if (!string.IsNullOrEmpty(message))
             {
                 MessageItem messageItem = new MessageItem(message, MessageType.Error);
-                if (rangeParent != null) messageItem.Address = "'" + rangeParent.Worksheet.Name + "'!" + Bramelor.Excel.Intertop.ExcelExtensions.GetAddress(rangeParent);
+                if (rangeParent != null) messageItem.Address = "'" + rangeParent.Worksheet.Name + "'!" + Bramelor.Excel.Interop.ExcelExtensions.GetAddress(rangeParent);
                 messageList.Add(messageItem);
                 adapter.BreakCurrentOperation(0, "Break operation");
                 return 2;
@@ -905,9 +905,9 @@ namespace Bramelor.Interconnect.Rates
                         if ((mappingRow[ndc.ColumnName] == null) || (mappingRow[ndc.ColumnName] == System.DBNull.Value)) continue;
                         if ((ndc.ColumnName == "Data_on_sheet")) continue;
 
-                        if ((dateList.Contains(ndc.ColumnName)) && (mappingRow[dateList.First<string>(delegate(string s) { return s == ndc.ColumnName; })] as Bramelor.Excel.Intertop.Range) != null)
+                        if ((dateList.Contains(ndc.ColumnName)) && (mappingRow[dateList.First<string>(delegate(string s) { return s == ndc.ColumnName; })] as Bramelor.Excel.Interop.Range) != null)
                         {
-                            Bramelor.Excel.Intertop.Range dateRange = (Bramelor.Excel.Intertop.Range)mappingRow[dateList.First<string>(delegate(string s) { return s == ndc.ColumnName; })];
+                            Bramelor.Excel.Interop.Range dateRange = (Bramelor.Excel.Interop.Range)mappingRow[dateList.First<string>(delegate(string s) { return s == ndc.ColumnName; })];
                             object dateValue = null;
                             if (VerifyRangeType(dateRange, typeof(System.DateTime), out dateValue)) actionRow[ndc.ColumnName] = dateValue;
                         }
@@ -924,7 +924,7 @@ namespace Bramelor.Interconnect.Rates
 
                             if ((ndc.ColumnName == "Dial_code") || (ndc.ColumnName == "Description") || (ndc.ColumnName == "CSCD_country") || (ndc.ColumnName == "CSCD_region") || (ndc.ColumnName == "CSCD_type") || (ndc.ColumnName == "Currency_code") || (ndc.ColumnName == "Billing_increment") || (ndc.ColumnName == "Start_date") || (ndc.ColumnName == "End_date") || (ndc.ColumnName == "Change_type") || (ndc.ColumnName == "In_rows_price") || (ndc.ColumnName == "Price1_in_column") || (ndc.ColumnName == "Price2_in_column") || (ndc.ColumnName == "Price3_in_column") || (ndc.ColumnName == "Price4_in_column") || (ndc.ColumnName == "Price5_in_column") || (ndc.ColumnName == "Price_in_rows_column") || (ndc.ColumnName == "Day_and_time_in_row"))
                             {
-                                Bramelor.Excel.Intertop.Range rangeInfo = mappingRow[ndc.ColumnName] as Bramelor.Excel.Intertop.Range;
+                                Bramelor.Excel.Interop.Range rangeInfo = mappingRow[ndc.ColumnName] as Bramelor.Excel.Interop.Range;
                                 if ((rangeInfo != null))
                                     actionRow[ndc.ColumnName] = "Column-" + (rangeInfo.Column - importRange.Column).ToString();
                                 else
@@ -932,7 +932,7 @@ namespace Bramelor.Interconnect.Rates
                             }
                             else if ((ndc.ColumnName == "Start_date_same") || (ndc.ColumnName == "Start_date_increase") || (ndc.ColumnName == "Start_date_decrease") || (ndc.ColumnName == "Start_date_new") || (ndc.ColumnName == "Start_date_close") || (ndc.ColumnName == "End_date_same") || (ndc.ColumnName == "End_date_increase") || (ndc.ColumnName == "End_date_decrease") || (ndc.ColumnName == "End_date_new") || (ndc.ColumnName == "Same") || (ndc.ColumnName == "Increase") || (ndc.ColumnName == "Decrease") || (ndc.ColumnName == "New") || (ndc.ColumnName == "Close") || (ndc.ColumnName == "Price1_in_row_marker") || (ndc.ColumnName == "Price2_in_row_marker") || (ndc.ColumnName == "Price3_in_row_marker") || (ndc.ColumnName == "Price4_in_row_marker") || (ndc.ColumnName == "Price5_in_row_marker"))
                             {
-                                Bramelor.Excel.Intertop.Range colorMarkerRange = mappingRow[ndc.ColumnName] as Bramelor.Excel.Intertop.Range;
+                                Bramelor.Excel.Interop.Range colorMarkerRange = mappingRow[ndc.ColumnName] as Bramelor.Excel.Interop.Range;
                                 if ((colorMarkerRange != null))
                                     actionRow[ndc.ColumnName] = colorMarkerRange.Value;
                                 else
@@ -942,7 +942,7 @@ namespace Bramelor.Interconnect.Rates
                             }
                             else if ((ndc.ColumnName == "Price1_day_and_time_in_column") || (ndc.ColumnName == "Price2_day_and_time_in_column") || (ndc.ColumnName == "Price3_day_and_time_in_column") || (ndc.ColumnName == "Price4_day_and_time_in_column") || (ndc.ColumnName == "Price5_day_and_time_in_column") || (ndc.ColumnName == "Day_and_time_in_row"))
                             {
-                                Bramelor.Excel.Intertop.Range daytTmeRange = mappingRow[ndc.ColumnName] as Bramelor.Excel.Intertop.Range;
+                                Bramelor.Excel.Interop.Range daytTmeRange = mappingRow[ndc.ColumnName] as Bramelor.Excel.Interop.Range;
                                 if ((daytTmeRange != null))
                                 {
                                     if (daytTmeRange.Areas.Count == 1)
@@ -1020,7 +1020,7 @@ namespace Bramelor.Interconnect.Rates
         /// <summary>Проверяет, состоит ли диапазоне, из одного непрерывного диапазона</summary>
         /// <param name="targetRange">Диапазон</param>
         /// <returns>Истина - состоит из одного непрерывного диапазона, ложь - нет</returns>
-        private static bool VerifyOneAreasInRange(Bramelor.Excel.Intertop.Range targetRange)
+        private static bool VerifyOneAreasInRange(Bramelor.Excel.Interop.Range targetRange)
         {
             if (targetRange.Areas.Count > 1) return false;
             return true;
@@ -1030,7 +1030,7 @@ namespace Bramelor.Interconnect.Rates
         /// <param name="parentRange">Внешний диапазон</param>
         /// <param name="containsRange">Вложенный диапазон</param>
         /// <returns>Истина - диапазон входит во внешний, ложь - не входит</returns>
-        private static bool VerifyContainsRange(Bramelor.Excel.Intertop.Range parentRange, Bramelor.Excel.Intertop.Range containsRange)
+        private static bool VerifyContainsRange(Bramelor.Excel.Interop.Range parentRange, Bramelor.Excel.Interop.Range containsRange)
         {
             // The nested range must lie fully inside the outer one. Ends are compared as start +
             // count, one past the last row or column. For example, outer rows 2..11 (2 + 10 = 12)
@@ -1045,7 +1045,7 @@ namespace Bramelor.Interconnect.Rates
         /// True when every area of containsRange lies inside some area of parentRange. Each area is
         /// matched on its own, so the areas may fall into different parent areas.
         /// </summary>
-        private static bool VerifyMultiplicityContainsRange(Bramelor.Excel.Intertop.Range parentRange, Bramelor.Excel.Intertop.Range containsRange)
+        private static bool VerifyMultiplicityContainsRange(Bramelor.Excel.Interop.Range parentRange, Bramelor.Excel.Interop.Range containsRange)
         {
             bool returnValue = true;
             for (int i = 1; i <= containsRange.Areas.Count; i++)
@@ -1073,7 +1073,7 @@ namespace Bramelor.Interconnect.Rates
         /// <param name="destinationType">Желаемый тип данных</param>
         /// <param name="rangeValue">Значения триведённоё к указанному типу</param>
         /// <returns>Возвращает истину есле преобразование удачное</returns>
-        private static bool VerifyRangeType(Bramelor.Excel.Intertop.Range targetRange, System.Type destinationType, out object rangeValue)
+        private static bool VerifyRangeType(Bramelor.Excel.Interop.Range targetRange, System.Type destinationType, out object rangeValue)
         {
             // Only a range that has more than one row and more than one column is rejected. A
             // single row or a single column passes, but Value must still match the target type.
@@ -1123,7 +1123,7 @@ namespace Bramelor.Interconnect.Rates
         /// <summary>
         /// Прерывает текущую операцию в Excel
         /// </summary>
-        public static void BreakCurrentOperation(Bramelor.Excel.Intertop.Application breakApp)
+        public static void BreakCurrentOperation(Bramelor.Excel.Interop.Application breakApp)
         {
             if (IsBrameLorRatesServiceInstaled(breakApp))
             {
@@ -1143,8 +1143,8 @@ namespace Bramelor.Interconnect.Rates
         /// Keyed by Excel process id, and filled when a workbook is moved to a new instance and the
         /// old one is left empty.
         /// </summary>
-        private static System.Collections.Generic.Dictionary<int, Bramelor.Excel.Intertop.Application> _excelExitList
-            = new System.Collections.Generic.Dictionary<int, Bramelor.Excel.Intertop.Application>();
+        private static System.Collections.Generic.Dictionary<int, Bramelor.Excel.Interop.Application> _excelExitList
+            = new System.Collections.Generic.Dictionary<int, Bramelor.Excel.Interop.Application>();
 
         /// <summary>
         /// The static constructor only wires the elapsed handler; the timer's interval and start
@@ -1159,7 +1159,7 @@ namespace Bramelor.Interconnect.Rates
         /// The live dictionary is exposed, not a copy. Callers that change it should lock on it, as
         /// the timer does.
         /// </summary>
-        public static System.Collections.Generic.Dictionary<int, Bramelor.Excel.Intertop.Application> ExcelExitList
+        public static System.Collections.Generic.Dictionary<int, Bramelor.Excel.Interop.Application> ExcelExitList
         {
             get { return _excelExitList; }
         }
@@ -1178,7 +1178,7 @@ namespace Bramelor.Interconnect.Rates
                 // same dictionary.
                 lock (_excelExitList)
                 {
-                    System.Collections.Generic.KeyValuePair<int, Bramelor.Excel.Intertop.Application>[] kvpArray = _excelExitList.ToArray<System.Collections.Generic.KeyValuePair<int, Bramelor.Excel.Intertop.Application>>();
+                    System.Collections.Generic.KeyValuePair<int, Bramelor.Excel.Interop.Application>[] kvpArray = _excelExitList.ToArray<System.Collections.Generic.KeyValuePair<int, Bramelor.Excel.Interop.Application>>();
                     for (int i = 0; i < kvpArray.Length; i++) KillMonitoring(kvpArray[i]);
                 }
             }
@@ -1190,7 +1190,7 @@ namespace Bramelor.Interconnect.Rates
         /// are open, Excel is asked to quit and the process is killed if it survives. If the user
         /// has opened workbooks, the instance is left running and no longer tracked.
         /// </summary>
-        private static void KillMonitoring(System.Collections.Generic.KeyValuePair<int, Bramelor.Excel.Intertop.Application> kvp)
+        private static void KillMonitoring(System.Collections.Generic.KeyValuePair<int, Bramelor.Excel.Interop.Application> kvp)
         {
             System.Diagnostics.Process process = null;
             // GetProcessById throws when no process has that id, so a null process here means the

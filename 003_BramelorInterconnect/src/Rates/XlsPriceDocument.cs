@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 using Bramelor.Excel;
 using Bramelor.Application.Settings;
 using System.ComponentModel;
@@ -11,13 +11,13 @@ namespace Bramelor.Interconnect.Rates
 	public class XlsPriceDocument : INotifyPropertyChanged, IDisposable
 	{
 		private Bramelor.Application.ITypedServiceProvider _serviceProvider;
-		private Bramelor.Excel.Intertop.Workbook _xlsWorkbook; 
+		private Bramelor.Excel.Interop.Workbook _xlsWorkbook; 
 		private Bramelor.Excel.XlsVbaReport _xlsVbaRep;
 		private MarkingSheetRangeDataTable _paramsSheetRangeDataTable;
 		DocumentState _currentState = DocumentState.Opened;
 		List<string> _parameterNamesList = new List<string>();
 		
-		public XlsPriceDocument(Bramelor.Excel.Intertop.Workbook xlsWorkbook)
+		public XlsPriceDocument(Bramelor.Excel.Interop.Workbook xlsWorkbook)
 		{
 			_xlsWorkbook = xlsWorkbook;
 			InitializeApp(_xlsWorkbook.Application);
@@ -26,7 +26,7 @@ namespace Bramelor.Interconnect.Rates
 
 		public XlsPriceDocument(string xlsFullPath)
 		{
-			Bramelor.Excel.Intertop.Application app = new ApplicationClass() as Bramelor.Excel.Intertop.Application;
+			Bramelor.Excel.Interop.Application app = new ApplicationClass() as Bramelor.Excel.Interop.Application;
 			InitializeApp(app);
 			_xlsWorkbook = app.Workbooks.Open(xlsFullPath);
 			InitializeDocument();
@@ -244,7 +244,7 @@ namespace Bramelor.Interconnect.Rates
 					// filled cell above (from a filled cell it would jump to the block's top).
 					lastRowRange = lastRowRange.Offset(-1, 0);
 					if (lastRowRange.Cells[1, 1].Value == null)
-						lastRowRange = lastRowRange[Excel.Intertop.XlDirection.xlUp];
+						lastRowRange = lastRowRange[Excel.Interop.XlDirection.xlUp];
 					// Moving above the start row means no row at or below the marked start holds
 					// codes.
 					if (lastRowRange.Row < mComPaster.Row)
@@ -263,7 +263,7 @@ namespace Bramelor.Interconnect.Rates
 
 				// The parameter value becomes a formula returning the absolute A1 address as text,
 				// so the sheet keeps the resolved range.
-				var fStr = string.Format("=\"{0}\"", cmNewRange[cmNewRange.Row, cmNewRange.Column, Bramelor.Excel.Intertop.XlReferenceStyle.xlA1, true, false]);
+				var fStr = string.Format("=\"{0}\"", cmNewRange[cmNewRange.Row, cmNewRange.Column, Bramelor.Excel.Interop.XlReferenceStyle.xlA1, true, false]);
 
 				cRow["[Value]"] = new object[]{fStr};
 				mComPaster = cmNewRange;
@@ -346,7 +346,7 @@ namespace Bramelor.Interconnect.Rates
 		}
 		#endregion
 
-		private void InitializeApp(Bramelor.Excel.Intertop.Application app)
+		private void InitializeApp(Bramelor.Excel.Interop.Application app)
 		{
 			// Excel is shown so the user can mark parameters interactively. Alerts stay off until
 			// UnInitializeApp turns them back on.
@@ -392,14 +392,14 @@ namespace Bramelor.Interconnect.Rates
 				_referenceBooks.Add(bookrow["[Name]"][0].ToString(), new ReferenceBook(this, bookrow["[Name]"][0].ToString()));
 			// The handler is attached here and detached in UnInitializeDocument. Both sides must
 			// cast to the same delegate type, or removal will not match.
-			_xlsWorkbook.BeforeClose += ((Bramelor.Excel.Intertop.WorkbookEvents_BeforeCloseEventHandler)(_xlsWorkbook_BeforeClose));
+			_xlsWorkbook.BeforeClose += ((Bramelor.Excel.Interop.WorkbookEvents_BeforeCloseEventHandler)(_xlsWorkbook_BeforeClose));
 			_paramsSheetRangeDataTable.StartMonitoring();
 		}
 
 		private void UnInitializeDocument()
 		{
 			_referenceBooks.Clear();
-			_xlsWorkbook.BeforeClose -= ((Bramelor.Excel.Intertop.WorkbookEvents_BeforeCloseEventHandler)(_xlsWorkbook_BeforeClose));
+			_xlsWorkbook.BeforeClose -= ((Bramelor.Excel.Interop.WorkbookEvents_BeforeCloseEventHandler)(_xlsWorkbook_BeforeClose));
 			_paramsSheetRangeDataTable.StopMonitoring();
 		}
 
@@ -424,7 +424,7 @@ namespace Bramelor.Interconnect.Rates
 			set{ _xlsWorkbook.Application.Visible = value;}
 		}
 
-		public Bramelor.Excel.Intertop.Worksheet MarkingSheet
+		public Bramelor.Excel.Interop.Worksheet MarkingSheet
 		{
 			get
 			{
@@ -436,7 +436,7 @@ namespace Bramelor.Interconnect.Rates
 			}
 		}
 
-		public Bramelor.Excel.Intertop.Worksheet ReferenceSheet
+		public Bramelor.Excel.Interop.Worksheet ReferenceSheet
 		{
 			get
 			{
@@ -446,7 +446,7 @@ namespace Bramelor.Interconnect.Rates
 			}
 		}
 
-		public Bramelor.Excel.Intertop.Workbook Workbook
+		public Bramelor.Excel.Interop.Workbook Workbook
 		{
 			get { return _xlsWorkbook; } 
 		}
@@ -497,7 +497,7 @@ namespace Bramelor.Interconnect.Rates
 			/// The first row is the caption, and the remaining rows are data. A one-row list still
 			/// gets a one-row data range below the caption, so Resize never receives zero.
 			/// </summary>
-			protected override void GetExcelRanges(out Bramelor.Excel.Intertop.Range captionRange, out Bramelor.Excel.Intertop.Range dataRange)
+			protected override void GetExcelRanges(out Bramelor.Excel.Interop.Range captionRange, out Bramelor.Excel.Interop.Range dataRange)
 			{
 				var range = _ownerDocument.GetReferenceList(_bookName);
 				captionRange = range.Cells[1, 1].Resize(1, range.Columns.Count);

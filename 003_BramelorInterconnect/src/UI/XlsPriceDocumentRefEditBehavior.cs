@@ -311,8 +311,8 @@ namespace Bramelor.Interconnect.UI
                         // _enter is set on Enter and cleared on Leave.
                         if (_enter)
                         {
-                                if (_document.Workbook.Application.WindowState == Bramelor.Excel.Intertop.XlWindowState.xlMinimized)
-                                        _document.Workbook.Application.WindowState = Bramelor.Excel.Intertop.XlWindowState.xlNormal;
+                                if (_document.Workbook.Application.WindowState == Bramelor.Excel.Interop.XlWindowState.xlMinimized)
+                                        _document.Workbook.Application.WindowState = Bramelor.Excel.Interop.XlWindowState.xlNormal;
                                 _document.Workbook.Application.Activate();
                         }
                 }
@@ -331,8 +331,8 @@ namespace Bramelor.Interconnect.UI
                         _document.ParamsRangeDataTable["[MarkingMode]", "[Value]"] = true;
                         _document.ParamsRangeDataTable["[ActiveMarkingParam]", "[Value]"] = _parameterName;
 
-                        if (_document.Workbook.Application.WindowState == Bramelor.Excel.Intertop.XlWindowState.xlMinimized)
-                                _document.Workbook.Application.WindowState = Bramelor.Excel.Intertop.XlWindowState.xlNormal;
+                        if (_document.Workbook.Application.WindowState == Bramelor.Excel.Interop.XlWindowState.xlMinimized)
+                                _document.Workbook.Application.WindowState = Bramelor.Excel.Interop.XlWindowState.xlNormal;
 
                         string str = _document.ParamsRangeDataTable[_parameterName, "[Value]"].ToString();
                         var matches = ParseRanges(str);
@@ -343,7 +343,7 @@ namespace Bramelor.Interconnect.UI
                         {
                                 var first = matches.First();
                                 var sheetName = first.Groups["5"].Value;
-                                Bramelor.Excel.Intertop._Worksheet wksh = (Bramelor.Excel.Intertop._Worksheet)_document.Workbook.Worksheets[sheetName];
+                                Bramelor.Excel.Interop._Worksheet wksh = (Bramelor.Excel.Interop._Worksheet)_document.Workbook.Worksheets[sheetName];
                                 wksh.Activate();
                         }
                 }

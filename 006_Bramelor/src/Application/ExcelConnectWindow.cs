@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Bramelor.UI;
 using Bramelor.Excel;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 
 namespace Bramelor.Application
 {
@@ -60,9 +60,9 @@ namespace Bramelor.Application
                     else
                             e2.Value = String.Format("- workbook '{0}', '{1}'", wb.Name, wb.FullName);
                 }
-                else if (e2.Value is Bramelor.Excel.Intertop.Application)
+                else if (e2.Value is Bramelor.Excel.Interop.Application)
                 {
-                    Bramelor.Excel.Intertop.Application app = e2.Value as Bramelor.Excel.Intertop.Application;
+                    Bramelor.Excel.Interop.Application app = e2.Value as Bramelor.Excel.Interop.Application;
                     uint procId;
                     // The process id is taken from the application's window handle, so an
                     // application item shows as its name and that id, e.g. the name followed by
@@ -194,7 +194,7 @@ namespace Bramelor.Application
                 select wb;
 
             // отображение
-            Bramelor.Excel.Intertop.Application prevApp = null;
+            Bramelor.Excel.Interop.Application prevApp = null;
             // Ordering by Hwnd, then Name, keeps each application's workbooks together, so one
             // header item comes before each group.
             foreach (Workbook wb in query)

@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 using System.Windows.Forms;
 
-using ExRun = Bramelor.Excel.Intertop.Application;
+using ExRun = Bramelor.Excel.Interop.Application;
 using Bramelor.UI;
 using System.Runtime.InteropServices;
 using Bramelor.Application.Tests;
@@ -26,7 +26,7 @@ namespace Bramelor.Application
         {
         }
 
-        public void Connect(Excel.Intertop.Workbook wb)
+        public void Connect(Excel.Interop.Workbook wb)
         {
             // Excel is made visible and restored before it is brought to the top, so the modal
             // form does not open over a hidden or minimized window.
@@ -39,7 +39,7 @@ namespace Bramelor.Application
             ShowExcelForm(wb);
         }
 
-        public void ShowExcelForm(Excel.Intertop.Workbook wb)
+        public void ShowExcelForm(Excel.Interop.Workbook wb)
         {
             Form parentWindow = this.GetApplicationControlBase().FindForm();
             // Requires the UI control to exist, because GetApplicationControlBase returns null
@@ -55,11 +55,11 @@ namespace Bramelor.Application
         {
             // Matches a workbook that is already open with exactly this full path.
             var wbs = Excel.RotUtil.Enum(filterFunc,
-                (x) => x is Excel.Intertop.Workbook &&
-                    (x as Excel.Intertop.Workbook).FullName == fileName).Cast<Excel.Intertop.Workbook>();
+                (x) => x is Excel.Interop.Workbook &&
+                    (x as Excel.Interop.Workbook).FullName == fileName).Cast<Excel.Interop.Workbook>();
             // Materialized so the table is enumerated once, not again by both Count and First.
             wbs = wbs.ToArray();
-            Excel.Intertop.Workbook wb = null;
+            Excel.Interop.Workbook wb = null;
             if(wbs.Count() == 0)
             {
                 ExRun app = null;

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 
 namespace Bramelor.Application
 {

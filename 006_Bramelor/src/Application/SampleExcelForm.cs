@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Bramelor.Excel;
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 using Bramelor.UI;
 using Bramelor.UI.Editors;
 

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Collections;
 
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 using Bramelor.UI.Editors;
 using Bramelor.UI;
 using System.Drawing;
@@ -62,14 +62,14 @@ namespace Bramelor.Excel
             }
         }
 
-        Intertop.Application _excel;
-        public Intertop.Application ExcelApplication {
+        Interop.Application _excel;
+        public Interop.Application ExcelApplication {
             get { return this._excel; }
             set { this._excel = value; }
         }
 
         // Excel
-        Intertop.Workbook _workbook;
+        Interop.Workbook _workbook;
 
         /// <summary>
         /// Text boxes that currently have focus; the selection handler is attached while this set
@@ -77,10 +77,10 @@ namespace Bramelor.Excel
         /// </summary>
         HashSet<object> _sinked = new HashSet<object>();
 
-        public Intertop.Workbook Workbook
+        public Interop.Workbook Workbook
         {
-            get { return (Intertop.Workbook)this._workbook; }
-            set { this._workbook = (Intertop.Workbook)value; }
+            get { return (Interop.Workbook)this._workbook; }
+            set { this._workbook = (Interop.Workbook)value; }
         }
 
         #region Overrides
@@ -103,7 +103,7 @@ namespace Bramelor.Excel
             foreach (ComboEdit ce in GetComboEditList())
             {
                 this._range = null;
-                ce.Value = (Intertop.Range)null;
+                ce.Value = (Interop.Range)null;
             }
         }
 
@@ -128,8 +128,8 @@ namespace Bramelor.Excel
                     // picked.
                     if (e.Control)
                     {
-                        Worksheet worksheet = ((Intertop._Workbook)Workbook).ActiveSheet as Intertop.Worksheet;
-                        Intertop.Range destination = ((Intertop._Application)((Intertop._Workbook)Workbook).Application).Selection as Intertop.Range;
+                        Worksheet worksheet = ((Interop._Workbook)Workbook).ActiveSheet as Interop.Worksheet;
+                        Interop.Range destination = ((Interop._Application)((Interop._Workbook)Workbook).Application).Selection as Interop.Range;
                         if (worksheet != null && destination != null)
                             ExcelApplication_OnSheetSelectionChange(worksheet, destination);
                     }
@@ -185,8 +185,8 @@ namespace Bramelor.Excel
 
                 // Activate the owner sheet first when another sheet is active before showing and
                 // selecting the range.
-                if(!object.ReferenceEquals( ((Intertop._Application)this._range.Application).ActiveSheet, this._range.Parent))
-                    ((Intertop._Worksheet)(this._range.Parent as Worksheet)).Activate();
+                if(!object.ReferenceEquals( ((Interop._Application)this._range.Application).ActiveSheet, this._range.Parent))
+                    ((Interop._Worksheet)(this._range.Parent as Worksheet)).Activate();
 
                 this._range.Show();
                 this._range.Select();
@@ -209,7 +209,7 @@ namespace Bramelor.Excel
         {
             if (this.ExcelApplication != null)
             {
-                ((Intertop.AppEvents_Event)this.ExcelApplication).SheetSelectionChange += new Bramelor.Excel.Intertop.AppEvents_SheetSelectionChangeEventHandler(this.ExcelApplication_OnSheetSelectionChange);
+                ((Interop.AppEvents_Event)this.ExcelApplication).SheetSelectionChange += new Bramelor.Excel.Interop.AppEvents_SheetSelectionChangeEventHandler(this.ExcelApplication_OnSheetSelectionChange);
             }
         }
 
@@ -217,34 +217,34 @@ namespace Bramelor.Excel
         {
             if (this.ExcelApplication != null)
             {
-                ((Intertop.AppEvents_Event)this.ExcelApplication).SheetSelectionChange -= new Bramelor.Excel.Intertop.AppEvents_SheetSelectionChangeEventHandler(this.ExcelApplication_OnSheetSelectionChange);
+                ((Interop.AppEvents_Event)this.ExcelApplication).SheetSelectionChange -= new Bramelor.Excel.Interop.AppEvents_SheetSelectionChangeEventHandler(this.ExcelApplication_OnSheetSelectionChange);
             }
         }
 
-        Intertop.Range _range;
+        Interop.Range _range;
         /// <summary>
         /// Setting goes through the selection handler, so the text and all fields are updated; a
         /// null value fails on the Worksheet access.
         /// </summary>
-        public Intertop.Range Range
+        public Interop.Range Range
         {
             get { 
                 return this._range;
             }
             set
             {
-                this.ExcelApplication_OnSheetSelectionChange(((Intertop.Range)value).Worksheet, (Intertop.Range)value);
+                this.ExcelApplication_OnSheetSelectionChange(((Interop.Range)value).Worksheet, (Interop.Range)value);
             }
         }
 
-        void ExcelApplication_OnSheetSelectionChange(Object sender, Intertop.Range Target)
+        void ExcelApplication_OnSheetSelectionChange(Object sender, Interop.Range Target)
         {
             //Make sure that the workbook is the same one as Workbook (do not handle other workbooks' events)
             if (Workbook != null)
             {
                 // Events from a workbook with another name are ignored; with no Workbook set,
                 // every workbook is accepted.
-                if (((Intertop._Workbook)(((Intertop._Worksheet)(sender as Worksheet)).Parent as Workbook)).Name != ((Intertop._Workbook)Workbook).Name) return;
+                if (((Interop._Workbook)(((Interop._Worksheet)(sender as Worksheet)).Parent as Workbook)).Name != ((Interop._Workbook)Workbook).Name) return;
             }
 
             _range = Target;
@@ -254,13 +254,13 @@ namespace Bramelor.Excel
             Worksheet foreignSheet;
             // Multi-area selections join their areas with commas, e.g. two areas give
             // $A$1:$A$3,$C$1.
-            foreach (Intertop.Range r in (IEnumerable)Target.Areas)
+            foreach (Interop.Range r in (IEnumerable)Target.Areas)
             {
-                foreignSheet = (Intertop.Worksheet)(((Intertop.Range)r).Parent as Worksheet);
+                foreignSheet = (Interop.Worksheet)(((Interop.Range)r).Parent as Worksheet);
                 if (range_string.Length > 0) range_string += ",";
                 if (this.UseSheetAddress)
-                    range_string += "'" + ((Intertop._Worksheet)foreignSheet).Name + "'" + "!";
-                range_string += ((Intertop.Range)r).GetAddress();
+                    range_string += "'" + ((Interop._Worksheet)foreignSheet).Name + "'" + "!";
+                range_string += ((Interop.Range)r).GetAddress();
             }
 
             //find our behavior's combo edits
@@ -355,7 +355,7 @@ namespace Bramelor.Excel
                         };
 
                     // Owned by the spreadsheet's main window so the pop-out stays above it.
-                    refForm.Show((IWin32Window)new NativeWindowWrapper(((Intertop._Application)((Intertop._Workbook)Workbook).Application).Hwnd));
+                    refForm.Show((IWin32Window)new NativeWindowWrapper(((Interop._Application)((Interop._Workbook)Workbook).Application).Hwnd));
                 }
                 finally
                 {

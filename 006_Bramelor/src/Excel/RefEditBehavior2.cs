@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Collections;
 
-using Bramelor.Excel.Intertop;
+using Bramelor.Excel.Interop;
 using Bramelor.UI.Editors;
 using Bramelor.UI;
 using System.Drawing;
@@ -42,14 +42,14 @@ namespace Bramelor.Excel
             }
         }
 
-        Intertop.Workbook _workbook;
+        Interop.Workbook _workbook;
 
         HashSet<object> _sinked = new HashSet<object>();
         
-        public Intertop.Workbook Workbook
+        public Interop.Workbook Workbook
         {
-            get { return (Intertop.Workbook)this._workbook; }
-            set { this._workbook = (Intertop.Workbook)value; }
+            get { return (Interop.Workbook)this._workbook; }
+            set { this._workbook = (Interop.Workbook)value; }
         }
 
         void TextBox_KeyDown(object sender, KeyEventArgs e)
@@ -74,8 +74,8 @@ namespace Bramelor.Excel
                 case Keys.V:
                     if (e.Control)
                     {
-                        Intertop.Worksheet worksheet = ((Intertop._Workbook)this.Workbook).ActiveSheet as Intertop.Worksheet;
-                        Intertop.Range destination = ((Intertop._Application)((Intertop._Workbook)this.Workbook).Application).Selection as Intertop.Range;
+                        Interop.Worksheet worksheet = ((Interop._Workbook)this.Workbook).ActiveSheet as Interop.Worksheet;
+                        Interop.Range destination = ((Interop._Application)((Interop._Workbook)this.Workbook).Application).Selection as Interop.Range;
                         // Ctrl+V puts the spreadsheet's current selection into each focused field.
                         foreach (TextBox textBox in this._sinked)
                         {
@@ -95,11 +95,11 @@ namespace Bramelor.Excel
         {
             foreach (ComboEdit ce_ in GetComboEditList())
             {
-                if (ce_.Value is Intertop.Range)
+                if (ce_.Value is Interop.Range)
                 {
                     try
                     {
-                        ((object)(ce_.Value as Intertop.Range).Application).ToString();
+                        ((object)(ce_.Value as Interop.Range).Application).ToString();
                     }
                     catch (COMException)
                     {
@@ -111,8 +111,8 @@ namespace Bramelor.Excel
                             // value is cleared.
                             string worksheetName = adress.Substring(0, adress.IndexOf('!'));
                             worksheetName = worksheetName.Trim('\'');
-                            Intertop.Worksheet destination = ((Intertop._Workbook)this.Workbook).Worksheets[worksheetName];
-                            Intertop.Range transferedRange = ExcelExtensions.GetRange(destination, adress);
+                            Interop.Worksheet destination = ((Interop._Workbook)this.Workbook).Worksheets[worksheetName];
+                            Interop.Range transferedRange = ExcelExtensions.GetRange(destination, adress);
                             ce_.Value = transferedRange;
                         }
                         catch (Exception)
@@ -125,14 +125,14 @@ namespace Bramelor.Excel
         }
 
         // worksheet may interfere
-        void SelectRange(Intertop.Range range)
+        void SelectRange(Interop.Range range)
         {
             if (range != null)
             {
                 try
                 {   // here will be exception on detached range
-                    if (!object.ReferenceEquals(((Intertop._Application)range.Application).ActiveSheet, range.Parent))
-                        ((Intertop._Worksheet)(range.Parent as Intertop.Worksheet)).Activate();
+                    if (!object.ReferenceEquals(((Interop._Application)range.Application).ActiveSheet, range.Parent))
+                        ((Interop._Worksheet)(range.Parent as Interop.Worksheet)).Activate();
 
                     range.Show();
                     range.Select();
@@ -147,12 +147,12 @@ namespace Bramelor.Excel
 
         }
 
-        void ExcelApplication_OnSheetSelectionChange(Object sender, Intertop.Range target)
+        void ExcelApplication_OnSheetSelectionChange(Object sender, Interop.Range target)
         {
             //Make sure that the workbook is the same one as Workbook (do not handle other workbooks' events)
             if (this.Workbook != null)
             {
-                if (((Intertop._Workbook)(((Intertop._Worksheet)(sender as Intertop.Worksheet)).Parent as Intertop.Workbook)).Name != ((Intertop._Workbook)this.Workbook).Name) return;
+                if (((Interop._Workbook)(((Interop._Worksheet)(sender as Interop.Worksheet)).Parent as Interop.Workbook)).Name != ((Interop._Workbook)this.Workbook).Name) return;
             }
 
             // Only focused fields receive the new selection.
@@ -220,7 +220,7 @@ namespace Bramelor.Excel
                         refEdit.GetTextBox().KeyDown -= keyDown;
                     };
 
-                    form.Show((IWin32Window)new NativeWindowWrapper(((Intertop._Application)((Intertop._Workbook)this.Workbook).Application).Hwnd));
+                    form.Show((IWin32Window)new NativeWindowWrapper(((Interop._Application)((Interop._Workbook)this.Workbook).Application).Hwnd));
                 }
                 finally
                 {
@@ -248,16 +248,16 @@ namespace Bramelor.Excel
         /// </summary>
         public override string DefaultStringForValue(object value)
         {
-            if (!(value is Intertop.Range)) return null;
+            if (!(value is Interop.Range)) return null;
 
             string range_string = "";
             Worksheet foreignSheet;
-            foreach (Intertop.Range r in (IEnumerable)(value as Intertop.Range).Areas)
+            foreach (Interop.Range r in (IEnumerable)(value as Interop.Range).Areas)
             {
-                foreignSheet = (Intertop.Worksheet)(((Intertop.Range)r).Parent as Intertop.Worksheet);
+                foreignSheet = (Interop.Worksheet)(((Interop.Range)r).Parent as Interop.Worksheet);
                 if (range_string.Length > 0) range_string += ",";
-                range_string += "'" + ((Intertop._Worksheet)foreignSheet).Name + "'" + "!";
-                range_string += ((Intertop.Range)r).GetAddress();
+                range_string += "'" + ((Interop._Worksheet)foreignSheet).Name + "'" + "!";
+                range_string += ((Interop.Range)r).GetAddress();
             }
             return range_string;
         }
@@ -295,7 +295,7 @@ namespace Bramelor.Excel
             // is null.
             if (this.Workbook != null)
             {
-                ((Intertop.AppEvents_Event)((Intertop._Workbook)this.Workbook).Application).SheetSelectionChange += new Bramelor.Excel.Intertop.AppEvents_SheetSelectionChangeEventHandler(this.ExcelApplication_OnSheetSelectionChange);
+                ((Interop.AppEvents_Event)((Interop._Workbook)this.Workbook).Application).SheetSelectionChange += new Bramelor.Excel.Interop.AppEvents_SheetSelectionChangeEventHandler(this.ExcelApplication_OnSheetSelectionChange);
             }
         }
 
@@ -303,7 +303,7 @@ namespace Bramelor.Excel
         {
             if (this.Workbook != null)
             {
-                ((Intertop.AppEvents_Event)((Intertop._Workbook)this.Workbook).Application).SheetSelectionChange -= new Bramelor.Excel.Intertop.AppEvents_SheetSelectionChangeEventHandler(this.ExcelApplication_OnSheetSelectionChange);
+                ((Interop.AppEvents_Event)((Interop._Workbook)this.Workbook).Application).SheetSelectionChange -= new Bramelor.Excel.Interop.AppEvents_SheetSelectionChangeEventHandler(this.ExcelApplication_OnSheetSelectionChange);
             }
         }
         
@@ -319,7 +319,7 @@ namespace Bramelor.Excel
 
         private void TextBox_Enter(object sender, EventArgs e)
         {
-            Intertop.Range range;
+            Interop.Range range;
 
             if (this._sinked.Count == 0)
             {
@@ -332,7 +332,7 @@ namespace Bramelor.Excel
             ComboEdit comboEdit = (sender as Control).Parent as ComboEdit;
             object value;
             if (comboEdit.TryGetValue(out value))
-                range = value as Intertop.Range;
+                range = value as Interop.Range;
             else
                 range = null;
 

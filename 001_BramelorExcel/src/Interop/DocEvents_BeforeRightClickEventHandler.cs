@@ -1,0 +1,9 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security;
+
+namespace Bramelor.Excel.Interop
+{
+    [ComVisible(false)]
+    public delegate void DocEvents_BeforeRightClickEventHandler(Range Target, ref bool Cancel);
+}

@@ -1,0 +1,8 @@
+using System.Runtime.InteropServices;
+using System.Security;
+
+namespace Bramelor.Excel.Interop
+{
+    [ComVisible(false)]
+    public delegate void DocEvents_DeactivateEventHandler();
+}

@@ -1,8 +1,0 @@
-using System.Runtime.InteropServices;
-using System.Security;
-
-namespace Bramelor.Excel.Intertop
-{
-    [ComVisible(false)]
-    public delegate void DocEvents_PivotTableUpdateEventHandler(PivotTable Target);
-}

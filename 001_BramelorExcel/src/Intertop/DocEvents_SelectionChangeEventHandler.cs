@@ -1,9 +1,0 @@
-using System;
-using System.Runtime.InteropServices;
-using System.Security;
-
-namespace Bramelor.Excel.Intertop
-{
-    [ComVisible(false)]
-    public delegate void DocEvents_SelectionChangeEventHandler(Range Target);
-}
