@@ -451,7 +451,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
         ColumnsSchedule.GetRow6().SetBorderColor(Color.FromKnownColor(KnownColor.White));
         ColumnsSchedule.GetRow6().SetTitle(ResourceStrings.ResolveString(-1196770501));
         ColumnsSchedule.GetRow6().SetSubtitle(string.Empty);
-        ColumnsSchedule.GetRow6().SetEditorVisible(true);
+        ColumnsSchedule.GetRow6().SetEditorHidden(true);
 
         RowsSchedule.GetRow1().SetBorderColor(Color.FromArgb(255, 250, 202));
         RowsSchedule.GetRow1().SetTitle("Timeframe 1");
@@ -471,7 +471,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
         RowsSchedule.GetRow6().SetBorderColor(Color.FromKnownColor(KnownColor.White));
         RowsSchedule.GetRow6().SetTitle(ResourceStrings.ResolveString(-1196770501));
         RowsSchedule.GetRow6().SetSubtitle(string.Empty);
-        RowsSchedule.GetRow6().SetEditorVisible(true);
+        RowsSchedule.GetRow6().SetEditorHidden(true);
 
         UpdateTimeframeSubtitles();
 

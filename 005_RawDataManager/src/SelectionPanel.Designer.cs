@@ -78,7 +78,7 @@ public sealed class SelectionPanel : System.Windows.Forms.UserControl
         return !GetEditor().Visible;
     }
 
-    public void SetEditorVisible(bool value)
+    public void SetEditorHidden(bool value)
     {
         GetEditor().Visible = !value;
         GetComboBox().Visible = !value;
