@@ -72,14 +72,14 @@ namespace Bramelor.UI.Editors
 		/// This moves the selection by the given step and wraps around at both ends. For 5 items,
 		/// stepping +1 from index 4 goes to 0.
 		/// </summary>
-		private void SelectNextItem(int shag)
+		private void SelectNextItem(int step)
 		{
-			if (listBox1.SelectedIndex + shag > listBox1.Items.Count - 1)
+			if (listBox1.SelectedIndex + step > listBox1.Items.Count - 1)
 				listBox1.SelectedIndex = 0;
-			else if (listBox1.SelectedIndex + shag < 0)
+			else if (listBox1.SelectedIndex + step < 0)
 				listBox1.SelectedIndex = listBox1.Items.Count - 1;
 			else
-				listBox1.SelectedIndex += shag;
+				listBox1.SelectedIndex += step;
 		}
 
 		protected override void OnResize(EventArgs e)
