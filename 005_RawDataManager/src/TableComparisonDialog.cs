@@ -114,7 +114,7 @@ public sealed partial class TableComparisonDialog: CustomDialog
     /// <summary>
     /// Shows the hint of the control in focus.
     /// </summary>
-    private void axv(string hint)
+    private void ShowHint(string hint)
     {
         this.richTextBoxHelp.Text = hint;
     }
@@ -169,21 +169,21 @@ public sealed partial class TableComparisonDialog: CustomDialog
             {   
                 // These cases must match the control Name values set in the designer.
                 case "comboEditData1":
-                    { axv(ImageResources.vl()); break; }
+                    { ShowHint(ImageResources.vl()); break; }
                 case "checkBoxAllowAllDataMatch":
-                    { axv(ImageResources.ve()); break; }
+                    { ShowHint(ImageResources.ve()); break; }
                 case "comboEditData2":
-                    { axv(ImageResources.vk()); break; }
+                    { ShowHint(ImageResources.vk()); break; }
                 case "checkBoxAllowAllDataMatch2":
-                    { axv(ImageResources.wj()); break; }
+                    { ShowHint(ImageResources.wj()); break; }
                 case "comboEditAttrib1":
-                    { axv(ImageResources.vn()); break; }
+                    { ShowHint(ImageResources.vn()); break; }
                 case "comboEditAttrib2":
-                    { axv(ImageResources.vo()); break; }
+                    { ShowHint(ImageResources.vo()); break; }
                 // Both pair mode buttons show the same image.
                 case "radioButtonBoth":
                 case "radioButtonData1":
-                    { axv(ImageResources.yj()); break; }
+                    { ShowHint(ImageResources.yj()); break; }
             }
         }
     }
