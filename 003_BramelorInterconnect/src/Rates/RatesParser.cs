@@ -142,8 +142,8 @@ namespace Bramelor.Interconnect.Rates
 
                 //check if we can delete leading zero
                 if (
-                    _cedesParameters.ContainsKey("deleteLeadingZero") && 
-                    _cedesParameters["deleteLeadingZero"].Trim() == "1"
+                    _codesParameters.ContainsKey("deleteLeadingZero") && 
+                    _codesParameters["deleteLeadingZero"].Trim() == "1"
                     )
                 {
                     //delete leading zero
@@ -221,17 +221,17 @@ namespace Bramelor.Interconnect.Rates
             }
             static string[] ParseNew(string source)
             {
-                string[] delimiterGroups = _cedesParameters["groupInnerListDelimiters"].Split(new string[] { "|" }, StringSplitOptions.None);
+                string[] delimiterGroups = _codesParameters["groupInnerListDelimiters"].Split(new string[] { "|" }, StringSplitOptions.None);
 
                 string result;
 
                 if (TryOneCode(source, out result))
                     return new string[] { result };
 
-                if (Regex.IsMatch(source, String.Format("^\\s*{0}\\s*$", _cedesParameters["notSupportedSourceText_regex"])))
+                if (Regex.IsMatch(source, String.Format("^\\s*{0}\\s*$", _codesParameters["notSupportedSourceText_regex"])))
                     throw new CodeParserException("Unsupported code value as rate parameter");
 
-                if (Regex.IsMatch(source, String.Format("^\\s*{0}\\s*$", _cedesParameters["redundantCodeText_regex"])))
+                if (Regex.IsMatch(source, String.Format("^\\s*{0}\\s*$", _codesParameters["redundantCodeText_regex"])))
                     return new string[] {};
 
                 string[] results;
@@ -245,7 +245,7 @@ namespace Bramelor.Interconnect.Rates
                 if (TryCodesGroupWithLeadingNumber(source, out results))
                     return results;
 
-                foreach (string delimiter in _cedesParameters["listDelimiters"].Split(new string[] { "|" }, StringSplitOptions.None))
+                foreach (string delimiter in _codesParameters["listDelimiters"].Split(new string[] { "|" }, StringSplitOptions.None))
                 {
                     string[] levels = source.Split(new string[] { delimiter }, StringSplitOptions.None);
 
@@ -306,7 +306,7 @@ namespace Bramelor.Interconnect.Rates
 
             static bool TryOneCode(string source, out string result)
             {
-                string pattern = String.Format(@"^\s*\{1}?(\d+)(({0})|(\x20*(\d+)?))\s*$", _cedesParameters["redundantCodePostfixForOneCodeAndCodesGroupWithLeadingNumber_regex"], _cedesParameters["redundantCodePrefixForOneCodeAndCodesGroupWithLeadingNumber"]);
+                string pattern = String.Format(@"^\s*\{1}?(\d+)(({0})|(\x20*(\d+)?))\s*$", _codesParameters["redundantCodePostfixForOneCodeAndCodesGroupWithLeadingNumber_regex"], _codesParameters["redundantCodePrefixForOneCodeAndCodesGroupWithLeadingNumber"]);
                 Match match = null;
                 if ((match = new Regex(pattern).Match(source)).Success)
                 {
@@ -318,7 +318,7 @@ namespace Bramelor.Interconnect.Rates
             }
             static bool TryCodesGroup(string source, out string[] results, string delimiter)
             {
-                string pattern = string.Format(@"^\s*(\x20*\{0}|\x20*(\d+){1}|\x20*(\d+)\x20*\{2}\x20*(\d+))*\s*$", delimiter, _cedesParameters["redundantCodePostfixForOneCodeAndCodesGroupWithLeadingNumber_regex"], _cedesParameters["rangeDelimeter"]);
+                string pattern = string.Format(@"^\s*(\x20*\{0}|\x20*(\d+){1}|\x20*(\d+)\x20*\{2}\x20*(\d+))*\s*$", delimiter, _codesParameters["redundantCodePostfixForOneCodeAndCodesGroupWithLeadingNumber_regex"], _codesParameters["rangeDelimeter"]);
                 Match match = null;
                 if ((match = new Regex(pattern).Match(source)).Success)
                 {
@@ -362,7 +362,7 @@ namespace Bramelor.Interconnect.Rates
             }
             static bool TryRange(string source, out string[] results)
             {
-                string pattern = string.Format(@"^\s*\x20*(\d+)\x20*\{0}\x20*(\d+)\s*$", _cedesParameters["rangeDelimeter"]);
+                string pattern = string.Format(@"^\s*\x20*(\d+)\x20*\{0}\x20*(\d+)\s*$", _codesParameters["rangeDelimeter"]);
                 Match match = null;
                 if ((match = new Regex(pattern).Match(source)).Success)
                 {
@@ -414,8 +414,8 @@ namespace Bramelor.Interconnect.Rates
                     return false;
                 }
 
-                string[] delimiterGroups = _cedesParameters["groupDelimeters"].Split(new string[] { "|" }, StringSplitOptions.None);
-                string[] delimeters = _cedesParameters["groupInnerListDelimiters"].Split(new string[] { "|" }, StringSplitOptions.None);
+                string[] delimiterGroups = _codesParameters["groupDelimeters"].Split(new string[] { "|" }, StringSplitOptions.None);
+                string[] delimeters = _codesParameters["groupInnerListDelimiters"].Split(new string[] { "|" }, StringSplitOptions.None);
 
                 foreach (string delimiterGroup in delimiterGroups)
                 {
@@ -426,10 +426,10 @@ namespace Bramelor.Interconnect.Rates
                     {
                         string pattern = string.Format(@"^\s*\{5}?(\d+){3}\{6}?\x20*\{0}((\x20*\{2}|\x20*(\d+){3}|\x20*(\d+)\x20*\{4}\x20*(\d+))+)\{1}\x20*(\d+)?\s*$",
                             delimiterGroup[0], delimiterGroup[1], delimiter,
-                            _cedesParameters["redundantCodePostfixForOneCodeAndCodesGroupWithLeadingNumber_regex"],
-                            _cedesParameters["rangeDelimeter"],
-                            _cedesParameters["redundantCodePrefixForOneCodeAndCodesGroupWithLeadingNumber"],
-                            _cedesParameters["mergeCodePostfixForCodesGroupWithLeadingNumber"]);
+                            _codesParameters["redundantCodePostfixForOneCodeAndCodesGroupWithLeadingNumber_regex"],
+                            _codesParameters["rangeDelimeter"],
+                            _codesParameters["redundantCodePrefixForOneCodeAndCodesGroupWithLeadingNumber"],
+                            _codesParameters["mergeCodePostfixForCodesGroupWithLeadingNumber"]);
                         Match match = null;
                         if ((match = new Regex(pattern).Match(source)).Success)
                         {
@@ -448,10 +448,10 @@ namespace Bramelor.Interconnect.Rates
                 {
                     string pattern = string.Format(@"^\s*\{3}?(\d+)\{4}?\x20*((\x20*\{0}|\x20*(\d+){1}|\x20*(\d+)\x20*\{2}\x20*(\d+))+)\s*$",
                         delimiter,
-                        _cedesParameters["redundantCodePostfixForOneCodeAndCodesGroupWithLeadingNumber_regex"],
-                        _cedesParameters["rangeDelimeter"],
-                        _cedesParameters["redundantCodePrefixForOneCodeAndCodesGroupWithLeadingNumber"],
-                        _cedesParameters["mergeCodePostfixForCodesGroupWithLeadingNumber"]);
+                        _codesParameters["redundantCodePostfixForOneCodeAndCodesGroupWithLeadingNumber_regex"],
+                        _codesParameters["rangeDelimeter"],
+                        _codesParameters["redundantCodePrefixForOneCodeAndCodesGroupWithLeadingNumber"],
+                        _codesParameters["mergeCodePostfixForCodesGroupWithLeadingNumber"]);
                     Match match = null;
                     if ((match = new Regex(pattern).Match(source)).Success)
                     {
@@ -481,10 +481,10 @@ namespace Bramelor.Interconnect.Rates
                             string pattern = string.Format(
                                 @"^\s*\{6}?(\d+)\{7}?\x20*(\{0}((\x20*\{3}\x20*|\x20*|\x20*(\d+){4}|\x20*(\d+)\x20*\{5}\x20*(\d+)))+\{1}(\x20*\{2}\x20*\{0}((\x20*\{3}\x20*|\x20*|\x20*(\d+){4}|\x20*(\d+)\x20*\{5}\x20*(\d+)))+\{1}\x20*)*)\s*$",
                                 delimiterGroup[0], delimiterGroup[1], insideGroupDelimiter, insideInsideGroupDelimiter,
-                                _cedesParameters["redundantCodePostfixForOneCodeAndCodesGroupWithLeadingNumber_regex"],
-                                _cedesParameters["rangeDelimeter"],
-                                _cedesParameters["redundantCodePrefixForOneCodeAndCodesGroupWithLeadingNumber"],
-                                _cedesParameters["mergeCodePostfixForCodesGroupWithLeadingNumber"]);
+                                _codesParameters["redundantCodePostfixForOneCodeAndCodesGroupWithLeadingNumber_regex"],
+                                _codesParameters["rangeDelimeter"],
+                                _codesParameters["redundantCodePrefixForOneCodeAndCodesGroupWithLeadingNumber"],
+                                _codesParameters["mergeCodePostfixForCodesGroupWithLeadingNumber"]);
                             Match match = null;
                             if ((match = new Regex(pattern).Match(source)).Success)
                             {
@@ -529,10 +529,10 @@ namespace Bramelor.Interconnect.Rates
 
                         string pattern = string.Format(@"^\s*\{5}?(\d+)\{6}?\x20*((\{0}((\x20*\{2}\x20*|\x20*|\x20*(\d+){3}|\x20*(\d+)\x20*\{4}\x20*(\d+)))+\{1}\x20*)+)\s*$",
                             delimiterGroup[0], delimiterGroup[1], delimiter2,
-                            _cedesParameters["redundantCodePostfixForOneCodeAndCodesGroupWithLeadingNumber_regex"],
-                            _cedesParameters["rangeDelimeter"],
-                            _cedesParameters["redundantCodePrefixForOneCodeAndCodesGroupWithLeadingNumber"],
-                            _cedesParameters["mergeCodePostfixForCodesGroupWithLeadingNumber"]);
+                            _codesParameters["redundantCodePostfixForOneCodeAndCodesGroupWithLeadingNumber_regex"],
+                            _codesParameters["rangeDelimeter"],
+                            _codesParameters["redundantCodePrefixForOneCodeAndCodesGroupWithLeadingNumber"],
+                            _codesParameters["mergeCodePostfixForCodesGroupWithLeadingNumber"]);
                         Match match = null;
                         if ((match = new Regex(pattern).Match(source)).Success)
                         {
@@ -573,8 +573,8 @@ namespace Bramelor.Interconnect.Rates
                     // 120xxx
                     string pattern = string.Format(@"^\s*\{3}?(\d+)\x20*\{0}\x20*{2}\x20*\{1}\s*$",
                         delimiterGroup[0], delimiterGroup[1],
-                        _cedesParameters["redundantCodeText_regex"],
-                        _cedesParameters["redundantCodePrefixForOneCodeAndCodesGroupWithLeadingNumber"]);
+                        _codesParameters["redundantCodeText_regex"],
+                        _codesParameters["redundantCodePrefixForOneCodeAndCodesGroupWithLeadingNumber"]);
                     Match match = null;
                     if ((match = new Regex(pattern).Match(source)).Success)
                     {
@@ -603,7 +603,7 @@ namespace Bramelor.Interconnect.Rates
 
         #region codes
 
-        static Dictionary<string, string> _cedesParameters = null;
+        static Dictionary<string, string> _codesParameters = null;
 
         public static bool TryParseCodes(string[] inputStrings, out string[] result, out string error)
         {
@@ -650,7 +650,7 @@ namespace Bramelor.Interconnect.Rates
 
         public static void InitCodesParams(string[] parameters)
         {
-            _cedesParameters = GetNamedParams(parameters);
+            _codesParameters = GetNamedParams(parameters);
         }
 
         #endregion
