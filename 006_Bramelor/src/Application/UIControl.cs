@@ -292,12 +292,12 @@ namespace Bramelor.Application
 
             if (_serviceProvider.CanShowDialog())
             {
-                var closeBoofTabs = from t in _windowsTrees
+                var lockedTrees = from t in _windowsTrees
                                     where t.SelectedWindow != null && !t.SelectedWindow.UIWindow.CanShowDialog(ModalLevel.Tool)
                                     orderby WindowsTrees.ActiveTree == t descending, t.Index
                                     select t;
 
-                var tabs = closeBoofTabs.ToArray();
+                var tabs = lockedTrees.ToArray();
                 if (tabs.Length > 0)
                 {
                     // locked tree activate
