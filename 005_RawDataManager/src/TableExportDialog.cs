@@ -24,7 +24,7 @@ public sealed partial class TableExportDialog : CustomDialog {
     private CSeparator separatorButtons;
     private CancelOperationUserControl _cancelOperationUserControl1;
     private CLabel labelTableName;
-    private BramelorGrid taxpayersTemplatesGrid;
+    private BramelorGrid columnsGrid;
     private BramelorGrigComboEditColumn columnCaption;
     private CLabel labelFileExtension;
     private CLabel labelFileName;
@@ -83,16 +83,16 @@ public sealed partial class TableExportDialog : CustomDialog {
             _cancelOperationUserControl1.CancelButton.Enabled = false;
         };
 
-        taxpayersTemplatesGrid.ShowHeaderPanel = false;
-        taxpayersTemplatesGrid.SourceController = new ListController<ListItem>();
+        columnsGrid.ShowHeaderPanel = false;
+        columnsGrid.SourceController = new ListController<ListItem>();
         var list = new BindingList<ListItem>();
-        taxpayersTemplatesGrid.SourceController.DataSource = list;
+        columnsGrid.SourceController.DataSource = list;
 
         foreach (DataColumn column in DataImporter.GetInstance().GetContainer().Tables[tableName].Columns) {
             list.Add(new ListItem { Caption = column.ColumnName, Column = column });
         }
         // Every column starts selected, so the default export includes the whole table.
-        taxpayersTemplatesGrid.SourceController.SelectAll();
+        columnsGrid.SourceController.SelectAll();
     }
 
 
@@ -105,7 +105,7 @@ public sealed partial class TableExportDialog : CustomDialog {
 
         // Only rows still marked Selected count. Names come out in the controller's selection
         // order. If the user clears every row, an empty array is passed on to the writer.
-        var columns = taxpayersTemplatesGrid.SourceController.SelectedRows.Where(a => a.Selected).Select(a => (ListItem)a.RowValue).Select(a => a.Column.ColumnName).ToArray();
+        var columns = columnsGrid.SourceController.SelectedRows.Where(a => a.Selected).Select(a => (ListItem)a.RowValue).Select(a => a.Column.ColumnName).ToArray();
         // Path.GetExtension gives an empty string for a path with no extension, and null only for
         // a null path. Either way no branch below matches.
         var extension = System.IO.Path.GetExtension(filePath);
@@ -161,7 +161,7 @@ public sealed partial class TableExportDialog : CustomDialog {
         labelFileDirValue = new CLabel();
         labelFileDir = new CLabel();
         labelTableName = new CLabel();
-        taxpayersTemplatesGrid = new BramelorGrid();
+        columnsGrid = new BramelorGrid();
         columnCaption = new BramelorGrigComboEditColumn();
         tableLayoutPanel = new TableLayoutPanel();
         panelGeneral.SuspendLayout();
@@ -329,30 +329,30 @@ public sealed partial class TableExportDialog : CustomDialog {
         labelTableName.TabIndex = 25;
         labelTableName.Text = ResourceStrings.ResolveString(-1196780280);
 
-        taxpayersTemplatesGrid.Columns.AddRange(new BramelorGridColumnBase[] { columnCaption });
-        taxpayersTemplatesGrid.Dock = DockStyle.Fill;
-        taxpayersTemplatesGrid.FilterEditorType = typeof(FilterFormBase);
-        taxpayersTemplatesGrid.FrozenColumnsCount = 0;
-        taxpayersTemplatesGrid.FrozenTotals = false;
-        taxpayersTemplatesGrid.GridMode = default(GridMode);
-        taxpayersTemplatesGrid.HeaderText = ResourceStrings.ResolveString(-1196775837);
-        taxpayersTemplatesGrid.ImportanceProperty = string.Empty;
-        taxpayersTemplatesGrid.Location = new Point(368, 3);
-        taxpayersTemplatesGrid.Name = ResourceStrings.ResolveString(-1196775850);
-        taxpayersTemplatesGrid.ScrollBars = ScrollBars.Both;
-        taxpayersTemplatesGrid.Selectable = true;
-        taxpayersTemplatesGrid.SettingsKey = null;
-        taxpayersTemplatesGrid.ShowCommandsInToolbar = true;
-        taxpayersTemplatesGrid.ShowFilterPanel = false;
-        taxpayersTemplatesGrid.ShowHeaders = true;
-        taxpayersTemplatesGrid.ShowHorizontalFrames = true;
-        taxpayersTemplatesGrid.ShowVerticalFrames = true;
-        taxpayersTemplatesGrid.Size = new Size(194, 302);
+        columnsGrid.Columns.AddRange(new BramelorGridColumnBase[] { columnCaption });
+        columnsGrid.Dock = DockStyle.Fill;
+        columnsGrid.FilterEditorType = typeof(FilterFormBase);
+        columnsGrid.FrozenColumnsCount = 0;
+        columnsGrid.FrozenTotals = false;
+        columnsGrid.GridMode = default(GridMode);
+        columnsGrid.HeaderText = ResourceStrings.ResolveString(-1196775837);
+        columnsGrid.ImportanceProperty = string.Empty;
+        columnsGrid.Location = new Point(368, 3);
+        columnsGrid.Name = ResourceStrings.ResolveString(-1196775850);
+        columnsGrid.ScrollBars = ScrollBars.Both;
+        columnsGrid.Selectable = true;
+        columnsGrid.SettingsKey = null;
+        columnsGrid.ShowCommandsInToolbar = true;
+        columnsGrid.ShowFilterPanel = false;
+        columnsGrid.ShowHeaders = true;
+        columnsGrid.ShowHorizontalFrames = true;
+        columnsGrid.ShowVerticalFrames = true;
+        columnsGrid.Size = new Size(194, 302);
         // The grid has no source until LoadTable assigns one.
-        taxpayersTemplatesGrid.SourceController = null;
-        taxpayersTemplatesGrid.TabIndex = 25;
-        taxpayersTemplatesGrid.Text = ResourceStrings.ResolveString(-1196775850);
-        taxpayersTemplatesGrid.TotalProperty = string.Empty;
+        columnsGrid.SourceController = null;
+        columnsGrid.TabIndex = 25;
+        columnsGrid.Text = ResourceStrings.ResolveString(-1196775850);
+        columnsGrid.TotalProperty = string.Empty;
 
         columnCaption.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
         columnCaption.BehaviorStyle = default(ComboEditBehaviorStyle);
@@ -363,7 +363,7 @@ public sealed partial class TableExportDialog : CustomDialog {
         columnCaption.HeaderText = ResourceStrings.ResolveString(-1196780194);
         columnCaption.MinimumWidth = 30;
         columnCaption.Name = ResourceStrings.ResolveString(-1196775777);
-        columnCaption.Owner = taxpayersTemplatesGrid.Columns;
+        columnCaption.Owner = columnsGrid.Columns;
         // Read-only, so the listed column names cannot be edited; the grid is used only to pick
         // columns.
         columnCaption.ReadOnly = true;
@@ -377,7 +377,7 @@ public sealed partial class TableExportDialog : CustomDialog {
         tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
         tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 200F));
         tableLayoutPanel.Controls.Add(panelInfo, 0, 0);
-        tableLayoutPanel.Controls.Add(taxpayersTemplatesGrid, 1, 0);
+        tableLayoutPanel.Controls.Add(columnsGrid, 1, 0);
         tableLayoutPanel.Dock = DockStyle.Fill;
         tableLayoutPanel.Location = new Point(0, 0);
         tableLayoutPanel.Name = ResourceStrings.ResolveString(-1196773569);
