@@ -184,7 +184,7 @@ namespace Bramelor.Interconnect.Rates
 
 			// Group "5" of the first address match supplies the worksheet name, so the range is
 			// resolved on that sheet.
-			var mComPaster = Workbook.Worksheets[match.First().Groups["5"].Value].GetRange(pIrange);
+			var codeRange = Workbook.Worksheets[match.First().Groups["5"].Value].GetRange(pIrange);
 
 
 			var codeRef = this.GetReferenceBooks()["[CodeParserParamsList]"];
@@ -198,10 +198,10 @@ namespace Bramelor.Interconnect.Rates
 
 			// A single-row range is treated as the first row of the code column. It is extended
 			// downward to the last row that still parses as codes.
-			if (mComPaster.Rows.Count == 1)
+			if (codeRange.Rows.Count == 1)
 			{
 				//проверяем последнюю строку интервала
-				Range lastRowRange = mComPaster.Offset(mComPaster.Worksheet.Rows.Count - mComPaster.Row, 0);
+				Range lastRowRange = codeRange.Offset(codeRange.Worksheet.Rows.Count - codeRange.Row, 0);
 				while (true)
 				{
 					int rrows = lastRowRange.Rows.Count;
@@ -247,13 +247,13 @@ namespace Bramelor.Interconnect.Rates
 						lastRowRange = lastRowRange[Excel.Interop.XlDirection.xlUp];
 					// Moving above the start row means no row at or below the marked start holds
 					// codes.
-					if (lastRowRange.Row < mComPaster.Row)
+					if (lastRowRange.Row < codeRange.Row)
 						throw new ArgumentException("Can't calculate code range.");
 				}
 
 				// The row count is inclusive of both ends. A start at row 5 and a last code row at
 				// 120 give 116 rows.
-				var cmNewRange = mComPaster.Resize(lastRowRange.Row - mComPaster.Row + 1, mComPaster.Columns.Count);
+				var cmNewRange = codeRange.Resize(lastRowRange.Row - codeRange.Row + 1, codeRange.Columns.Count);
 				
 				var atCopy = ParamsRangeDataTable[priceidColumn].GetColumnRange("[Value]");
 
@@ -266,7 +266,7 @@ namespace Bramelor.Interconnect.Rates
 				var fStr = string.Format("=\"{0}\"", cmNewRange[cmNewRange.Row, cmNewRange.Column, Bramelor.Excel.Interop.XlReferenceStyle.xlA1, true, false]);
 
 				cRow["[Value]"] = new object[]{fStr};
-				mComPaster = cmNewRange;
+				codeRange = cmNewRange;
 			}
 			#endregion
 			return true;
