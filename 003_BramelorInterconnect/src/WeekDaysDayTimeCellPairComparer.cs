@@ -33,7 +33,7 @@ namespace Bramelor.Interconnect
         /// At the first day where the sets differ, the set with the larger flag value at that
         /// position sorts first.
         /// </summary>
-        private int IsGrather(WeekDays x, WeekDays y)
+        private int CompareWeekDays(WeekDays x, WeekDays y)
         {
             if (x == y) return 0;
 
@@ -53,7 +53,7 @@ namespace Bramelor.Interconnect
 
         public int Compare(WeekDaysDayTimeCellPair x, WeekDaysDayTimeCellPair y)
         {
-            int grather = IsGrather(x.WeekDays, y.WeekDays);
+            int grather = CompareWeekDays(x.WeekDays, y.WeekDays);
             if (grather != 0) return grather;
 
             ulong data1 = (ulong)x.DayTimeCell.ToInt64();
