@@ -53,8 +53,8 @@ namespace Bramelor.Interconnect
 
         public int Compare(WeekDaysDayTimeCellPair x, WeekDaysDayTimeCellPair y)
         {
-            int grather = CompareWeekDays(x.WeekDays, y.WeekDays);
-            if (grather != 0) return grather;
+            int weekDaysOrder = CompareWeekDays(x.WeekDays, y.WeekDays);
+            if (weekDaysOrder != 0) return weekDaysOrder;
 
             ulong data1 = (ulong)x.DayTimeCell.ToInt64();
             ulong data2 = (ulong)y.DayTimeCell.ToInt64();
