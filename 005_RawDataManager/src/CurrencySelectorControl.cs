@@ -41,7 +41,7 @@ public sealed class CurrencySelectorControl : UserControl, IBindingHost
 	protected override void OnLoad(EventArgs e)
 	{
 		base.OnLoad(e);
-		var tableName = ((object[])this.FindInstrument().SelectedWindow.InitParams)[0] as string;
+		var tableName = this.FindInstrument().SelectedWindow.InitParams[0] as string;
 		var tables = DataImporter.GetInstance().GetContainer().Tables;
 		var table1 = tables[tableName];
 		multiEditorControl2.RadioButton1Image = (global::System.Drawing.Image)ImageResources.vq();
@@ -105,7 +105,7 @@ public sealed class CurrencySelectorControl : UserControl, IBindingHost
 
 	public void RefreshData()
 	{
-		var tableName = ((object[])this.FindInstrument().SelectedWindow.InitParams)[0] as string;
+		var tableName = this.FindInstrument().SelectedWindow.InitParams[0] as string;
 		RawDataContainer.MappingTableDataTable tbl = DataImporter.GetInstance().GetContainer().MappingTable;
 		// The RowState checks must come before the field reads, because reading a field of a
 		// deleted row throws.
@@ -133,7 +133,7 @@ public sealed class CurrencySelectorControl : UserControl, IBindingHost
 	{
 		RawDataContainer.MappingTableDataTable tbl = DataImporter.GetInstance().GetContainer().MappingTable;
 
-		var tableName = ((object[])this.FindInstrument().SelectedWindow.InitParams)[0] as string;
+		var tableName = this.FindInstrument().SelectedWindow.InitParams[0] as string;
 		var row = tbl.Cast<RawDataContainer.MappingTableRow>().Where(p =>
 												 p.RowState != System.Data.DataRowState.Deleted &&
 												 p.RowState != System.Data.DataRowState.Detached &&

@@ -50,7 +50,7 @@ public sealed class DataEntryControl : UserControl, IBindingHost
         base.OnLoad(e);
         // The table name is the first element of the selected window's InitParams, which must be
         // an object array.
-        var tableName = ((object[])this.FindInstrument().SelectedWindow.InitParams)[0] as string;
+        var tableName = this.FindInstrument().SelectedWindow.InitParams[0] as string;
         var tableNames = DataImporter.GetInstance().GetContainer().Tables;
         var table = tableNames[tableName];
         multiEditorControl1.RadioButton1Image = ImageResources.Radio1;
@@ -99,7 +99,7 @@ public sealed class DataEntryControl : UserControl, IBindingHost
 
     public void RefreshData()
     {
-        var tableName = ((object[])this.FindInstrument().SelectedWindow.InitParams)[0] as string;
+        var tableName = this.FindInstrument().SelectedWindow.InitParams[0] as string;
         var table = DataImporter.GetInstance().GetContainer().MappingTable;
         // Only rows that are neither deleted nor detached count, keyed by table name plus this
         // control's caption as the direction. The first match wins.
@@ -121,7 +121,7 @@ public sealed class DataEntryControl : UserControl, IBindingHost
 
     public void SaveData()
     {
-        var tableName = ((object[])this.FindInstrument().SelectedWindow.InitParams)[0] as string;
+        var tableName = this.FindInstrument().SelectedWindow.InitParams[0] as string;
         var table = DataImporter.GetInstance().GetContainer().MappingTable;
         var mappingTableRow = table.Cast<RawDataContainer.MappingTableRow>().FirstOrDefault(c => c.RowState != DataRowState.Deleted && c.RowState != DataRowState.Detached && c.TableName == tableName && c.Direction == this.GetCaption());
         // A row is created only when none exists for this table and direction.

@@ -335,7 +335,7 @@ public sealed partial class ImportMappingDialog : CustomDialog
         // then overrides it.
         this.comboEditTestDirection.Value = 1;
 
-        string mappingTableName = (this.FindInstrument().SelectedWindow.InitParams as object[])[0] as string;
+        string mappingTableName = this.FindInstrument().SelectedWindow.InitParams[0] as string;
         var mappingTable = DataImporter.GetInstance().GetContainer().MappingTable;
         // Deleted and Detached rows are skipped because reading their fields throws in ADO.NET.
         MappingTableRow mappingRow = mappingTable.Rows.Cast<MappingTableRow>().FirstOrDefault(h => h.RowState != DataRowState.Deleted && h.RowState != DataRowState.Detached && h.TableName == mappingTableName);
@@ -391,7 +391,7 @@ public sealed partial class ImportMappingDialog : CustomDialog
 
                     record.ReadXml(rowRecord.FullName);
 
-                    string tableName = (this.FindInstrument().SelectedWindow.InitParams as object[])[0] as string;
+                    string tableName = this.FindInstrument().SelectedWindow.InitParams[0] as string;
 
                     var container = DataImporter.GetInstance().GetContainer().MappingTable;
                     MappingTableRow row = container.Rows.Cast<MappingTableRow>().Where(h => h.RowState != DataRowState.Deleted && h.RowState != DataRowState.Detached && h.TableName == tableName).FirstOrDefault();
@@ -461,7 +461,7 @@ public sealed partial class ImportMappingDialog : CustomDialog
 
                     var currentRecordFile = Path.Combine(templateFolder, String.Format(ResourceStrings.ResolveString(-1196760735), this.comboEditFileTemplatesList.Text));
 
-                    string tableName = (this.FindInstrument().SelectedWindow.InitParams as object[])[0] as string;
+                    string tableName = this.FindInstrument().SelectedWindow.InitParams[0] as string;
 
                     var container = DataImporter.GetInstance().GetContainer().MappingTable;
                     // Only rows for this table and the current direction are written.
@@ -572,7 +572,7 @@ public sealed partial class ImportMappingDialog : CustomDialog
         DataImporter importer = DataImporter.GetInstance();
         string[] resultNames = null;
         DateTime startedAt = DateTime.Now;
-        string resultTableName = (this.FindInstrument().SelectedWindow.InitParams as object[])[0] as string;
+        string resultTableName = this.FindInstrument().SelectedWindow.InitParams[0] as string;
 
         MappingTableRow row = importer.GetContainer().MappingTable.Rows.Cast<MappingTableRow>().FirstOrDefault(h => h.RowState != DataRowState.Deleted && h.RowState != DataRowState.Detached && h.TableName == resultTableName);
         if (row == null)
@@ -590,7 +590,7 @@ public sealed partial class ImportMappingDialog : CustomDialog
                     if (windowsTree.SelectedWindow == null)
                         continue;
 
-                    object[] initParams = windowsTree.SelectedWindow.InitParams as object[];
+                    object[] initParams = windowsTree.SelectedWindow.InitParams;
                     if (initParams.Length > 0 && !string.IsNullOrEmpty(initParams[0] as string) && initParams[0] as string == row.ResultTableName)
                     {
                         windowsTree.Close();

@@ -84,7 +84,7 @@ public sealed class MappingEditor2: UserControl, IBindingHost
 
 
         // установка данных для ComboEdit параметров
-           var instrument = ((object[])Bramelor.UI.ControlExtension.FindInstrument(this).SelectedWindow.InitParams)[0] as String;
+           var instrument = Bramelor.UI.ControlExtension.FindInstrument(this).SelectedWindow.InitParams[0] as String;
            var source     = DataImporter.GetInstance().GetContainer().Tables;
            // The first init parameter must name a table in the container. An unknown name returns
            // null from the table collection, and the column loops then throw.
@@ -153,7 +153,7 @@ public sealed class MappingEditor2: UserControl, IBindingHost
         public void RefreshData()
         {
             // получение выбранной в списке таблицы
-            var instrument = ((object[])Bramelor.UI.ControlExtension.FindInstrument(this).SelectedWindow.InitParams)[0] as String;
+            var instrument = Bramelor.UI.ControlExtension.FindInstrument(this).SelectedWindow.InitParams[0] as String;
             var actual     = DataImporter.GetInstance().GetContainer().MappingTable;
 
             // A row is keyed by table name plus Direction, which is this editor's caption. The
@@ -194,7 +194,7 @@ public sealed class MappingEditor2: UserControl, IBindingHost
         public void SaveData()
         {
             // получение выбранной в списке таблицы
-            var instrument = ((object[])Bramelor.UI.ControlExtension.FindInstrument(this).SelectedWindow.InitParams)[0] as String;
+            var instrument = Bramelor.UI.ControlExtension.FindInstrument(this).SelectedWindow.InitParams[0] as String;
             var actual     = DataImporter.GetInstance().GetContainer().MappingTable;
             object value;
 

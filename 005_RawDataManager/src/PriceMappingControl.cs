@@ -361,7 +361,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
 
         // InitParams must be an object array with the table name first, and that table must exist
         // in the container. Otherwise SelectedTable is null and the column loop below throws.
-        string TableName = ((object[])this.FindInstrument().SelectedWindow.InitParams)[0] as string;
+        string TableName = this.FindInstrument().SelectedWindow.InitParams[0] as string;
         DataTable SelectedTable = DataImporter.GetInstance().GetContainer().Tables[TableName];
 
         MultiEditor1.RadioButton1Image = ImageResources.EditModeImage();
@@ -529,7 +529,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
     }
 
     public void RefreshData() {
-        string TableName = ((object[])this.FindInstrument().SelectedWindow.InitParams)[0] as string;
+        string TableName = this.FindInstrument().SelectedWindow.InitParams[0] as string;
         RawDataManager.RawDataContainer.MappingTableDataTable __DataTable = DataImporter.GetInstance().GetContainer().MappingTable;
 
         // Deleted and detached rows are skipped because reading their fields throws. A mapping row
@@ -624,7 +624,7 @@ public sealed class PriceMappingControl : UserControl, IBindingHost {
     }
 
     public void SaveData() {
-        string TableName = ((object[])this.FindInstrument().SelectedWindow.InitParams)[0] as string;
+        string TableName = this.FindInstrument().SelectedWindow.InitParams[0] as string;
         RawDataManager.RawDataContainer.MappingTableDataTable __DataTable = DataImporter.GetInstance().GetContainer().MappingTable;
 
         RawDataManager.RawDataContainer.MappingTableRow MappingTableRowToSet = __DataTable.Rows.Cast<RawDataManager.RawDataContainer.MappingTableRow>()

@@ -82,7 +82,7 @@ public sealed partial class RawDataProgressDialog : CustomDialog
         // The first element of InitParams must be the name of the table whose columns are offered.
         // If InitParams is not an object[], this line throws.
         object[] tables = rData.GetContainer().Tables[
-            (this.ApplicationWindow.Infrastructure.InitParams as object[])[0]
+            this.ApplicationWindow.Infrastructure.InitParams[0]
                 as string].Columns.Cast<object>().ToArray();
         dataRangeDd.SourceList = tables;
 

@@ -129,7 +129,7 @@ public sealed partial class TableComparisonDialog: CustomDialog
         // offered. The key is the window name and the value is the table name.
         foreach (ApplicationWindowsTree tree in infrastructureTrees)
         {
-            string tableName = ((object[])tree.SelectedWindow.InitParams)[0] as string;
+            string tableName = tree.SelectedWindow.InitParams[0] as string;
             if (DataImporter.GetInstance().GetContainer().Tables.Contains(tableName))
             {
                 behavioralFirst.SourceDictionary.Add(tree.SelectedWindow.Name, tableName);
@@ -140,7 +140,7 @@ public sealed partial class TableComparisonDialog: CustomDialog
         // Fills the second list with the same entries as the first.
         foreach (ApplicationWindowsTree tree in infrastructureTrees)
         {
-            string tableName = ((object[])tree.SelectedWindow.InitParams)[0] as string;
+            string tableName = tree.SelectedWindow.InitParams[0] as string;
             if (DataImporter.GetInstance().GetContainer().Tables.Contains(tableName))
             {
                 behavioralSecond.SourceDictionary.Add(tree.SelectedWindow.Name, tableName);
@@ -150,7 +150,7 @@ public sealed partial class TableComparisonDialog: CustomDialog
         IApplicationWindowInfrastructure applicationWindow = this.ApplicationWindow.Infrastructure.Tree.ServiceProvider.GetService<IUIControl>().WindowsTrees.Single(c => c.SelectedWindow.UIWindow == this.ApplicationWindow).SelectedWindow;
         // Preselects that window's table as the first data. This fires the ValueChanged handler,
         // which fills the first column list.
-        comboEditData1.Value = ((object[])applicationWindow.InitParams)[0] as string;
+        comboEditData1.Value = applicationWindow.InitParams[0] as string;
     }
     //
     private void linkLabelForm_LinkClicked(Object sender, LinkLabelLinkClickedEventArgs e)

@@ -159,7 +159,7 @@ public sealed class WindowSelectorPanel : UserControl
         };
         // InitParams must be an object[] whose first element is the table name, or the cast
         // throws.
-        string name = ((object[])ControlExtension.FindInstrument(this).SelectedWindow.InitParams)[0] as string;
+        string name = ControlExtension.FindInstrument(this).SelectedWindow.InitParams[0] as string;
         DataTable dataTable = DataImporter.GetInstance().GetContainer().Tables[name];
     }
 

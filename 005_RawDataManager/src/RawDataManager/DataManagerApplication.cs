@@ -275,8 +275,8 @@ namespace RawDataManager {
               foreach (ApplicationWindowsTree tree in treeList) {
                 // A tree matches when the first element of its InitParams is a non-empty string
                 // equal to the clicked row's table name. The first match wins.
-                if (tree.SelectedWindow != null && ((object[])tree.SelectedWindow.InitParams).Length > 0 && !string.IsNullOrEmpty(((object[])tree.SelectedWindow.InitParams)[0] as string)) {
-                  if (((object[])tree.SelectedWindow.InitParams)[0] as string == testName) {
+                if (tree.SelectedWindow != null && tree.SelectedWindow.InitParams.Length > 0 && !string.IsNullOrEmpty(tree.SelectedWindow.InitParams[0] as string)) {
+                  if (tree.SelectedWindow.InitParams[0] as string == testName) {
                     selectedTree = tree;
                     break;
                   }
