@@ -48,8 +48,8 @@ namespace Bramelor.Excel
         
         public Interop.Workbook Workbook
         {
-            get { return (Interop.Workbook)this._workbook; }
-            set { this._workbook = (Interop.Workbook)value; }
+            get { return this._workbook; }
+            set { this._workbook = value; }
         }
 
         void TextBox_KeyDown(object sender, KeyEventArgs e)
