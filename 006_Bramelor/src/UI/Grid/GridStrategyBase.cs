@@ -65,7 +65,7 @@ namespace Bramelor.UI.Grid
             _readOnlyColumns = new List<BramelorGridColumnBase>();
             for (int i = Grid.FirstUserColumnIndex; i < Grid.Columns.Count; i++)
             {
-                BramelorGridColumnBase tgcb = Grid.Columns[i] as BramelorGridColumnBase;
+                BramelorGridColumnBase tgcb = Grid.Columns[i];
                 if (tgcb.ReadOnly)
                     _readOnlyColumns.Add(tgcb);
             }
@@ -105,7 +105,7 @@ namespace Bramelor.UI.Grid
             bool retVal = false;
             if (Grid.AssertRow(e.RowIndex))
             {
-                BramelorGridColumnBase gc = Grid.Columns[e.ColumnIndex] as BramelorGridColumnBase;
+                BramelorGridColumnBase gc = Grid.Columns[e.ColumnIndex];
                 if (gc == Grid.Columns.ExpandColumn)
                 {
                     DataGridViewCell cell = Grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
@@ -124,7 +124,7 @@ namespace Bramelor.UI.Grid
         {
             if (Grid.AssertRow(e.RowIndex))
             {
-                BramelorGridColumnBase gc = Grid.Columns[e.ColumnIndex] as BramelorGridColumnBase;
+                BramelorGridColumnBase gc = Grid.Columns[e.ColumnIndex];
                 if (gc == Grid.Columns.ExpandColumn)
                 {
                     DataGridViewCell cell = Grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
@@ -145,7 +145,7 @@ namespace Bramelor.UI.Grid
         {
             if (Grid.AssertRow(e.RowIndex))
             {
-                BramelorGridColumnBase gc = Grid.Columns[e.ColumnIndex] as BramelorGridColumnBase;
+                BramelorGridColumnBase gc = Grid.Columns[e.ColumnIndex];
                 if (gc == Grid.Columns.ExpandColumn)
                 {
                     DataGridViewCell cell = Grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
@@ -179,7 +179,7 @@ namespace Bramelor.UI.Grid
         {
             for (int i = Grid.FirstUserColumnIndex; i < Grid.Columns.Count; i++)
             {
-                BramelorGridColumnBase gc = Grid.Columns[i] as BramelorGridColumnBase;
+                BramelorGridColumnBase gc = Grid.Columns[i];
                 if (!gc.ReadOnly && _readOnlyColumns.Contains(gc))
                     gc.ReadOnly = true;
                 if (gc.ReadOnly && !_readOnlyColumns.Contains(gc))
