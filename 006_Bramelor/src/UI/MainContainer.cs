@@ -1319,7 +1319,7 @@ namespace Bramelor.UI
                     // The button's clickable shape comes from the template bitmap: only pixels
                     // that are exactly black count. Points outside the bitmap throw and are
                     // treated as outside.
-                    return (((Bitmap)((Image)_buttonTemplate)).GetPixel(point.X, point.Y).ToArgb() == (Color.Black).ToArgb());
+                    return (((Bitmap)_buttonTemplate).GetPixel(point.X, point.Y).ToArgb() == (Color.Black).ToArgb());
                 }
                 catch
                 {
