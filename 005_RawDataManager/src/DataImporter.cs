@@ -87,8 +87,7 @@ public sealed partial class DataImporter : IDisposable
         }
 
         // The pasted archive goes through the same extension check and copy as a chosen file.
-        IAsyncResult iAsyncResult = BeginCopyFile(archivePath, importSettings, invoker, out copiedPath);
-        return iAsyncResult;
+        return BeginCopyFile(archivePath, importSettings, invoker, out copiedPath);
     }
     public IAsyncResult BeginCopyFile(string sourcePath, ImportSettings importSettings, ISynchronizeInvoke invoker, out string copiedPath)
     {

@@ -588,8 +588,7 @@ namespace RawDataManager
 
             // A field of another type, such as a plain ToolStripMenuItem like
             // fileToolStripMenuItem, yields null here rather than an exception.
-            CToolStripMenuItem obj = myFieldInfo.GetValue(this) as CToolStripMenuItem;
-            return obj;
+            return myFieldInfo.GetValue(this) as CToolStripMenuItem;
         }
 
         /// <summary>

@@ -91,8 +91,7 @@ namespace Bramelor.UI.Grid.Settings
 
         public TService GetService<TService>() where TService : class
         {
-            TService service = GetService(typeof(TService)) as TService;
-            return service;
+            return GetService(typeof(TService)) as TService;
         }
 
         public object GetService(Type serviceType)
