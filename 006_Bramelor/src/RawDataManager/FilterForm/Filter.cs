@@ -48,11 +48,11 @@ namespace RawDataManager.FilterForm
             }
         }
 
-        private BindingSource we;
+        private BindingSource _currentBindingSource;
         public BindingSource CurrentBindingSouce
         {
-            get { return we; }
-            set { we = value; }
+            get { return _currentBindingSource; }
+            set { _currentBindingSource = value; }
         }
 
 
