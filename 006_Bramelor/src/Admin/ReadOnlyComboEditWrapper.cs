@@ -28,11 +28,11 @@ namespace Bramelor.Admin
         {
             _comboEdit = comboEdit;
             _comboEdit.GetTextBox().ReadOnly = true;
-            _comboEdit.GetTextBox().Click += new EventHandler(AccessControlWindow_Click);
-            _comboEdit.GetTextBox().GotFocus += new EventHandler(AccessControlWindow_GotFocus);
+            _comboEdit.GetTextBox().Click += new EventHandler(TextBox_Click);
+            _comboEdit.GetTextBox().GotFocus += new EventHandler(TextBox_GotFocus);
         }
 
-        private void AccessControlWindow_GotFocus(object sender, EventArgs e)
+        private void TextBox_GotFocus(object sender, EventArgs e)
         {              
             // Read-only text boxes hide the caret, so a 5x5 black bitmap caret is drawn to show
             // focus.
@@ -49,7 +49,7 @@ namespace Bramelor.Admin
             _caretBitmap = hbmp;
         }
 
-        private void AccessControlWindow_Click(object sender, EventArgs e)
+        private void TextBox_Click(object sender, EventArgs e)
         {
             DropDownListPopupControl ctl = _comboEdit.ShowDropControl<DropDownListPopupControl>(true, false, CultureInfo.CurrentCulture);
      
