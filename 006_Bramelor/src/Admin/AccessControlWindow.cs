@@ -47,7 +47,7 @@ namespace Bramelor.Admin
         /// Graphics object and the bitmap are disposed; the previous HBITMAP is deleted once the
         /// new caret replaces it.
         /// </summary>
-        private void AccessControlWindow_GotFocus( object sender, EventArgs e )
+        private void ModeTextBox_GotFocus( object sender, EventArgs e )
         {
             Bitmap noCaret = new Bitmap( 5, 5 );
             Graphics g = Graphics.FromImage(noCaret);
@@ -66,7 +66,7 @@ namespace Bramelor.Admin
         /// Opens the drop-down on a click in the text box. With no current text the first item is
         /// preselected.
         /// </summary>
-        private void AccessControlWindow_Click( object sender, EventArgs e )
+        private void ModeTextBox_Click( object sender, EventArgs e )
         {
             DropDownListPopupControl dropControl = modeComboEdit.ShowDropControl<DropDownListPopupControl>( true, false, new object[] { CultureInfo.CurrentCulture } );
 
@@ -113,9 +113,9 @@ namespace Bramelor.Admin
             // Read-only text with a click handler makes the combo behave as a drop-down list. The
             // GotFocus handler swaps in a 5x5 black caret.
             modeComboEdit.GetTextBox().ReadOnly = true;
-            modeComboEdit.GetTextBox().Click += AccessControlWindow_Click;
+            modeComboEdit.GetTextBox().Click += ModeTextBox_Click;
 
-            modeComboEdit.GetTextBox().GotFocus += AccessControlWindow_GotFocus;
+            modeComboEdit.GetTextBox().GotFocus += ModeTextBox_GotFocus;
 
             treeDblClickPrevent = new TreeDblClickPrevent( commandTreeView );
             listViewDblClickHack = new ListViewDblClickHack( userListView );
