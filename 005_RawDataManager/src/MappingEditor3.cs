@@ -15,7 +15,7 @@ public sealed class MappingEditor3 : UserControl, IBindingHost {
 	#region Fields
 
 	CLabel laSrcTableName;
-	CRadioButton chInch;
+	CRadioButton chKStartDate;
 	CRadioButton chMetric;
 	TableLayoutPanel tableLayoutPanel1;
 	Panel panel1;
@@ -114,8 +114,8 @@ public sealed class MappingEditor3 : UserControl, IBindingHost {
 
 		// Handlers are attached before Checked is set so that the change fires them and sets the
 		// initial enabled state. The two buttons sit in separate panels, so each is its own group.
-		this.chInch.CheckedChanged += ChInch_CheckedChanged;
-		this.chInch.Checked = true;
+		this.chKStartDate.CheckedChanged += ChKStartDate_CheckedChanged;
+		this.chKStartDate.Checked = true;
 		this.chMetric.CheckedChanged += ChMetric_CheckedChanged;
 		this.chMetric.Checked = true;
 
@@ -170,7 +170,7 @@ public sealed class MappingEditor3 : UserControl, IBindingHost {
 	/// </summary>
 	/// <param name="sender">Источник события.</param>
 	/// <param name="e">События параметров <see cref="EventArgs"/>.</param>
-	private void ChInch_CheckedChanged( object sender, EventArgs e ) {
+	private void ChKStartDate_CheckedChanged( object sender, EventArgs e ) {
 		// When the button is checked, the date comes from the multi-editor and the per-kind
 		// editors are disabled. When it is cleared, the reverse holds.
 		var rb = ( sender as CRadioButton );
@@ -419,7 +419,7 @@ public sealed class MappingEditor3 : UserControl, IBindingHost {
 	/// </summary>
 	private void InitializeComponent() {
 		this.laSrcTableName = new CLabel();
-		this.chInch = new CRadioButton();
+		this.chKStartDate = new CRadioButton();
 		this.chMetric = new CRadioButton();
 		this.tableLayoutPanel1 = new TableLayoutPanel();
 		this.panel1 = new Panel();
@@ -463,17 +463,17 @@ public sealed class MappingEditor3 : UserControl, IBindingHost {
 		this.laSrcTableName.TabIndex = 5;
 		this.laSrcTableName.Text = "Источник";
 		// 
-		// chInch
+		// chKStartDate
 		// 
-		this.chInch.Font = new Font( "Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, ( ( byte )( 204 ) ) );
-		this.chInch.ForeColor = System.Drawing.Color.FromArgb( ( ( int )( ( ( byte )( 70 ) ) ) ), ( ( int )( ( ( byte )( 70 ) ) ) ), ( ( int )( ( ( byte )( 70 ) ) ) ) );
-		this.chInch.Location = new System.Drawing.Point( 0, 0 );
-		this.chInch.Name = "chInch";
-		this.chInch.Size = new System.Drawing.Size( 133, 24 );
-		this.chInch.TabIndex = 6;
-		this.chInch.TabStop = true;
-		this.chInch.Text = "Направление";
-		this.chInch.UseVisualStyleBackColor = true;
+		this.chKStartDate.Font = new Font( "Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, ( ( byte )( 204 ) ) );
+		this.chKStartDate.ForeColor = System.Drawing.Color.FromArgb( ( ( int )( ( ( byte )( 70 ) ) ) ), ( ( int )( ( ( byte )( 70 ) ) ) ), ( ( int )( ( ( byte )( 70 ) ) ) ) );
+		this.chKStartDate.Location = new System.Drawing.Point( 0, 0 );
+		this.chKStartDate.Name = "chInch";
+		this.chKStartDate.Size = new System.Drawing.Size( 133, 24 );
+		this.chKStartDate.TabIndex = 6;
+		this.chKStartDate.TabStop = true;
+		this.chKStartDate.Text = "Направление";
+		this.chKStartDate.UseVisualStyleBackColor = true;
 		// 
 		// chMetric
 		// 
@@ -519,7 +519,7 @@ public sealed class MappingEditor3 : UserControl, IBindingHost {
 		this.panel1.Controls.Add( this.laKStartDateSame );
 		this.panel1.Controls.Add( this.chKStartDateChangesMarkers );
 		this.panel1.Controls.Add( this.meKStartDate );
-		this.panel1.Controls.Add( this.chInch );
+		this.panel1.Controls.Add( this.chKStartDate );
 		this.panel1.Dock = DockStyle.Fill;
 		this.panel1.Location = new System.Drawing.Point( 3, 3 );
 		this.panel1.Name = "panel1";
