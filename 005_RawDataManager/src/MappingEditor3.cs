@@ -16,7 +16,7 @@ public sealed class MappingEditor3 : UserControl, IBindingHost {
 
 	CLabel laSrcTableName;
 	CRadioButton chKStartDate;
-	CRadioButton chMetric;
+	CRadioButton chKEndDate;
 	TableLayoutPanel tableLayoutPanel1;
 	Panel panel1;
 	CLabel laKStartDateSame;
@@ -116,8 +116,8 @@ public sealed class MappingEditor3 : UserControl, IBindingHost {
 		// initial enabled state. The two buttons sit in separate panels, so each is its own group.
 		this.chKStartDate.CheckedChanged += ChKStartDate_CheckedChanged;
 		this.chKStartDate.Checked = true;
-		this.chMetric.CheckedChanged += ChMetric_CheckedChanged;
-		this.chMetric.Checked = true;
+		this.chKEndDate.CheckedChanged += ChKEndDate_CheckedChanged;
+		this.chKEndDate.Checked = true;
 
 		// MultiEditorControl - Дата начала
 		this.meKStartDate.RadioButton1Image = ImageResources.pct1();
@@ -188,7 +188,7 @@ public sealed class MappingEditor3 : UserControl, IBindingHost {
 	/// </summary>
 	/// <param name="sender">Источник события.</param>
 	/// <param name="e">События параметров <see cref="EventArgs"/>.</param>
-	private void ChMetric_CheckedChanged( object sender, EventArgs e ) {
+	private void ChKEndDate_CheckedChanged( object sender, EventArgs e ) {
 		var rb = ( sender as CRadioButton );
 		var enable = rb.Checked;
 		this.meKEndDate.Enabled = enable;
@@ -420,7 +420,7 @@ public sealed class MappingEditor3 : UserControl, IBindingHost {
 	private void InitializeComponent() {
 		this.laSrcTableName = new CLabel();
 		this.chKStartDate = new CRadioButton();
-		this.chMetric = new CRadioButton();
+		this.chKEndDate = new CRadioButton();
 		this.tableLayoutPanel1 = new TableLayoutPanel();
 		this.panel1 = new Panel();
 		this.KStartDateClose = new ComboEdit();
@@ -475,18 +475,18 @@ public sealed class MappingEditor3 : UserControl, IBindingHost {
 		this.chKStartDate.Text = "Направление";
 		this.chKStartDate.UseVisualStyleBackColor = true;
 		// 
-		// chMetric
+		// chKEndDate
 		// 
-		this.chMetric.AutoSize = true;
-		this.chMetric.Font = new Font( "Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, ( ( byte )( 204 ) ) );
-		this.chMetric.ForeColor = System.Drawing.Color.FromArgb( ( ( int )( ( ( byte )( 70 ) ) ) ), ( ( int )( ( ( byte )( 70 ) ) ) ), ( ( int )( ( ( byte )( 70 ) ) ) ) );
-		this.chMetric.Location = new System.Drawing.Point( 0, 0 );
-		this.chMetric.Name = "chMetric";
-		this.chMetric.Size = new System.Drawing.Size( 74, 19 );
-		this.chMetric.TabIndex = 7;
-		this.chMetric.TabStop = true;
-		this.chMetric.Text = "Маркер";
-		this.chMetric.UseVisualStyleBackColor = true;
+		this.chKEndDate.AutoSize = true;
+		this.chKEndDate.Font = new Font( "Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, ( ( byte )( 204 ) ) );
+		this.chKEndDate.ForeColor = System.Drawing.Color.FromArgb( ( ( int )( ( ( byte )( 70 ) ) ) ), ( ( int )( ( ( byte )( 70 ) ) ) ), ( ( int )( ( ( byte )( 70 ) ) ) ) );
+		this.chKEndDate.Location = new System.Drawing.Point( 0, 0 );
+		this.chKEndDate.Name = "chMetric";
+		this.chKEndDate.Size = new System.Drawing.Size( 74, 19 );
+		this.chKEndDate.TabIndex = 7;
+		this.chKEndDate.TabStop = true;
+		this.chKEndDate.Text = "Маркер";
+		this.chKEndDate.UseVisualStyleBackColor = true;
 		// 
 		// tableLayoutPanel1
 		// 
@@ -670,7 +670,7 @@ public sealed class MappingEditor3 : UserControl, IBindingHost {
 		this.panel2.Controls.Add( this.chKEndDateChangesMarkers );
 		this.panel2.Controls.Add( this.meKEndDate );
 		this.panel2.Controls.Add( this.KEndDateNew );
-		this.panel2.Controls.Add( this.chMetric );
+		this.panel2.Controls.Add( this.chKEndDate );
 		this.panel2.Controls.Add( this.laKEndDateNew );
 		this.panel2.Controls.Add( this.KEndDateSame );
 		this.panel2.Controls.Add( this.KEndDateDecrease );
