@@ -150,11 +150,10 @@ namespace Bramelor.UI.Editors
                         }
                         if (!string.IsNullOrEmpty(_displayMember))
                         {
-                            object father = obj;
                             // GetProperty returns null if the item has no such property, and
                             // pi.GetValue then throws. A null property value adds no text.
-                            System.Reflection.PropertyInfo pi = father.GetType().GetProperty(_displayMember);
-                            object pivalue = pi.GetValue(father, null);
+                            System.Reflection.PropertyInfo pi = obj.GetType().GetProperty(_displayMember);
+                            object pivalue = pi.GetValue(obj, null);
 
                             if (pivalue is IFormattable)
                                 result += (pivalue as IFormattable).ToString(null, CurrentCulture);
@@ -173,9 +172,8 @@ namespace Bramelor.UI.Editors
                 }
                 else if (!string.IsNullOrEmpty(_displayMember))
                 {
-                    object father = value;
-                    System.Reflection.PropertyInfo pi = father.GetType().GetProperty(_displayMember);
-                    object pivalue = pi.GetValue(father, null);
+                    System.Reflection.PropertyInfo pi = value.GetType().GetProperty(_displayMember);
+                    object pivalue = pi.GetValue(value, null);
 
                     if (pivalue is IFormattable)
                     {
