@@ -21,9 +21,9 @@ namespace Bramelor
                         // A missing SOFTWARE key or value makes a call on null throw; the empty
                         // catch then leaves the flag at -1 and the next access reads the registry
                         // again.
-                        RegistryKey rkdevi = Registry.LocalMachine.OpenSubKey("SOFTWARE").OpenSubKey("BrameLor");
-                        if (rkdevi != null)
-                            val = rkdevi.GetValue("DeveloperEnvironment").ToString();
+                        RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE").OpenSubKey("BrameLor");
+                        if (registryKey != null)
+                            val = registryKey.GetValue("DeveloperEnvironment").ToString();
 
                         // Only the exact text "On" counts; "on" or "1" gives off.
                         if (val == "On")
@@ -48,9 +48,9 @@ namespace Bramelor
                     try
                     {
                         string val = "Off";
-                        RegistryKey rkdevi = Registry.LocalMachine.OpenSubKey("SOFTWARE").OpenSubKey("BrameLor");
-                        if (rkdevi != null)
-                            val = rkdevi.GetValue("ETSEnvironment").ToString();
+                        RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE").OpenSubKey("BrameLor");
+                        if (registryKey != null)
+                            val = registryKey.GetValue("ETSEnvironment").ToString();
 
                         if (val == "On")
                             _isETSEnvironment = 1;
@@ -74,9 +74,9 @@ namespace Bramelor
                     try
                     {
                         string val = "Off";
-                        RegistryKey rkdevi = Registry.LocalMachine.OpenSubKey("SOFTWARE").OpenSubKey("BrameLor");
-                        if (rkdevi != null)
-                            val = rkdevi.GetValue("AdminEnvironment").ToString();
+                        RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE").OpenSubKey("BrameLor");
+                        if (registryKey != null)
+                            val = registryKey.GetValue("AdminEnvironment").ToString();
 
                         if (val == "On")
                             _isAdminEnvironment = 1;
