@@ -255,11 +255,11 @@ namespace Bramelor.Interconnect.Rates
 				// 120 give 116 rows.
 				var cmNewRange = codeRange.Resize(lastRowRange.Row - codeRange.Row + 1, codeRange.Columns.Count);
 				
-				var atCopy = ParamsRangeDataTable[priceidColumn].GetColumnRange("[Value]");
+				var valueCell = ParamsRangeDataTable[priceidColumn].GetColumnRange("[Value]");
 
 				// The extended range takes the colour of the parameter's value cell, so the user
 				// can see the computed area.
-				cmNewRange.Interior.Color = atCopy.Interior.Color;
+				cmNewRange.Interior.Color = valueCell.Interior.Color;
 
 				// The parameter value becomes a formula returning the absolute A1 address as text,
 				// so the sheet keeps the resolved range.
