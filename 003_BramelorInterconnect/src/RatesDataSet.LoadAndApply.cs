@@ -159,12 +159,12 @@ namespace Bramelor.Interconnect {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.um = ((EventHandler)System.Delegate.Combine(this.um, value));
+                this._beginInitialize = ((EventHandler)System.Delegate.Combine(this._beginInitialize, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.um = ((EventHandler)System.Delegate.Remove(this.um, value));
+                this._beginInitialize = ((EventHandler)System.Delegate.Remove(this._beginInitialize, value));
             }
         }
 
@@ -173,18 +173,18 @@ namespace Bramelor.Interconnect {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                this.un = ((EventHandler)System.Delegate.Combine(this.un, value));
+                this._endInitialize = ((EventHandler)System.Delegate.Combine(this._endInitialize, value));
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                this.un = ((EventHandler)System.Delegate.Remove(this.un, value));
+                this._endInitialize = ((EventHandler)System.Delegate.Remove(this._endInitialize, value));
             }
         }
 
-        private EventHandler um;
+        private EventHandler _beginInitialize;
 
-        private EventHandler un;
+        private EventHandler _endInitialize;
 
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
@@ -320,8 +320,8 @@ namespace Bramelor.Interconnect {
             }
             base.BeginInit();
 
-            if (um != null)
-                um(this, EventArgs.Empty);
+            if (_beginInitialize != null)
+                _beginInitialize(this, EventArgs.Empty);
             
             // Expressions are saved and cleared so that bulk row adds do not recompute derived
             // columns on each row. EndInit puts them back.
@@ -337,8 +337,8 @@ namespace Bramelor.Interconnect {
             EnableExpressions();
             base.EndInit();
 
-            if (un != null)
-                un(this, EventArgs.Empty);
+            if (_endInitialize != null)
+                _endInitialize(this, EventArgs.Empty);
         }
 
         private void DisableExpressions()
