@@ -252,14 +252,14 @@ namespace Bramelor.Interconnect.App
 			;
 			ToolStripItems.Add(tsbGotoSQLEditor);
 
-			var ogm = new DualCodesSelectedBehavior();
-			ogm.AllowSort = false;
-			ogm.SourceList = new[] { "Pat", "Sam", "Trust we are" };
-			ogm.Multiline = true;
-			ogm.AutoPopulateOnTextChanging = true;
-			ogm.AutoDropDownOnTextChanging = false;
-			ogm.InList += item => InList(item.ToString());
-			comboEdit1.Behavior = ogm;
+			var codesBehavior = new DualCodesSelectedBehavior();
+			codesBehavior.AllowSort = false;
+			codesBehavior.SourceList = new[] { "Pat", "Sam", "Trust we are" };
+			codesBehavior.Multiline = true;
+			codesBehavior.AutoPopulateOnTextChanging = true;
+			codesBehavior.AutoDropDownOnTextChanging = false;
+			codesBehavior.InList += item => InList(item.ToString());
+			comboEdit1.Behavior = codesBehavior;
 
 			Action setFilter = delegate()
 			{
@@ -501,38 +501,38 @@ namespace Bramelor.Interconnect.App
 
 			(_changesListGrid.Columns.Cast<BramelorGridColumnBase>().First(x => x.DataPropertyName == "DIAL_CODE")).Frozen = true;
 
-			var tsc = new BramelorGridImageColumn();
+			var messageTypeColumn = new BramelorGridImageColumn();
 
-			tsc.Frozen = true;
-			tsc.ImageAlignment = DataGridViewContentAlignment.MiddleCenter;
-			tsc.HeaderText = "";
-			tsc.DataPropertyName = "MessageType";
-			tsc.Images.Add(new System.Drawing.Bitmap(1, 1).Resize(new System.Drawing.Size(16, 16)));
-			tsc.Images.Add(Bramelor.Interconnect.Properties.Resources.errorgrid);
-			tsc.Images.Add(Bramelor.Interconnect.Properties.Resources.warninggrid);
-			tsc.Images.Add(Bramelor.Interconnect.Properties.Resources.accomplish);
-			tsc.Images.Add(Bramelor.Interconnect.Properties.Resources.halpgrid);
-			tsc.Resizable = DataGridViewTriState.False;
-			tsc.Width = 20;
-			tsc.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+			messageTypeColumn.Frozen = true;
+			messageTypeColumn.ImageAlignment = DataGridViewContentAlignment.MiddleCenter;
+			messageTypeColumn.HeaderText = "";
+			messageTypeColumn.DataPropertyName = "MessageType";
+			messageTypeColumn.Images.Add(new System.Drawing.Bitmap(1, 1).Resize(new System.Drawing.Size(16, 16)));
+			messageTypeColumn.Images.Add(Bramelor.Interconnect.Properties.Resources.errorgrid);
+			messageTypeColumn.Images.Add(Bramelor.Interconnect.Properties.Resources.warninggrid);
+			messageTypeColumn.Images.Add(Bramelor.Interconnect.Properties.Resources.accomplish);
+			messageTypeColumn.Images.Add(Bramelor.Interconnect.Properties.Resources.halpgrid);
+			messageTypeColumn.Resizable = DataGridViewTriState.False;
+			messageTypeColumn.Width = 20;
+			messageTypeColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
 			// The image columns go in at fixed positions 2 and 3 after the schema columns are
 			// built. The first image, a blank 1x1 bitmap, fills index 0, which stands for no
 			// message or an unchanged row.
-			_changesListGrid.Columns.Insert(2, tsc);
+			_changesListGrid.Columns.Insert(2, messageTypeColumn);
 
-			tsc = new BramelorGridImageColumn();
-			tsc.Frozen = true;
-			tsc.ImageAlignment = DataGridViewContentAlignment.MiddleCenter;
-			tsc.HeaderText = "";
-			tsc.DataPropertyName = "RowStateExtension";
-			tsc.Images.Add(new System.Drawing.Bitmap(1, 1).Resize(new System.Drawing.Size(16, 16)));
-			tsc.Images.Add(Bramelor.Interconnect.Properties.Resources.editstring);
-			tsc.Images.Add(Bramelor.Interconnect.Properties.Resources.addstring);
-			tsc.Images.Add(Bramelor.Interconnect.Properties.Resources.delatestring);
-			tsc.Resizable = DataGridViewTriState.False;
-			tsc.Width = 20;
-			tsc.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-			_changesListGrid.Columns.Insert(3, tsc);
+			messageTypeColumn = new BramelorGridImageColumn();
+			messageTypeColumn.Frozen = true;
+			messageTypeColumn.ImageAlignment = DataGridViewContentAlignment.MiddleCenter;
+			messageTypeColumn.HeaderText = "";
+			messageTypeColumn.DataPropertyName = "RowStateExtension";
+			messageTypeColumn.Images.Add(new System.Drawing.Bitmap(1, 1).Resize(new System.Drawing.Size(16, 16)));
+			messageTypeColumn.Images.Add(Bramelor.Interconnect.Properties.Resources.editstring);
+			messageTypeColumn.Images.Add(Bramelor.Interconnect.Properties.Resources.addstring);
+			messageTypeColumn.Images.Add(Bramelor.Interconnect.Properties.Resources.delatestring);
+			messageTypeColumn.Resizable = DataGridViewTriState.False;
+			messageTypeColumn.Width = 20;
+			messageTypeColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+			_changesListGrid.Columns.Insert(3, messageTypeColumn);
 
 
 
