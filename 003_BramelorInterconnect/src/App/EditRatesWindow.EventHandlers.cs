@@ -194,7 +194,7 @@ namespace Bramelor.Interconnect.App
                 _ratesDataSource.Filter = filter;
         }
 
-        private void _cbircrb01_CheckedChanged(object sender, EventArgs e)
+        private void ToggleRadioButton3CheckBoxes_CheckedChanged(object sender, EventArgs e)
         {
             try
             {
@@ -213,7 +213,7 @@ namespace Bramelor.Interconnect.App
             filterChange(this, EventArgs.Empty);
         }
 
-        private void _cbircrb00_CheckedChanged(object sender, EventArgs e)
+        private void ToggleRadioButton1CheckBoxes_CheckedChanged(object sender, EventArgs e)
         {
             try
             {
@@ -258,7 +258,7 @@ namespace Bramelor.Interconnect.App
                           && (decimal)(z.RowValue as RatesDataSet.RATES_CHANGES_MESSAGESRow)["CHANGE_ID"] == changedId;
         }
 
-        private void _cbircrb02_CheckedChanged(object sender, EventArgs e)
+        private void ToggleRadioButton2CheckBoxes_CheckedChanged(object sender, EventArgs e)
         {
             // Unlike the other two groups, this toggle does not raise groupChecked or call
             // filterChange afterwards.
