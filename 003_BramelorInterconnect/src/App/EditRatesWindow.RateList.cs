@@ -170,11 +170,11 @@ namespace Bramelor.Interconnect.App
 						// The history controller's rows exist only after the reload, so the match
 						// on RATE_ID has to come after ReloadDataSource. If the current rate is
 						// not in the list, focus stays where it was.
-						RowContext rowForFocus = ((ControllerBase) _history_lc).Rows.FirstOrDefault(row => row.Row.GetValue<decimal>("RATE_ID") == rateId);
+						RowContext rowForFocus = _history_lc.Rows.FirstOrDefault(row => row.Row.GetValue<decimal>("RATE_ID") == rateId);
 						if (rowForFocus != null)
 						{
-							int newIndex = ((ControllerBase) _history_lc).Rows.IndexOf(rowForFocus);
-							((ControllerBase) _history_lc).CurrentRowIndex = newIndex;
+							int newIndex = _history_lc.Rows.IndexOf(rowForFocus);
+							_history_lc.CurrentRowIndex = newIndex;
 							_historyListGrid.FirstDisplayedScrollingRowIndex = newIndex;
 						}
 					}
@@ -209,9 +209,9 @@ namespace Bramelor.Interconnect.App
 					// This path runs only when exactly one row is selected. It filters by the
 					// current row's keys, not the selected row's keys, so both handlers show the
 					// history of CurrentRow.
-					if (((ControllerBase)_rates_lc).SelectedRows.Count == 1)
+					if (_rates_lc.SelectedRows.Count == 1)
 					{
-						((RatesDataSet.RATESRow)((ControllerBase)_rates_lc).SelectedRows[0].RowValue).UpdateHistory();
+						((RatesDataSet.RATESRow)_rates_lc.SelectedRows[0].RowValue).UpdateHistory();
 
 						if (historyDataSource.Count > 0)
 						{
@@ -230,11 +230,11 @@ namespace Bramelor.Interconnect.App
 						EditRatesWindow.RatesTableSource.UpdateImageIndexs(historyDataSource.ToArray());
 						_history_lc.ReloadDataSource();
 						decimal rateId = _rates_lc.CurrentRow.GetValue<decimal>("RATE_ID");
-						RowContext rowForFocus = ((ControllerBase) _history_lc).Rows.FirstOrDefault(row => row.Row.GetValue<decimal>("RATE_ID") == rateId);
+						RowContext rowForFocus = _history_lc.Rows.FirstOrDefault(row => row.Row.GetValue<decimal>("RATE_ID") == rateId);
 						if (rowForFocus != null)
 						{
-							int newIndex = ((ControllerBase) _history_lc).Rows.IndexOf(rowForFocus);
-							((ControllerBase) _history_lc).CurrentRowIndex = newIndex;
+							int newIndex = _history_lc.Rows.IndexOf(rowForFocus);
+							_history_lc.CurrentRowIndex = newIndex;
 							_historyListGrid.FirstDisplayedScrollingRowIndex = newIndex;
 						}
 					}
