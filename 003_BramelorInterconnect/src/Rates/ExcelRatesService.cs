@@ -394,13 +394,8 @@ namespace Bramelor.Interconnect.Rates
                 System.Collections.Generic.List<string[]> messageTable = new System.Collections.Generic.List<string[]>();
 
                 System.Collections.Generic.List<string> codeListParams = new System.Collections.Generic.List<string>();
-                object[,] codeParams = inputParams.Value as object[,];
-                // A one-cell range returns a scalar Value, wrapped into a 1-based 1x1 array.
-                if (codeParams == null)
-                {
-                    codeParams = (object[,])System.Array.CreateInstance(typeof(object), new int[] { 1, 1 }, new int[] { 1, 1 });
-                    codeParams[1, 1] = inputParams.Value;
-                }
+                // A one-cell range returns a scalar Value, which ToArray wraps into a 1-based 1x1 array.
+                object[,] codeParams = RangeDataTable.ToArray(inputParams);
                 // inputParams must be a single-column block. Its values, read as strings from the
                 // first column, set up the parser before any row is parsed. An empty cell in it
                 // would fail on ToString.

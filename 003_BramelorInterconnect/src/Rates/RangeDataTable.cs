@@ -80,7 +80,7 @@ namespace Bramelor.Interconnect.Rates
 		/// <summary>
 		/// Range values as a 1-based array, a single cell included.
 		/// </summary>
-		private static object[,] ToArray(Range range)
+		internal static object[,] ToArray(Range range)
 		{
 			object[,] values = range.Value as object[,];
 			if (values == null)

@@ -554,13 +554,8 @@ namespace Bramelor.Interconnect.Rates
 
 			// Rows are counted from the top until the first row whose cells are all empty.
 			// Anything after that gap is ignored.
-			object[,] rArray = range.Value as object[,];
-			// A one-cell range returns a scalar Value, wrapped into a 1-based 1x1 array.
-			if (rArray == null)
-			{
-				rArray = (object[,]) Array.CreateInstance(typeof(object), new int[] { 1, 1 }, new int[] { 1, 1 });
-				rArray[1, 1] = range.Value;
-			}
+			// A one-cell range returns a scalar Value, which ToArray wraps into a 1-based 1x1 array.
+			object[,] rArray = RangeDataTable.ToArray(range);
 
 			int filledRows = 0;
 
