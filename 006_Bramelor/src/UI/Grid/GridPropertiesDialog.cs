@@ -440,8 +440,7 @@ namespace Bramelor.UI.Grid
             // Starts from all grid columns, including unnamed ones, and counts down for each
             // hidden column, to cap the frozen count.
             int columnsToLeave=_grid.Columns.Count;
-            var columnsForSort = new List<SortDescription>(4);
-            var sortOrders = new List<int>(4);
+            var columnsForSort = new List<KeyValuePair<int, SortDescription>>(4);
             foreach (var columnMapping in columnsPropertiesMapping)
             {
                 columnMapping.Value.DisplayIndex = columnMapping.Key.DisplayIndex;
@@ -461,16 +460,14 @@ namespace Bramelor.UI.Grid
                     continue;
                 // Sorting is handed to the grid by the SortOrder priority; a direction without a
                 // priority (-1) comes after the numbered levels.
-                int sortOrder = Convert.ToInt32(columnMapping.Value.SortContext.Value.SortOrder);
-                sortOrders.Add(sortOrder < 0 ? int.MaxValue : sortOrder);
+                int sortOrder = columnMapping.Value.SortContext.Value.SortOrder;
                 var columnSortDescription = new SortDescription(columnMapping.Value.SortContext.Value.SortDirection,
                                                                 columnMapping.Value.DataPropertyName);
-                columnsForSort.Add(columnSortDescription);
+                columnsForSort.Add(new KeyValuePair<int, SortDescription>(sortOrder < 0 ? int.MaxValue : sortOrder, columnSortDescription));
             }
             _grid.FrozenColumnsCount=freezeFirstCheckBox.Checked?Math.Min((int)freezeNumericUpDown.Value,columnsToLeave):0;
             _grid.FrozenTotals = freezeTotalcheckBox.Checked;
-            columnsForSort = columnsForSort.Select((c, i) => new { c, o = sortOrders[i] }).OrderBy(x => x.o).Select(x => x.c).ToList();
-            _grid.Sort(columnsForSort);
+            _grid.Sort(columnsForSort.OrderBy(x => x.Key).Select(x => x.Value).ToList());
         }
         #endregion
 
