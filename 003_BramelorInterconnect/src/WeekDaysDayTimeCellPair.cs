@@ -58,12 +58,11 @@ namespace Bramelor.Interconnect
 
             ICustomFormatter formatter = formatProvider.GetFormat(typeof(ICustomFormatter)) as ICustomFormatter;
 
-            // A provider that supplies a custom formatter gets this object passed to
-            // String.Format, so the formatter decides the text.
-            if (formatter != null)
+            // A provider whose custom formatter writes this type gets this object passed to
+            // String.Format, so the formatter decides the text. A formatter that returns null
+            // for it would make String.Format call back in here, so such a provider falls through.
+            if (formatter != null && formatter.Format(null, this, formatProvider) != null)
             {
-                // If that formatter returns null for this type, String.Format calls ToString on
-                // the pair again, which sends it back through here.
                 return String.Format(formatProvider, format, this);
             }
             else if (formatProvider is CultureInfo)

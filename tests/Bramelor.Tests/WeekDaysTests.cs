@@ -33,6 +33,10 @@ namespace Bramelor.Tests
         public void HoursOfADayAreWrittenWithACulture()
         {
             Assert.Equal("08-12", DayTimeCell.FromInt64(0xFF0000).ToString(null, new CultureInfo("en-GB")));
+            // A provider whose formatter writes hours alone leaves a days and hours pair to its
+            // plain form.
+            var pair = new Bramelor.Interconnect.WeekDaysDayTimeCellPair(WeekDays.Work) { DayTimeCell = DayTimeCell.FromInt64(0xFF0000) };
+            Assert.Equal("Mon-Fri, 08-12", pair.ToString(null, new CDayTimeFormatProvider(new CultureInfo("en-GB"))));
         }
     }
 }
