@@ -160,9 +160,9 @@ public sealed partial class DataImporter : IDisposable
                         }
                         else
                         {
-                            // The column names are the text before the match (after the opening
-                            // brace) and the text after the match (before the closing brace).
-                            Match startCutPosition = Regex.Matches(prefixRow[dayOfTheWeeks[i] + "_day_and_time_in_column"].ToString(), @"\{\w+\}:\{\w+\}")[0];
+                            // The column names are the text before the "}:{" separator (after the
+                            // opening brace) and the text after it (before the closing brace).
+                            Match startCutPosition = Regex.Matches(prefixRow[dayOfTheWeeks[i] + "_day_and_time_in_column"].ToString(), @"\}:\{")[0];
                             start_time = currentPrefix[prefixRow[dayOfTheWeeks[i] + "_day_and_time_in_column"].ToString().Substring(1, startCutPosition.Index - 1)].ToString() + ":" + 
                                 currentPrefix[prefixRow[dayOfTheWeeks[i] + "_day_and_time_in_column"].ToString().Substring(startCutPosition.Index + startCutPosition.Length, 
                                 prefixRow[dayOfTheWeeks[i] + "_day_and_time_in_column"].ToString().Length - (startCutPosition.Index + startCutPosition.Length + 1))].ToString();

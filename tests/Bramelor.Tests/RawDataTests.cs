@@ -187,5 +187,42 @@ namespace Bramelor.Tests
             Assert.Equal(new object[] { "Outbound", "49", "Germany", "0.07", "0.04", "SAME", "2024-02-01" },
                 new[] { "Direction", "Dial_code", "Description", "Price1", "Price2", "Change_type", "Start_date" }.Select(column => mapped.Rows[1][column]));
         }
+
+        private static DataTable Map(DataTable sheet, Action<RawDataContainer.MappingTableRow> set)
+        {
+            DataImporter importer = DataImporter.GetInstance();
+            RawDataContainer.MappingTableRow mapping = importer.GetContainer().MappingTable.NewMappingTableRow();
+            mapping.TableName = sheet.TableName;
+            mapping.Direction = "Outbound";
+            mapping.Dial_code = "{Code}";
+            set(mapping);
+            importer.GetContainer().MappingTable.Rows.Add(mapping);
+            DataTable mapped = (DataTable)typeof(DataImporter).GetMethod("BuildMappedTable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(importer, new object[] { mapping.Id });
+            MethodInfo writeRow = typeof(DataImporter).GetMethod("WriteMappedRow", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (DataRow row in sheet.Rows)
+                writeRow.Invoke(importer, new object[] { mapping, mapped, row });
+            return mapped;
+        }
+
+        // A price's time band comes from one column ("{Band}") or from two joined by ':'
+        // ("{Days}:{Hours}"); in the columns layout it takes its slots from the default timeframes.
+        [Theory]
+        [InlineData("{Band}")]
+        [InlineData("{Days}:{Hours}")]
+        public void ATimeBandInColumnsTakesItsSlotsFromTheDefault(string time)
+        {
+            DataTable sheet = Load(new StringReader("Code,Peak,OffPeak,Band,Days,Hours\n44,0.05,0.03,Mon-Fri 8:30-18,Mon-Fri 8,30-18\n"), NewName("bands.csv"), ",");
+
+            DataTable mapped = Map(sheet, mapping =>
+            {
+                mapping.DefaultTimeframes = new string('2', 336);
+                mapping.Price1_in_column = "{Peak}";
+                mapping.Price1_day_and_time_in_column = time;
+                mapping.Price2_in_column = "{OffPeak}";
+                mapping.Price3_enable = mapping.Price4_enable = mapping.Price5_enable = false;
+            });
+
+            Assert.Equal(WeekDaysTimeTable.ParseToWeekDaysTimeTableString("Mon-Fri 8:30-18", WeekDaysTimeTable.RecommendCulture).Replace('0', '2'), mapped.Rows[0]["Timeframes"]);
+        }
     }
 }
