@@ -388,14 +388,15 @@ public sealed partial class DataImporter : IDisposable
                         throw new Exception("La stringa temporale: " + start_time + ", non è stata interpretata correttamente!!!");
                     }
                     // Same merge as in the columns layout, but for the single day matched by
-                    // In_rows_price. ObtainedDayIndex is 1-based.
+                    // In_rows_price, and over the all-'0' table: a claimed slot may only land on
+                    // a free '0'. ObtainedDayIndex is 1-based.
                     timeFrameToApply = timeFrameToApply.Replace((ObtainedDayIndex).ToString()[0], '1');
                     defaultTimeFrameInsWeek.WeekDaysTimeTableFullString = defaultTimeFrameInsWeek.WeekDaysTimeTableFullString.Replace((ObtainedDayIndex).ToString()[0], '0');
                     StringBuilder mergeFullTimeTable = new StringBuilder();
 
                     for (Int32 j = 0; j < timeFrameToApply.Length; j++)
                     {
-                        if (timeFrameToApply[j] == '1' && (defaultTimeFrameInsWeek.WeekDaysTimeTableFullString[j] == '0' || defaultTimeFrameInsWeek.WeekDaysTimeTableFullString[j] == 'X'))
+                        if (timeFrameToApply[j] == '1' && defaultTimeFrameInsWeek.WeekDaysTimeTableFullString[j] != '0')
                         {
                             throw new Exception("Overfolw temporale timeframe sovrapposto su timeframe di default!!!");
                         }

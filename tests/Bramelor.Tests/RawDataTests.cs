@@ -224,5 +224,30 @@ namespace Bramelor.Tests
 
             Assert.Equal(WeekDaysTimeTable.ParseToWeekDaysTimeTableString("Mon-Fri 8:30-18", WeekDaysTimeTable.RecommendCulture).Replace('0', '2'), mapped.Rows[0]["Timeframes"]);
         }
+
+        // In the rows layout each source row gives one price, picked by its marker, and its time
+        // band alone makes the row's timeframes.
+        [Theory]
+        [InlineData("{Band}")]
+        public void ATimeBandInRowsMakesTheTimeframesOfItsPrice(string time)
+        {
+            DataTable sheet = Load(new StringReader("Code,Rate,Tag,Band,Days,Hours\n44,0.05,P,Mon-Fri 8:30-18,Mon-Fri 8,30-18\n44,0.03,O,Sat-Sun 9:30-20,Sat-Sun 9,30-20\n"), NewName("bands.csv"), ",");
+
+            DataTable mapped = Map(sheet, mapping =>
+            {
+                mapping.DefaultTimeframes = new string('1', 168) + new string('2', 168);
+                mapping.IsPrices_in_columns = false;
+                mapping.In_rows_price = "{Tag}";
+                mapping.Price1_in_row_marker = "P";
+                mapping.Price2_in_row_marker = "O";
+                mapping.Price_in_rows_column = "{Rate}";
+                mapping.Day_and_time_in_row = time;
+            });
+
+            Assert.Equal(new object[] { "0.05", DBNull.Value, WeekDaysTimeTable.ParseToWeekDaysTimeTableString("Mon-Fri 8:30-18", WeekDaysTimeTable.RecommendCulture) },
+                new[] { "Price1", "Price2", "Timeframes" }.Select(column => mapped.Rows[0][column]));
+            Assert.Equal(new object[] { DBNull.Value, "0.03", WeekDaysTimeTable.ParseToWeekDaysTimeTableString("Sat-Sun 9:30-20", WeekDaysTimeTable.RecommendCulture).Replace('1', '2') },
+                new[] { "Price1", "Price2", "Timeframes" }.Select(column => mapped.Rows[1][column]));
+        }
     }
 }
