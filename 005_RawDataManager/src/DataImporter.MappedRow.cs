@@ -372,7 +372,7 @@ public sealed partial class DataImporter : IDisposable
                     start_time = currentPrefix[prefixRow["Day_and_time_in_row"].ToString().Substring(1, prefixRow["Day_and_time_in_row"].ToString().Length - 2)].ToString();
                 else
                 {
-                    Match startCutPosition = Regex.Matches(prefixRow["Day_and_time_in_row"].ToString(), @"\{\w+\}:\{\w+\}")[0];
+                    Match startCutPosition = Regex.Matches(prefixRow["Day_and_time_in_row"].ToString(), @"\}:\{")[0];
                     start_time = currentPrefix[prefixRow["Day_and_time_in_row"].ToString().Substring(1, startCutPosition.Index - 1)].ToString() + ":" + currentPrefix[prefixRow["Day_and_time_in_row"].ToString().Substring(startCutPosition.Index + startCutPosition.Length, prefixRow["Day_and_time_in_row"].ToString().Length - (startCutPosition.Index + startCutPosition.Length + 1))].ToString();
                 }
 

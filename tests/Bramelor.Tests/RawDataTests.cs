@@ -229,6 +229,7 @@ namespace Bramelor.Tests
         // band alone makes the row's timeframes.
         [Theory]
         [InlineData("{Band}")]
+        [InlineData("{Days}:{Hours}")]
         public void ATimeBandInRowsMakesTheTimeframesOfItsPrice(string time)
         {
             DataTable sheet = Load(new StringReader("Code,Rate,Tag,Band,Days,Hours\n44,0.05,P,Mon-Fri 8:30-18,Mon-Fri 8,30-18\n44,0.03,O,Sat-Sun 9:30-20,Sat-Sun 9,30-20\n"), NewName("bands.csv"), ",");
