@@ -136,11 +136,11 @@ public class ValueEditorBase : UserControl
 	{
 		if (hintLabel.Visible)
 		{
-			base.Width = 398;
+			base.Width = 427;
 			return;
 		}
 
-		base.Width = 427;
+		base.Width = 398;
 	}
 
 	protected override void Dispose(bool disposing)

@@ -152,6 +152,23 @@ namespace Bramelor.Tests
             }
         }
 
+        // The value editor of 005's group edit widens for its hint, which marks cells holding
+        // differing values, and narrows again when the hint goes.
+        [Fact]
+        public void TheValueEditorWidensForItsHint()
+        {
+            using (Form form = new Form())
+            {
+                ValueEditorBase editor = new ValueEditorBase();
+                form.Controls.Add(editor);
+                form.Show();
+                editor.SetHintVisible(true);
+                int wide = editor.Width;
+                editor.SetHintVisible(false);
+                Assert.True(wide > editor.Width);
+            }
+        }
+
         [Fact]
         public void BehavioursParseAndFormatTheirValues()
         {
