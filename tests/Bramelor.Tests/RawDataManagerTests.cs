@@ -276,6 +276,31 @@ namespace Bramelor.Tests
             }
         }
 
+        // The separator "System" is the list separator of the system's culture.
+        [Fact]
+        public void SavingAsWithTheSystemSeparatorUsesTheCulturesListSeparator()
+        {
+            IUIControl control = StartMainWindow();
+            string file = RawDataTests.NewName(".csv");
+            try
+            {
+                DataTable rates = Load("Code,Country,Rate\n44,UK,0.05\n", RawDataTests.NewName("save.csv"));
+                Loader loader = OpenTab(control, rates.TableName);
+                SaveAs(loader, file);
+                SaveAsDialog dialog = loader.Parent.Controls.OfType<SaveAsDialog>().Single();
+                Field<RadioButton>(dialog, "systemListSeparatorButton").Checked = true;
+                Field<CButton>(dialog, "okButton").PerformClick();
+
+                string separator = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+                Assert.Equal(new[] { "\"44\"", "\"UK\"", "\"0.05\"" }, File.ReadAllLines(file)[1].Split(new[] { separator }, StringSplitOptions.None));
+            }
+            finally
+            {
+                Close(control);
+                File.Delete(file);
+            }
+        }
+
         // With the dialog's "always shows" box unchecked, Save As writes the file at once.
         [Fact]
         public void SavingAsWithTheBoxUncheckedSkipsTheDialog()

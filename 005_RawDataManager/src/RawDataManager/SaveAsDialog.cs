@@ -409,8 +409,8 @@ namespace RawDataManager
 				}
 
 				// A tab checks spaceListSeparatorButton and a space checks
-				// systemListSeparatorButton. SaveFileCultureInfo maps them back the same way, so
-				// change both together.
+				// systemListSeparatorButton. SaveFileCultureInfo maps the tab back the same way;
+				// systemListSeparatorButton saves the system culture's list separator.
 				switch (ci.TextInfo.ListSeparator)
 				{
 					case "\t":
@@ -490,7 +490,7 @@ namespace RawDataManager
 			if (spaceListSeparatorButton.Checked) { this.csvSave.SetListSeparator("\t"); }
 			else if (semicolonListSeparatorButton.Checked) { this.csvSave.SetListSeparator(";"); }
 			else if (commaListSeparatorButton.Checked) { this.csvSave.SetListSeparator(","); }
-			else if (systemListSeparatorButton.Checked) { this.csvSave.SetListSeparator(" "); }
+			else if (systemListSeparatorButton.Checked) { this.csvSave.SetListSeparator(CultureInfo.CurrentCulture.TextInfo.ListSeparator); }
 			else
 			{
 				this.csvSave.SetListSeparator(customListSeparator.Value as string);
