@@ -96,6 +96,9 @@ public sealed class TableLoadCommand2 : AsyncCommand
                 base.PostProgressChanged(100, "Loading Columns" + this.Settings.GetMaxRows());
             }
 
+            // Ending the load rethrows its own exception, which the catch below reports.
+            ((Action<string, DataImporter.ImportSettings, ISynchronizeInvoke>)((System.Runtime.Remoting.Messaging.AsyncResult)this.AsyncResult).AsyncDelegate).EndInvoke(this.AsyncResult);
+
             // The import can finish within a single wait, before the loop body ever sees the
             // table, so the check is repeated once here.
             if (!dataViewHasWorkSheetName && (this.RawDataManagerInstance.GetContainer().Tables.Contains(this.SheetName)))
