@@ -129,46 +129,50 @@ namespace Bramelor.Excel
         }
 
         /// <summary>
-        /// Stacks the areas vertically into one 1-based array. Two areas of 3 and 2 rows give a
-        /// 5-row array. The width comes from the first area alone, so every area must have that
-        /// many columns.
+        /// Puts the areas into one 1-based array by their place on the sheet: areas split around
+        /// hidden rows are stacked, areas split around hidden columns sit side by side. Two areas
+        /// of 3 and 2 rows, one above the other, give a 5-row array.
         /// </summary>
         private static Object[,] GetRangeAreasValues(Range range)
         {
             var listRangesValues = new List<Object[,]>(range.Areas.Count);
+            var listRangesCorners = new List<int[]>(range.Areas.Count);
+            // The sheet rows and columns the areas cover, in sheet order; a cell's place among
+            // them is its place in the array.
+            var sheetRows = new SortedList<int, Object>();
+            var sheetColumns = new SortedList<int, Object>();
 
             Object[,] visibleAreasValue = null;
-            int columnsCount = 0;
-            int rowsCount = 0;
             for (int i = 0; i < range.Areas.Count; i++)
             {
+                Range area = range.Areas[i + 1];
                 // A one-cell area returns a scalar rather than an array, so it is wrapped in a
                 // 1-based one-cell array.
-                Object rawAreaVal = range.Areas[i + 1].Value;
+                Object rawAreaVal = area.Value;
                 var areaVal = rawAreaVal as Object[,];
                 if (areaVal == null)
                 {
                     areaVal = (Object[,])Array.CreateInstance(typeof(Object), new int[] { 1, 1 }, new int[] { 1, 1 });
                     areaVal[1, 1] = rawAreaVal;
                 }
-                rowsCount += areaVal.GetLength(0);
-                if (columnsCount == 0) columnsCount = areaVal.GetLength(1);
+                listRangesCorners.Add(new int[] { area.Row, area.Column });
+                for (int rowIndex = 0; rowIndex < areaVal.GetLength(0); rowIndex++) sheetRows[area.Row + rowIndex] = null;
+                for (int colIndex = 0; colIndex < areaVal.GetLength(1); colIndex++) sheetColumns[area.Column + colIndex] = null;
                 listRangesValues.Add(areaVal);
             }
             // Lower bounds of 1 match the 1-based arrays returned by Range.Value, so the same
             // index loops work on both.
-            visibleAreasValue = (Object[,])Array.CreateInstance(typeof(Object), new int[] { rowsCount, columnsCount }, new int[] { 1, 1 });
+            visibleAreasValue = (Object[,])Array.CreateInstance(typeof(Object), new int[] { sheetRows.Count, sheetColumns.Count }, new int[] { 1, 1 });
 
-            Int32 index = 1;
             for (int i = 0; i < listRangesValues.Count; i++)
             {
                 for (int rowIndex = 1; rowIndex <= listRangesValues[i].GetLength(0); rowIndex++)
                 {
+                    int index = sheetRows.IndexOfKey(listRangesCorners[i][0] + rowIndex - 1) + 1;
                     for (int colIndex = 1; colIndex <= listRangesValues[i].GetLength(1); colIndex++)
                     {
-                        visibleAreasValue[index, colIndex] = listRangesValues[i][rowIndex, colIndex];
+                        visibleAreasValue[index, sheetColumns.IndexOfKey(listRangesCorners[i][1] + colIndex - 1) + 1] = listRangesValues[i][rowIndex, colIndex];
                     }
-                    index++;
                 }
 
             }

@@ -56,6 +56,20 @@ namespace Bramelor.Tests
         }
 
         [Fact]
+        public void TheVisibleAreasOfARangeWithAHiddenColumnSitSideBySide()
+        {
+            // The stand-in hides rows only; A1:B2 and D1:F2 are the visible cells Excel gives for
+            // A1:F2 with column C hidden.
+            Worksheet sheet = OpenCsv(new ApplicationClass(), "44,UK,x,0.05,GBP,1\r\n49,DE,y,0.07,EUR,2\r\n");
+            MethodInfo values = typeof(ApplicationExtension).GetMethod("GetRangeAreasValues", BindingFlags.Static | BindingFlags.NonPublic);
+
+            object[,] cells = (object[,])values.Invoke(null, new object[] { sheet.GetRange("A1:B2,D1:F2") });
+
+            Assert.Equal(new[] { 2, 5 }, new[] { cells.GetLength(0), cells.GetLength(1) });
+            Assert.Equal(new object[] { "DE", "EUR", 2.0 }, new[] { cells[2, 2], cells[2, 4], cells[2, 5] });
+        }
+
+        [Fact]
         public void TheAdapterHandsCommandsToTheRateProcessingKitItWasInitializedWith()
         {
             Application excel = new ApplicationClass();
