@@ -100,5 +100,26 @@ namespace Bramelor.Tests
                 Assert.Equal(" Convert([Account manager], 'System.String')  = 'Morgan P.'", navigator.BindingSource.Filter);
             }
         }
+
+        // A number row turned from Is Blank to Equal To, with no value typed, drops its blank test.
+        [Fact]
+        public void ARowTurnedFromABlankTestToAComparisonWithoutAValueIsPassedOver()
+        {
+            using (MainWindowHost host = new MainWindowHost())
+            {
+                TestCustomFilterWindow window;
+                CToolStripBindingNavigator navigator;
+                Filter filter = Open(host, out window, out navigator);
+                FilterItemGroup main = Find<FilterItemGroup>(filter).Single();
+                Condition(main, 0, "Account manager", "Morgan P.").SelectedMenuItem = FilterItemMenuButton.Items.AndItem;
+                FilterItem id = (FilterItem)main.FilterItems.Controls[1];
+                id.AlwaysSetCurrentColumn("ID");
+                id.SelectBlunkOperation();
+                id.SelectEqualOperation();
+                Find<CButton>(filter).Single(b => b.Text == "Apply filter").PerformClick();
+
+                Assert.Equal(" Convert([Account manager], 'System.String')  = 'Morgan P.'", navigator.BindingSource.Filter);
+            }
+        }
     }
 }

@@ -85,9 +85,9 @@ namespace RawDataManager.FilterForm.FilterControls
             if (!textEdit.Enabled)
                 textEdit.Text = "";
 
-            // With no parsed value a comparison cannot be built, so the current filter is kept
-            // unchanged.
-            if (textEdit.Value == null && value != Operands.IsNonBlank && value != Operands.IsBlank)
+            // With text but no parsed value a comparison cannot be built, so the current filter
+            // is kept unchanged; an empty editor clears it below.
+            if (textEdit.Value == null && textEdit.Text.Length > 0 && value != Operands.IsNonBlank && value != Operands.IsBlank)
                 return;
 
 
