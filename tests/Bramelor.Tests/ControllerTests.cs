@@ -36,6 +36,21 @@ namespace Bramelor.Tests
         }
 
         [Fact]
+        public void AnItemRemovedFromAnObservableSourceTakesItsRowAway()
+        {
+            ObservableCollection<Zone> zones = new ObservableCollection<Zone>
+            {
+                new Zone { Name = "Europe" }, new Zone { Name = "Asia" }, new Zone { Name = "Africa" }
+            };
+            ListController<Zone> controller = new ListController<Zone>();
+            controller.DataSource = zones;
+            controller.Build(string.Empty);
+
+            zones.RemoveAt(1);
+            Assert.Equal(new[] { "Europe", "Africa" }, controller.Rows.Select(r => ((Zone)r.RowValue).Name));
+        }
+
+        [Fact]
         public void AnExpandedItemRemovedFromTheSourceTakesItsChildRowsAlong()
         {
             BindingList<Zone> zones = new BindingList<Zone>

@@ -42,7 +42,9 @@ namespace Bramelor.UI.Grid
                     break;
             }
             OldStartingIndex = e.OldStartingIndex;
-            NewStartingIndex = e.NewStartingIndex;
+            // A removal gives its index in NewStartingIndex, as a binding list's ItemDeleted does
+            // in NewIndex.
+            NewStartingIndex = e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Remove ? e.OldStartingIndex : e.NewStartingIndex;
         }
         /// <summary>
         /// Binding-list events already use ListChangedType, so the values are copied through
