@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using BLToolkit.Data;
 using BLToolkit.DataAccess;
@@ -111,6 +112,27 @@ LANGUAGE sql AS $$ SELECT n.version FROM selnetec.stored_notes n WHERE n.id = p_
             Assert.Equal(2, list.Count);
             Assert.Same(loaded, list[0]);
             Assert.Same(loaded, NoteAccessor.Load(context, saved.Id));
+        }
+
+        // Create and Load with no manager given close the connection they open for the call.
+        [Fact]
+        public void CreateAndLoadCloseTheConnectionTheyOpen()
+        {
+            int id = Save(DataContext.CreateInstance(), _text).Id;
+            var connections = new List<IDbConnection>();
+            EventHandler<CRUDOperatoionEventArgs<Note>> take = (sender, e) => connections.Add(((NoteAccessor)sender).DbManager.Connection);
+            NoteAccessor.BeforeCRUDOperation += take;
+            try
+            {
+                NoteAccessor.Create(DataContext.CreateInstance());
+                NoteAccessor.Load(DataContext.CreateInstance(), id);
+            }
+            finally
+            {
+                NoteAccessor.BeforeCRUDOperation -= take;
+            }
+
+            Assert.Equal(new[] { ConnectionState.Closed, ConnectionState.Closed }, connections.Select(c => c.State).ToArray());
         }
 
         [Fact]

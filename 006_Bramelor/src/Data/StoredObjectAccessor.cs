@@ -109,7 +109,10 @@ namespace Bramelor.Data
         public static TStoredObject Create(StoredObject parent, Dictionary<string, object> addParams)
         {
             var accessor = (StoredObjectAccessor<TStoredObject, TStoredObjectAccessor>)CreateInstance<TStoredObjectAccessor>(GetDbManager(parent.DbManager));
-            var returned = Create(parent.Context, accessor, addParams, false);
+            // A manager made here for a parent outside a transaction is closed after the call.
+            TStoredObject returned;
+            using (parent.DbManager == null ? accessor.DbManager : null)
+                returned = Create(parent.Context, accessor, addParams, false);
             parent.AttachObject(returned);
             return returned;
         }
@@ -117,13 +120,15 @@ namespace Bramelor.Data
         public static TStoredObject Create(DataContext context, Dictionary<string, object> addParams)
         {
             var accessor = (StoredObjectAccessor<TStoredObject, TStoredObjectAccessor>)CreateInstance<TStoredObjectAccessor>(GetDbManager(null));
-            return Create(context, accessor, addParams, true);
+            using (accessor.DbManager)
+                return Create(context, accessor, addParams, true);
         }
 
         public static TStoredObject Create(DataContext context)
         {
             var accessor = (StoredObjectAccessor<TStoredObject, TStoredObjectAccessor>)CreateInstance<TStoredObjectAccessor>(GetDbManager(null));
-            return Create(context, accessor, null, true);
+            using (accessor.DbManager)
+                return Create(context, accessor, null, true);
         }
 
         public static TStoredObject Create(DataContext context, StoredObjectAccessor<TStoredObject, TStoredObjectAccessor> accessor, Dictionary<string, object> addParams, bool owns)
@@ -155,25 +160,29 @@ namespace Bramelor.Data
         public static TStoredObject Load(DataContext context, params object[] key)
         {
             var accessor = (StoredObjectAccessor<TStoredObject, TStoredObjectAccessor>)CreateInstance<TStoredObjectAccessor>(GetDbManager(null));
-            return Load(context, accessor, key, null, false, true);
+            using (accessor.DbManager)
+                return Load(context, accessor, key, null, false, true);
         }
 
         public static TStoredObject Load(DataContext context, bool forceLoad, params object[] key)
         {
             var accessor = (StoredObjectAccessor<TStoredObject, TStoredObjectAccessor>)CreateInstance<TStoredObjectAccessor>(GetDbManager(null));
-            return Load(context, accessor, key, null, forceLoad, true);
+            using (accessor.DbManager)
+                return Load(context, accessor, key, null, forceLoad, true);
         }
 
         public static TStoredObject Load(DataContext context, object[] key, Dictionary<string, object> addParams)
         {
             var accessor = (StoredObjectAccessor<TStoredObject, TStoredObjectAccessor>)CreateInstance<TStoredObjectAccessor>(GetDbManager(null));
-            return Load(context, accessor, key, addParams, false, true);
+            using (accessor.DbManager)
+                return Load(context, accessor, key, addParams, false, true);
         }
 
         public static TStoredObject Load(DataContext context, object[] key, Dictionary<string, object> addParams, bool forceLoad)
         {
             var accessor = (StoredObjectAccessor<TStoredObject, TStoredObjectAccessor>)CreateInstance<TStoredObjectAccessor>(GetDbManager(null));
-            return Load(context, accessor, key, addParams, forceLoad, true);
+            using (accessor.DbManager)
+                return Load(context, accessor, key, addParams, forceLoad, true);
         }
 
         public static TStoredObject Load(StoredObject parent, params object[] key)
@@ -184,7 +193,10 @@ namespace Bramelor.Data
         public static TStoredObject Load(StoredObject parent, object[] key, Dictionary<string, object> addParams, bool forceLoad)
         {
             var accessor = (StoredObjectAccessor<TStoredObject, TStoredObjectAccessor>)CreateInstance<TStoredObjectAccessor>(GetDbManager(parent.DbManager));
-            var returned = Load(parent.Context, accessor, key, addParams, forceLoad, false);
+            // A manager made here for a parent outside a transaction is closed after the call.
+            TStoredObject returned;
+            using (parent.DbManager == null ? accessor.DbManager : null)
+                returned = Load(parent.Context, accessor, key, addParams, forceLoad, false);
             parent.AttachObject(returned);
             return returned;
         }
