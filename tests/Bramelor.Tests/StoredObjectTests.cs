@@ -5,6 +5,7 @@ using System.Linq;
 using BLToolkit.Data;
 using BLToolkit.DataAccess;
 using BLToolkit.Mapping;
+using Bramelor.Application;
 using Bramelor.Data;
 using Xunit;
 
@@ -133,6 +134,26 @@ LANGUAGE sql AS $$ SELECT n.version FROM selnetec.stored_notes n WHERE n.id = p_
             }
 
             Assert.Equal(new[] { ConnectionState.Closed, ConnectionState.Closed }, connections.Select(c => c.State).ToArray());
+        }
+
+        // Rows of a table committed through the accessor's update: an unchanged row is passed
+        // over and the edited one is saved.
+        [Fact]
+        public void CommitRowsPassesOverUnchangedRowsAndSavesTheEditedOnes()
+        {
+            int id = Save(DataContext.CreateInstance(), _text).Id;
+            DataTable table = new DataTable();
+            table.Columns.Add("ID", typeof(int));
+            table.Columns.Add("TEXT", typeof(string));
+            table.Rows.Add(0, _text + " unchanged");
+            table.Rows.Add(id, _text);
+            table.AcceptChanges();
+            table.Rows[1]["TEXT"] = _text + " edited";
+
+            DataWorker.CommitRows(table.Select(), null, DataAccessor.CreateInstance<NoteAccessor>(), null, "Update", null, null,
+                new Dictionary<string, string> { { "id", "ID" }, { "text", "TEXT" } }, null);
+
+            Assert.Equal(_text + " edited", NoteAccessor.Load(DataContext.CreateInstance(), id).Text);
         }
 
         [Fact]

@@ -594,8 +594,8 @@ namespace Bramelor.Application
         /// <summary>
         /// Sends each row to the insert, update or delete method that matches its RowState. Methods
         /// are resolved once before the loop, and a null mapping falls back to the parameter
-        /// attributes. Rows are not accepted afterwards. For Unchanged or Detached rows, or a state
-        /// whose method is null, the call below fails on null parameters.
+        /// attributes. Rows are not accepted afterwards. Unchanged and Detached rows are passed
+        /// over; for a state whose method is null, the call below fails on null parameters.
         /// </summary>
         public static void CommitRows
             (DataRow[] rows,
@@ -666,6 +666,9 @@ namespace Bramelor.Application
                         currentMethodInfo = deleteMethodInfo;
                         currentParameters = deleteParameters;
                         break;
+                    default:
+                        // Unchanged and Detached rows have nothing to save.
+                        continue;
                 }
                 InvokeMethodWithMappingParametersFromRow(row, accessor, currentColumnsMapping, currentMethodInfo, currentParameters);
             }
