@@ -464,7 +464,18 @@ namespace Bramelor.Interconnect {
                 }
             }
 
-            resultLoadRows = fn.EndInvoke(ar);
+            // A table that cannot be read makes EndInvoke throw. The steps of cleanEnd below run
+            // first, so that the expressions and constraints come back on before it leaves.
+            Action failEnd = delegate { EnforceConstraints = true; AcceptChanges(); EndInit(); };
+            Action endAfterFailure = delegate
+            {
+                if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
+                    SynchronizeInvoke.Invoke(failEnd, null);
+                else
+                    failEnd.DynamicInvoke();
+            };
+            try { resultLoadRows = fn.EndInvoke(ar); }
+            catch { endAfterFailure(); throw; }
 
             _currentRowNotificationNumber = 0;
             if (progressService != null)
@@ -509,7 +520,8 @@ namespace Bramelor.Interconnect {
                     }
                 }
 
-                resultLoadRows = fn.EndInvoke(ar);
+                try { resultLoadRows = fn.EndInvoke(ar); }
+                catch { endAfterFailure(); throw; }
 
                 _currentRowNotificationNumber = 0;
                 if (progressService != null)

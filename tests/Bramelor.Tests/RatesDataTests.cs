@@ -106,6 +106,29 @@ namespace Bramelor.Tests
                 Assert.Equal(new[] { 974420m }, Open(db, DateTime.Now, false).RATES.Select(r => r.DIAL_CODE));
         }
 
+        // The server ends the editor's session: the commands after it fail.
+        private static void Break(DbManager db)
+        {
+            Assert.ThrowsAny<Exception>(() => db.SetCommand("select pg_terminate_backend(pg_backend_pid())").ExecuteScalar());
+        }
+
+        [Fact]
+        public void FailedLoadGivesTheDerivedColumnsAndConstraintsBack()
+        {
+            using (DbManager db = new DbManager())
+            {
+                db.BeginTransaction();
+                Break(db);
+                RatesDataSet rates = new RatesDataSet();
+                rates.CurrentDbManeger = db;
+                rates.GWGR_ID_List.Add((int)Group);
+
+                Assert.ThrowsAny<Exception>(() => rates.Load());
+                Assert.NotEmpty(rates.RATES.EX_DESCRIPTIONColumn.Expression);
+                Assert.True(rates.EnforceConstraints);
+            }
+        }
+
         [Fact]
         public void HistoryAndTheActiveOnDateChooseTheRatesShown()
         {
