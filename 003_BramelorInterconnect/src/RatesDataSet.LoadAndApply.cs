@@ -817,8 +817,17 @@ namespace Bramelor.Interconnect {
                     }
                 }
 
+                // The failure leaves before cleanEnd below, so its EndInit runs here and the
+                // expressions cleared by BeginInit come back.
                 if (exept1 != null)
+                {
+                    Action failEnd = delegate { this.EndInit(); };
+                    if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
+                        SynchronizeInvoke.Invoke(failEnd, null);
+                    else
+                        failEnd.DynamicInvoke();
                     throw exept1;
+                }
             }
 
             // The change log, its messages and the time frames are emptied and then read again

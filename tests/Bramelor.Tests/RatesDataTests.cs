@@ -113,6 +113,22 @@ namespace Bramelor.Tests
         }
 
         [Fact]
+        public void FailedApplyGivesTheDerivedColumnsBack()
+        {
+            AddRate(Group, 0, 974420, Today.AddDays(-10), null, 0.05m);
+            using (DbManager db = new DbManager())
+            {
+                db.BeginTransaction();
+                RatesDataSet rates = Open(db, DateTime.Now, false);
+                Rate(rates, 974420).PRICE1 = 0.08m;
+                Break(db);
+
+                Assert.ThrowsAny<Exception>(() => rates.ApplyChanges());
+                Assert.NotEmpty(rates.RATES.EX_DESCRIPTIONColumn.Expression);
+            }
+        }
+
+        [Fact]
         public void FailedLoadGivesTheDerivedColumnsAndConstraintsBack()
         {
             using (DbManager db = new DbManager())
