@@ -457,6 +457,26 @@ namespace Bramelor.Tests
             return new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(Descendants));
         }
 
+        // A closed and disposed filtering grid is let go: its timer stops with it.
+        [Fact]
+        public void ADisposedFilteredGridIsLetGo()
+        {
+            WeakReference grid = DisposedFilteredGrid();
+            // The message loop lets go of a stopped timer.
+            Pump(() => false, 300);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            Assert.False(grid.IsAlive);
+        }
+
+        private static WeakReference DisposedFilteredGrid()
+        {
+            FilteredDataGridView grid = new FilteredDataGridView();
+            grid.Dispose();
+            return new WeakReference(grid);
+        }
+
         [Fact]
         public void TheExportedChangeListReadsBackAsTheImportReadsIt()
         {

@@ -17,7 +17,7 @@ namespace Bramelor.UI
     {
         /// <summary>
         /// The timer polls the data source's filter and swaps in the Timeframes column. It stops
-        /// once _filterPopUp is false.
+        /// once _filterPopUp is false, and goes when the grid is disposed.
         /// </summary>
         private Timer _timer = new Timer();
         private string _currentFilter = string.Empty;
@@ -55,6 +55,13 @@ namespace Bramelor.UI
         {
             _timer.Tick += new EventHandler(_timer_Tick);
             _timer.Start();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                _timer.Dispose();
+            base.Dispose(disposing);
         }
 
         protected override void  OnCellPainting(DataGridViewCellPaintingEventArgs e)
