@@ -397,6 +397,19 @@ namespace Bramelor.Tests
             Assert.Equal(Tomorrow, Rates(edit).Single(x => x.DIAL_CODE == 97249).END_DATE);
         }
 
+        // Check in the parameters panel: the button shows the load indicator only while the
+        // checked changes' status is set.
+        [Fact]
+        public void CheckingTheChangesStopsTheLoadIndicatorWhenDone()
+        {
+            ImportRatesWindow window = Import();
+            CButton check = Field<CButton>(Field<Control>(window, "rateParametersUserControl1"), "cButton3");
+
+            check.PerformClick();
+            Pump(() => check.Enabled);
+            Assert.False(Field<bool>(check, "_currentlyAnimating"));
+        }
+
         // Import Rate List from Edit rates after a file was imported (a change chosen in its list)
         // and submitted: the import window reloads its lists, and its dialog imports the next file.
         [Fact]

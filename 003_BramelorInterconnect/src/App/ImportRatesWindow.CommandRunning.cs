@@ -185,8 +185,7 @@ namespace Bramelor.Interconnect.App
                 catch (Exception ex) { error = ex; }
                 this.BeginInvoke(new MethodInvoker(delegate
                 {
-                    // StartLoadIndicator is called again here, not a stop call.
-                    button.StartLoadIndicator();
+                    button.StopLoadIndicator();
                     button.Enabled = true;
                     if (error != null)
                     {
