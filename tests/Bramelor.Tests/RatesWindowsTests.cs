@@ -410,6 +410,17 @@ namespace Bramelor.Tests
             Assert.False(Field<bool>(check, "_currentlyAnimating"));
         }
 
+        // A named zone chosen in the import window sets the offset list to its offset, in the half
+        // hours that list counts.
+        [Fact]
+        public void ANamedZoneSetsItsOffset()
+        {
+            ImportRatesWindow window = Import();
+
+            Field<Bramelor.UI.Editors.ComboEdit>(window, "comboEdit6").Value = new System.Collections.Generic.KeyValuePair<string, Bramelor.Interconnect.Demo.GmtSynonyms>("EET", Bramelor.Interconnect.Demo.GmtSynonyms.EET);
+            Assert.Equal(4, Field<Bramelor.UI.Editors.ComboEdit>(window, "comboEdit5").Value);
+        }
+
         // Import Rate List from Edit rates after a file was imported (a change chosen in its list)
         // and submitted: the import window reloads its lists, and its dialog imports the next file.
         [Fact]

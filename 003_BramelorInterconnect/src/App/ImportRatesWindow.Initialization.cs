@@ -672,9 +672,9 @@ namespace Bramelor.Interconnect.App
             {
                 if (setComboEdit6ValueSilent)
                     return;
-                // Choosing a named zone sets the offset combo to the minutes between now and
-                // _basicTimeZoneTime.
-                comboEdit5.Value = (int)DateTime.Now.Subtract(_basicTimeZoneTime).TotalMinutes;
+                // Choosing a named zone sets the offset combo to its offset, in the half-hour
+                // steps that combo holds.
+                comboEdit5.Value = (int)((KeyValuePair<string, GmtSynonyms>)comboEdit6.Value).Value;
             };
 
             // Starts at step 0, which is "GMT". This also runs the handler above once during
