@@ -81,29 +81,10 @@ namespace Bramelor.Tests
             }
         }
 
-        // A number row with its operation but no value adds no condition; the other row filters.
+        // A number row with its operation but no value adds no condition, even when it was a blank
+        // test before; the other row filters.
         [Fact]
         public void ARowWithoutAValueIsPassedOverAndTheOtherRowFilters()
-        {
-            using (MainWindowHost host = new MainWindowHost())
-            {
-                TestCustomFilterWindow window;
-                CToolStripBindingNavigator navigator;
-                Filter filter = Open(host, out window, out navigator);
-                FilterItemGroup main = Find<FilterItemGroup>(filter).Single();
-                Condition(main, 0, "Account manager", "Morgan P.").SelectedMenuItem = FilterItemMenuButton.Items.AndItem;
-                FilterItem id = (FilterItem)main.FilterItems.Controls[1];
-                id.AlwaysSetCurrentColumn("ID");
-                id.SelectEqualOperation();
-                Find<CButton>(filter).Single(b => b.Text == "Apply filter").PerformClick();
-
-                Assert.Equal(" Convert([Account manager], 'System.String')  = 'Morgan P.'", navigator.BindingSource.Filter);
-            }
-        }
-
-        // A number row turned from Is Blank to Equal To, with no value typed, drops its blank test.
-        [Fact]
-        public void ARowTurnedFromABlankTestToAComparisonWithoutAValueIsPassedOver()
         {
             using (MainWindowHost host = new MainWindowHost())
             {

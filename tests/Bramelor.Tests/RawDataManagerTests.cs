@@ -250,8 +250,8 @@ namespace Bramelor.Tests
             }
         }
 
-        // File > Save As...: a file name, then the dialog's culture and separator; the table is
-        // written to the file as CSV.
+        // File > Save As...: a file name, then the dialog's culture and separator ("System" is the
+        // list separator of the system's culture); the table is written to the file as CSV.
         [Fact]
         public void SavingAsWritesTheTableToTheChosenFile()
         {
@@ -262,37 +262,15 @@ namespace Bramelor.Tests
                 DataTable rates = Load("Code,Country,Rate\n44,UK,0.05\n49,DE,0.07\n33,FR,0.09\n", RawDataTests.NewName("save.csv"));
                 Loader loader = OpenTab(control, rates.TableName);
                 SaveAs(loader, file);
-                Field<CButton>(loader.Parent.Controls.OfType<SaveAsDialog>().Single(), "okButton").PerformClick();
-
-                string[] lines = File.ReadAllLines(file);
-                Assert.Equal(4, lines.Length);
-                Assert.Contains("Country", lines[0]);
-                Assert.Contains("DE", lines[2]);
-            }
-            finally
-            {
-                Close(control);
-                File.Delete(file);
-            }
-        }
-
-        // The separator "System" is the list separator of the system's culture.
-        [Fact]
-        public void SavingAsWithTheSystemSeparatorUsesTheCulturesListSeparator()
-        {
-            IUIControl control = StartMainWindow();
-            string file = RawDataTests.NewName(".csv");
-            try
-            {
-                DataTable rates = Load("Code,Country,Rate\n44,UK,0.05\n", RawDataTests.NewName("save.csv"));
-                Loader loader = OpenTab(control, rates.TableName);
-                SaveAs(loader, file);
                 SaveAsDialog dialog = loader.Parent.Controls.OfType<SaveAsDialog>().Single();
                 Field<RadioButton>(dialog, "systemListSeparatorButton").Checked = true;
                 Field<CButton>(dialog, "okButton").PerformClick();
 
+                string[] lines = File.ReadAllLines(file);
+                Assert.Equal(4, lines.Length);
+                Assert.Contains("Country", lines[0]);
                 string separator = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
-                Assert.Equal(new[] { "\"44\"", "\"UK\"", "\"0.05\"" }, File.ReadAllLines(file)[1].Split(new[] { separator }, StringSplitOptions.None));
+                Assert.Equal(new[] { "\"49\"", "\"DE\"", "\"0.07\"" }, lines[2].Split(new[] { separator }, StringSplitOptions.None));
             }
             finally
             {
