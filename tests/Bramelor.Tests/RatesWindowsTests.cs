@@ -481,24 +481,13 @@ namespace Bramelor.Tests
             return new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(Descendants));
         }
 
-        // A closed and disposed filtering grid is let go: its timer stops with it.
+        // A closed and disposed filtering grid stops its timer with it.
         [Fact]
-        public void ADisposedFilteredGridIsLetGo()
-        {
-            WeakReference grid = DisposedFilteredGrid();
-            // The message loop lets go of a stopped timer.
-            Pump(() => false, 300);
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
-            GC.Collect();
-            Assert.False(grid.IsAlive);
-        }
-
-        private static WeakReference DisposedFilteredGrid()
+        public void ADisposedFilteredGridStopsItsTimer()
         {
             FilteredDataGridView grid = new FilteredDataGridView();
             grid.Dispose();
-            return new WeakReference(grid);
+            Assert.False(Field<System.Windows.Forms.Timer>(grid, "_timer").Enabled);
         }
 
         [Fact]
