@@ -464,15 +464,24 @@ namespace Bramelor.Interconnect {
                 }
             }
 
-            // A table that cannot be read makes EndInvoke throw. The steps of cleanEnd below run
-            // first, so that the expressions and constraints come back on before it leaves.
-            Action failEnd = delegate { EnforceConstraints = true; AcceptChanges(); EndInit(); };
+            Action cleanEnd = delegate
+            {
+                // Setting EnforceConstraints back to true checks every row. A child left without
+                // its parent, for example after the row limit or a cancel, makes DataSet raise a
+                // ConstraintException here.
+                EnforceConstraints = true;
+                AcceptChanges();
+                EndInit();
+            };
+
+            // A table that cannot be read makes EndInvoke throw. cleanEnd runs first, so that the
+            // expressions and constraints come back on before it leaves.
             Action endAfterFailure = delegate
             {
                 if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
-                    SynchronizeInvoke.Invoke(failEnd, null);
+                    SynchronizeInvoke.Invoke(cleanEnd, null);
                 else
-                    failEnd.DynamicInvoke();
+                    cleanEnd.DynamicInvoke();
             };
             try { resultLoadRows = fn.EndInvoke(ar); }
             catch { endAfterFailure(); throw; }
@@ -560,16 +569,6 @@ namespace Bramelor.Interconnect {
                     _breakLoadData = progressService.Cancel;
                 }
             }
-
-            Action cleanEnd = delegate
-            {
-                // Setting EnforceConstraints back to true checks every row. A child left without
-                // its parent, for example after the row limit or a cancel, makes DataSet raise a
-                // ConstraintException here.
-                EnforceConstraints = true;
-                AcceptChanges();
-                EndInit();
-            };
 
             if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
                 SynchronizeInvoke.Invoke(cleanEnd, null);
