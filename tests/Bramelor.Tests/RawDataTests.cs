@@ -160,30 +160,23 @@ namespace Bramelor.Tests
         public void MappingARateSheetGivesItsCodesPricesAndDates()
         {
             DataTable sheet = Load(new StringReader("Code,Country,Peak,OffPeak,Change,Start\n44,UK,0.05,0.03,NEW,2024-01-01\n49,Germany,0.07,0.04,same,2024-02-01\n"), NewName("sheet.csv"), ",");
-            DataImporter importer = DataImporter.GetInstance();
-            RawDataContainer.MappingTableRow mapping = importer.GetContainer().MappingTable.NewMappingTableRow();
-            mapping.TableName = sheet.TableName;
-            mapping.Direction = "Outbound";
-            mapping.Dial_code = "{Code}";
-            mapping.Description = "{Country}";
-            mapping.DefaultTimeframes = new string('1', 168) + new string('2', 168);
-            mapping.Price1_in_column = "{Peak}";
-            mapping.Price2_in_column = "{OffPeak}";
-            mapping.Price3_enable = mapping.Price4_enable = mapping.Price5_enable = false;
-            mapping.Change_type = "{Change}";
-            mapping.New = "NEW";
-            mapping.Same = "SAME";
-            mapping.Start_date = "{Start}";
-            importer.GetContainer().MappingTable.Rows.Add(mapping);
-
-            DataTable mapped = (DataTable)typeof(DataImporter).GetMethod("BuildMappedTable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(importer, new object[] { mapping.Id });
-            MethodInfo writeRow = typeof(DataImporter).GetMethod("WriteMappedRow", BindingFlags.NonPublic | BindingFlags.Instance);
-            foreach (DataRow row in sheet.Rows)
-                writeRow.Invoke(importer, new object[] { mapping, mapped, row });
+            string timeframes = new string('1', 168) + new string('2', 168);
+            DataTable mapped = Map(sheet, mapping =>
+            {
+                mapping.Description = "{Country}";
+                mapping.DefaultTimeframes = timeframes;
+                mapping.Price1_in_column = "{Peak}";
+                mapping.Price2_in_column = "{OffPeak}";
+                mapping.Price3_enable = mapping.Price4_enable = mapping.Price5_enable = false;
+                mapping.Change_type = "{Change}";
+                mapping.New = "NEW";
+                mapping.Same = "SAME";
+                mapping.Start_date = "{Start}";
+            });
 
             Assert.Equal(new[] { "Direction", "Dial_code", "Description", "Price1", "Price2", "Price3", "Price4", "Price5", "Timeframes", "Start_date", "End_date", "Change_type", "CaseRow" },
                 mapped.Columns.Cast<DataColumn>().Select(column => column.ColumnName));
-            Assert.Equal(new object[] { "Outbound", "44", "UK", "0.05", "0.03", DBNull.Value, DBNull.Value, DBNull.Value, mapping.DefaultTimeframes, "2024-01-01", DBNull.Value, "NEW", sheet.Rows[0] }, mapped.Rows[0].ItemArray);
+            Assert.Equal(new object[] { "Outbound", "44", "UK", "0.05", "0.03", DBNull.Value, DBNull.Value, DBNull.Value, timeframes, "2024-01-01", DBNull.Value, "NEW", sheet.Rows[0] }, mapped.Rows[0].ItemArray);
             Assert.Equal(new object[] { "Outbound", "49", "Germany", "0.07", "0.04", "SAME", "2024-02-01" },
                 new[] { "Direction", "Dial_code", "Description", "Price1", "Price2", "Change_type", "Start_date" }.Select(column => mapped.Rows[1][column]));
         }
