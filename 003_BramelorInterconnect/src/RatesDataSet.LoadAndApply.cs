@@ -850,6 +850,26 @@ namespace Bramelor.Interconnect {
             
             
 
+            Action cleanEnd = delegate
+            {
+                RATES_CHANGES.AcceptChanges();
+                RATES_CHANGES_MESSAGES.AcceptChanges();
+                RATES_TIMEFRAMES.AcceptChanges();
+                
+                EnforceConstraints = true;
+                EndInit();
+            };
+
+            // A reload that fails makes EndInvoke throw. cleanEnd runs first, so that the
+            // expressions and constraints come back on before it leaves.
+            Action endAfterFailure = delegate
+            {
+                if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
+                    SynchronizeInvoke.Invoke(cleanEnd, null);
+                else
+                    cleanEnd.DynamicInvoke();
+            };
+
             //--------------------- Messages ---------------------------
             Action LoadMessage = delegate
             {
@@ -911,6 +931,8 @@ namespace Bramelor.Interconnect {
                     _breakApplyOperation = progressService.Cancel;
                 }
             }
+            try { LoadMessage.EndInvoke(ar3); }
+            catch { endAfterFailure(); throw; }
 
             Action<int> fn2 = UpdateRateTable;
 
@@ -936,16 +958,8 @@ namespace Bramelor.Interconnect {
                     _breakApplyOperation = progressService.Cancel;
                 }
             }
-            
-            Action cleanEnd = delegate
-            {
-                RATES_CHANGES.AcceptChanges();
-                RATES_CHANGES_MESSAGES.AcceptChanges();
-                RATES_TIMEFRAMES.AcceptChanges();
-                
-                EnforceConstraints = true;
-                EndInit();
-            };
+            try { fn2.EndInvoke(ar); }
+            catch { endAfterFailure(); throw; }
 
             if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
                 SynchronizeInvoke.Invoke(cleanEnd, null);

@@ -112,19 +112,23 @@ namespace Bramelor.Tests
             Assert.ThrowsAny<Exception>(() => db.SetCommand("select pg_terminate_backend(pg_backend_pid())").ExecuteScalar());
         }
 
-        [Fact]
-        public void FailedApplyGivesTheDerivedColumnsBack()
+        [Theory]
+        [InlineData(true)]  // the update fails
+        [InlineData(false)] // nothing to send: the reload of the change log fails
+        public void FailedApplyGivesTheDerivedColumnsBack(bool edited)
         {
             AddRate(Group, 0, 974420, Today.AddDays(-10), null, 0.05m);
             using (DbManager db = new DbManager())
             {
                 db.BeginTransaction();
                 RatesDataSet rates = Open(db, DateTime.Now, false);
-                Rate(rates, 974420).PRICE1 = 0.08m;
+                if (edited)
+                    Rate(rates, 974420).PRICE1 = 0.08m;
                 Break(db);
 
                 Assert.ThrowsAny<Exception>(() => rates.ApplyChanges());
                 Assert.NotEmpty(rates.RATES.EX_DESCRIPTIONColumn.Expression);
+                Assert.True(rates.EnforceConstraints);
             }
         }
 
