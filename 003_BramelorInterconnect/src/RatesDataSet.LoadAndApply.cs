@@ -152,6 +152,15 @@ namespace Bramelor.Interconnect {
             }
         }
 
+        // Runs a step on the thread behind SynchronizeInvoke when there is one, else on this one.
+        private void InvokeSynchronized(Action step)
+        {
+            if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
+                SynchronizeInvoke.Invoke(step, null);
+            else
+                step.DynamicInvoke();
+        }
+
         public event EventHandler BeginInitialize
         {
             // Synchronized locks on this instance, so adding and removing handlers from different
@@ -476,15 +485,8 @@ namespace Bramelor.Interconnect {
 
             // A table that cannot be read makes EndInvoke throw. cleanEnd runs first, so that the
             // expressions and constraints come back on before it leaves.
-            Action endAfterFailure = delegate
-            {
-                if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
-                    SynchronizeInvoke.Invoke(cleanEnd, null);
-                else
-                    cleanEnd.DynamicInvoke();
-            };
             try { resultLoadRows = fn.EndInvoke(ar); }
-            catch { endAfterFailure(); throw; }
+            catch { InvokeSynchronized(cleanEnd); throw; }
 
             _currentRowNotificationNumber = 0;
             if (progressService != null)
@@ -530,7 +532,7 @@ namespace Bramelor.Interconnect {
                 }
 
                 try { resultLoadRows = fn.EndInvoke(ar); }
-                catch { endAfterFailure(); throw; }
+                catch { InvokeSynchronized(cleanEnd); throw; }
 
                 _currentRowNotificationNumber = 0;
                 if (progressService != null)
@@ -570,10 +572,7 @@ namespace Bramelor.Interconnect {
                 }
             }
 
-            if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
-                SynchronizeInvoke.Invoke(cleanEnd, null);
-            else
-                cleanEnd.DynamicInvoke();
+            InvokeSynchronized(cleanEnd);
         }
 
         private Dictionary<string, List<DataRow>> LoadTableListRows(List<string> tablesList)
@@ -820,11 +819,7 @@ namespace Bramelor.Interconnect {
                 // expressions cleared by BeginInit come back.
                 if (exept1 != null)
                 {
-                    Action failEnd = delegate { this.EndInit(); };
-                    if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
-                        SynchronizeInvoke.Invoke(failEnd, null);
-                    else
-                        failEnd.DynamicInvoke();
+                    InvokeSynchronized(EndInit);
                     throw exept1;
                 }
             }
@@ -858,16 +853,6 @@ namespace Bramelor.Interconnect {
                 
                 EnforceConstraints = true;
                 EndInit();
-            };
-
-            // A reload that fails makes EndInvoke throw. cleanEnd runs first, so that the
-            // expressions and constraints come back on before it leaves.
-            Action endAfterFailure = delegate
-            {
-                if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
-                    SynchronizeInvoke.Invoke(cleanEnd, null);
-                else
-                    cleanEnd.DynamicInvoke();
             };
 
             //--------------------- Messages ---------------------------
@@ -931,8 +916,10 @@ namespace Bramelor.Interconnect {
                     _breakApplyOperation = progressService.Cancel;
                 }
             }
+            // A reload that fails makes EndInvoke throw. cleanEnd runs first, so that the
+            // expressions and constraints come back on before it leaves.
             try { LoadMessage.EndInvoke(ar3); }
-            catch { endAfterFailure(); throw; }
+            catch { InvokeSynchronized(cleanEnd); throw; }
 
             Action<int> fn2 = UpdateRateTable;
 
@@ -959,12 +946,9 @@ namespace Bramelor.Interconnect {
                 }
             }
             try { fn2.EndInvoke(ar); }
-            catch { endAfterFailure(); throw; }
+            catch { InvokeSynchronized(cleanEnd); throw; }
 
-            if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
-                SynchronizeInvoke.Invoke(cleanEnd, null);
-            else
-                cleanEnd.DynamicInvoke();
+            InvokeSynchronized(cleanEnd);
 
             // The log tables were accepted above, so any changes still pending here are in RATES
             // or the reference tables.
